@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+namespace AlmeLor.Client.Forms
+{
+	/// <summary>
+	/// Summary description for NotifyForm.
+	/// </summary>
+	public enum NotifyDefaultAction
+	{
+		/// <summary>
+		/// Action applied when a notification closes without the user choosing.
+		/// </summary>
+		Discard,
+		Validate
+	}
+}

@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using Gardatra.Drawing;
+using Gardatra.ExtendedShell;
+
+namespace AlmeLor.Client.Forms
+{
+	/// <summary>
+	/// Summary description for SelectPhotoForm.
+	/// </summary>
+	public enum PhotoResolutionReason
+	{
+		/// <summary>
+		/// Why a photo resolution is being chosen: for an email or for the clipboard.
+		/// </summary>
+		Email,
+		Clipboard
+	}
+}

@@ -1,0 +1,10 @@
+namespace AlmeLor.Client
+{
+    /// <summary>
+    /// Key shown when a pending invitation has no details.
+    /// </summary>
+    internal enum ResPendingInvitation
+    {
+        NoDetailsAvailable
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+using System.Resources;
+using Gardatra.Util;
+
+using AlmeLor.Client.Forms;
+
+namespace AlmeLor.Client.Wizards
+{
+	public enum ManageGroupsAction
+	{
+		/// <summary>
+		/// All opens every group page; the others open one action.
+		/// </summary>
+		All,
+		Create,
+		Edit,
+		Delete,
+	}
+}

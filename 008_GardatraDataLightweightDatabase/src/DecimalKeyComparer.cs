@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Gardatra.Data.LightweightDatabase
+{
+	/// <summary>
+	/// Comparison implmentation for 128-bit decimal numbers.
+	/// </summary>
+    internal class DecimalKeyComparer : KeyComparer
+    {
+        /// <summary>
+        /// The key size comes from the marshalled size of decimal, which is 16 bytes.
+        /// </summary>
+        public DecimalKeyComparer()
+			: base(Marshal.SizeOf(typeof(decimal)), DataType.DecimalId)
+		{
+		}
+
+		public override unsafe void Write(object x, IntPtr destination)
+		{
+			*(decimal*)destination.ToPointer() = (decimal)x;
+		}
+
+		public override unsafe object Read(IntPtr source)
+		{
+			return *(decimal*)source.ToPointer();
+		}
+
+        public override unsafe int GetKeyHashCode(IntPtr x)
+        {
+            // Hashes the stored decimal as four 32-bit words; scaling words 2 to 4 by 7 makes
+            // their order affect the hash.
+            int* pd = (int*)x.ToPointer();
+            int hashcode = *pd++;
+            hashcode ^= (*pd++) * 7;
+            hashcode ^= (*pd++) * 7;
+            return hashcode ^ (*pd) * 7;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Gardatra.Data.LightweightDatabase
+{
+	/// <summary>
+	/// Comparison implmentation for 64-bit floating point numbers.
+	/// </summary>
+	internal class DoubleKeyComparer : KeyComparer
+	{
+		public DoubleKeyComparer()
+			: base(Marshal.SizeOf(typeof(double)), DataType.DoubleId)
+		{
+		}
+
+		public override unsafe void Write(object x, IntPtr destination)
+		{
+			*(double*)destination.ToPointer() = (double)x;
+		}
+
+		public override unsafe object Read(IntPtr source)
+		{
+			return *(double*)source.ToPointer();
+		}
+
+        public override unsafe int GetKeyHashCode(IntPtr x)
+        {
+            // The 8 bytes of the double are read as a long so its bit pattern can be folded into
+            // 32 bits.
+            long ticks = *(long*)x.ToPointer();
+            return (int)ticks ^ (int)(ticks >> 32);
+        }
+    }
+}

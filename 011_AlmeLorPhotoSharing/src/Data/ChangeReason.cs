@@ -1,0 +1,17 @@
+namespace AlmeLor.PhotoSharing.Data
+{
+	/// <summary>
+	/// The reason of a change in the object model.
+	/// </summary>
+	public enum ChangeReason
+	{
+		/// <summary>The change has been initiated by the local user (because of a user action).</summary>
+		LocalRequest,
+
+		/// <summary>The change has been initiated by the remote server (for any reason).</summary>
+		RemoteRequest,
+
+		/// <summary>The change has been initiated by an error, the data may not have changed.</summary>
+		Error,
+	}
+}

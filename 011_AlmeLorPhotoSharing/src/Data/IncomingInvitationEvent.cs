@@ -1,0 +1,6 @@
+namespace AlmeLor.PhotoSharing.Data {
+	/// <summary>
+	/// Method that handles incoming invitation events.
+	/// </summary>
+	public delegate void IncomingInvitationEventHandler(object sender, IncomingInvitationEventArgs e);
+} // AlmeLor.PhotoSharing.Data

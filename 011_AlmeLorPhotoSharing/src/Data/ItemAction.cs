@@ -1,0 +1,21 @@
+namespace AlmeLor.PhotoSharing.Data {
+    /// <summary>
+    ///   Determines a kind of action that was applied to an item.
+    /// </summary>
+    public enum ItemAction {
+        /// <summary>
+        ///   The item is being added.
+        /// </summary>
+        Add,
+
+        /// <summary>
+        ///   The item is being modified.
+        /// </summary>
+        Modify,
+
+        /// <summary>
+        ///   The item is being removed.
+        /// </summary>
+        Delete
+    }
+}

@@ -1,0 +1,36 @@
+namespace AlmeLor.PhotoSharing.Data {
+    using System;
+
+    /// <summary>
+    /// Determines whether a collection or object has already been loaded
+    /// from the local cache or online source.
+    /// </summary>
+    [Flags]
+    public enum LoadState {
+        /// <summary>
+        /// Data was not loaded even from the local cache.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Data is being loaded and it might be considered ready.
+        /// </summary>
+        Loading = 1,
+
+        /// <summary>
+        /// Data is loaded and completely ready for user's presentation.
+        /// </summary>
+        Loaded = 2,
+
+        /// <summary>
+        /// Bitmask for load states - hides single-item flags such as
+        /// locked or changed.
+        /// </summary>
+        LoadStateMask = 0xFF,
+
+        /// <summary>
+        /// Collection instance is locked for writing.
+        /// </summary>
+        Locked = 256
+    }
+}

@@ -1,0 +1,21 @@
+namespace AlmeLor.PhotoSharing.Data {
+	/// <summary>
+	/// Determines whether to load thumbnails or display copies.
+	/// </summary>
+	public enum TransferType {
+		/// <summary>
+		/// Thumbnail transfer.
+		/// </summary>
+		Thumbnails,
+
+		/// <summary>
+		/// Display image transfer.
+		/// </summary>
+		Display,
+
+		/// <summary>
+		/// Source image transfer.
+		/// </summary>
+		Source
+	} // public enum TransferType
+} // AlmeLor.PhotoSharing.Data
