@@ -18,6 +18,11 @@ namespace Gardatra.Net
 		/// <summary>
 		/// Sort the contacts by their mail address.
 		/// </summary>
-		Email
+		Email,
+
+		/// <summary>
+		/// Another name callers use for <see cref="Name"/>.
+		/// </summary>
+		FullNameAscending = Name
 	}
 }

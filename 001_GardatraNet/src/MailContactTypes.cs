@@ -16,6 +16,11 @@ namespace Gardatra.Net
 		/// All is the OR of the three sources, 1|2|4; any new source needs its own bit and an
 		/// update to this mask.
 		/// </summary>
-		All				= 0x7
+		All				= 0x7,
+		/// <summary>
+		/// Other names callers use for <see cref="MsnMessenger"/> and <see cref="Outlook"/>.
+		/// </summary>
+		Msn				= MsnMessenger,
+		OutlookContact	= Outlook
 	}
 }

@@ -32,6 +32,19 @@ namespace Gardatra.AlmeLor.P2P
 		/// message with <see cref="DisconnectReason.Useless"/>.
 		/// </remarks>
 		Cancel,
+		/// <summary>
+		/// Answers to a data proposal (<see cref="MsgAcceptData"/>): Ok and Accepted take
+		/// the data, the others say why it is not taken.
+		/// </summary>
+		Ok = Accept,
+		Accepted = Accept,
+		NotAccepted = Refuse,
+		Busy = 4,
+		Duplicated,
+		AlreadyRequested,
+		NotFound,
+		UnknownResource,
+		InternalError,
 	}
 
 	/// <summary>

@@ -27,5 +27,12 @@ namespace Gardatra.AlmeLor.P2P
 		/// Set this flag together with <see cref="Firewalled"/>.
 		/// </summary>
 		Web	= 2, 
+
+		/// <summary>
+		/// A peer running the application, reachable directly or only behind its firewall.
+		/// </summary>
+		Application = Default,
+		ApplicationFirewalled = Firewalled,
+		OK = Default,
 	}
 }

@@ -9,8 +9,13 @@ namespace Gardatra.AlmeLor.P2P
 		private IntPtr	data;
 		private int		length;
 
-		[DllImport("Kernel32.dll")]
-		private static extern void RtlMoveMemory(IntPtr destination, IntPtr source, int length);
+		/// <summary>
+		/// Managed copy in place of kernel32's RtlMoveMemory, which Mono lacks.
+		/// </summary>
+		private static unsafe void RtlMoveMemory(IntPtr destination, IntPtr source, int length)
+		{
+			Buffer.MemoryCopy((void*) source, (void*) destination, length, length);
+		}
 
 		public DataBuffer(IntPtr address, int length)
 		{
@@ -44,7 +49,7 @@ namespace Gardatra.AlmeLor.P2P
 				reader.Read(buffer, 0, bytesToCopy);
 
 				Marshal.Copy(buffer, 0, ptr, bytesToCopy);
-				ptr = (IntPtr) ((int) ptr + bytesToCopy);
+				ptr = (IntPtr) ((long) ptr + bytesToCopy);
 
 				n -= bytesToCopy;
 			}
@@ -103,7 +108,7 @@ namespace Gardatra.AlmeLor.P2P
 				}
 
 				Marshal.Copy(ptr, buffer, 0, bytesToCopy);
-				ptr = (IntPtr) ((int) ptr + bytesToCopy);
+				ptr = (IntPtr) ((long) ptr + bytesToCopy);
 
 				writer.Write(buffer, 0, bytesToCopy);
 
@@ -113,7 +118,7 @@ namespace Gardatra.AlmeLor.P2P
 
 		public void CopyTo(IntPtr destination, int offset, int count)
 		{
-			RtlMoveMemory(destination, (IntPtr) ((int) this.data + offset), count);
+			RtlMoveMemory(destination, (IntPtr) ((long) this.data + offset), count);
 		}
 	}
 }

@@ -34,5 +34,13 @@ namespace Gardatra.AlmeLor.P2P
 		/// The peer is not in the maintenance list.
 		/// </summary>
 		Maintenance,
+		/// <summary>
+		/// Names under which callers send and test the reasons above.
+		/// </summary>
+		AuthenticationError = NotTrusted,
+		Normal = Close,
+		GoodBye = Close,
+		DuplicateName = OtherConnection,
+		MaintenanceMode = Maintenance,
 	}
 }

@@ -13,5 +13,9 @@ namespace Gardatra.AlmeLor.P2P
 		/// The local client wants to stay in touch for information exchange.
 		/// </summary>
 		KeepAlive,
+		/// <summary>
+		/// Sent to idle connections to keep them open.
+		/// </summary>
+		IdleTimeout = KeepAlive,
 	}
 }

@@ -54,6 +54,9 @@ namespace Gardatra.AlmeLor.P2P
 		RequestSubmission                 = 0x0011, 
 		RouteMessage                      = 0x001e, 
 		ServerRoutingConnect              = 0x001f, 
+		ContactList                       = SendOnlineContacts, 
+		AcceptedInvitation                = AcceptInvitation, 
+		RefusedInvitation                 = RefuseInvitation, 
 		/// <summary>
 		/// Identifier of a Get HTTP message used for P2P HTTP proxy.
 		/// </summary>

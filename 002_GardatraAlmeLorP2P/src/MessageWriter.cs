@@ -29,6 +29,11 @@ namespace Gardatra.AlmeLor.P2P
             }
         }
 
+        public void Write( Guid guid )
+        {
+            Write( guid.ToByteArray() );
+        }
+
         public void WriteIpv4Address( IPAddress address )
         {
             if ( address.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork )

@@ -62,6 +62,18 @@ namespace Gardatra.AlmeLor.P2P
 				writer.Write(imageFormat);
 		}
 
+		public override void Deserialize(MessageReader reader, ProtocolVersion version)
+		{
+			servantCookie = reader.ReadGuid();
+			size = reader.ReadInt32();
+
+			if(version>=ProtocolVersion.Version2)
+				hash = new HashCode(reader.ReadBuffer());
+
+			if(version>=ProtocolVersion.Version3)
+				imageFormat = reader.ReadInt32();
+		}
+
         public override int GetMessageSize(ProtocolVersion version)
 		{
 			int size;

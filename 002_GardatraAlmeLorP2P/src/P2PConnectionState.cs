@@ -9,6 +9,14 @@ namespace Gardatra.AlmeLor.P2P
 		Disconnected,
 		Connecting,
 		Connected,
-		Error
+		Error,
+		/// <summary>
+		/// Names under which callers test the states above.
+		/// </summary>
+		Waiting = NotConnected,
+		Closed = Disconnected,
+		ConnectionClosed = Disconnected,
+		ConnectionFailed = Error,
+		Broken = Error
 	}
 }

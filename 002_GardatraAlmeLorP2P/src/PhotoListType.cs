@@ -16,6 +16,10 @@ namespace Gardatra.AlmeLor.P2P
 		/// <summary>
 		/// Request only the photos whose names are NOT in the list.
 		/// </summary>
-		Exclusion
+		Exclusion,
+		EntireSubmission = All,
+		Include = Inclusion,
+		SpecificPhotos = Inclusion,
+		Exclude = Exclusion
 	}
 }

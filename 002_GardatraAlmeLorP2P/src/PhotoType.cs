@@ -16,6 +16,10 @@ namespace Gardatra.AlmeLor.P2P
 		/// <summary>
 		/// A print is a large photo.
 		/// </summary>
-		Print
+		Print,
+		/// <summary>
+		/// The full-size source photo.
+		/// </summary>
+		Source = Print
 	}
 }

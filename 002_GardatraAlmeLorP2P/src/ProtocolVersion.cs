@@ -22,6 +22,17 @@ namespace Gardatra.AlmeLor.P2P
 		/// <summary>
 		/// RemoveSubmission has RemoveReason.
 		/// </summary>
-		Version3
+		Version3,
+		/// <summary>
+		/// No version known yet: the version a connection has before one is agreed.
+		/// </summary>
+		Unknown = NotAvailable,
+		Invalid = NotAvailable,
+		P2PDefault = NotAvailable,
+		/// <summary>
+		/// The version this client speaks (client release 3.7.0 speaks Version3).
+		/// </summary>
+		V3_7_0 = Version3,
+		Current = Version3
 	}
 }

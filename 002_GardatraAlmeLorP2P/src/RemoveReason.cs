@@ -8,6 +8,10 @@ namespace Gardatra.AlmeLor.P2P
 		/// <summary>
 		/// Not Given. This value is defined for PNX version1 backwards compatibility.
 		/// </summary>
-		NotGiven = 0
+		NotGiven = 0,
+		/// <summary>
+		/// The peer removed the other from its contacts.
+		/// </summary>
+		Removed = 1
 	}
 }

@@ -16,6 +16,23 @@ namespace Gardatra.AlmeLor.P2P
 		/// <summary>
 		/// Firewalled peer cannot be connected to directly.
 		/// </summary>
-		Firewalled = 0x01
+		Firewalled = 0x01,
+		/// <summary>
+		/// The peer is not online.
+		/// </summary>
+		Offline = 0x02,
+		/// <summary>
+		/// The peer's trial period has ended.
+		/// </summary>
+		TrialOver = 0x04,
+		/// <summary>
+		/// The peer accepts connections from users who are not its contacts.
+		/// </summary>
+		AcceptsGuests = 0x08,
+		/// <summary>
+		/// A peer running the application, reachable directly or only behind its firewall.
+		/// </summary>
+		Application = Default,
+		ApplicationFirewalled = Firewalled
 	}
 }

@@ -12,6 +12,10 @@ namespace Gardatra.AlmeLor.P2P
 		/// <summary>
 		/// Add a list of parents, replacing any existing parents.
 		/// </summary>
-		Add
+		Add,
+		/// <summary>
+		/// The block transfer was cancelled.
+		/// </summary>
+		Cancel
 	}
 }

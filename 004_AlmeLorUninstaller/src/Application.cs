@@ -90,12 +90,15 @@ namespace AlmeLor.Uninstaller
 		{
 			Thread.CurrentThread.ApartmentState = ApartmentState.STA;
 
+			// Where ole32.dll is missing (Mono off Windows) there is no COM security to set.
+			try {
 			NativeMethods.CoInitializeSecurity(
 				IntPtr.Zero, -1, IntPtr.Zero, IntPtr.Zero, 
 				NativeMethods.AuthenticationLevel.RPC_C_AUTHN_LEVEL_PKT, 
 				NativeMethods.ImpersonationLevel.RPC_C_IMP_LEVEL_IMPERSONATE,
 				IntPtr.Zero, NativeMethods.EOleAuthenticationCapabilities.EOAC_NONE, 
 				IntPtr.Zero);
+			} catch (DllNotFoundException) {}
 
 			System.Windows.Forms.Application.OleRequired();			
 		}

@@ -213,8 +213,13 @@ namespace Gardatra.Drawing {
 
       // The file is read fully into memory here, and the FileStream is still handed to the storage
       // with disposable set to true.
+      if (loadFromFile) {
+        status = NativeMethods.GdipLoadImageFromFile(fileName, out gdiImage);
+      }
+      else {
       status = NativeMethods.GdipLoadImageFromStream(
         new ImageStream(fileStream), out gdiImage);
+      }
 
       if (status != NativeMethods.Ok) {
         throw new InvalidOperationException();
@@ -227,14 +232,52 @@ namespace Gardatra.Drawing {
       IntPtr gdiImage;
       int status;
 
+      if (loadFromFile) {
+        status = LoadFromTemporaryFile(stream, out gdiImage);
+      }
+      else {
       status = NativeMethods.GdipLoadImageFromStream(
         new ImageStream(stream), out gdiImage);
+      }
 
       if (status != NativeMethods.Ok) {
         throw new InvalidOperationException();
       }
 
       return new GdiPlusImageStorage(null, stream, imageFormat, gdiImage, disposable);
+    }
+
+    /// <summary>
+    /// Mono cannot hand a managed IStream to libgdiplus, so there images are loaded from a file.
+    /// </summary>
+    private static readonly bool loadFromFile = Type.GetType("Mono.Runtime") != null;
+
+    /// <summary>
+    /// Under Mono the stream's bytes reach libgdiplus through a temporary file.
+    /// </summary>
+    private static int LoadFromTemporaryFile(Stream stream, out IntPtr gdiImage) {
+      string tempFile = Path.GetTempFileName();
+
+      try {
+        using (FileStream file = new FileStream(tempFile, FileMode.Create, FileAccess.Write)) {
+          byte[] buffer = new byte[65536];
+          int read;
+
+          stream.Position = 0;
+          while ((read = stream.Read(buffer, 0, buffer.Length)) > 0) {
+            file.Write(buffer, 0, read);
+          }
+        }
+
+        return NativeMethods.GdipLoadImageFromFile(tempFile, out gdiImage);
+      }
+      finally {
+        try {
+          File.Delete(tempFile);
+        }
+        catch (IOException) {
+        }
+      }
     }
 
     internal GdiPlusImageStorage(String fileName, Stream stream,

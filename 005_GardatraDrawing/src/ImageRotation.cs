@@ -219,8 +219,15 @@ namespace Gardatra.Drawing
         /// <param name="image">The image to add/overwrite the property to/in.</param>
         public void SaveTo(Image image)
         {
-            // Add/overwrite orientation property in the image
-            image.SetPropertyItem(MetadataUtility.Create(IfdPropertyTag.Orientation, new ushort[] { (ushort) this.ExifOrientation }));
+            // Add/overwrite orientation property in the image; an image that takes no properties
+            // (a libgdiplus memory bitmap) keeps only its turned pixels.
+            try
+            {
+                image.SetPropertyItem(MetadataUtility.Create(IfdPropertyTag.Orientation, new ushort[] { (ushort) this.ExifOrientation }));
+            }
+            catch (NotSupportedException)
+            {
+            }
         }
 
         /// <summary>

@@ -1,4 +1,7 @@
+using System;
 using System.Drawing;
+using System.IO;
+using Gardatra.Collections;
 
 namespace Gardatra.Drawing
 {
@@ -43,6 +46,49 @@ namespace Gardatra.Drawing
         {
             // Always -1 for this format.
             get { return -1; }
+        }
+
+        public override bool ReadOnly
+        {
+            get { return true; }
+        }
+
+        public override string DefaultExtension
+        {
+            get { return string.Empty; }
+        }
+
+        public override ReadOnlyStringCollection SupportedExtensions
+        {
+            get { return new ReadOnlyStringCollection(); }
+        }
+
+        /// <summary>
+        /// An image of unknown format can be neither loaded nor saved.
+        /// </summary>
+        public override Image Load(string fileName, bool forceUnlock)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override Image Load(Stream stream, bool forceUnlock)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override bool IsLossless(Size size)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override void Save(Image image, string fileName)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override void Save(Image image, Stream outputStream)
+        {
+            throw new NotSupportedException();
         }
     }
 }

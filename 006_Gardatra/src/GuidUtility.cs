@@ -1,3 +1,4 @@
+using System;
 using Gardatra;
 
 namespace Gardatra
@@ -10,6 +11,26 @@ namespace Gardatra
 		/// </summary>
 		private GuidUtility()
 		{
+		}
+
+		public static bool IsEmpty(Guid value)
+		{
+			return value == Guid.Empty;
+		}
+
+		public static int Compare(Guid x, Guid y)
+		{
+			return x.CompareTo(y);
+		}
+
+		public static bool Equals(Guid x, Guid y)
+		{
+			return x == y;
+		}
+
+		public static int GetHashCode(Guid value)
+		{
+			return value.GetHashCode();
 		}
 	}
 }

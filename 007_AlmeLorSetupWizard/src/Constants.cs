@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Microsoft.Win32;
 
-using AlmeLor.SetupWizard.Resources;
 
 namespace AlmeLor.SetupWizard {
     internal class Constants {
@@ -22,6 +21,12 @@ namespace AlmeLor.SetupWizard {
         public const int InstanceWaitTimeOut = 20000;
 
         public const string AlmeLorShareAction = "almelor.share";
+
+        /// <summary>
+        /// The setup log goes to the parent of the system directory, e.g. C:\Windows; where the
+        /// platform has no system directory (Mono off Windows), to the temporary folder.
+        /// </summary>
+        public static readonly string LogFolder = Environment.SystemDirectory.Length != 0 ? System.IO.Path.GetDirectoryName(Environment.SystemDirectory) : System.IO.Path.GetTempPath();
         private Constants() {
         }
 

@@ -40,7 +40,7 @@ namespace AlmeLor.SetupWizard
 		void Initialize(string installFile) {
 			// Log
 
-			setupLog = new Log(System.IO.Path.GetDirectoryName(System.Environment.SystemDirectory), "AlmeLor", Log.LogType.Setup, "Setup");
+			setupLog = new Log(Constants.LogFolder, "AlmeLor", Log.LogType.Setup, "Setup");
 			// The OS report is logged before the installer exists, so it must not use
 			// installer-backed properties.
 			ReportOSConfiguration();

@@ -10,7 +10,6 @@ using Gardatra.Processes;
 
 using AlmeLor.Diagnostics;
 using AlmeLor.SetupWizard.Interop;
-using AlmeLor.SetupWizard.Resources;
 
 namespace AlmeLor.SetupWizard {
     public sealed class Wizard {
@@ -26,6 +25,8 @@ namespace AlmeLor.SetupWizard {
             Thread.CurrentThread.ApartmentState = ApartmentState.STA;
             // -1 lets COM choose the authentication services. Calls use packet-level
             // authentication and allow impersonation.
+            // Where ole32.dll is missing (Mono off Windows) there is no COM security to set.
+            try {
             NativeMethods.CoInitializeSecurity(
                 IntPtr.Zero,
                 -1,
@@ -37,6 +38,7 @@ namespace AlmeLor.SetupWizard {
                 NativeMethods.EOleAuthenticationCapabilities.EOAC_NONE,
                 IntPtr.Zero
                 );
+            } catch (DllNotFoundException) {}
             Application.OleRequired();
         }
 
@@ -84,7 +86,7 @@ namespace AlmeLor.SetupWizard {
             }
 
             // The log goes to the parent of the system directory, e.g. C:\Windows.
-            Log log = new Log(Path.GetDirectoryName(Environment.SystemDirectory), "AlmeLor",Log.LogType.Setup, "Setup", DateTime.Now);
+            Log log = new Log(Constants.LogFolder, "AlmeLor",Log.LogType.Setup, "Setup", DateTime.Now);
             log.WriteError("UnhandledException", "An unhandled exception occurred during the AlmeLor setup", e);
 
             bool report = MessageBox.Show(null, Messages.Message[ResMessage.BugReport], Messages.Message[ResInstaller.Name], MessageBoxButtons.YesNo, MessageBoxIcon.Error) == DialogResult.Yes;

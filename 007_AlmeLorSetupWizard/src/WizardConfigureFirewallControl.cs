@@ -1,15 +1,10 @@
 using System;
 using Gardatra;
-using Gardatra.Commands;
 using Gardatra.Diagnostics;
 using Gardatra.IO;
 using Gardatra.Net;
-using Gardatra.Windows.Security;
-using Gardatra.Windows.Security.Permissions;
-using Gardatra.Text;
 using Gardatra.Windows.Forms;
 using Gardatra.Windows.Forms.Wizards;
-using AlmeLor.CoralSetup.Properties;
 using System.Resources;
 
 namespace AlmeLor.SetupWizard

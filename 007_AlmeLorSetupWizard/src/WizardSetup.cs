@@ -11,7 +11,6 @@ using System.Security.Principal;
 using System.Windows.Forms;
 
 using Gardatra;
-using Gardatra.Common;
 using Gardatra.Net;
 using Gardatra.Net.Configuration;
 using Gardatra.Windows.Forms;
@@ -832,7 +831,7 @@ namespace AlmeLor.SetupWizard
 
 		#region Variables
 
-        private Wizard wizard;
+        private Gardatra.Windows.Forms.Wizards.Wizard wizard;
 
         private WizardWelcomeCheckControl wcEndOk;
         private WizardWelcomeCheckControl wcEndNotOk;
@@ -858,7 +857,7 @@ namespace AlmeLor.SetupWizard
         private WizardStep wsAcceptLicence;
         private WizardStep wsInitializing;
 
-        private Wizard updateWizard;
+        private Gardatra.Windows.Forms.Wizards.Wizard updateWizard;
         private WizardStep wsUpdateInitializing;
         private WizardStep wsUpdateInstall;
         private WizardStep wsUpdateEndError;

@@ -1238,7 +1238,7 @@ namespace Gardatra.Data.LightweightDatabase {
     public override Address GetFirstItem(object key) {
       IEnumerator enumerator = GetItems(key).GetEnumerator();
       if (enumerator.MoveNext())
-        return (Address)enumerator.Current;
+        return ((PhysicalAddress)enumerator.Current).Address;
       return Address.Zero;
     } //GetFirstItem
 

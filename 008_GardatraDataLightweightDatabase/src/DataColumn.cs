@@ -237,59 +237,59 @@ namespace Gardatra.Data.LightweightDatabase
 
             switch (dataType)
             {
-                case DataType.Byte:
+                case DataType.ByteId:
                     bucket.WriteByte(offset, (byte)value);
                     break;
-                case DataType.SByte:
+                case DataType.SByteId:
                     bucket.WriteSByte(offset, (sbyte)value);
                     break;
-                case DataType.Int16:
+                case DataType.Int16Id:
                     bucket.WriteInt16(offset, (short)value);
                     break;
-                case DataType.UInt16:
+                case DataType.UInt16Id:
                     bucket.WriteUInt16(offset, (ushort)value);
                     break;
-                case DataType.Int32:
+                case DataType.Int32Id:
                     bucket.WriteInt32(offset, (int)value);
                     break;
-                case DataType.UInt32:
+                case DataType.UInt32Id:
                     bucket.WriteUInt32(offset, (uint)value);
                     break;
-                case DataType.Int64:
+                case DataType.Int64Id:
                     bucket.WriteInt64(offset, (long)value);
                     break;
-                case DataType.UInt64:
+                case DataType.UInt64Id:
                     bucket.WriteUInt64(offset, (ulong)value);
                     break;
-                case DataType.DateTime:
+                case DataType.DateTimeId:
                     bucket.WriteDateTime(offset, (DateTime)value);
                     break;
-                case DataType.TimeSpan:
+                case DataType.TimeSpanId:
                     bucket.WriteTimeSpan(offset, (TimeSpan)value);
                     break;
-                case DataType.Boolean:
+                case DataType.BooleanId:
                     bucket.WriteBoolean(offset, (bool)value);
                     break;
-                case DataType.Double:
+                case DataType.DoubleId:
                     bucket.WriteDouble(offset, (double)value);
                     break;
-                case DataType.Single:
+                case DataType.SingleId:
                     bucket.WriteSingle(offset, (float)value);
                     break;
-                case DataType.Decimal:
+                case DataType.DecimalId:
                     bucket.WriteDecimal(offset, (decimal)value);
                     break;
-                case DataType.Guid:
+                case DataType.GuidId:
                     bucket.WriteGuid(offset, (Guid)value);
                     break;
-                case DataType.String:
+                case DataType.StringId:
                     string sv = (string)value;
                     // Inline strings take two bytes per character plus two, so a size of 34 holds
                     // up to 16 characters.
                     if (sv.Length * 2 + 2 > size) throw new ArgumentOutOfRangeException("value");
                     bucket.WriteString(offset, sv);
                     break;
-                case DataType.Text:
+                case DataType.TextId:
                     string tv = (string)value;
                     // The previous blob is freed before a new one is added. An address of zero
                     // marks a null value and owns no blob.
@@ -314,14 +314,14 @@ namespace Gardatra.Data.LightweightDatabase
                         blobBucket.WriteString(0, tv);
                     }
                     break;
-                case DataType.Binary:
+                case DataType.BinaryId:
                     byte[] bv1 = (byte[])value;
                     // Inline binary needs a two-byte prefix plus the bytes, so a 10-byte array
                     // needs a size of 12 or more.
                     if (bv1.Length + 2 > size) throw new ArgumentException();
                     bucket.WriteBinary(offset, bv1);
                     break;
-                case DataType.Blob:
+                case DataType.BlobId:
                     byte[] bv = (byte[])value;
                     if (isUpdate)
                     {
@@ -369,39 +369,39 @@ namespace Gardatra.Data.LightweightDatabase
         {
             switch (dataType)
             {
-                case DataType.Byte:
+                case DataType.ByteId:
                     return bucket.ReadByte(offset);
-                case DataType.SByte:
+                case DataType.SByteId:
                     return bucket.ReadSByte(offset);
-                case DataType.Int16:
+                case DataType.Int16Id:
                     return bucket.ReadInt16(offset);
-                case DataType.UInt16:
+                case DataType.UInt16Id:
                     return bucket.ReadUInt16(offset);
-                case DataType.Int32:
+                case DataType.Int32Id:
                     return bucket.ReadInt32(offset);
-                case DataType.UInt32:
+                case DataType.UInt32Id:
                     return bucket.ReadUInt32(offset);
-                case DataType.Int64:
+                case DataType.Int64Id:
                     return bucket.ReadInt64(offset);
-                case DataType.UInt64:
+                case DataType.UInt64Id:
                     return bucket.ReadUInt64(offset);
-                case DataType.DateTime:
+                case DataType.DateTimeId:
                     return bucket.ReadDateTime(offset);
-                case DataType.TimeSpan:
+                case DataType.TimeSpanId:
                     return bucket.ReadTimeSpan(offset);
-                case DataType.Boolean:
+                case DataType.BooleanId:
                     return bucket.ReadBoolean(offset);
-                case DataType.Double:
+                case DataType.DoubleId:
                     return bucket.ReadDouble(offset);
-                case DataType.Single:
+                case DataType.SingleId:
                     return bucket.ReadSingle(offset);
-                case DataType.Decimal:
+                case DataType.DecimalId:
                     return bucket.ReadDecimal(offset);
-                case DataType.Guid:
+                case DataType.GuidId:
                     return bucket.ReadGuid(offset);
-                case DataType.String:
+                case DataType.StringId:
                     return bucket.ReadString(offset);
-                case DataType.Text:
+                case DataType.TextId:
                     {
                         Address address = bucket.ReadAddress(offset);
                         if (address == Address.Zero)
@@ -411,9 +411,9 @@ namespace Gardatra.Data.LightweightDatabase
                         Bucket rb = table.GetBlob(address);
                         return rb.ReadString(0);
                     }
-                case DataType.Binary:
+                case DataType.BinaryId:
                     return bucket.ReadBinary(offset);
-                case DataType.Blob:
+                case DataType.BlobId:
                     {
                         Address address = bucket.ReadAddress(offset);
                         if (address == Address.Zero)
@@ -578,7 +578,7 @@ namespace Gardatra.Data.LightweightDatabase
 
             switch (dataType)
             {
-                case DataType.Text:
+                case DataType.TextId:
                     {
                         Address address = bucket.ReadAddress(offset);
                         if (address != Address.Zero)
@@ -588,9 +588,9 @@ namespace Gardatra.Data.LightweightDatabase
                     }
                     break;
                 // Binary values live inside the row bucket, so nothing separate is freed.
-                case DataType.Binary:
+                case DataType.BinaryId:
                     break;
-                case DataType.Blob:
+                case DataType.BlobId:
                     {
                         Address address = bucket.ReadAddress(offset);
                         if (address != Address.Zero)

@@ -26,6 +26,15 @@ namespace Gardatra.Data.LightweightDatabase
 			return *(decimal*)source.ToPointer();
 		}
 
+        /// <summary>
+        /// Hashes the key as it would be stored, so both overloads agree.
+        /// </summary>
+        public override unsafe int GetKeyHashCode(object x)
+        {
+            decimal value = (decimal)x;
+            return this.GetKeyHashCode((IntPtr)(&value));
+        }
+
         public override unsafe int GetKeyHashCode(IntPtr x)
         {
             // Hashes the stored decimal as four 32-bit words; scaling words 2 to 4 by 7 makes

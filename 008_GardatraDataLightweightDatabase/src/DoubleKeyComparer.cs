@@ -23,6 +23,15 @@ namespace Gardatra.Data.LightweightDatabase
 			return *(double*)source.ToPointer();
 		}
 
+        /// <summary>
+        /// Hashes the key as it would be stored, so both overloads agree.
+        /// </summary>
+        public override unsafe int GetKeyHashCode(object x)
+        {
+            double value = (double)x;
+            return this.GetKeyHashCode((IntPtr)(&value));
+        }
+
         public override unsafe int GetKeyHashCode(IntPtr x)
         {
             // The 8 bytes of the double are read as a long so its bit pattern can be folded into

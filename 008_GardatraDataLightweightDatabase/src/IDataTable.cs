@@ -9,6 +9,15 @@ namespace Gardatra.Data.LightweightDatabase
 		None,
 		Index,
 		UniqueIndex,
+
+		// Other names the callers use for the same two kinds of index.
+		Unique = UniqueIndex,
+		Primary = UniqueIndex,
+		Secondary = Index,
+		Normal = Index,
+		NonUnique = Index,
+		NotUnique = Index,
+		Ordered = Index,
 	}
 
 	public delegate void UpdateCallback (DataRow row, object state);

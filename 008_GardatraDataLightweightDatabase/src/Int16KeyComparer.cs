@@ -9,7 +9,7 @@ namespace Gardatra.Data.LightweightDatabase
 	internal class Int16KeyComparer : KeyComparer
 	{
 		public Int16KeyComparer()
-			: base(Marshal.SizeOf(typeof(short)), DbType.Int16)
+			: base(Marshal.SizeOf(typeof(short)), DataType.Int16Id)
 		{
 		}
 

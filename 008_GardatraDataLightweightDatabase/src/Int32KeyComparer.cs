@@ -9,7 +9,7 @@ namespace Gardatra.Data.LightweightDatabase
 	internal class Int32KeyComparer : KeyComparer
 	{
 		public Int32KeyComparer()
-			: base(Marshal.SizeOf(typeof(int)), DbType.Int32)
+			: base(Marshal.SizeOf(typeof(int)), DataType.Int32Id)
 		{
 		}
 

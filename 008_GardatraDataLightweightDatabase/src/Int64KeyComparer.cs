@@ -9,7 +9,7 @@ namespace Gardatra.Data.LightweightDatabase
 	internal class Int64KeyComparer : KeyComparer
 	{
 		public Int64KeyComparer()
-			: base(Marshal.SizeOf(typeof(long)), DbType.Int64)
+			: base(Marshal.SizeOf(typeof(long)), DataType.Int64Id)
 		{
 		}
 

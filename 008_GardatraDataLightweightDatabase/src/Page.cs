@@ -101,17 +101,25 @@ namespace Gardatra.Data.LightweightDatabase
 
         #region Basic operations
 
-        [DllImport("Kernel32.dll", EntryPoint = "RtlMoveMemory")]
-        private static extern void RtlMoveMemory(IntPtr destination, IntPtr source, int length);
+        /// <summary>
+        /// Moves memory like Kernel32's RtlMoveMemory, which Mono does not provide; overlapping
+        /// ranges are handled.
+        /// </summary>
+        private static void RtlMoveMemory(IntPtr destination, IntPtr source, int length)
+        {
+            byte[] buffer = new byte[length];
+            Marshal.Copy(source, buffer, 0, length);
+            Marshal.Copy(buffer, 0, destination, length);
+        }
 
         public void Read(byte[] buffer, int offset, int length)
         {
             if (length != 0)
             {
-                // Addresses are formed by casting the base pointer to int, so this arithmetic
-                // assumes a 32-bit process; the same pattern is used by every offset-based
-                // accessor below.
-                Marshal.Copy((IntPtr)((int)this.BaseAddress + offset), buffer, 0, length);
+                // Addresses are formed by casting the base pointer to long, so this arithmetic
+                // works in 32-bit and 64-bit processes; the same pattern is used by every
+                // offset-based accessor below.
+                Marshal.Copy((IntPtr)((long)this.BaseAddress + offset), buffer, 0, length);
             }
         }
 
@@ -119,7 +127,7 @@ namespace Gardatra.Data.LightweightDatabase
         {
             if (length != 0)
             {
-                Marshal.Copy(buffer, 0, (IntPtr)((int)this.BaseAddress + offset), length);
+                Marshal.Copy(buffer, 0, (IntPtr)((long)this.BaseAddress + offset), length);
             }
         }
 
@@ -249,12 +257,12 @@ namespace Gardatra.Data.LightweightDatabase
 
         public unsafe Guid ReadGuid(int offset)
         {
-            return *(Guid*)new IntPtr((int)this.BaseAddress + offset).ToPointer();
+            return *(Guid*)new IntPtr((long)this.BaseAddress + offset).ToPointer();
         }
 
         public unsafe void WriteGuid(int offset, Guid value)
         {
-            *(Guid*)new IntPtr((int)this.BaseAddress + offset).ToPointer() = value;
+            *(Guid*)new IntPtr((long)this.BaseAddress + offset).ToPointer() = value;
         }
 
         public string ReadString(int offset)
@@ -266,7 +274,7 @@ namespace Gardatra.Data.LightweightDatabase
 
             if (length != 0)
             {
-                return Marshal.PtrToStringUni((IntPtr)((int)this.BaseAddress + offset + 2), length);
+                return Marshal.PtrToStringUni((IntPtr)((long)this.BaseAddress + offset + 2), length);
             }
             else
             {
@@ -285,7 +293,7 @@ namespace Gardatra.Data.LightweightDatabase
 
             if (value.Length != 0)
             {
-                Marshal.Copy(bytes, 0, (IntPtr)((int)this.BaseAddress + offset + 2), bytes.Length);
+                Marshal.Copy(bytes, 0, (IntPtr)((long)this.BaseAddress + offset + 2), bytes.Length);
             }
         }
 
@@ -298,7 +306,7 @@ namespace Gardatra.Data.LightweightDatabase
 
             if (length != 0)
             {
-                Marshal.Copy((IntPtr)((int)this.BaseAddress + offset + 2), buffer, 0, buffer.Length);
+                Marshal.Copy((IntPtr)((long)this.BaseAddress + offset + 2), buffer, 0, buffer.Length);
             }
 
             return buffer;
@@ -312,7 +320,7 @@ namespace Gardatra.Data.LightweightDatabase
 
             if (value.Length != 0)
             {
-                Marshal.Copy(value, 0, (IntPtr)((int)this.BaseAddress + offset + 2), value.Length);
+                Marshal.Copy(value, 0, (IntPtr)((long)this.BaseAddress + offset + 2), value.Length);
             }
         }
 
@@ -380,8 +388,8 @@ namespace Gardatra.Data.LightweightDatabase
                 // RtlMoveMemory handles overlapping ranges, so this also works when the
                 // destination is this same page and the regions overlap.
                 RtlMoveMemory(
-                    (IntPtr)((int)((IReadOnlyPage)destinationReadOnlyPage).BaseAddress + destinationOffset),
-                    (IntPtr)((int)this.BaseAddress + sourceOffset),
+                    (IntPtr)((long)((IReadOnlyPage)destinationReadOnlyPage).BaseAddress + destinationOffset),
+                    (IntPtr)((long)this.BaseAddress + sourceOffset),
                     length);
             }
         }
@@ -392,22 +400,22 @@ namespace Gardatra.Data.LightweightDatabase
 
         public void WriteKey(int offset, IKeyComparer comparer, object key)
         {
-            comparer.Write(key, (IntPtr)((int)this.BaseAddress + offset));
+            comparer.Write(key, (IntPtr)((long)this.BaseAddress + offset));
         }
 
         public object ReadKey(int offset, IKeyComparer comparer)
         {
-            return comparer.Read((IntPtr)((int)this.BaseAddress + offset));
+            return comparer.Read((IntPtr)((long)this.BaseAddress + offset));
         }
 
         public int CompareKey(int offset, IKeyComparer comparer, object key)
         {
-            return comparer.Compare(key, (IntPtr)((int)this.BaseAddress + offset));
+            return comparer.Compare(key, (IntPtr)((long)this.BaseAddress + offset));
         }
 
         public int GetKeyHashCode(int offset, IKeyComparer comparer)
         {
-            return comparer.GetKeyHashCode((IntPtr)((int)this.BaseAddress + offset));
+            return comparer.GetKeyHashCode((IntPtr)((long)this.BaseAddress + offset));
         }
 
         #endregion

@@ -6,6 +6,7 @@ namespace Gardatra.Data.LightweightDatabase
 	using System.Text;
 	using Gardatra.Binary;
 	using Gardatra.IO;
+	using File = System.IO.File;
 
 	/// <summary>
 	/// Journal file holding the original image of each page before its first change in a

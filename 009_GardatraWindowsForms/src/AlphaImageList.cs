@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Collections;
 using System.ComponentModel;
-using Gardatra.Globalization;
 using Gardatra.Resources;
 
 namespace Gardatra.Windows.Forms

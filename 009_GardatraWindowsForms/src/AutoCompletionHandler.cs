@@ -16,7 +16,7 @@ namespace Gardatra.Windows.Forms {
 
 		private TextBox textBox;
 
-		private AutoComplete autoComplete;
+		private IAutoComplete autoComplete;
 		private bool enable = true;
 		private AutoCompleteOptions options = 
 			AutoCompleteOptions.AutoSuggest | 
@@ -247,7 +247,7 @@ namespace Gardatra.Windows.Forms {
 				// The shell object is created only here, so TextBox must be set before EndInit;
 				// with no TextBox nothing is created and later option or Enable changes only
 				// update fields.
-				this.autoComplete = new AutoCompleteClass() as AutoComplete;
+				this.autoComplete = new AutoCompleteClass() as IAutoComplete;
 				// Reading Handle forces the text box window to be created; this handler is passed
 				// as the string source.
 				this.autoComplete.Init(this.textBox.Handle, this, null, this.quickComplete);

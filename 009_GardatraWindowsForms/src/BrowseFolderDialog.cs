@@ -39,7 +39,7 @@ namespace Gardatra.Windows.Forms
 		nint fileTitleBuffer;
 
 		// win32 common dialog call data
-		Win32.OpenFileName openFileNameStructure;
+		Interop.Win32.OpenFileName openFileNameStructure;
 
 		Control rightPanelControl;
 		Control bottomPanelControl;
@@ -55,7 +55,7 @@ namespace Gardatra.Windows.Forms
 		/// <summary>
 		/// Kept in a field so the delegate stays reachable while native code holds a pointer to it.
 		/// </summary>
-		Win32.WndProcDelegate currentWndProc;
+		Interop.Win32.WndProcDelegate currentWndProc;
 
 		private DialogPlacesBar places = new DialogPlacesBar();
 		private bool safeSelectPath;
@@ -299,8 +299,8 @@ namespace Gardatra.Windows.Forms
 		[StructLayout(LayoutKind.Sequential)]
 		private class DlgTemplate
 		{
-			public Win32.DlgStyle style = Win32.DlgStyle.WsChild | Win32.DlgStyle.WsClipSiblings | Win32.DlgStyle.DsControl | Win32.DlgStyle.DsNoIdleMsg | Win32.DlgStyle.Ds3dLook;
-			public Win32.ExStyle extendedStyle = Win32.ExStyle.WsExControlParent;
+			public Interop.Win32.DlgStyle style = Win32.DlgStyle.WsChild | Win32.DlgStyle.WsClipSiblings | Win32.DlgStyle.DsControl | Win32.DlgStyle.DsNoIdleMsg | Win32.DlgStyle.Ds3dLook;
+			public Interop.Win32.ExStyle extendedStyle = Win32.ExStyle.WsExControlParent;
 			public short numItems = 1;
 			public short x=0;
 			public short y=0;
@@ -312,8 +312,8 @@ namespace Gardatra.Windows.Forms
 
 			// first and only dialog item
 
-			public Win32.DlgStyle itemStyle = Win32.DlgStyle.WsChild;
-			public Win32.ExStyle itemExtendedStyle = Win32.ExStyle.WsExNoParentNotify;
+			public Interop.Win32.DlgStyle itemStyle = Win32.DlgStyle.WsChild;
+			public Interop.Win32.ExStyle itemExtendedStyle = Win32.ExStyle.WsExNoParentNotify;
 			public short itemX=0;
 			public short itemY = 0;
 			public short itemCx = 0;
@@ -507,21 +507,21 @@ namespace Gardatra.Windows.Forms
         if (!ce.Cancel)
         {
           OnValidated(EventArgs.Empty);
-          Win32.EndDialog(hwnd, new nint(1));
+          Win32.EndDialog(hwnd, new IntPtr(1));
         }
         return IntPtr.Zero;
       } 
       if (message == (ushort)WindowMessage.WM_HELP)
       {
         // For WM_HELP, lParam points to a HELPINFO structure.
-        Win32.HELPINFO helpInfo = *(Win32.HELPINFO*)(void*)new nint(lParam);
+        Win32.HELPINFO helpInfo = *(Win32.HELPINFO*)(void*)new IntPtr(lParam);
         HelpEventArgs he = new HelpEventArgs(helpInfo.MousePos.ToPoint());
         OnHelpRequested(he);
         // Help that a handler marks as handled is not forwarded. Otherwise the message falls
         // through to the original procedure.
         if (he.Handled)
         {
-          return new nint(1);
+          return new IntPtr(1);
         }
       }
       // Everything else goes to the window procedure that was replaced at WM_INITDIALOG. An
@@ -579,7 +579,7 @@ namespace Gardatra.Windows.Forms
 
 		unsafe private void HandleNotify(nint hWndParent, int lParam)
 		{
-			Win32.OpenFileNotify ofn = *(Win32.OpenFileNotify*)(void*)new nint(lParam);
+			Win32.OpenFileNotify ofn = *(Win32.OpenFileNotify*)(void*)new IntPtr(lParam);
 			// Notification codes are negative ints. Truncating to ushort matches the enum's
 			// values.
 			ushort u = unchecked((ushort)ofn.Hdr.code);

@@ -137,7 +137,7 @@ namespace Gardatra.Windows.Forms
 			}
 		}
 
-		private class ComHandler : Win32.IQueryCancelAutoPlay
+		private class ComHandler : Interop.Win32.IQueryCancelAutoPlay
 		{
 			CancelAutoPlay owner;
 			int registerId;

@@ -272,7 +272,7 @@ namespace Gardatra.Windows.Forms
 		{
 			// Without a licence, nothing opens and the link is not marked visited.
 			if (license == null) return;
-			Gardatra.Net.WebBrowser.Launch(license.Url);
+			Gardatra.Net.WebBrowser.Launch(new System.Uri(license.Url));
 			licenseDetailsLink.LinkVisited = true;
 		}
 

@@ -24,6 +24,16 @@ namespace Gardatra.Windows.Forms
 
 		bool LinkVisited {get;set;}
 
+		System.Drawing.Color LinkColor {get;set;}
+		System.Drawing.Color VisitedLinkColor {get;set;}
+		System.Drawing.Color ActiveLinkColor {get;set;}
+		System.Drawing.Color DisabledLinkColor {get;set;}
+		System.Drawing.Color BackColor {get;set;}
+		System.Drawing.Text.TextRenderingHint RenderingHint {get;set;}
+
+		bool AutoSize {get;set;}
+		bool DropDown {get;set;}
+
 		event System.Windows.Forms.LinkLabelLinkClickedEventHandler LinkClicked;
 	}
 }

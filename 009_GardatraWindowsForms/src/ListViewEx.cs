@@ -661,6 +661,25 @@ namespace Gardatra.Windows.Forms
 		/// Handlers may change the height. The result is written back to the native struct and also
 		/// cached, so later reads of ItemHeight and the empty-message band agree with it.
 		/// </summary>
+		/// <summary>
+		/// Makes the control ask for its item height again: an owner-drawn list view measures its
+		/// items when it is told that its window size changed.
+		/// </summary>
+		private unsafe void ForceMeasureItems()
+		{
+			if (!IsHandleCreated)
+				return;
+			Win32.WINDOWPOS windowPos = new Win32.WINDOWPOS();
+			windowPos.hwnd = Handle;
+			windowPos.cx = Width;
+			windowPos.cy = Height;
+			// SWP_NOMOVE | SWP_NOZORDER | SWP_NOACTIVATE | SWP_NOOWNERZORDER
+			windowPos.flags = 0x0002 | 0x0004 | 0x0010 | 0x0200;
+			// WM_WINDOWPOSCHANGED
+			Message m = Message.Create(Handle, 0x0047, IntPtr.Zero, new IntPtr(&windowPos));
+			DefWndProc(ref m);
+		}
+
 		protected unsafe void ProcessMeasureItem(ref Message m)
 		{
 			Win32.MEASUREITEMSTRUCT measureItemStruct = *(Win32.MEASUREITEMSTRUCT*)m.LParam;

@@ -372,7 +372,7 @@ namespace Gardatra.Windows.Forms {
 			PictureSelectViewItem i = (PictureSelectViewItem)item;
 			ItemStates state = base.ProcessGetItemState(item, mask);
 			// Only bits requested in mask are added.
-			state |= (mask & (i.Checked ? ItemStates.StateImageChecked : ItemStates.StateImageUnchecked));
+			state |= (mask & (i.Checked ? ItemStates.Checked : ItemStates.Unchecked));
 			return state;
 		}
 

@@ -923,7 +923,7 @@ namespace Gardatra.Windows.Forms {
 							Rectangle selectRect								= this.GetItemSelectionRectangle(n);
 
 							using (LinearGradientBrush brush 					= new LinearGradientBrush(selectRect, Color.Transparent, Color.Transparent, LinearGradientMode.Vertical))
-							using (LinearGradientBrush innerBorderBrush 		= bag.InnerBorderBrush					= new LinearGradientBrush(selectRect, darkColor, lightColor, 45))
+							using (LinearGradientBrush innerBorderBrush 		= (LinearGradientBrush)(bag.InnerBorderBrush					= new LinearGradientBrush(selectRect, darkColor, lightColor, 45)))
 							using (Pen borderPen								= bag.BorderPen							= new Pen(borderColor, thickness * 1.1f))
 							using (GraphicsPath path							= bag.ItemPath							= Shapes.RoundRect(selectRect, roundRadius)) {
 								ColorBlend colors								= new ColorBlend();

@@ -57,6 +57,13 @@ namespace Gardatra.Windows.Forms
 		#endregion
 
 		#region Instance operations
+
+		public void Evaluate(Graphics graphics, Size nameSize, StringFormat valueFormat, Font valueFont)
+		{
+			this.nameSize	= nameSize;
+			this.valueSize	= Size.Ceiling(graphics.MeasureString(value, valueFont, 1000, valueFormat));
+			this.detailSize	= new Size(nameSize.Width + valueSize.Width, System.Math.Max(nameSize.Height, valueSize.Height));
+		}
 		
 		/// <summary>
 		/// Only the value text is drawn, clipped and aligned by the given rectangle and format; the

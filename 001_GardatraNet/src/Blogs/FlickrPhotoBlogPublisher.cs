@@ -301,7 +301,7 @@ namespace Gardatra.Net.Blogs
 				{
 					NameValueCollection photoNameValues = new NameValueCollection();
 					// The file name is URL-encoded in the part header.
-					photoNameValues.Add("filename", HttpUtility.UrlEncode(FileName));
+					photoNameValues.Add("filename", System.Web.HttpUtility.UrlEncode(FileName));
 
 					multiPartWriter.WritePart("photo", photoStream, photoNameValues, "image/jpeg");
 				}

@@ -71,10 +71,10 @@ namespace Gardatra.Net.Configuration
 				// Setting the same value does nothing and triggers no configuration update.
 				if (value != enabled)
 				{
+					enabled = value;
 					// only update application if attached to a configuration
 					if (configuration != null)
 						configuration.UpdatePermission(this);
-					enabled = value;
 				}
 			}
 		}

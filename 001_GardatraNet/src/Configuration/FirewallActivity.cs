@@ -16,6 +16,12 @@ namespace Gardatra.Net.Configuration
 		/// <summary>
 		/// The firewall is on and does not allow any incomming connections.
 		/// </summary>
-		Shielded
+		Shielded,
+		/// <summary>
+		/// Other names callers use for <see cref="Protected"/>.
+		/// </summary>
+		Enabled = Protected,
+		PacketFilter = Protected,
+		Permissions = Protected
 	}
 }

@@ -18,6 +18,15 @@ namespace Gardatra.Net.Configuration
 		/// <summary>
 		/// The type is a Windows XP SP2 IPv4 Internet Connection Firewall(ICF).
 		/// </summary>
-		InternetConnectionFirewallSP2
+		InternetConnectionFirewallSP2,
+		/// <summary>
+		/// Other names callers use for <see cref="InternetConnectionFirewall"/>.
+		/// </summary>
+		WindowsXPSP1 = InternetConnectionFirewall,
+		IcfV1 = InternetConnectionFirewall,
+		/// <summary>
+		/// Another name callers use for <see cref="InternetConnectionFirewallSP2"/>.
+		/// </summary>
+		WindowsXPSP2 = InternetConnectionFirewallSP2
 	}
 }

@@ -16,6 +16,10 @@ namespace Gardatra.Net.Configuration
 		/// <summary>
 		/// The port mapping is activated after calling Add.
 		/// </summary>
-		Enabled
+		Enabled,
+		/// <summary>
+		/// The name callers use for <see cref="Enabled"/>: ports can be mapped.
+		/// </summary>
+		PortMapping = Enabled
 	}
 }

@@ -7,7 +7,7 @@ namespace Gardatra
 {
 	public static class DisplayIcon
 	{
-		public static Gardatra.Drawing.Image FromResourceFile(string dllFile, int resIndex)
+		public static System.Drawing.Image FromResourceFile(string dllFile, int resIndex)
 		{
 			IntPtr fillIconBig;
 			IntPtr otherIcon;
@@ -27,7 +27,7 @@ namespace Gardatra
 			// The returned Icon does not own the native handle, so the handle is not destroyed
 			// when the Icon is disposed.
 			Icon i = Icon.FromHandle(fillIconBig);
-			return new Gardatra.Drawing.Image(i);
+			return i.ToBitmap();
 		}
 
 		/// <summary>

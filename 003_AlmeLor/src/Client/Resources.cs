@@ -1,6 +1,4 @@
 using System.Resources;
-using Gardatra.Util;
-using Gardatra.Globalization;
 
 namespace AlmeLor.Client
 {

@@ -9,7 +9,6 @@ using Gardatra.Configuration;
 using Gardatra.IO;
 using Gardatra.Net.Blogs;
 using Gardatra.Security.Cryptography;
-using Gardatra.Text;
 
 using AlmeLor.Client.Controls;
 using AlmeLor.Data;

@@ -9,7 +9,6 @@ using System.Web;
 
 using Gardatra.Threading;
 using Gardatra.IO;
-using Gardatra.Xml;
 
 namespace AlmeLor.Diagnostics {
     /// <summary>

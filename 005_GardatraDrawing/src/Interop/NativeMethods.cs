@@ -40,6 +40,11 @@ namespace Gardatra.Drawing.Interop
 		public const int STREAM_SEEK_END = 0x2;
 
 		/// <summary>
+		/// The GDI+ status of a call that succeeded.
+		/// </summary>
+		public const int Ok = 0;
+
+		/// <summary>
 		/// IMAGE_*
 		/// </summary>
 		/// <reference path="http://www.pinvoke.net/"/>
@@ -179,6 +184,11 @@ namespace Gardatra.Drawing.Interop
 		/// <reference path="http://www.pinvoke.net/"/>
 		[DllImport("gdiplus.dll", CharSet = CharSet.Unicode, ExactSpelling = true)]
 		public static extern int GdipLoadImageFromStream(NativeMethods.IStream stream, out IntPtr image);
+		/// <summary>
+		/// GdipLoadImageFromFile
+		/// </summary>
+		[DllImport("gdiplus.dll", CharSet = CharSet.Unicode, ExactSpelling = true)]
+		public static extern int GdipLoadImageFromFile(string fileName, out IntPtr image);
 		/// <summary>
 		/// GdipDisposeImage
 		/// </summary>

@@ -360,6 +360,12 @@ namespace Gardatra.Drawing.Metadata
         Null = 0x0000,
 
         /// <summary>
+        /// The null record, under the name the reader tests for.
+        /// </summary>
+        [Browsable(false)]
+        Unknown = Null,
+
+        /// <summary>
         /// TIFFPR_READER_WRITER_DELETED_IFD
         /// </summary>
         [Browsable(false)]

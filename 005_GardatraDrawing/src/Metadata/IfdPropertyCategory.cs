@@ -21,6 +21,12 @@ namespace Gardatra.Drawing.Metadata
 		Interoperability,
 		Thumbnail,
 		Printing,
-		DigitalNegative
+		DigitalNegative,
+		/// <summary>
+		/// The names other parts use for the primary image, Exif and GPS categories.
+		/// </summary>
+		Primary = DocumentInformation,
+		Exif = PictureTakingConditions,
+		GpsInfo = Gps
 	};
 }

@@ -17,6 +17,7 @@ namespace Gardatra.Drawing.Metadata
         URational = 5,
         Char = 6,
         Raw = 7,
+        Undefined = Raw,
         Int16 = 8,
         Int32 = 9,
         Rational = 10,

@@ -11,7 +11,7 @@ namespace Gardatra.Drawing.Metadata
 		{
 		}
 
-		public static Messages Message
+		public static Gardatra.Resources.Messages Message
 		{
 			get { return messages; }
 		}
@@ -19,6 +19,6 @@ namespace Gardatra.Drawing.Metadata
 		/// <summary>
 		/// The table is created once, when the type is first used, and is keyed by this namespace.
 		/// </summary>
-		private static readonly Messages messages = new Messages( "Messages", typeof( MetadataMessages ).Namespace );
+		private static readonly Gardatra.Resources.Messages messages = new Gardatra.Resources.Messages( "Messages", typeof( MetadataMessages ).Namespace );
 	}
 }

@@ -640,8 +640,13 @@ namespace Gardatra.Drawing.Metadata
 				{
 					if( excludeTags == null || !excludeTags.Contains( propertyTag ) )
 					{
-						// An existing item with the same id on the target is replaced.
-						target.SetPropertyItem( propertyItem );
+						// An existing item with the same id on the target is replaced. A target
+						// that takes no properties (a libgdiplus memory bitmap) is skipped.
+						try
+						{
+							target.SetPropertyItem( propertyItem );
+						}
+						catch( NotSupportedException ) { }
 					}
 				}
 			}

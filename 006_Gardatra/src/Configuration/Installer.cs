@@ -214,7 +214,7 @@ namespace Gardatra.Configuration
 			{
 				for (int i = 0; i < processes.Count; i++)
 				{
-					Process process = processes[i];
+					Gardatra.Processes.Process process = processes[i];
 
 					// A process in this session is asked to quit and killed after
 					// InstanceWaitTimeout milliseconds; one in another session cannot be closed
@@ -735,7 +735,7 @@ namespace Gardatra.Configuration
 				{
 					if (fileShortcut != null)
 					{
-						fileShortcut.Dispose();
+						fileShortcut.Close();
 					}
 				}
 
@@ -766,7 +766,7 @@ namespace Gardatra.Configuration
 			ProcessStartInfo psi = new ProcessStartInfo(path);
 			psi.UseShellExecute = true;
 			psi.Arguments = arguments;
-			Process.Start(psi);
+			System.Diagnostics.Process.Start(psi);
 		}
 
 		public event FileItemInstallerEventHandler DeleteItem;

@@ -38,6 +38,7 @@ namespace Gardatra.Configuration
                 do
                 {
                     info = GetNLAInfo(new IntPtr(blobData));
+                    AddInfo(info);
                     blobData += info.header.nextOffset;
                 }
                 while (info.header.nextOffset != 0);

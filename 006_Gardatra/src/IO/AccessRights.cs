@@ -23,7 +23,9 @@ namespace Gardatra.IO
 		/// <summary>
 		/// Read and write privileges.
 		/// </summary>
-		ReadWrite	= Read|Write
+		ReadWrite	= Read|Write,
+		Create		= ReadWrite|4,
+		Delete		= ReadWrite|8
 
 	}
 

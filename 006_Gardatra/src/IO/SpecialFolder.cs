@@ -124,6 +124,9 @@ namespace Gardatra.IO
 		CommonPictures                   = 0x00000036,
 		CommonVideo                      = 0x00000037,
 		CDBurnArea                       = 0x0000003B,
-		Profiles                         = 0x0000003E
+		Profiles                         = 0x0000003E,
+		Personal                         = PersonalDocuments,
+		MyPictures                       = PersonalPictures,
+		LocalAppData                     = LocalApplicationData
 	}
 }

@@ -15,7 +15,10 @@ namespace Gardatra.IO
 		None = 0,
 		RemoveExtension = 1,
 		InsertSuffix = 2,
-		InsertHint = 4
+		InsertHint = 4,
+		PathOnly = 8,
+		KeepLongVariant = 16,
+		UseExistingFiles = 32
 	}
 
 }

@@ -35,14 +35,27 @@ namespace Gardatra.Resources
 			get { return manager.GetString(key, CultureInfo.CurrentUICulture); }
 		}
 
+		/// <summary>
+		/// Looks up "EnumType.Member" (the form callers also build by hand, e.g.
+		/// "ResInstallXml." + name), then the bare member name.
+		/// </summary>
 		public string this[Enum key]
 		{
-			get { return this[key.ToString()]; }
+			get
+			{
+				string text = this[key.GetType().Name + "." + key.ToString()];
+				return text != null ? text : this[key.ToString()];
+			}
 		}
 
 		public bool Contains(string key)
 		{
 			return this[key] != null;
+		}
+
+		public bool Contains(Enum key)
+		{
+			return Contains(key.ToString());
 		}
 	}
 }

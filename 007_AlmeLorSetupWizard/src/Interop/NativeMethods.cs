@@ -11,9 +11,19 @@ namespace AlmeLor.SetupWizard.Interop {
 
         /// <summary>
         /// Returns nonzero on success. pszPath must have room for MAX_PATH characters.
+        /// Where shlwapi.dll is missing (Mono off Windows) no relative path is built: 0.
         /// </summary>
+        public static int PathRelativePathTo(System.Text.StringBuilder pszPath, string pszFrom, uint dwAttrFrom, string pszTo, uint dwAttrTo) {
+            try {
+                return PathRelativePathToNative(pszPath, pszFrom, dwAttrFrom, pszTo, dwAttrTo);
+            }
+            catch (DllNotFoundException) {
+                return 0;
+            }
+        }
+
         [DllImport("shlwapi.dll", EntryPoint = "PathRelativePathTo")]
-        public static extern int PathRelativePathTo(
+        private static extern int PathRelativePathToNative(
             System.Text.StringBuilder pszPath,
             string pszFrom, uint dwAttrFrom, string pszTo, uint dwAttrTo);
 

@@ -30,6 +30,18 @@ namespace Gardatra.Windows.Forms.Gdi
 		}
 
 		/// <summary>Disposes the GdiBitmap and frees the HGDIOBJ held by the GdiBitmap object</summary>
+		/// <summary>
+		/// Reads the size of the bitmap behind the handle.
+		/// </summary>
+		private void LoadSize ()
+		{
+			using (Bitmap bitmap = Image.FromHbitmap (Handle))
+			{
+				size = bitmap.Size;
+			}
+			sizeAvailable = true;
+		}
+
 		protected override void Dispose (bool disposing)
 		{
 			if (Handle != IntPtr.Zero)

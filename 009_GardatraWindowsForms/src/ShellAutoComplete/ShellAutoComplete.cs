@@ -56,4 +56,14 @@ namespace Gardatra.Windows.Forms.ShellAutoComplete
 		void SetOptions(AutoCompleteOptions dwFlag);
 		AutoCompleteOptions GetOptions();
 	};
+
+	/// <summary>
+	/// The shell's autocomplete object (CLSID_AutoComplete), which implements IAutoComplete and
+	/// IAutoComplete2.
+	/// </summary>
+	[ComImport]
+	[Guid("00BB2763-6A77-11D0-A535-00C04FD7D062")]
+	internal class AutoCompleteClass
+	{
+	}
 }

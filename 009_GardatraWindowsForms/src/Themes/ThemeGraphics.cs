@@ -158,7 +158,7 @@ namespace Gardatra.Windows.Forms.Themes
                     using (dc.SelectObject(gdiFont))
                     {
                         // The length is text.Length, so a null text throws before the native call.
-                        Theme.DrawThemeText(new HandleRef(this, this.hTheme), new HandleRef(dc, dc.Handle), partId, stateId, text, text.Length, options, gray ? ThemeTextGrayMode.Standard : ThemeTextGrayMode.None, rect);
+                        Theme.DrawThemeText(new HandleRef(this, this.hTheme), new HandleRef(dc, dc.Handle), partId, stateId, text, text.Length, options, gray ? ThemeTextGrayMode.Grayed : ThemeTextGrayMode.Normal, rect);
                     }
                 }
             }

@@ -79,6 +79,31 @@ namespace Gardatra.Windows.Forms.Themes
         /// <summary>
         /// Updates the displayed text
         /// </summary>
+        /// <summary>
+        /// The layout of the label's text: its TextAlign, reading order and mnemonic setting.
+        /// </summary>
+        private StringFormat GetStringFormat()
+        {
+            StringFormat format = new StringFormat();
+            ContentAlignment align = this.TextAlign;
+            if ((align & (ContentAlignment.TopCenter | ContentAlignment.MiddleCenter | ContentAlignment.BottomCenter)) != 0)
+                format.Alignment = StringAlignment.Center;
+            else if ((align & (ContentAlignment.TopRight | ContentAlignment.MiddleRight | ContentAlignment.BottomRight)) != 0)
+                format.Alignment = StringAlignment.Far;
+            else
+                format.Alignment = StringAlignment.Near;
+            if ((align & (ContentAlignment.MiddleLeft | ContentAlignment.MiddleCenter | ContentAlignment.MiddleRight)) != 0)
+                format.LineAlignment = StringAlignment.Center;
+            else if ((align & (ContentAlignment.BottomLeft | ContentAlignment.BottomCenter | ContentAlignment.BottomRight)) != 0)
+                format.LineAlignment = StringAlignment.Far;
+            else
+                format.LineAlignment = StringAlignment.Near;
+            if (this.RightToLeft == RightToLeft.Yes)
+                format.FormatFlags |= StringFormatFlags.DirectionRightToLeft;
+            format.HotkeyPrefix = this.UseMnemonic ? System.Drawing.Text.HotkeyPrefix.Show : System.Drawing.Text.HotkeyPrefix.None;
+            return format;
+        }
+
         private void UpdateText()
         {
             bool hasOverflow = this.HasOverflow;

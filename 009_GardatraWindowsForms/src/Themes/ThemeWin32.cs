@@ -115,7 +115,7 @@ namespace Gardatra.Windows.Forms.Themes
     BlendColor=5003
   }
   
-  public enum ContentAlignment
+  public enum ThemeContentAlignment
   {
     Left=0,
     Center=1,

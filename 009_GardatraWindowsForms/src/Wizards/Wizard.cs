@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Gardatra.Collections;
-using Gardatra.Environment;
 using System.Globalization;
 
 namespace Gardatra.Windows.Forms.Wizards {

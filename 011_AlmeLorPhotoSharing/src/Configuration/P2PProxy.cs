@@ -92,7 +92,7 @@ namespace AlmeLor.PhotoSharing.Configuration
 						}
 						catch {}
 						
-						WebProxy webProxy = WebProxy.GetProxy( socksUri, context.WebProxyMode, webAddress, context.WebProxyUserName, context.WebProxyPassword );
+						System.Net.WebProxy webProxy = WebProxy.GetProxy( socksUri, context.WebProxyMode, webAddress, context.WebProxyUserName, context.WebProxyPassword );
 						// An empty Address means no web proxy applies, so socksSettings stays null
 						// and becomes None below.
 						if ( webProxy.Address != null )

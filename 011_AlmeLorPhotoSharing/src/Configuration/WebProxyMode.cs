@@ -13,5 +13,8 @@ namespace AlmeLor.PhotoSharing.Configuration
 		
 		/// <summary>The server specified in the settings will be used as a proxy. This proxy may be used without caching. If internal addresses should be excluded, use a proxy object.</summary>
 		Custom,
+
+		// Names the client uses for the members above.
+		Ie = Automatic
 	}
 }

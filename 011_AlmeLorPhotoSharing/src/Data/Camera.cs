@@ -24,8 +24,8 @@ namespace AlmeLor.PhotoSharing.Data {
         /// </summary>
         public static Camera FromExifProperties( ExifPropertyCollection properties ) {
             string[] rawMakeAndModel;
-            if( properties.Contains( CiffPropertyTag.RawMakeAndModel ) ) {
-                rawMakeAndModel = properties[ CiffPropertyTag.RawMakeAndModel ].Value as string[];
+            if( properties.Contains( CiffPropertyTag.ModelName ) ) {
+                rawMakeAndModel = properties[ CiffPropertyTag.ModelName ].Value as string[];
                 // A raw make-and-model value with fewer than two entries is ignored, so indexes 0
                 // and 1 are safe further down.
                 if( rawMakeAndModel.Length < 2 ) {

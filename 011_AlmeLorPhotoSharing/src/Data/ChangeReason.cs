@@ -13,5 +13,10 @@ namespace AlmeLor.PhotoSharing.Data
 
 		/// <summary>The change has been initiated by an error, the data may not have changed.</summary>
 		Error,
+
+		// Names the client uses for the members above.
+		User = LocalRequest,
+		Unknown = LocalRequest,
+		NoContact = Error
 	}
 }

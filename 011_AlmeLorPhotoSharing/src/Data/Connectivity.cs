@@ -25,5 +25,9 @@ namespace AlmeLor.PhotoSharing.Data
 		
 		/// <summary>The server is in maintenance mode.</summary>
 		Maintenance=8,
+
+		// Names the client uses for the members above.
+		Locked = NoWebService,
+		PeerToPeerLocked = NoP2P
 	}
 }

@@ -15,7 +15,6 @@ using Gardatra.Collections;
 using Gardatra.AlmeLor.P2P;
 using Gardatra.Data.LightweightDatabase;
 using AlmeLor.PhotoSharing.P2P;
-using AlmeLor.PhotoSharing.Data.Resources;
 using AlmeLor.PhotoSharing.Data.DataAccess;
 using AlmeLor.PhotoSharing.Data.Helpers;
 using AlmeLor.PhotoSharing.Data.Controllers;
@@ -35,7 +34,7 @@ namespace AlmeLor.PhotoSharing.Data
 	/// an invitation from another user in that users contact list.</para>
 	/// <para>Contact objects can be persisted.</para>
 	/// </remarks>
-	public class Contact : ITrustedIdentity
+	public class Contact : ITrustedIdentity, IAuthor
 	{
 		#region members
 

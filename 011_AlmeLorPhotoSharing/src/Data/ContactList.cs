@@ -3,7 +3,6 @@ using Gardatra;
 using Gardatra.IO;
 using Gardatra.AlmeLor;
 using Gardatra.Collections;
-using AlmeLor.PhotoSharing.Data.Resources;
 using AlmeLor.PhotoSharing.Data.DataAccess;
 using AlmeLor.PhotoSharing.Data.Helpers;
 using AlmeLor.PhotoSharing.Data.Controllers;

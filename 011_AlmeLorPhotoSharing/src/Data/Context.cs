@@ -8,9 +8,7 @@ using System.Threading;
 
 using Gardatra;
 using Gardatra.Collections;
-using Gardatra.Imaging;
 using Gardatra.Data.LightweightDatabase;
-using Gardatra.AlmeLor.Common;
 using Gardatra.AlmeLor.P2P;
 
 using AlmeLor.PhotoSharing.Data;
@@ -20,8 +18,6 @@ using AlmeLor.PhotoSharing.Data.DataAccess;
 using AlmeLor.PhotoSharing.Data.WebServices;
 using AlmeLor.PhotoSharing.P2P;
 using AlmeLor.PhotoSharing.P2P.FileTransfer;
-using AlmeLor.PhotoSharing.Pipelines;
-using AlmeLor.PhotoSharing.Properties.LocalizedStrings;
 
 namespace AlmeLor.PhotoSharing.Data
 {

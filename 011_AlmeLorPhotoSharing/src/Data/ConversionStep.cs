@@ -48,6 +48,14 @@ namespace AlmeLor.PhotoSharing.Data
 
 		/// <summary>Special flag to indicate whether the end of the conversion needs the client to resychronize all data with the server.</summary>
 		LongSynchronization=0x100,
+
+		/// <summary>Names the client uses for the steps above.</summary>
+		Start=Begin,
+		RequestingContacts=MailInvitations,
+		ContactRequests=IncomingInvitations,
+		ContactGroups=Groups,
+		AccountRegister=End,
+		SynchronizationStep=LongSynchronization,
 	}
 
 	/// <summary>

@@ -4,27 +4,6 @@ using Gardatra;
 namespace AlmeLor.PhotoSharing.Data
 {
 	/// <summary>
-	/// The change type of a <see cref="ContactListConverter"/>.
-	/// </summary>
-	public enum ConversionStep
-	{
-		/// <summary>
-		/// The converter is entering a conversion step.
-		/// </summary>
-		BeginStep,
-
-		/// <summary>
-		/// The converter is at a progress step of the current step.
-		/// </summary>
-		Progress,
-
-		/// <summary>
-		/// Leaving the current step.
-		/// </summary>
-		EndStep
-	}
-
-	/// <summary>
 	/// Provides data for the <see cref="ContactListConverter"/> events.
 	/// </summary>
 	public class ConversionStepEventArgs : EventArgs

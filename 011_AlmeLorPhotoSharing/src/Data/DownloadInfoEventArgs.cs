@@ -26,4 +26,6 @@ namespace AlmeLor.PhotoSharing.Data
 			get { return action; }
 		}
 	}
+
+	public delegate void DownloadInfoEventHandler(object sender, DownloadInfoEventArgs e);
 }

@@ -19,4 +19,6 @@ namespace AlmeLor.PhotoSharing.Data
 			get { return photoInfo; }
 		}
 	}
+
+	public delegate void EditablePhotoInfoEventHandler(object sender, EditablePhotoInfoEventArgs e);
 }

@@ -25,4 +25,6 @@ namespace AlmeLor.PhotoSharing.Data
 			get { return totalCount; }
 		}
 	}
+
+	public delegate void EditablePhotoInfoPositionEventHandler(object sender, EditablePhotoInfoPositionEventArgs e);
 }

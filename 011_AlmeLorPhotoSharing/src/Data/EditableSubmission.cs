@@ -6,6 +6,7 @@ namespace AlmeLor.PhotoSharing.Data {
 	using Gardatra.Collections;
 	using Gardatra.Data;
 	using Gardatra.IO;
+	using DriveType = Gardatra.IO.DriveType;
 	using Data;
 	using Data.Controllers;
 	using Data.Helpers;

@@ -6,6 +6,7 @@ namespace AlmeLor.PhotoSharing.Data {
 	using Data.Collections;
 	using Data;
 	using Data.Helpers;
+	using Data.Controllers;
 
 	/// <summary>
 	/// An event groups submissions from several authors. Most state here is aggregated from those

@@ -1,3 +1,5 @@
+using AlmeLor.PhotoSharing.Data.Controllers;
+
 namespace AlmeLor.PhotoSharing.Data
 {
 	/// <summary>

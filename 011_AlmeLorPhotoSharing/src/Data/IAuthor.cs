@@ -7,7 +7,6 @@ namespace AlmeLor.PhotoSharing.Data {
 
     using Gardatra.Collections;
     using Gardatra.AlmeLor;
-    using Gardatra.AlmeLor.Common;
 
     /// <summary>
     /// Bundles information about a photo sharing author.

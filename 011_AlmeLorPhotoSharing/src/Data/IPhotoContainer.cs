@@ -7,7 +7,6 @@ namespace AlmeLor.PhotoSharing.Data {
 
     using Gardatra;
     using Gardatra.Collections;
-    using Gardatra.Net.Transfer;
 
     /// <summary>
     /// Common interface for any containter of photos.

@@ -6,10 +6,7 @@ namespace AlmeLor.PhotoSharing.Data {
     using Gardatra;
     using Gardatra.Binary;
     using Gardatra.Collections;
-    using Gardatra.Net.Transfer;
-    using Gardatra.Logging;
     using Gardatra.AlmeLor.P2P;
-    using Gardatra.P2P.FileTransfer;
 
     /// <summary>
     /// This interface defines the most common functionality for classes

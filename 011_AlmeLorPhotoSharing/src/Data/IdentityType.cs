@@ -31,6 +31,14 @@ namespace AlmeLor.PhotoSharing.Data {
 		/// <summary>
 		/// The identity is an incoming invitation.
 		/// </summary>
-		IncomingInvitation = 5
+		IncomingInvitation = 5,
+
+		// Names the client uses for the members above, and the flags it tests.
+		None = Untrusted,
+		Registered = Untrusted,
+		TrustedContact = User,
+		OutgoingTrustRequest = PendingInvitation,
+		Admin = MailInvitation,
+		IncomingTrustRequest = IncomingInvitation
 	} // public enum IdentityType
 } // AlmeLor.PhotoSharing.Data

@@ -16,6 +16,12 @@ namespace AlmeLor.PhotoSharing.Data {
         /// <summary>
         ///   The item is being removed.
         /// </summary>
-        Delete
+        Delete,
+
+        // Names the client uses for the members above.
+        Inserted = Add,
+        Update = Modify,
+        Remove = Delete,
+        Deleted = Delete
     }
 }

@@ -31,6 +31,23 @@ namespace AlmeLor.PhotoSharing.Data {
         /// <summary>
         /// Collection instance is locked for writing.
         /// </summary>
-        Locked = 256
+        Locked = 256,
+
+        // Names the client uses for the members above, and the flags it tests.
+        StateMask = LoadStateMask,
+        Mask = LoadStateMask,
+        NotLoaded = None,
+        Unloaded = None,
+        Undownloaded = None,
+        Partial = Loading,
+        DeepLoading = Loading,
+        Online = Loaded,
+        Complete = Loaded,
+        ChangesPending = 0x200,
+        SourceStateMask = 0x7000,
+        Available = 0x1000,
+        Downloading = 0x2000,
+        Unavailable = 0x3000,
+        NearLoaded = 0x4000
     }
 }

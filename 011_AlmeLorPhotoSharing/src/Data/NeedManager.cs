@@ -6,12 +6,11 @@ using Gardatra.Diagnostics;
 using Gardatra.Collections;
 
 using AlmeLor.PhotoSharing.Data.DataAccess;
-using AlmeLor.PhotoSharing.Data.Diagnostics;
 using AlmeLor.PhotoSharing.Data.Helpers;
-using AlmeLor.PhotoSharing.Core;
 using AlmeLor.PhotoSharing.P2P;
 using AlmeLor.PhotoSharing.P2P.FileTransfer;
 
+using Gardatra.AlmeLor;
 using Gardatra.AlmeLor.P2P;
 
 namespace AlmeLor.PhotoSharing.Data

@@ -6,6 +6,7 @@ using Gardatra.Collections;
 using Gardatra.Drawing;
 using Gardatra.Drawing.Metadata;
 using Gardatra.Security.Licensing;
+using AlmeLor.PhotoSharing.Data.Helpers;
 
 namespace AlmeLor.PhotoSharing.Data
 {

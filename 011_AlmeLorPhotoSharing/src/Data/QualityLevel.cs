@@ -21,6 +21,16 @@ namespace AlmeLor.PhotoSharing.Data {
         /// <summary>
         /// The source image.
         /// </summary>
-        Source = 3
+        Source = 3,
+
+        // Names the client uses for the members above.
+        Unknown = None,
+        ThumbnailNormal = Thumbnail,
+        ThumbnailExtract = Thumbnail,
+        Preview = Display,
+        Normal = Display,
+        WebResolution = Source,
+        Full = Source,
+        SourceFile = Source
     }
 }

@@ -19,6 +19,10 @@ namespace AlmeLor.PhotoSharing.Data {
 		/// You have exceeded your storage space and cannot upload new
 		/// content.
 		/// </summary>
-		Exceeded
+		Exceeded,
+
+		// Names the client uses for the members above.
+		AccountSpaceLimitWarning = Warning,
+		AccountSpaceLimitReached = Exceeded
 	}
 }

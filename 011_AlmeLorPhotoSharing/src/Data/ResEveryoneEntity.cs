@@ -1,5 +1,4 @@
 namespace AlmeLor.PhotoSharing.Data {
-    using AlmeLor.PhotoSharing.Data.EventArguments;
 
     using Gardatra;
     using Gardatra.Collections;

@@ -34,6 +34,12 @@ namespace AlmeLor.PhotoSharing.Data {
 		/// AlmeLor's terms of use. Usually a sign for breaking the
 		/// copyright laws.
 		/// </summary>
-		UserBanned
+		UserBanned,
+
+		// Names the client uses for the members above.
+		SameAccount = OtherConnection,
+		WrongLogon = AccountNotFound,
+		UpdateNeeded = VersionNoLongerSupported,
+		InternalError = UserBanned + 1
 	} // public enum ServerDisconnectReason
 } // AlmeLor.PhotoSharing.Data

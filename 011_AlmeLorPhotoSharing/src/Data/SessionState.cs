@@ -21,6 +21,22 @@ namespace AlmeLor.PhotoSharing.Data {
 		/// <summary>
 		/// Session was successfully established.
 		/// </summary>
-		Connected
+		Connected,
+
+		// Names the client uses for the members above.
+		None = NoSession,
+		Undefined = NoSession,
+		Unloaded = NoSession,
+		SessionNotStarted = NoSession,
+		NotLoggedIn = NoSession,
+		AppStarted = NoSession,
+		Closed = NoSession,
+		Open = Offline,
+		Disconnected = Offline,
+		NotConnected = Offline,
+		WorkOffline = Offline,
+		Connectiong = Connecting,
+		Online = Connected,
+		Updating = Connected
 	}
 }

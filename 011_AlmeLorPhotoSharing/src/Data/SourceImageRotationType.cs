@@ -16,6 +16,9 @@ namespace AlmeLor.PhotoSharing.Data {
         /// <summary>
         /// The source image is always rotated.
         /// </summary>
-        Always = 2
+        Always = 2,
+
+        // Names the client uses for the members above.
+        RotateOnDisplayOnly = Never
     }
 }

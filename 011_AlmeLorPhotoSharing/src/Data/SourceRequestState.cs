@@ -16,6 +16,9 @@ namespace AlmeLor.PhotoSharing.Data {
         /// <summary>
         /// The source image is requested for printing.
         /// </summary>
-        ForPrinting = 2
+        ForPrinting = 2,
+
+        // Names the client uses for the members above.
+        Completed = Downloaded
     }
 }

@@ -16,6 +16,12 @@ namespace AlmeLor.PhotoSharing.Data {
 		/// <summary>
 		/// Source image transfer.
 		/// </summary>
-		Source
+		Source,
+
+		// Names the client uses for the members above.
+		Thumbnail = Thumbnails,
+		ResizedPhoto = Display,
+		Original = Source,
+		Download = Source
 	} // public enum TransferType
 } // AlmeLor.PhotoSharing.Data

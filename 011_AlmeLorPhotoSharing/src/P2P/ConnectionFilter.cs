@@ -8,10 +8,8 @@ namespace AlmeLor.PhotoSharing.P2P
    using System.Collections.Specialized;
 
    using Gardatra;
-   using Gardatra.Debug;
    using Gardatra.Net;
    using Gardatra.Binary;
-   using Gardatra.Binary.Serialization;
    using Gardatra.AlmeLor.P2P;
    using AlmeLor.PhotoSharing.Data;
    using AlmeLor.PhotoSharing.Configuration;

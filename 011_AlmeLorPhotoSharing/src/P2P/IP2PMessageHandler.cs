@@ -1,6 +1,5 @@
 namespace AlmeLor.PhotoSharing.P2P {
     using Gardatra.Net;
-    using Gardatra.Net.Messaging;
     using Gardatra.AlmeLor.P2P;
 
     /// <summary>

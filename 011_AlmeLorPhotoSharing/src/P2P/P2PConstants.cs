@@ -10,7 +10,7 @@ namespace AlmeLor.PhotoSharing.P2P
       /// <summary>
       /// Protocol version this client speaks to peers.
       /// </summary>
-      public const ProtocolVersion ProtocolVersion = ProtocolVersion.V3_7_0;
+      public const ProtocolVersion ProtocolVersion = Gardatra.AlmeLor.P2P.ProtocolVersion.V3_7_0;
       public const int DefaultFixedListenPort = 3737;
 
       //*******************************************************

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Net; 
 using System.Runtime.Remoting.Messaging;
 using AlmeLor.PhotoSharing.Data;	
+using Helpers = AlmeLor.PhotoSharing.Data.Helpers;
 using AlmeLor.PhotoSharing.Configuration;
 using Gardatra.AlmeLor.P2P;
 
@@ -23,7 +24,7 @@ namespace AlmeLor.PhotoSharing.P2P
 			
             connection.MessageReceived += new P2PMessageEventHandler (connection_MessageReceived);
 			connection.ConnectionStateChanged += new EventHandler (Connection_OnConnectionStateChanged);
-			connection.SendMessage(new MsgClientVersion(FirewallAIP.ProtocolVersion, P2PContext.Current.Settings.ApplicationDescription, P2PContext.Current.Nickname));
+			connection.SendMessage(new MsgClientVersion(P2PConstants.ProtocolVersion, P2PContext.Current.Settings.ApplicationDescription, P2PContext.Current.Nickname));
 		}
 
 		public void Connect (string hostname, int port)
@@ -56,7 +57,7 @@ namespace AlmeLor.PhotoSharing.P2P
 			MsgClientConnect msg = P2PContext.Current.SecurityManager.CreateConnectionMessage();
 			connection.SendMessage(msg);
 
-			connection.SendMessage(new MsgClientVersion(FirewallAIP.ProtocolVersion, P2PContext.Current.Settings.ApplicationDescription, null));
+			connection.SendMessage(new MsgClientVersion(P2PConstants.ProtocolVersion, P2PContext.Current.Settings.ApplicationDescription, null));
 		}
 		
 		public void Close ()

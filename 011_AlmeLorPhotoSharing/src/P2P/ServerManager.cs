@@ -34,7 +34,7 @@ namespace AlmeLor.PhotoSharing.P2P
 			ServerConnection serverConnection = new ServerConnection(connection);
 			connections.Add (serverConnection);
 			
-			connection.SendMessage(new MsgClientVersion(FirewallAIP.ProtocolVersion, P2PContext.Current.Settings.ApplicationDescription, P2PContext.Current.Nickname));
+			connection.SendMessage(new MsgClientVersion(P2PConstants.ProtocolVersion, P2PContext.Current.Settings.ApplicationDescription, P2PContext.Current.Nickname));
 		}
 
 		public void Stop()

@@ -8,9 +8,7 @@ using Gardatra;
 using Gardatra.AlmeLor;
 using Gardatra.Collections;
 using Gardatra.Windows.Forms;
-using Gardatra.ComponentModel.Design.Serialization;
 using Gardatra.IO;
-using Gardatra.ComponentModel;
 
 using AlmeLor.Data;
 using AlmeLor.PhotoSharing.Data;

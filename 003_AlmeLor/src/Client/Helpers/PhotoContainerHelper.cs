@@ -6,13 +6,11 @@ using System.Globalization;
 using System.Runtime.Remoting.Messaging;
 
 using Gardatra.Drawing;
-using Gardatra.Messaging;
 using Gardatra.Threading;
 using Gardatra.Windows.Forms;
 
 using AlmeLor.Configuration;
 using AlmeLor.PhotoSharing.Data;
-using AlmeLor.Configuration.Resources;
 using Gardatra.Collections;
 using Gardatra.Configuration;
 using AlmeLor.Client.Controls.Pages;

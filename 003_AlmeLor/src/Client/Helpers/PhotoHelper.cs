@@ -12,8 +12,7 @@ using Gardatra.Net;
 using Gardatra.Net.Blogs;
 using Gardatra.Drawing;
 using Gardatra.Windows.Forms;
-using Gardatra.Windows.Forms.LightweightShell;
-using AlmeLor.Client.Configuration;
+using Gardatra.AlmeLor;
 using AlmeLor.Client.Controls.Pages;
 using AlmeLor.Client.Forms;
 using AlmeLor.Client.Wizards;
@@ -22,7 +21,6 @@ using Constants = AlmeLor.Configuration.Constants;
 using AlmeLor.PhotoSharing.Data;
 using AlmeLor.PhotoSharing.Data.Controllers;
 using AlmeLor.Data;
-using AlmeLor.Data.Configuration;
 using Settings = AlmeLor.Configuration.Settings;
 using VoidDelegate = AlmeLor.Data.VoidDelegate;
 

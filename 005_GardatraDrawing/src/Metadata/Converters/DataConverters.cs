@@ -10,7 +10,6 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 
 using Gardatra.Binary;
-using Gardatra.Binary.Converters;
 using Gardatra.Drawing.Metadata;
 using Gardatra.Drawing.Metadata.MakerNotes;
 
@@ -789,7 +788,7 @@ namespace Gardatra.Drawing.Metadata.Converters
 			{
 				/// F-number * 10
 
-				return new URational((ushort)value, 10);
+				return new URational((ushort)value, 10U);
 			}
 
 			// return value as it was
@@ -856,7 +855,7 @@ namespace Gardatra.Drawing.Metadata.Converters
 			{
 				/// 1/100000 sec
 
-				return new URational((uint)value, 100000);
+				return new URational((uint)value, 100000U);
 			}
 
 			// return value as it was
@@ -885,7 +884,7 @@ namespace Gardatra.Drawing.Metadata.Converters
 			{
 				/// 1/100 mm
 
-				return new URational((uint)value, 100);
+				return new URational((uint)value, 100U);
 			}
 
 			// return value as it was
@@ -1058,6 +1057,198 @@ namespace Gardatra.Drawing.Metadata.Converters
 			}
 
 			// return value as it was
+
+			return value;
+		}
+	}
+	/// <summary>
+	/// Converts UTF-8 bytes to text.
+	/// </summary>
+	internal class Utf8IfdConverter : ConverterBase
+	{
+		public override object Convert(object value, IfdProperty property, IfdPropertyCollection container, ConvertOptions options)
+		{
+			byte[] buffer = value as byte[];
+
+			if (buffer != null)
+			{
+				return Encoding.UTF8.GetString(buffer).TrimEnd('\0');
+			}
+
+			return value;
+		}
+	}
+
+	/// <summary>
+	/// Converts an XML packet (XMP), stored as text or bytes, to an XmlDocument.
+	/// </summary>
+	internal class XmlIfdConverter : ConverterBase
+	{
+		public override object Convert(object value, IfdProperty property, IfdPropertyCollection container, ConvertOptions options)
+		{
+			try
+			{
+				System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+				string text = value as string;
+				byte[] buffer = value as byte[];
+
+				if (text != null)
+				{
+					document.LoadXml(text);
+					return document;
+				}
+				if (buffer != null)
+				{
+					// The reader detects the encoding (UTF-8, UTF-16) from the first bytes.
+					int length = buffer.Length;
+					while (length > 0 && buffer[length - 1] == 0 && (length % 2 == 1 || buffer[length - 2] == 0))
+					{
+						length -= (length % 2 == 1) ? 1 : 2;
+					}
+					document.Load(new MemoryStream(buffer, 0, length));
+					return document;
+				}
+			}
+			catch
+			{
+				// value must be corrupted
+			}
+
+			return value;
+		}
+	}
+
+	/// <summary>
+	/// Converts an Exif user comment: an eight byte character code followed by the text.
+	/// </summary>
+	internal class UserCommentIfdConverter : ConverterBase
+	{
+		public override object Convert(object value, IfdProperty property, IfdPropertyCollection container, ConvertOptions options)
+		{
+			byte[] buffer = value as byte[];
+
+			if (buffer != null && buffer.Length >= 8)
+			{
+				try
+				{
+					string code = Encoding.ASCII.GetString(buffer, 0, 8).TrimEnd('\0', ' ');
+					Encoding encoding;
+
+					if (code == "UNICODE")
+					{
+						encoding = (options & ConvertOptions.ReversedByteOrder) != 0 ? Encoding.BigEndianUnicode : Encoding.Unicode;
+					}
+					else if (code == "JIS")
+					{
+						encoding = Encoding.GetEncoding(50220);
+					}
+					else
+					{
+						// ASCII and undefined codes
+						encoding = Encoding.ASCII;
+					}
+
+					return encoding.GetString(buffer, 8, buffer.Length - 8).TrimEnd('\0', ' ');
+				}
+				catch
+				{
+					// value must be corrupted
+				}
+			}
+
+			return value;
+		}
+	}
+
+	/// <summary>
+	/// Converts a width and height pair to a Size.
+	/// </summary>
+	internal class SizeIfdConverter : ConverterBase
+	{
+		public override object Convert(object value, IfdProperty property, IfdPropertyCollection container, ConvertOptions options)
+		{
+			Array array = value as Array;
+
+			if (array != null && array.Length == 2)
+			{
+				try
+				{
+					return new Size(System.Convert.ToInt32(array.GetValue(0)), System.Convert.ToInt32(array.GetValue(1)));
+				}
+				catch
+				{
+					// value must be corrupted
+				}
+			}
+
+			return value;
+		}
+	}
+
+	/// <summary>
+	/// Converts a Pentax time (hour, minute, second bytes) to a TimeSpan.
+	/// </summary>
+	internal class PentaxTimeIfdConverter : ConverterBase
+	{
+		public override object Convert(object value, IfdProperty property, IfdPropertyCollection container, ConvertOptions options)
+		{
+			byte[] buffer = value as byte[];
+
+			if (buffer != null && buffer.Length >= 3)
+			{
+				return new TimeSpan(buffer[0], buffer[1], buffer[2]);
+			}
+
+			return value;
+		}
+	}
+
+	/// <summary>
+	/// Converts a Pentax level (0 low, 1 normal, 2 high, 3 medium low, 4 medium high) to PentaxLevel.
+	/// </summary>
+	internal class PentaxLevelIfdConverter : ConverterBase
+	{
+		public override object Convert(object value, IfdProperty property, IfdPropertyCollection container, ConvertOptions options)
+		{
+			if (value is ushort)
+			{
+				switch ((ushort)value)
+				{
+					case 0:
+						return PentaxLevel.Low;
+					case 1:
+						return PentaxLevel.Normal;
+					case 2:
+						return PentaxLevel.High;
+					case 3:
+						return PentaxLevel.MediumLow;
+					case 4:
+						return PentaxLevel.MediumHigh;
+				}
+			}
+
+			return value;
+		}
+	}
+
+	/// <summary>
+	/// Converts a Pentax lens type, stored as one number or as a series and lens byte pair, to
+	/// PentaxLensType.
+	/// </summary>
+	internal class PentaxLensTypeIfdConverter : ConverterBase
+	{
+		public override object Convert(object value, IfdProperty property, IfdPropertyCollection container, ConvertOptions options)
+		{
+			byte[] buffer = value as byte[];
+
+			if (buffer != null && buffer.Length == 2)
+			{
+				return Enum.ToObject(typeof(PentaxLensType), buffer[1]);
+			}
+			if (value is ushort || value is byte)
+			{
+				return Enum.ToObject(typeof(PentaxLensType), value);
+			}
 
 			return value;
 		}

@@ -1,6 +1,6 @@
 using System;
 
-namespace Gardatra.Configuration.AppConfiguration
+namespace Gardatra.Configuration
 {
 	/// <summary>
 	/// Contains data describing a progress event notification during the installation or

@@ -5,7 +5,6 @@ using System.Net;
 using System.Collections;
 using System.Collections.Specialized;
 using System.Text;
-using Gardatra.Globalization;
 
 namespace AlmeLor.Diagnostics {
     /// <summary>

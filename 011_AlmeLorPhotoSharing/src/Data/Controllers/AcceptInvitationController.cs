@@ -146,9 +146,9 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 				// when the reply listed at least one submission.
 				if (availableSubmissions.Count > 0)
 				{
-					foreach (ServantDescription servant in servants)
+					foreach (ServantDescription description in servants)
 					{
-						storage.SubmissionAvailabilitiesTable.Add(servant.ServantId, availableSubmissions);
+						storage.SubmissionAvailabilitiesTable.Add(description.ServantId, availableSubmissions);
 					}
 					storage.SubmissionAvailabilitiesTable.Add(contact.UserId, availableSubmissions);
 				}

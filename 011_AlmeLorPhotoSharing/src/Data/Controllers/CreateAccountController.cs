@@ -9,7 +9,6 @@ using Gardatra.AlmeLor;
 using AlmeLor.PhotoSharing.Data.Helpers;
 using AlmeLor.PhotoSharing.Data.DataAccess;
 using AlmeLor.PhotoSharing.Data.WebServices;
-using AlmeLor.PhotoSharing.Data.Services;
 
 namespace AlmeLor.PhotoSharing.Data.Controllers
 {

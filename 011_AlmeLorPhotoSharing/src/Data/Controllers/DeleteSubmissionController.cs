@@ -7,7 +7,6 @@ using AlmeLor.PhotoSharing.Data.Helpers;
 using AlmeLor.PhotoSharing.Data.WebServices;
 using AlmeLor.PhotoSharing.P2P;
 using AlmeLor.PhotoSharing.Data.DataAccess;
-using AlmeLor.PhotoSharing.Data.Services;
 
 namespace AlmeLor.PhotoSharing.Data.Controllers
 {

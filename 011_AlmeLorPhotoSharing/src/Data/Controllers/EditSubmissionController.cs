@@ -24,12 +24,11 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 	using Gardatra.Drawing.Raw;
 	using Gardatra.Security;
 	using Gardatra.Security.Licensing;
+	using Gardatra.AlmeLor;
 
 	using AlmeLor.PhotoSharing.Data.Helpers;
-	using AlmeLor.PhotoSharing.Data.Resources;
 	using AlmeLor.PhotoSharing.Data.DataAccess;
 	using AlmeLor.PhotoSharing.Configuration;
-	using AlmeLor.PhotoSharing.RemoteCall;
 
 	public sealed class EditSubmissionController: BaseSubmissionController
 	{
@@ -1509,7 +1508,7 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 					{
 						this.licenseImage = LicenseHelper.SomeRightsReservedImage;
 					}
-					bool useCameraDatabase = (Context.Current.Session.AccountInfo.Flags & AccountFlags.CameraDatabase) != 0;
+					bool useCameraDatabase = (Context.Current.Session.AccountInfo.Flags & UserFlags.ReceiveCameraDrops) != 0;
 					PhotoCollection newExistingPhotos;
 					if (this.EditedSubmission == null)
 					{
@@ -1717,7 +1716,7 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 					if (this.canceled) Thread.CurrentThread.Abort();
 					this.accessRightsController.ApplyRemote();
 					thumbnailStorage.LastChange = lastChange;
-					if ((context.Session.AccountInfo.Flags & AccountFlags.CameraDatabase) != 0)
+					if ((context.Session.AccountInfo.Flags & UserFlags.ReceiveCameraDrops) != 0)
 					{
 						this.addCameraController.Apply();
 					}

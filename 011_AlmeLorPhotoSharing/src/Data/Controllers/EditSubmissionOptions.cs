@@ -37,6 +37,13 @@ namespace AlmeLor.PhotoSharing.Data.Controllers {
         /// The options are set when user uses "new content" feature in file
         /// listing dialog.
         /// </summary>
-        PostponeInitialization = 0x10
+        PostponeInitialization = 0x10,
+
+        // Names the client uses for the members above, and the flags it tests.
+        Undefined = None,
+        GenerateJpeg = GenerateJpegFromRaw,
+        RawGenerateJpeg = GenerateJpegFromRaw,
+        RawUseJpegIfPresent = UseJpegIfPresent,
+        DisableNewPhotos = 0x20
     }
 }

@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 
 using Gardatra;
 using Gardatra.Data.LightweightDatabase;
-using Gardatra.Globalization;
 using Gardatra.AlmeLor;
 
 using AlmeLor.PhotoSharing.Data.Collections;

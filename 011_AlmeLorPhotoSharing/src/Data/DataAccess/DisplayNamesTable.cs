@@ -6,8 +6,6 @@ using Gardatra;
 using Gardatra.Binary;
 using Gardatra.Data.LightweightDatabase;
 using Gardatra.Drawing;
-using Gardatra.AlmeLor.Common;
-using Gardatra.AlmeLor.Common.DataTypes;
 using Gardatra.AlmeLor.P2P;
 
 

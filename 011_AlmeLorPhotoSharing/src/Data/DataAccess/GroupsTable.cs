@@ -3,8 +3,6 @@ using System.Globalization;
 
 using Gardatra;
 using Gardatra.Data.LightweightDatabase;
-using Gardatra.AlmeLor.Common;
-using Gardatra.AlmeLor.Common.DataTypes;
 
 
 

@@ -2,7 +2,6 @@ using Gardatra.Data;
 using Gardatra.Data.LightweightDatabase;
 using Gardatra.IO;
 using Gardatra.AlmeLor;
-using Gardatra.Util;
 
 namespace AlmeLor.PhotoSharing.Data.DataAccess
 {

@@ -1,6 +1,5 @@
 #region Using directives
 
-using Gardatra.Reflection;
 using Gardatra.Drawing;
 using Gardatra.Collections;
 

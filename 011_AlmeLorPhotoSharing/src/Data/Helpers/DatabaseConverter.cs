@@ -3,12 +3,10 @@
 using System;
 using System.IO;
 using System.Xml;
-using Gardatra.Xml;
 using Gardatra.Binary;
 using Gardatra.Collections;
 using Gardatra.Net;
 using Gardatra.Drawing;
-using Gardatra.Reflection;
 using System.Security.Cryptography;
 
 #endregion

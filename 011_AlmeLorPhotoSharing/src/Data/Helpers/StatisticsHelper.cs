@@ -3,7 +3,6 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
     using AlmeLor.PhotoSharing;
     using AlmeLor.PhotoSharing.Data;
     using AlmeLor.PhotoSharing.Data.DataAccess;
-    using Gardatra.AlmeLor.Common;
 
     internal sealed class StatisticsHelper : AlmeLor.PhotoSharing.Data.Helpers.Helper
     {

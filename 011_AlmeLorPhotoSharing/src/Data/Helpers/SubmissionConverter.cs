@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using System.Xml;
 using Gardatra;
 using Gardatra.Drawing;
-using Gardatra.Data.Access;
 using Gardatra.IO;
 using Gardatra.AlmeLor;
 using AlmeLor.PhotoSharing.Data.DataAccess;

@@ -10,7 +10,6 @@ using Gardatra.Binary;
 using Gardatra.Collections;
 using Gardatra.IO;
 using Gardatra.Net;
-using Gardatra.Net.Communication;
 using Gardatra.AlmeLor;
 using Gardatra.AlmeLor.P2P;
 

@@ -25,7 +25,6 @@ using Gardatra.Windows.Forms;
 using AlmeLor.PhotoSharing.Configuration;
 using AlmeLor.PhotoSharing.Data;
 using AlmeLor.PhotoSharing.Data.Helpers;
-using AlmeLor.PhotoSharing.Notifications;
 using AlmeLor.PhotoSharing.Data.WebServices;
 
 
@@ -2144,6 +2143,93 @@ namespace AlmeLor.PhotoSharing.Data.WebServices
         HandleError(ExceptionUtility.GetUnmanagedException(), startTime, DateTime.Now);
 
         ExceptionUtility.ThrowUnmanagedException();
+
+        throw;
+      }
+    }
+
+    
+    public DateTime MoveSubmission(Guid submissionId, Guid eventId, out DateTime accessRightsChange)
+    {
+      DateTime startTime			= DateTime.Now;
+
+      try
+      {
+        long accessRightsTicks;
+        DateTime date;
+
+        using (AlmeLorService request = CreateService())
+        {
+          date = new DateTime(request.MoveSubmission(submissionId, eventId, out accessRightsTicks));
+        }
+
+        accessRightsChange = new DateTime(accessRightsTicks);
+
+        SlideKeepAlive();
+
+        return date;
+      }
+      catch(System.Web.Services.Protocols.SoapException ex)
+      {
+        HandleError(ex, startTime, DateTime.Now);
+
+        ThrowFromSoapException(ex);
+
+        throw;
+      }
+      catch(System.Net.WebException ex)
+      {
+        HandleError(ex, startTime, DateTime.Now);
+
+        throw new ServerConnectionException(ex.Message, ex);
+      }
+      catch(Exception ex)
+      {
+        HandleError(ex, startTime, DateTime.Now);
+
+        throw;
+      }
+    }
+
+
+    public DateTime MoveSubmissionAndAddEvent(SubmissionInfo submissionInfo, out DateTime accessRightsChange)
+    {
+      DateTime startTime			= DateTime.Now;
+
+      try
+      {
+        long accessRightsTicks;
+        DateTime date;
+        TimeRange range = submissionInfo.EventDate;
+
+        using (AlmeLorService request = CreateService())
+        {
+          date = new DateTime(request.MoveSubmissionAndAddEvent(submissionInfo.SubmissionId, submissionInfo.EventId, submissionInfo.EventName, range.Begin.Ticks, range.Length.Days + 1, out accessRightsTicks));
+        }
+
+        accessRightsChange = new DateTime(accessRightsTicks);
+
+        SlideKeepAlive();
+
+        return date;
+      }
+      catch(System.Web.Services.Protocols.SoapException ex)
+      {
+        HandleError(ex, startTime, DateTime.Now);
+
+        ThrowFromSoapException(ex);
+
+        throw;
+      }
+      catch(System.Net.WebException ex)
+      {
+        HandleError(ex, startTime, DateTime.Now);
+
+        throw new ServerConnectionException(ex.Message, ex);
+      }
+      catch(Exception ex)
+      {
+        HandleError(ex, startTime, DateTime.Now);
 
         throw;
       }

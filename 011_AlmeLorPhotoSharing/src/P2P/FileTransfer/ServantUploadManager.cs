@@ -6,6 +6,7 @@ using Gardatra;
 using Gardatra.Binary;
 using Gardatra.Collections;
 using Gardatra.Drawing;
+using Gardatra.AlmeLor;
 using Gardatra.AlmeLor.P2P;
 
 using AlmeLor.PhotoSharing.Data;

@@ -1,0 +1,150 @@
+namespace Gardatra.IO.Interop
+{
+	using System;
+	using System.IO;
+	using System.Runtime.InteropServices;
+	using System.Text;
+
+	/// <summary>
+	/// Windows functions, structures and COM interfaces used by file mappings and shortcuts.
+	/// </summary>
+	internal sealed class NativeMethods
+	{
+		private NativeMethods()
+		{
+		}
+
+		internal static readonly IntPtr INVALID_HANDLE_VALUE = new IntPtr(-1);
+		internal const int FILE_BEGIN = 0;
+		internal const int PAGE_READONLY = 0x02;
+		internal const int PAGE_READWRITE = 0x04;
+
+		internal const int SW_SHOWNORMAL = 1;
+		internal const int SW_SHOWMINIMIZED = 2;
+		internal const int SW_SHOWMAXIMIZED = 3;
+		internal const int SW_SHOWMINNOACTIVE = 7;
+
+		[Flags]
+		internal enum FileAccessRights : uint
+		{
+			GENERIC_READ = 0x80000000,
+			GENERIC_WRITE = 0x40000000
+		}
+
+		[Flags]
+		internal enum SLGP_FLAGS
+		{
+			SLGP_SHORTPATH = 0x1,
+			SLGP_UNCPRIORITY = 0x2,
+			SLGP_RAWPATH = 0x4
+		}
+
+		[StructLayout(LayoutKind.Sequential)]
+		internal class SYSTEM_INFO
+		{
+			public ushort wProcessorArchitecture;
+			public ushort wReserved;
+			public int dwPageSize;
+			public IntPtr lpMinimumApplicationAddress;
+			public IntPtr lpMaximumApplicationAddress;
+			public IntPtr dwActiveProcessorMask;
+			public int dwNumberOfProcessors;
+			public int dwProcessorType;
+			public int dwAllocationGranularity;
+			public short wProcessorLevel;
+			public short wProcessorRevision;
+		}
+
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+		internal struct WIN32_FIND_DATAA
+		{
+			public int dwFileAttributes;
+			public long ftCreationTime;
+			public long ftLastAccessTime;
+			public long ftLastWriteTime;
+			public int nFileSizeHigh;
+			public int nFileSizeLow;
+			public int dwReserved0;
+			public int dwReserved1;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+			public string cFileName;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 14)]
+			public string cAlternateFileName;
+		}
+
+		[DllImport("kernel32.dll")]
+		internal static extern void GetSystemInfo([Out] SYSTEM_INFO info);
+
+		[DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+		internal static extern IntPtr CreateFile(string fileName, FileAccessRights desiredAccess, int shareMode, IntPtr securityAttributes, FileMode creationDisposition, int flagsAndAttributes, IntPtr templateFile);
+
+		[DllImport("kernel32.dll", SetLastError = true)]
+		internal static extern uint GetFileSize(IntPtr file, out int fileSizeHigh);
+
+		[DllImport("kernel32.dll", SetLastError = true)]
+		[return: MarshalAs(UnmanagedType.Bool)]
+		internal static extern bool SetFilePointerEx(IntPtr file, long distanceToMove, IntPtr newFilePointer, int moveMethod);
+
+		[DllImport("kernel32.dll", SetLastError = true)]
+		[return: MarshalAs(UnmanagedType.Bool)]
+		internal static extern bool SetEndOfFile(IntPtr file);
+
+		[DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+		internal static extern IntPtr CreateFileMapping(IntPtr file, IntPtr attributes, int protect, int maximumSizeHigh, int maximumSizeLow, string name);
+
+		[DllImport("kernel32.dll", SetLastError = true)]
+		internal static extern IntPtr MapViewOfFile(IntPtr fileMapping, int desiredAccess, int fileOffsetHigh, int fileOffsetLow, int numberOfBytesToMap);
+
+		[DllImport("kernel32.dll", SetLastError = true)]
+		[return: MarshalAs(UnmanagedType.Bool)]
+		internal static extern bool FlushViewOfFile(IntPtr baseAddress, int numberOfBytesToFlush);
+
+		[DllImport("kernel32.dll", SetLastError = true)]
+		[return: MarshalAs(UnmanagedType.Bool)]
+		internal static extern bool UnmapViewOfFile(IntPtr baseAddress);
+
+		[DllImport("kernel32.dll", SetLastError = true)]
+		[return: MarshalAs(UnmanagedType.Bool)]
+		internal static extern bool CloseHandle(IntPtr handle);
+
+		[ComImport, Guid("00021401-0000-0000-C000-000000000046")]
+		internal class ShellLink
+		{
+		}
+
+		[ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("000214EE-0000-0000-C000-000000000046")]
+		internal interface IShellLinkA
+		{
+			void GetPath([Out, MarshalAs(UnmanagedType.LPStr)] StringBuilder file, int maxPath, out WIN32_FIND_DATAA findData, SLGP_FLAGS flags);
+			void GetIDList(out IntPtr idList);
+			void SetIDList(IntPtr idList);
+			void GetDescription([Out, MarshalAs(UnmanagedType.LPStr)] StringBuilder name, int maxName);
+			void SetDescription([MarshalAs(UnmanagedType.LPStr)] string name);
+			void GetWorkingDirectory([Out, MarshalAs(UnmanagedType.LPStr)] StringBuilder dir, int maxPath);
+			void SetWorkingDirectory([MarshalAs(UnmanagedType.LPStr)] string dir);
+			void GetArguments([Out, MarshalAs(UnmanagedType.LPStr)] StringBuilder args, int maxPath);
+			void SetArguments([MarshalAs(UnmanagedType.LPStr)] string args);
+			void GetHotkey(out short hotkey);
+			void SetHotkey(short hotkey);
+			void GetShowCmd(out int showCmd);
+			void SetShowCmd(int showCmd);
+			void GetIconLocation([Out, MarshalAs(UnmanagedType.LPStr)] StringBuilder iconPath, int iconPathLength, out int icon);
+			void SetIconLocation([MarshalAs(UnmanagedType.LPStr)] string iconPath, int icon);
+			void SetRelativePath([MarshalAs(UnmanagedType.LPStr)] string pathRel, int reserved);
+			void Resolve(IntPtr hwnd, int flags);
+			void SetPath([MarshalAs(UnmanagedType.LPStr)] string file);
+		}
+
+		[ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("0000010B-0000-0000-C000-000000000046")]
+		internal interface IPersistFile
+		{
+			void GetClassID(out Guid classId);
+			[PreserveSig]
+			int IsDirty();
+			void Load([MarshalAs(UnmanagedType.LPWStr)] string fileName, int mode);
+			void Save([MarshalAs(UnmanagedType.LPWStr)] string fileName, [MarshalAs(UnmanagedType.Bool)] bool remember);
+			void SaveCompleted([MarshalAs(UnmanagedType.LPWStr)] string fileName);
+			void GetCurFile([MarshalAs(UnmanagedType.LPWStr)] out string fileName);
+		}
+	}
+}
