@@ -1,3 +1,12 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Xml;
+using Gardatra.Collections;
+using Gardatra.Configuration;
+using Gardatra.IO;
+using Gardatra.Security.Cryptography;
+using Gardatra.Security.Licensing;
 using Xunit;
 
 namespace Gardatra.Tests
@@ -9,7 +18,212 @@ namespace Gardatra.Tests
 		{
 			Assert.Equal("21", Base62Utility.ToBase62(125));
 			Assert.Equal(125, Base62Utility.FromBase62("21"));
+			Assert.Equal("aZ", Base62Utility.ToBase62(10 * 62 + 61));
 			Assert.Equal(123456789012L, Base62Utility.FromBase62(Base62Utility.ToBase62(123456789012L)));
+		}
+	}
+
+	public class CommandLineTests
+	{
+		[Fact]
+		public void ParsesNamedUnnamedAndQuotedArguments()
+		{
+			CommandLine line = CommandLine.Parse("/", "=", true, new string[] { "app.exe", "/Server=\"127.0.0.1\"", "photo.jpg", "/nolock" });
+			Assert.Equal("127.0.0.1", line.GetValue("server"));
+			Assert.True(line.Contains("NOLOCK"));
+			Assert.Null(line.GetValue("nolock"));
+			Assert.Equal(1, line.UnnamedArguments.Count);
+			Assert.Equal("photo.jpg", line.UnnamedArguments[0].Value);
+			Assert.Equal(1, line.UnnamedArguments[0].Index);
+		}
+
+		[Fact]
+		public void UnixStyleTakesTheNextItemAndRefusesRepeats()
+		{
+			CommandLine line = CommandLine.Parse("-", " ", false, new string[] { "app", "-o", "out.txt", "-v" });
+			Assert.Equal("out.txt", line.GetValue("o"));
+			Assert.True(line.Contains("v"));
+			Assert.Throws<ArgumentException>(delegate { CommandLine.Parse("/", ":", true, new string[] { "app", "/a:1", "/A:2" }); });
+		}
+	}
+
+	public class CollectionTests
+	{
+		private class Item : IIded
+		{
+			private Guid id = Guid.NewGuid();
+			public Guid Id { get { return id; } }
+		}
+
+		private class Vetoing : IdedCollectionBase
+		{
+			protected override void OnAddComplete(IIded value)
+			{
+				throw new InvalidOperationException();
+			}
+		}
+
+		[Fact]
+		public void IdedListKeepsOrderAndLooksUpById()
+		{
+			IdedList list = new IdedList();
+			Item first = new Item(), second = new Item();
+			list.Add(first);
+			list.Add(second);
+			Assert.Same(second, list[second.Id]);
+			Assert.Throws<ArgumentException>(delegate { list.Add(first); });
+			IIded[] items = new IIded[2];
+			list.CopyTo(items, 0);
+			Assert.Same(first, items[0]);
+			list.Remove(first.Id);
+			Assert.False(list.Contains(first));
+			Assert.Null(list[first.Id]);
+			Assert.Equal(1, list.Ids.Count);
+		}
+
+		[Fact]
+		public void CollectionBaseUndoesAnAddThatItsHookRefuses()
+		{
+			Vetoing collection = new Vetoing();
+			Item item = new Item();
+			Assert.Throws<InvalidOperationException>(delegate { ((IIdedList)collection).Add(item); });
+			Assert.False(collection.Contains(item.Id));
+			Assert.Equal(0, collection.Count);
+		}
+
+		[Fact]
+		public void ReadOnlyStringCollectionCopiesItsSource()
+		{
+			string[] source = new string[] { ".jpg", ".png" };
+			ReadOnlyStringCollection strings = new ReadOnlyStringCollection(source);
+			source[0] = ".gif";
+			Assert.Equal(".jpg", strings[0]);
+			Assert.True(strings.Contains(".png"));
+			Assert.Equal(2, strings.Count);
+		}
+	}
+
+	public class StructuredStreamTests
+	{
+		[Fact]
+		public void RoundTripsElementsAndAttributes()
+		{
+			Guid id = Guid.NewGuid();
+			DateTime date = new DateTime(2005, 6, 7, 8, 9, 10, DateTimeKind.Utc);
+			MemoryStream stream = new MemoryStream();
+			StructuredStreamWriter writer = new StructuredStreamWriter(stream);
+			writer.WriteStartElement(1);
+			writer.WriteStartElement(41);
+			writer.WriteAttribute(1, id);
+			writer.WriteAttribute(2, date);
+			writer.WriteAttribute(3, "Holidays");
+			writer.WriteAttribute(4, 42);
+			writer.WriteAttribute(5, true);
+			writer.WriteStartElement(99);
+			writer.WriteEndElement();
+			writer.WriteEndElement();
+			writer.WriteStartElement(7);
+			writer.WriteEndElement();
+			writer.WriteEndElement();
+			stream.Position = 0;
+
+			StructuredStreamReader reader = new StructuredStreamReader(stream);
+			reader.ReadStartElement(1);
+			Assert.True(reader.IsStartElement());
+			reader.ReadStartElement();
+			Assert.Equal(41, reader.Element);
+			Assert.Equal(id, reader.GetAttributeGuid(1));
+			Assert.Equal(date, reader.GetAttributeDateTime(2));
+			Assert.Equal("Holidays", reader.GetAttributeString(3));
+			Assert.Equal(42, reader.GetAttributeInt32(4));
+			Assert.True(reader.GetAttributeBoolean(5));
+			Assert.False(reader.HasAttribute(6));
+			reader.ReadEndElement();
+			Assert.Throws<InvalidDataException>(delegate { reader.ReadStartElement(8); });
+		}
+
+		[Fact]
+		public void RefusesAnAttributeGivenTwice()
+		{
+			MemoryStream stream = new MemoryStream();
+			StructuredStreamWriter writer = new StructuredStreamWriter(stream);
+			writer.WriteStartElement(1);
+			writer.WriteAttribute(1, 1);
+			writer.WriteAttribute(1, 2);
+			writer.WriteEndElement();
+			stream.Position = 0;
+			Assert.Throws<InvalidDataException>(delegate { new StructuredStreamReader(stream).ReadStartElement(); });
+		}
+	}
+
+	public class DataTransformTests
+	{
+		[Fact]
+		public void EncryptsAndDecryptsTextAndBytes()
+		{
+			string encrypted = DataTransform.Encrypt("secret password");
+			Assert.NotEqual("secret password", encrypted);
+			Assert.Equal("secret password", DataTransform.Decrypt(encrypted));
+
+			byte[] key = new byte[] { 6, 5, 4, 3, 2, 1 };
+			DataTransform transform = new DataTransform(CryptographicStore.Implicit);
+			byte[] data = transform.Encrypt(new byte[] { 1, 2, 3, 4, 5, 6 }, key);
+			Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6 }, transform.Decrypt(data, key));
+			Assert.Throws<CryptographicException>(delegate { transform.Decrypt(data, new byte[] { 1, 2, 3 }); });
+		}
+	}
+
+	public class LicenseTests
+	{
+		[Fact]
+		public void CreativeCommonsLicenseSurvivesXmp()
+		{
+			CreativeCommonsLicense license = new CreativeCommonsLicense("Ann Smith", true, CreativeCommonsDerivative.ShareAlike, new DateTime(2006, 1, 2), null, "hash", "photo");
+			Assert.Equal("Attribution-NonCommercial-ShareAlike", license.LicenseName);
+			XmlDocument xmp = new XmlDocument();
+			xmp.LoadXml(license.ToXmp());
+
+			CreativeCommonsLicense read = LicenseHelper.FromXmp(xmp) as CreativeCommonsLicense;
+			Assert.NotNull(read);
+			Assert.Equal("Ann Smith", read.Author);
+			Assert.True(read.NonCommercial);
+			Assert.True(read.ShareAlike);
+			Assert.Equal(license.DefaultCopyrightNotice, read.CopyrightNotice);
+			Assert.Equal("hash", read.DocumentId);
+			Assert.Equal("photo", read.SourceId);
+
+			xmp.LoadXml(new GenericLicense("hash", null).ToXmp());
+			ILicense generic = LicenseHelper.FromXmp(xmp);
+			Assert.IsType<GenericLicense>(generic);
+			Assert.Equal("hash", generic.DocumentId);
+		}
+	}
+
+	public class FileSystemTests
+	{
+		[Fact]
+		public void TemporaryPathsSafeNamesAndEmptyFolders()
+		{
+			string folder = Folder.CreateTemporaryFolder("GardatraTests");
+			try
+			{
+				string target = Path.Combine(folder, "a.db");
+				System.IO.File.WriteAllText(target, "x");
+				string reserved = Gardatra.IO.File.GetTemporaryFilePath(target, ".old", TemporaryFileOptions.None);
+				Assert.True(System.IO.File.Exists(reserved));
+				Assert.NotEqual(reserved, Gardatra.IO.File.GetTemporaryFilePath(target, ".old", TemporaryFileOptions.PathOnly));
+				Assert.Equal("a_b_c", Gardatra.IO.File.GetSafeFileName("a:b?c", "Unknown"));
+				Assert.Equal("Unknown", Gardatra.IO.File.GetSafeFileName("  ", "Unknown"));
+
+				Assert.False(Folder.DeleteIfEmpty(folder, "*.old"));
+				Assert.True(Gardatra.IO.File.Delete(target, true));
+				Assert.True(Folder.DeleteIfEmpty(folder, "*.old"));
+				Assert.False(Directory.Exists(folder));
+			}
+			finally
+			{
+				Folder.DeleteRecursive(folder);
+			}
 		}
 	}
 }

@@ -63,6 +63,10 @@ namespace Gardatra.Windows.Forms {
 					list.Add(name.FullName);
 
 			Assembly assembly = Assembly.GetEntryAssembly();
+			// A host that is no managed program (e.g. a test runner) has no entry assembly, and
+			// so no sheets of its own.
+			if (assembly == null)
+				return new Hashtable();
 			return GetSubClasses(baseType, assembly, list);
 		}
 

@@ -68,6 +68,8 @@ namespace Gardatra.Net.Interop
 			ComObject proxy = value != null && RemotingServices.IsTransparentProxy(value) ? RemotingServices.GetRealProxy(value) as ComObject : null;
 			if (proxy != null)
 				return proxy.host;
+			if (value == Missing.Value)
+				return null;
 			if (value is Enum)
 				return System.Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType()));
 			return value;
@@ -84,10 +86,13 @@ namespace Gardatra.Net.Interop
 		{
 			IMethodCallMessage call = (IMethodCallMessage) message;
 			MethodInfo method = (MethodInfo) call.MethodBase;
-			MethodInfo hostMethod = host.GetType().GetMethod(call.MethodName);
-			if (method.DeclaringType == typeof(object))
-				hostMethod = method;
-			else if (hostMethod == null)
+			MethodInfo hostMethod = method.DeclaringType == typeof(object) ? method : null;
+			foreach (MethodInfo candidate in host.GetType().GetMethods())
+			{
+				if (hostMethod == null && candidate.Name == call.MethodName && candidate.GetParameters().Length == call.ArgCount)
+					hostMethod = candidate;
+			}
+			if (hostMethod == null)
 				return new ReturnMessage(new COMException(call.MethodName, MemberNotFound), call);
 
 			ParameterInfo[] hostParameters = hostMethod.GetParameters();
@@ -125,7 +130,7 @@ namespace Gardatra.Net.Interop
 
 		public bool CanCastTo(Type type, object instance)
 		{
-			return type.IsInstanceOfType(host) || type.GUID == host.GetType().GUID;
+			return type.IsInstanceOfType(host) || (type.GUID != Guid.Empty && type.GUID == host.GetType().GUID);
 		}
 	}
 

@@ -2283,7 +2283,7 @@ namespace AlmeLor.Client
 						{
 							thumbnail = this.GetHeaderImage(HeaderImage.Contact);
 						}
-						this.NotifyMessage(message, thumbnail, NotifyDefaultAction.CallEvent, new ObjectDelegate(MainFormHelper.GoTo), contact);
+						this.NotifyMessage(message, thumbnail, NotifyDefaultAction.Validate, new ObjectDelegate(MainFormHelper.GoTo), contact);
 					}
 
 					foreach (AlmeLor.PhotoSharing.Data.Submission submission in contact.Submissions)
@@ -2510,7 +2510,7 @@ namespace AlmeLor.Client
 							message = String.Format(CultureInfo.CurrentUICulture, Messages.Message[ResMainWindow.ContactRequestWithMessageNotification], invitation.Nickname, invitation.FirstName, invitation.LastName, invitation.Text);
 						}
 						thumbnail = this.GetHeaderImage(HeaderImage.IncomingInvitation);
-						this.NotifyMessage(message, thumbnail, NotifyDefaultAction.CallEvent, new IncomingInvitationDelegate(ContactListHelper.ReplyInvitation), invitation);
+						this.NotifyMessage(message, thumbnail, NotifyDefaultAction.Validate, new IncomingInvitationDelegate(ContactListHelper.ReplyInvitation), invitation);
 					}
 					break;
 
@@ -2549,7 +2549,7 @@ namespace AlmeLor.Client
 						this.NotifyMessage(
 							String.Format(CultureInfo.CurrentUICulture, Messages.Message[ResMainWindow.ContactOnlineNotification], e.Contact.DisplayName), 
 							e.Contact.GetUserIcon() ?? this.GetHeaderImage(HeaderImage.Contact),
-							NotifyDefaultAction.CallEvent,
+							NotifyDefaultAction.Validate,
 							new ReturnBoolContactDelegate(ContactListHelper.ChatWithContact),
 							e.Contact);
 					}
@@ -2602,7 +2602,7 @@ namespace AlmeLor.Client
 				{
 					thumbnail = this.GetHeaderImage(HeaderImage.Photo);
 				}
-				this.NotifyMessage(message, thumbnail, NotifyDefaultAction.CallEvent, new PhotoContainerPhotoDelegate(PhotoContainerHelper.BrowsePhotos), e.Photo.Submission, e.Photo);
+				this.NotifyMessage(message, thumbnail, NotifyDefaultAction.Validate, new PhotoContainerPhotoDelegate(PhotoContainerHelper.BrowsePhotos), e.Photo.Submission, e.Photo);
 			}
 		}
 
@@ -2724,7 +2724,7 @@ namespace AlmeLor.Client
 					{
 						thumbnail = this.GetHeaderImage(HeaderImage.Submission);
 					}
-					this.NotifyMessage(message, thumbnail, NotifyDefaultAction.CallEvent, new PhotoContainerDelegate(PhotoContainerHelper.BrowsePhotos), e.Submission);
+					this.NotifyMessage(message, thumbnail, NotifyDefaultAction.Validate, new PhotoContainerDelegate(PhotoContainerHelper.BrowsePhotos), e.Submission);
 				}
 			}
 			else if (e.Quality == AlmeLor.PhotoSharing.Data.QualityLevel.ThumbnailExtract)

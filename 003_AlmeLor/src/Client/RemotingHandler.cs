@@ -12,6 +12,7 @@ using AlmeLor.Client.Helpers;
 using AlmeLor.Data;
 using AlmeLor.PhotoSharing.Data;
 using AlmeLor.Remoting;
+using SubmissionInfo = AlmeLor.Remoting.SubmissionInfo;
 
 namespace AlmeLor.Client
 {

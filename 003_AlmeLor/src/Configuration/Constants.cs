@@ -93,6 +93,36 @@ namespace AlmeLor.Configuration
 		private Constants()
 		{}
 
+		static Constants()
+		{
+			ApplicationDisplayName		= ApplicationName;
+			ApplicationDescription		= "Photo sharing with your contacts";
+			Version						= LoadVersion();
+			ApplicationPath				= Path.GetDirectoryName(Application.ExecutablePath);
+			userStorageFolder			= string.Empty;
+			DefaultWatermarkFilePath	= Path.Combine(ApplicationSettingsFolder,DefaultWatermarkFileName);
+			AuthorFolderIconName		= GetIconName();
+			UserFolderIconName			= GetIconName();
+			SourceFolderIconName		= GetIconName();
+			DisplayFolderIconName		= GetIconName();
+			RequiredNatServices			= new string[] { "SSDPSRV", "upnphost" };
+			UserAgent					= ApplicationName + "/" + Version.ToString();
+			ServerInformationMinInterval = TimeSpan.FromMinutes(30);
+			WebSiteUrl					= new Uri("http://" + WebSiteRoot + "/");
+			ForumUrl					= new Uri(WebSiteUrl,"forum/");
+			BlogUrl						= new Uri(WebSiteUrl,"blog/");
+			PrivacyUrl					= new Uri(WebSiteUrl,"privacy.htm");
+			DownloadsUrl				= new Uri(WebSiteUrl,"downloads/");
+			ServerInformationUrl		= new Uri(WebSiteUrl,"info");
+			BugReportUrl				= new Uri(WebSiteUrl,"bugreport.aspx");
+			HelpUrl						= new Uri(WebSiteUrl,"help/");
+			CameraInformationUrl		= WebSiteUrl;
+			OnlineProfileUrl			= new Uri(WebSiteUrl,"profile.aspx");
+			DisplayJpegSize				= new Size(800,600);
+			DefaultThumbnail			= LoadDefaultThumbnail();
+			Win2kIcon					= LoadWin2kIcon();
+		}
+
 		static private int GetIconName()
 		{
 			// Returns 1 from Windows version 5.1 onward and 2 on anything older.

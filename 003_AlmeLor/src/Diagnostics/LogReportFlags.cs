@@ -24,6 +24,8 @@ namespace AlmeLor.Diagnostics
 		/// </summary>
 		ShowDialog = 0x10,
 		DoNotFinalizeOnCancel = 0x20,
+		Log = 0x40,
+		Force = 0x80,
 		OptionsMask = 0xF0,
 	}
 }

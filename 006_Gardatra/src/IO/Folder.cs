@@ -47,8 +47,7 @@ namespace Gardatra.IO
 
 		/// <summary>
 		/// Path of a special folder of the user with the given registry identifier, read from the
-		/// user's "Shell Folders" key; the current user's own folder when the key is missing for
-		/// the current user; null when not found.
+		/// user's "Shell Folders" key; null when not found.
 		/// </summary>
 		public static string GetSpecialFolderPath(string userIdentifier, SpecialFolder folder)
 		{
@@ -68,14 +67,6 @@ namespace Gardatra.IO
 					string path = key == null ? null : key.GetValue(valueName) as string;
 					if (path != null && path.Length != 0)
 						return path;
-				}
-			}
-			using (System.Security.Principal.WindowsIdentity identity = System.Security.Principal.WindowsIdentity.GetCurrent())
-			{
-				if (identity.User != null && identity.User.Value == userIdentifier)
-				{
-					string path = GetFolderPath(folder);
-					return path.Length != 0 ? path : null;
 				}
 			}
 			return null;

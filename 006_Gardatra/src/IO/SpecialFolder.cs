@@ -127,6 +127,14 @@ namespace Gardatra.IO
 		Profiles                         = 0x0000003E,
 		Personal                         = PersonalDocuments,
 		MyPictures                       = PersonalPictures,
-		LocalAppData                     = LocalApplicationData
+		LocalAppData                     = LocalApplicationData,
+		Desktop                          = DesktopNamespace,
+		MyComputer                       = ComputerNamespace,
+		Network                          = NetworkNeighborhoodNamespace,
+		Recent                           = RecentDocuments,
+		/// <summary>
+		/// No folder.
+		/// </summary>
+		Undefined                        = -1
 	}
 }

@@ -158,11 +158,6 @@ namespace Gardatra.IO
 			return Convert.ToInt32(GetValue(attribute), CultureInfo.InvariantCulture);
 		}
 
-		public long GetAttributeInt64(int attribute)
-		{
-			return Convert.ToInt64(GetValue(attribute), CultureInfo.InvariantCulture);
-		}
-
 		public bool GetAttributeBoolean(int attribute)
 		{
 			return Convert.ToBoolean(GetValue(attribute), CultureInfo.InvariantCulture);
@@ -213,8 +208,6 @@ namespace Gardatra.IO
 					return reader.ReadString();
 				case StructuredStreamWriter.Int32Type:
 					return reader.ReadInt32();
-				case StructuredStreamWriter.Int64Type:
-					return reader.ReadInt64();
 				case StructuredStreamWriter.GuidType:
 					return new Guid(reader.ReadBytes(16));
 				case StructuredStreamWriter.DateTimeType:
@@ -223,8 +216,6 @@ namespace Gardatra.IO
 					return reader.ReadBoolean();
 				case StructuredStreamWriter.BytesType:
 					return reader.ReadBytes(reader.ReadInt32());
-				case StructuredStreamWriter.DoubleType:
-					return reader.ReadDouble();
 				default:
 					throw new InvalidDataException(Messages.Message[ResIO.StructuredStreamUnexpectedElement]);
 			}

@@ -14,9 +14,9 @@ namespace Gardatra.IO
 	/// <item>0x03 attribute id (Int32), type (byte), value: an attribute of the element just started;</item>
 	/// <item>0x02: ends the innermost open element.</item>
 	/// </list>
-	/// Value types: 0 null (no value), 1 string (length-prefixed UTF-8), 2 Int32, 3 Int64, 4 Guid
+	/// Value types: 0 null (no value), 1 string (length-prefixed UTF-8), 2 Int32, 4 Guid
 	/// (16 bytes), 5 DateTime (Int64, <see cref="DateTime.ToBinary"/>), 6 Boolean (byte),
-	/// 7 bytes (Int32 length, then the bytes), 8 Double.
+	/// 7 bytes (Int32 length, then the bytes).
 	/// Every token goes straight to the stream, so the stream holds the whole document as soon as
 	/// the last element is ended.
 	/// </remarks>
@@ -29,12 +29,10 @@ namespace Gardatra.IO
 		internal const byte NullType = 0;
 		internal const byte StringType = 1;
 		internal const byte Int32Type = 2;
-		internal const byte Int64Type = 3;
 		internal const byte GuidType = 4;
 		internal const byte DateTimeType = 5;
 		internal const byte BooleanType = 6;
 		internal const byte BytesType = 7;
-		internal const byte DoubleType = 8;
 
 		private BinaryWriter writer;
 
@@ -78,12 +76,6 @@ namespace Gardatra.IO
 			writer.Write(value);
 		}
 
-		public void WriteAttribute(int attribute, long value)
-		{
-			WriteAttributeHeader(attribute, Int64Type);
-			writer.Write(value);
-		}
-
 		public void WriteAttribute(int attribute, Guid value)
 		{
 			WriteAttributeHeader(attribute, GuidType);
@@ -99,12 +91,6 @@ namespace Gardatra.IO
 		public void WriteAttribute(int attribute, bool value)
 		{
 			WriteAttributeHeader(attribute, BooleanType);
-			writer.Write(value);
-		}
-
-		public void WriteAttribute(int attribute, double value)
-		{
-			WriteAttributeHeader(attribute, DoubleType);
 			writer.Write(value);
 		}
 

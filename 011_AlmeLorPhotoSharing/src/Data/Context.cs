@@ -1228,7 +1228,7 @@ namespace AlmeLor.PhotoSharing.Data
 			if (P2PContext.Current != null)
 			{
 				MsgUpdatePeerStatus msg = new MsgUpdatePeerStatus(
-					(connectivity & Connectivity.Firewalled) != 0 ? ContactStatus.Firewalled : ContactStatus.OK);
+					(connectivity & Connectivity.Firewalled) != 0 ? Gardatra.AlmeLor.P2P.ContactStatus.Firewalled : Gardatra.AlmeLor.P2P.ContactStatus.OK);
 
 				foreach (Servant servant in P2PContext.Current.PeerManager.GetServants())
 					servant.SendMessage(msg);

@@ -13,5 +13,9 @@ namespace AlmeLor.PhotoSharing.Data
 		
 		/// <summary>No download permitted at the time.</summary>
 		Forbidden,
+
+		// Names some callers use for the members above.
+		DownloadGranted = Unrestricted,
+		Allowed = Unrestricted,
 	}
 }

@@ -48,6 +48,11 @@ namespace AlmeLor.PhotoSharing.Data {
         Available = 0x1000,
         Downloading = 0x2000,
         Unavailable = 0x3000,
-        NearLoaded = 0x4000
+        NearLoaded = 0x4000,
+
+        // The thumbnails and display files belong to a loaded submission: clearing them drops
+        // it back to not loaded, so they are loaded again.
+        Thumbnails = Loaded,
+        Display = Loaded
     }
 }

@@ -19,6 +19,8 @@ namespace AlmeLor.PhotoSharing.Data {
         ForPrinting = 2,
 
         // Names the client uses for the members above.
-        Completed = Downloaded
+        Completed = Downloaded,
+        Requested = Waiting,
+        Printed = ForPrinting
     }
 }

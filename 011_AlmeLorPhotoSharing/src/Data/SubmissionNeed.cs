@@ -393,7 +393,7 @@ internal class SubmissionNeed: IResourceNeed, Gardatra.Collections.IIded
 			{
 				// Peers at V3 or later accept one removal for the whole request, sent with an
 				// empty resource ID. Older peers need one message for each ongoing resource.
-				if (servant.ProtocolVersion >= P2PVersion.V3)
+				if (servant.ProtocolVersion >= ProtocolVersion.Version3)
 				{
 					MsgRemoveData msg = new MsgRemoveData(this.clientCookie, Guid.Empty);
 					servant.SendMessage(msg);

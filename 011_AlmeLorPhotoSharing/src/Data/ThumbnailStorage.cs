@@ -199,7 +199,7 @@ namespace AlmeLor.PhotoSharing.Data
 			}
 			
 			this.fileMapping = FileMapping.Create(fileName, fileSize);
-			this.fileMappingView = this.fileMapping.CreateView(0, fileSize, FileMappingViewAccess.Full);
+			this.fileMappingView = this.fileMapping.CreateView(0, fileSize, FileMappingViewAccess.Read | FileMappingViewAccess.Write);
 
 			Marshal.Copy(id.ToByteArray(), 0, this.fileMappingView.BaseAddress, ThumbnailStorage.GuidSize);
 			Marshal.WriteInt64(this.fileMappingView.BaseAddress, ThumbnailStorage.GuidSize, this.lastChange.Ticks);
@@ -227,6 +227,23 @@ namespace AlmeLor.PhotoSharing.Data
 			// The offset is moved to the end, so ReadNext reports end of data and never re-adds
 			// the entries indexed above.
 			this.offset = (int)this.fileMapping.Size;
+		}
+
+		/// <summary>
+		/// Maps an existing file and reads its submission header; the entries are indexed later,
+		/// as ReadNext reaches them.
+		/// </summary>
+		private void Open(string fileName, bool writable)
+		{
+			this.fileMapping = writable ? FileMapping.OpenWrite(fileName) : FileMapping.OpenRead(fileName);
+			this.fileMappingView = this.fileMapping.CreateView(0, (int)this.fileMapping.Size,
+				writable ? FileMappingViewAccess.Read | FileMappingViewAccess.Write : FileMappingViewAccess.Read);
+
+			byte[] bytes = new byte[ThumbnailStorage.GuidSize];
+			Marshal.Copy(this.fileMappingView.BaseAddress, bytes, 0, ThumbnailStorage.GuidSize);
+			this.submissionId = new Guid(bytes);
+			this.lastChange = new DateTime(Marshal.ReadInt64(this.fileMappingView.BaseAddress, ThumbnailStorage.GuidSize));
+			this.offset = ThumbnailStorage.SubmissionHeaderSize;
 		}
 
 		/// <summary>

@@ -7,6 +7,7 @@ using Gardatra.AlmeLor.P2P;
 using Gardatra.Collections;
 using AlmeLor.PhotoSharing.Data;
 using AlmeLor.PhotoSharing.Data.Helpers;
+using ContactStatus = AlmeLor.PhotoSharing.Data.ContactStatus;
 
 namespace AlmeLor.PhotoSharing.P2P
 {

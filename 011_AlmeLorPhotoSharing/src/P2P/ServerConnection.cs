@@ -5,6 +5,7 @@ using System.Net;
 using System.Runtime.Remoting.Messaging;
 using AlmeLor.PhotoSharing.Data;	
 using Helpers = AlmeLor.PhotoSharing.Data.Helpers;
+using ContactStatus = AlmeLor.PhotoSharing.Data.ContactStatus;
 using AlmeLor.PhotoSharing.Configuration;
 using Gardatra.AlmeLor.P2P;
 
@@ -122,7 +123,7 @@ namespace AlmeLor.PhotoSharing.P2P
 		{	
 			foreach (ContactDescription contact in message.Contacts)
 			{
-				if(((contact.Status & ServantStatus.Offline) != ServantStatus.Offline) && ((contact.Status & ServantStatus.TrialOver) != ServantStatus.TrialOver))
+				if((((ServantStatus)contact.Status & ServantStatus.Offline) != ServantStatus.Offline) && (((ServantStatus)contact.Status & ServantStatus.TrialOver) != ServantStatus.TrialOver))
 				{								
 					IPEndPoint remoteIPEndPoint = new IPEndPoint(contact.IPAddress, contact.Port);
 					P2PContext.Current.PeerManager.Connect(remoteIPEndPoint, contact.ContactId, contacts[contact.ContactId], (ServantStatus)(byte)contact.Status);
@@ -131,7 +132,7 @@ namespace AlmeLor.PhotoSharing.P2P
 
 			foreach (ContactDescription otherPeer in message.OtherPeers)
 			{
-				if(((otherPeer.Status & ServantStatus.Offline) != ServantStatus.Offline) && ((otherPeer.Status & ServantStatus.TrialOver) != ServantStatus.TrialOver))
+				if((((ServantStatus)otherPeer.Status & ServantStatus.Offline) != ServantStatus.Offline) && (((ServantStatus)otherPeer.Status & ServantStatus.TrialOver) != ServantStatus.TrialOver))
 				{				
 					IPEndPoint remoteIPEndPoint = new IPEndPoint(otherPeer.IPAddress, otherPeer.Port);
 					P2PContext.Current.PeerManager.Connect(remoteIPEndPoint, otherPeer.ContactId, (ServantStatus)(byte)otherPeer.Status);

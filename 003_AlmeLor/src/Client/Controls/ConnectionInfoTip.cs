@@ -6,10 +6,7 @@ using Microsoft.Win32;
 using Gardatra.Windows.Forms;
 using AlmeLor.Client.Forms;
 using AlmeLor.Client.Helpers;
-using AlmeLor.Remoting.Data;
-using AlmeLor.Remoting.User32;
 using AlmeLor.PhotoSharing.Data;
-using AlmeLor.PhotoSharing.Entity;
 
 namespace AlmeLor.Client.Controls
 {

@@ -1,10 +1,6 @@
 using System.Windows.Forms;
 using Gardatra.Drawing;
-using Gardatra.Content;
-using Gardatra.Util;
-using Gardatra.Globalization;
 using Gardatra.Threading;
-using Gardatra.Authentication;
 
 using AlmeLor.Data;
 using AlmeLor.PhotoSharing.Data;

@@ -7,17 +7,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using Gardatra.Collections;
 using Gardatra.Configuration;
-using Gardatra.Data.Resources;
 using Gardatra.Drawing;
-using Gardatra.Security.Certificates;
 using Gardatra.Security.Cryptography;
-using Gardatra.Xml;
 
 using AlmeLor.Configuration;
-using AlmeLor.Client.Diagnostics;
 using AlmeLor.Data;
-using AlmeLor.Data.Resources;
 using AlmeLor.PhotoSharing.Data;
+using SubmissionFlags = Gardatra.AlmeLor.SubmissionFlags;
 
 namespace AlmeLor.Client.Controls {
 	public class SubmissionTreeView : Gardatra.Windows.Forms.TreeViewEx {

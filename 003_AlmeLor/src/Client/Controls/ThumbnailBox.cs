@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Gardatra.Helpers;
 using AlmeLor.Client.Helpers;
 
 namespace AlmeLor.Client.Controls

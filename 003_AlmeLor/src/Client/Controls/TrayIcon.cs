@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Windows.Forms;
 
 using Gardatra;
-using Gardatra.Helpers;
 using Gardatra.Threading;
 using Gardatra.Windows.Forms;
 

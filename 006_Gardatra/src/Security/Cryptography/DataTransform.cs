@@ -1,7 +1,6 @@
 namespace Gardatra.Security.Cryptography
 {
 	using System;
-	using System.IO;
 	using System.Security.Cryptography;
 	using System.Text;
 
@@ -98,15 +97,7 @@ namespace Gardatra.Security.Cryptography
 		{
 			using (transform)
 			{
-				using (MemoryStream output = new MemoryStream())
-				{
-					using (CryptoStream stream = new CryptoStream(output, transform, CryptoStreamMode.Write))
-					{
-						stream.Write(data, 0, data.Length);
-						stream.FlushFinalBlock();
-					}
-					return output.ToArray();
-				}
+				return transform.TransformFinalBlock(data, 0, data.Length);
 			}
 		}
 	}

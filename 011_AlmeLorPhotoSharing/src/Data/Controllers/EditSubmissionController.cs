@@ -2099,7 +2099,7 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 				}
 
 				// Make sure non-ASCII characters are stored in the specified byte format.
-				targetImage.SetPropertyItem(MetadataUtility.Create(IfdPropertyTag.Copyright, StringUtility.Simplify(creativeLicenseOptions.CopyrightNotice, SimplifyOptions.Unicode | SimplifyOptions.NoLigatures) + '\0'));
+				targetImage.SetPropertyItem(MetadataUtility.Create(IfdPropertyTag.Copyright, StringUtility.Simplify(creativeLicenseOptions.CopyrightNotice, SimplifyOptions.RemoveAccents | SimplifyOptions.ExpandLigatures) + '\0'));
 				targetImage.SetPropertyItem(MetadataUtility.Create(IfdPropertyTag.Artist, creativeLicenseOptions.Author));
 
 				license = new CreativeCommonsLicense(author, creativeLicenseOptions.NonCommercial, creativeLicenseOptions.Derivative, creativeLicenseOptions.CopyrightDate, creativeLicenseOptions.CopyrightNotice, sourceId, documentId);
@@ -2151,7 +2151,7 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 			}
 
 			bool succeeded;
-			if ((Folder.GetAccessRights(Path.GetDirectoryName(photoInfo.UsedFilePath)) & DirectoryAccessRights.Write) == 0)
+			if ((Folder.GetAccessRights(Path.GetDirectoryName(photoInfo.UsedFilePath)) & Gardatra.IO.AccessRights.Write) == 0)
 			{
 				succeeded = false;
 			}

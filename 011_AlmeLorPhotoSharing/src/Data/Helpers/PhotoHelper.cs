@@ -7,6 +7,7 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 	using System.Globalization;
 	using System.IO;
 	using System.Text;
+	using Gardatra;
 	using Gardatra.Binary;
 	using Gardatra.Drawing;
 	using Gardatra.IO;

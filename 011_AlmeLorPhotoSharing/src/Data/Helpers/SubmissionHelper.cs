@@ -951,7 +951,7 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 			}
 			// Fixed and RAM drives are checked at once. Other drives, such as removable or network
 			// ones, may be slow, so they are checked on a thread-pool thread.
-			if (forceSynchronous || editableSubmission.DriveType == DriveType.Fixed || editableSubmission.DriveType == DriveType.Ram)
+			if (forceSynchronous || editableSubmission.DriveType == DriveType.Fixed || editableSubmission.DriveType == DriveType.RamDisk)
 			{
 				bool available = SubmissionHelper.GetSourceFilesAvailable(photoFileNames);
 				UpdateSourceFilesAvailableCallback(editableSubmission, available, notify);

@@ -40,6 +40,14 @@ namespace Gardatra.AlmeLor.Security
 			key.FromXmlString(xml);
 		}
 
+		/// <summary>
+		/// Encrypts a short value with the key, with OAEP or PKCS#1 v1.5 padding.
+		/// </summary>
+		public byte[] Encrypt(byte[] value, bool useOaep)
+		{
+			return key.Encrypt(value, useOaep ? RSAEncryptionPadding.OaepSHA1 : RSAEncryptionPadding.Pkcs1);
+		}
+
 		public override XmlElement GetXml(XmlDocument document)
 		{
 			XmlElement element = document.CreateElement("wsse", "BinarySecurityToken", Microsoft.Web.Services.Security.Security.Namespace);

@@ -18,5 +18,8 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer {
         /// The photo source image.
         /// </summary>
         Source,
+
+        // Name some callers use for the thumbnails.
+        Thumbnail = Thumbnails,
     }
 }

@@ -178,7 +178,7 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer {
 					case PhotoListType.EntireSubmission:
 						// Thumbnail stores are offered only to peers with protocol version 3 or
 						// higher.
-						if (this.servant.ProtocolVersion >= 3) {
+						if (this.servant.ProtocolVersion >= ProtocolVersion.Version3) {
 							resources.Add(resourceManager.CreateThumbnailResource(submission));
 						}
 
@@ -192,7 +192,7 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer {
 							// The submission id in the list stands for the thumbnail store, not a
 							// photo.
 							if (Gardatra.GuidUtility.Equals(photoId, submission.SubmissionId)) {
-								if (this.servant.ProtocolVersion >= 3) {
+								if (this.servant.ProtocolVersion >= ProtocolVersion.Version3) {
 									resources.Add(resourceManager.CreateThumbnailResource(submission));
 								}
 							}
@@ -207,7 +207,7 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer {
 						
 					case PhotoListType.Exclude:
 						// Listing the submission id excludes the thumbnails.
-						if (!message.Photos.Contains(submission.SubmissionId) && this.servant.ProtocolVersion >= 3) {
+						if (!message.Photos.Contains(submission.SubmissionId) && this.servant.ProtocolVersion >= ProtocolVersion.Version3) {
 							resources.Add(resourceManager.CreateThumbnailResource(submission));
 						}
 						

@@ -5,10 +5,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.Text;
-using System.Web.UI;
 using System.Windows.Forms;
 
-using AlmeLor.Common;
 using AlmeLor.Client;
 using AlmeLor.Client.Controls;
 using AlmeLor.Client.Controls.PropertySheets;

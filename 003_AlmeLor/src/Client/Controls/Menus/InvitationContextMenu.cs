@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Gardatra;
 using Gardatra.Windows.Forms;
 using Gardatra.Drawing;
-using Gardatra.AlmeLor.Common.Drawing;
 
 using AlmeLor.PhotoSharing;
 using AlmeLor.PhotoSharing.Data;

@@ -11,6 +11,7 @@ using AlmeLor.Client.Controls.Pages;
 using AlmeLor.Client.Forms;
 using AlmeLor.Client.Helpers;
 using AlmeLor.PhotoSharing.Data;
+using SubmissionFlags = Gardatra.AlmeLor.SubmissionFlags;
 using AlmeLor.Data;
 
 using Gardatra;

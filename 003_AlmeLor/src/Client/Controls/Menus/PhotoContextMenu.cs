@@ -15,14 +15,11 @@ using Gardatra.Web;
 using Gardatra.Drawing;
 using Gardatra.Windows;
 using Gardatra.Windows.Forms;
-using Gardatra.Windows.Security;
-using Gardatra.Windows.Resources;
 using Gardatra.Drawing.Metadata;
 using Gardatra.Configuration;
 using Gardatra.Security.Licensing;
 
 using AlmeLor.Data;
-using AlmeLor.Server;
 using AlmeLor.Client;
 using AlmeLor.Configuration;
 using AlmeLor.Client.Forms;
@@ -30,8 +27,8 @@ using AlmeLor.Client.Controls;
 using AlmeLor.Client.Helpers;
 using AlmeLor.PhotoSharing;
 using AlmeLor.PhotoSharing.Data;
+using SubmissionFlags = Gardatra.AlmeLor.SubmissionFlags;
 using AlmeLor.Client.Controls.Pages;
-using AlmeLor.Client.Forms.Tools;
 using AlmeLor.Client.Controls.PropertySheets;
 
 #endregion

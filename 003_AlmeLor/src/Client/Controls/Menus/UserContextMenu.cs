@@ -6,7 +6,6 @@ using Gardatra;
 using Gardatra.Net;
 using Gardatra.Windows.Forms;
 using AlmeLor.Client.Forms;
-using AlmeLor.PhotoSharing.Localization;
 using AlmeLor.PhotoSharing.Data;
 using AlmeLor.Client;
 using AlmeLor.Client.Controls.PropertySheets;

@@ -7,11 +7,8 @@ namespace AlmeLor.Client.Controls.Pages {
     using AlmeLor.PhotoSharing.Data;
     using Gardatra.Windows.Forms;
 
-    using GroupHeaderLabel = AlmeLor.Client.UI.GroupHeaderLabel;
-    using ResRequestingContact = AlmeLor.Client.UI.Properties.ResRequestingContact;
+    using ResRequestingContact = AlmeLor.Client.ResRequestingContact;
      
-    using ResManager = AlmeLor.Client.UI.Properties.ResManager;
-    using ResDefaultControl = AlmeLor.Client.UI.Properties.ResDefaultControl;
 
     /// <summary>
     /// User control showing a received invitation's sender profile and message, with a button to

@@ -6,15 +6,12 @@ using System.Windows.Forms;
 using Gardatra.Net;
 using Gardatra.Collections;
 using AlmeLor.PhotoSharing.Data;
-using AlmeLor.PhotoSharing.Contact;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Http;
-using AlmeLor.Common;
 using System.Runtime.Serialization.Formatters;
 using Gardatra.Windows.Forms;
 using AlmeLor.Remoting;
-using AlmeLor.Client.Windows;
 using AlmeLor.Client.Helpers;
 
 namespace AlmeLor.Client.Controls.Pages

@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using AlmeLor.Client.Windows;
 using AlmeLor.PhotoSharing.Data;
 using AlmeLor.Client.Helpers;
-using AlmeLor.PhotoSharing.Contact;
 using System.Globalization;
 
 namespace AlmeLor.Client.Controls.Pages

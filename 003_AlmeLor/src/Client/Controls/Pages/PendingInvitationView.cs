@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using AlmeLor.Client.Helpers;
-using AlmeLor.Client.Remoting;
 using AlmeLor.PhotoSharing.Data;
 
 namespace AlmeLor.Client.Controls.Pages

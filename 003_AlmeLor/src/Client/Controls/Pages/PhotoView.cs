@@ -11,8 +11,8 @@ namespace AlmeLor.Client.Controls.Pages
 	using Gardatra.Drawing;
 	using Gardatra.Security.Licensing;
 	using AlmeLor.PhotoSharing.Data;
+	using SubmissionFlags = Gardatra.AlmeLor.SubmissionFlags;
 	using AlmeLor.Remoting;
-	using AlmeLor.Common.Client.Controls;
 
 	/// <summary>
 	/// Displays a collection of photos.

@@ -1,0 +1,143 @@
+using System;
+using System.Collections;
+using System.Collections.Specialized;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using Gardatra.Net.Blogs;
+using Gardatra.Net.Configuration;
+using Gardatra.Net.Protocols;
+using Xunit;
+
+namespace Gardatra.Net.Tests
+{
+	public class GardatraNetTests
+	{
+		/// <summary>
+		/// A one-thread HTTP server on 127.0.0.1: answers each request with the next body and
+		/// keeps the request texts.
+		/// </summary>
+		private class Server
+		{
+			public readonly ArrayList Requests = new ArrayList();
+			public readonly int Port;
+			private TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+
+			public Server(params string[] bodies)
+			{
+				listener.Start();
+				Port = ((IPEndPoint) listener.LocalEndpoint).Port;
+				new Thread(delegate() { foreach (string body in bodies) Answer(body); listener.Stop(); }).Start();
+			}
+
+			private void Answer(string body)
+			{
+				using (TcpClient client = listener.AcceptTcpClient())
+				{
+					NetworkStream stream = client.GetStream();
+					string request = "";
+					while (request.IndexOf("\r\n\r\n") < 0)
+						request += (char) stream.ReadByte();
+					int length = request.IndexOf("Content-Length: ") < 0 ? 0 : Int32.Parse(request.Split(new string[] {"Content-Length: "}, 0)[1].Split('\r')[0]);
+					for (int i = 0; i < length; i++)
+						request += (char) stream.ReadByte();
+					lock (Requests) Requests.Add(request);
+					byte[] data = Encoding.UTF8.GetBytes(body);
+					byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/xml\r\nConnection: close\r\nContent-Length: " + data.Length + "\r\n\r\n");
+					stream.Write(head, 0, head.Length);
+					stream.Write(data, 0, data.Length);
+				}
+			}
+		}
+
+		[Fact]
+		public void XmlRpcCallReadsStructAndFault()
+		{
+			Server server = new Server(
+				"\uFEFF<?xml version=\"1.0\"?><methodResponse><params><param><value><struct>" +
+				"<member><name>nickname</name><value><string>bee</string></value></member>" +
+				"<member><name>userid</name><value><i4>42</i4></value></member>" +
+				"<member><name>admin</name><value><boolean>1</boolean></value></member>" +
+				"</struct></value></param></params></methodResponse>",
+				"<methodResponse><fault><value><struct><member><name>faultCode</name><value><int>801</int></value></member>" +
+				"<member><name>faultString</name><value>Login denied</value></member></struct></value></fault></methodResponse>");
+			Uri url = new Uri("http://127.0.0.1:" + server.Port + "/xmlrpc");
+
+			XmlRpcRequest request = (XmlRpcRequest) XmlRpcRequest.Create(url);
+			request.StartMethodCall("blogger.getUserInfo");
+			request.AddParameter("key");
+			request.AddParameter(true);
+			request.EndMethodCall();
+			IDictionary result = ((XmlRpcResponse) request.GetResponse()).GetStructValue();
+			Assert.Equal("bee", result["nickname"]);
+			Assert.Equal(42, result["userid"]);
+			Assert.Equal(true, result["admin"]);
+			Assert.Contains("<methodName>blogger.getUserInfo</methodName><params><param><value><string>key</string></value></param><param><value><boolean>1</boolean>", (string) server.Requests[0]);
+
+			request = (XmlRpcRequest) XmlRpcRequest.Create(url);
+			request.StartMethodCall("blogger.getUsersBlogs");
+			request.EndMethodCall();
+			XmlRpcException fault = Assert.Throws<XmlRpcException>(delegate { request.GetResponse(); });
+			Assert.Equal(801, fault.FaultCode);
+			Assert.Equal("Login denied", fault.Message);
+		}
+
+		[Fact]
+		public void FlickrTokenRequestIsSignedAndStored()
+		{
+			Server server = new Server(
+				"<rsp stat=\"ok\"><user nsid=\"12@N01\"><username>bee</username></user></rsp>",
+				"<rsp stat=\"ok\"><user nsid=\"12@N01\" url=\"http://www.flickr.com/photos/bee/\" /></rsp>",
+				"<rsp stat=\"ok\"><auth><token>t-1</token><perms>write</perms><user nsid=\"12@N01\" /></auth></rsp>");
+			NameValueCollection settings = new NameValueCollection();
+			settings.Add(FlickrPhotoBlogSession.FrobSettingsName, "frob-1");
+
+			IPhotoBlogSession session = PhotoBlogServiceInfo.InstalledServices["Flickr"].OpenSession("bee@example.org", "pw",
+				settings, new WebProxy("http://127.0.0.1:" + server.Port));
+
+			Assert.Equal("t-1", session.Settings[FlickrPhotoBlogSession.TokenSettingsName]);
+			Assert.Equal("bee", session.Blogs[0].Name);
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
+			string key = (string) typeof(FlickrPhotoBlogSession).GetField("FlickrApiKey", flags).GetValue(null);
+			string secret = (string) typeof(FlickrPhotoBlogSession).GetField("FlickrSharedSecret", flags).GetValue(null);
+			byte[] hash = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(secret + "api_key" + key + "frobfrob-1methodflickr.auth.getToken"));
+			Assert.Contains("api_sig=" + BitConverter.ToString(hash).Replace("-", "").ToLower(), (string) server.Requests[2]);
+		}
+
+		[Fact]
+		public void FirewallPermissionsAreWrittenAndBoundOnesLocked()
+		{
+			string name = "GardatraNetTest-" + Guid.NewGuid().ToString("N");
+			FirewallConfiguration configuration = FirewallConfiguration.Current;
+			Assert.Equal(FirewallType.InternetConnectionFirewallSP2, configuration.Type);
+			FirewallApplicationPermission permission = new FirewallApplicationPermission();
+			permission.ApplicationName = name;
+			permission.ProcessFileName = Path.Combine(Path.GetTempPath(), name + ".exe");
+			permission.Enabled = true;
+			configuration.Permissions.Add(permission);
+			try
+			{
+				Assert.Throws<InvalidOperationException>(delegate { permission.ProcessFileName = "other.exe"; });
+				FirewallPermissionCollection listed = FirewallConfiguration.Current.Permissions[name];
+				Assert.Equal(1, listed.Count);
+				Assert.True(listed.Contains(permission));
+
+				FirewallPermission[] bound = new FirewallPermission[1];
+				listed.CopyTo(bound, 0);
+				bound[0].Enabled = false;
+				FirewallConfiguration.Current.Permissions[name].CopyTo(bound, 0);
+				Assert.False(bound[0].Enabled);
+			}
+			finally
+			{
+				configuration = FirewallConfiguration.Current;
+				configuration.Permissions.Remove(configuration.Permissions[name]);
+			}
+			Assert.Equal(0, FirewallConfiguration.Current.Permissions[name].Count);
+		}
+	}
+}
