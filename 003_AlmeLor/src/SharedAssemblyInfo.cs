@@ -14,3 +14,4 @@ using System.Runtime.InteropServices;
 [assembly: CLSCompliant(true)]
 [assembly: ComVisible(false)]
 [assembly: SatelliteContractVersion("2.0.0.0")]
+[assembly: InternalsVisibleTo("AlmeLor.Tests")]

@@ -7,8 +7,8 @@ namespace Gardatra.Windows.Forms
 {
 	/// <summary>
 	/// A borderless window that shows its BackgroundImage with per-pixel alpha (a layered window),
-	/// e.g. the shadow of a BalloonForm. Where layered windows are not available, the image is
-	/// painted as an ordinary background.
+	/// e.g. the shadow of a BalloonForm. Where layered windows are not available, the window is
+	/// not shown, since an opaque copy of the image would hide what lies below it.
 	/// </summary>
 	public class LayeredForm : Form
 	{
@@ -59,6 +59,11 @@ namespace Gardatra.Windows.Forms
 			}
 		}
 
+		protected override void SetVisibleCore(bool value)
+		{
+			base.SetVisibleCore(value && IsLayeredAvailable);
+		}
+
 		protected override void OnHandleCreated(EventArgs e)
 		{
 			base.OnHandleCreated(e);
@@ -93,13 +98,8 @@ namespace Gardatra.Windows.Forms
 		private void UpdateLayer()
 		{
 			Bitmap image = BackgroundImage as Bitmap;
-			if (!IsHandleCreated || image == null)
+			if (!IsHandleCreated || image == null || !IsLayeredAvailable)
 				return;
-			if (!IsLayeredAvailable)
-			{
-				Invalidate();
-				return;
-			}
 
 			IntPtr screenDC = NativeGdi.GetDC(IntPtr.Zero);
 			IntPtr memoryDC = NativeGdi.CreateCompatibleDC(screenDC);

@@ -5,7 +5,6 @@
 // cast to an interface succeeds when the host class carries that interface's Guid
 // (QueryInterface).
 using System;
-using System.Collections;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting;
@@ -51,10 +50,8 @@ namespace Gardatra.Net.Interop
 
 		private static object Wrap(Type type, object value)
 		{
-			if (value == null || value is string || value.GetType().IsPrimitive)
+			if (value == null || value is string || value.GetType().IsValueType)
 				return type.IsPrimitive || type.IsEnum ? Convert(value, type) : value;
-			if (type.IsEnum)
-				return Enum.ToObject(type, value);
 			if (!type.IsInterface)
 				type = typeof(MarshalByRefObject);
 			return new ComObject(type, value).GetTransparentProxy();

@@ -16,6 +16,7 @@ namespace Gardatra.Net.Protocols
 		internal const string AtomNamespace = "http://purl.org/atom/ns#";
 		private HttpWebRequest webRequest;
 		private MemoryStream body;
+		private XmlWriter bodyWriter;
 
 		private AtomRequest(Uri requestUri)
 		{
@@ -58,7 +59,8 @@ namespace Gardatra.Net.Protocols
 		public XmlWriter GetRequestWriter()
 		{
 			body = new MemoryStream();
-			return new XmlTextWriter(body, new UTF8Encoding(false));
+			bodyWriter = new XmlTextWriter(body, new UTF8Encoding(false));
+			return bodyWriter;
 		}
 
 		public override WebResponse GetResponse()
@@ -79,6 +81,7 @@ namespace Gardatra.Net.Protocols
 			}
 			if (body != null)
 			{
+				bodyWriter.Flush();
 				byte[] data = body.ToArray();
 				webRequest.ContentType = "application/x.atom+xml";
 				webRequest.ContentLength = data.Length;

@@ -110,7 +110,7 @@ namespace Gardatra.IO
 		/// <param name="flushLength">The length of the buffer to flush</param>
 		public void Flush(int flushOffset, int flushLength) 
 		{
-			NativeMethods.FlushViewOfFile(new IntPtr((int)baseAddress + flushOffset), flushLength);
+			NativeMethods.FlushViewOfFile(new IntPtr((long)baseAddress + flushOffset), flushLength);
 		}
 
 		/// <summary>
@@ -271,7 +271,7 @@ namespace Gardatra.IO
 					throw new IOException(Messages.Message[ResIO.FileMappingOutOfBoundsAccess]);
 				}
 
-				IntPtr dest = new IntPtr((int)view.baseAddress + this.position);
+				IntPtr dest = new IntPtr((long)view.baseAddress + this.position);
 				if (count > 0) 
 				{
 					Marshal.Copy(buffer, offset, dest, count);
@@ -305,7 +305,7 @@ namespace Gardatra.IO
 					count = view.Length - position;
 				}
 
-				IntPtr src = new IntPtr((int)view.baseAddress + this.position);
+				IntPtr src = new IntPtr((long)view.baseAddress + this.position);
 				if (count > 0) 
 				{
 					Marshal.Copy(src, buffer, offset, count);

@@ -72,40 +72,119 @@ namespace Gardatra.IO.Interop
 			public string cAlternateFileName;
 		}
 
-		[DllImport("kernel32.dll")]
-		internal static extern void GetSystemInfo([Out] SYSTEM_INFO info);
+		/// <summary>
+		/// True where kernel32 is there to call; elsewhere (Mono on Unix) the file mapping
+		/// functions below run on System.IO.MemoryMappedFiles through <see cref="ManagedMapping"/>.
+		/// </summary>
+		private static readonly bool windows = Environment.OSVersion.Platform == PlatformID.Win32NT;
 
-		[DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
-		internal static extern IntPtr CreateFile(string fileName, FileAccessRights desiredAccess, int shareMode, IntPtr securityAttributes, FileMode creationDisposition, int flagsAndAttributes, IntPtr templateFile);
+		internal static void GetSystemInfo(SYSTEM_INFO info)
+		{
+			if (windows) { Kernel32.GetSystemInfo(info); return; }
+			info.dwPageSize = 4096;
+			info.dwAllocationGranularity = 65536;
+		}
 
-		[DllImport("kernel32.dll", SetLastError = true)]
-		internal static extern uint GetFileSize(IntPtr file, out int fileSizeHigh);
+		internal static IntPtr CreateFile(string fileName, FileAccessRights desiredAccess, int shareMode, IntPtr securityAttributes, FileMode creationDisposition, int flagsAndAttributes, IntPtr templateFile)
+		{
+			if (windows) return Kernel32.CreateFile(fileName, desiredAccess, shareMode, securityAttributes, creationDisposition, flagsAndAttributes, templateFile);
+			return ManagedMapping.CreateFile(fileName, (desiredAccess & FileAccessRights.GENERIC_WRITE) != 0, (FileShare) shareMode, creationDisposition);
+		}
 
-		[DllImport("kernel32.dll", SetLastError = true)]
-		[return: MarshalAs(UnmanagedType.Bool)]
-		internal static extern bool SetFilePointerEx(IntPtr file, long distanceToMove, IntPtr newFilePointer, int moveMethod);
+		internal static uint GetFileSize(IntPtr file, out int fileSizeHigh)
+		{
+			if (windows) return Kernel32.GetFileSize(file, out fileSizeHigh);
+			long length = ManagedMapping.File(file).Length;
+			fileSizeHigh = (int) (length >> 32);
+			return (uint) length;
+		}
 
-		[DllImport("kernel32.dll", SetLastError = true)]
-		[return: MarshalAs(UnmanagedType.Bool)]
-		internal static extern bool SetEndOfFile(IntPtr file);
+		internal static bool SetFilePointerEx(IntPtr file, long distanceToMove, IntPtr newFilePointer, int moveMethod)
+		{
+			if (windows) return Kernel32.SetFilePointerEx(file, distanceToMove, newFilePointer, moveMethod);
+			ManagedMapping.File(file).Position = distanceToMove;
+			return true;
+		}
 
-		[DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
-		internal static extern IntPtr CreateFileMapping(IntPtr file, IntPtr attributes, int protect, int maximumSizeHigh, int maximumSizeLow, string name);
+		internal static bool SetEndOfFile(IntPtr file)
+		{
+			if (windows) return Kernel32.SetEndOfFile(file);
+			FileStream stream = ManagedMapping.File(file);
+			stream.SetLength(stream.Position);
+			return true;
+		}
 
-		[DllImport("kernel32.dll", SetLastError = true)]
-		internal static extern IntPtr MapViewOfFile(IntPtr fileMapping, int desiredAccess, int fileOffsetHigh, int fileOffsetLow, int numberOfBytesToMap);
+		internal static IntPtr CreateFileMapping(IntPtr file, IntPtr attributes, int protect, int maximumSizeHigh, int maximumSizeLow, string name)
+		{
+			if (windows) return Kernel32.CreateFileMapping(file, attributes, protect, maximumSizeHigh, maximumSizeLow, name);
+			return ManagedMapping.CreateMapping(file, protect == PAGE_READWRITE, ((long) maximumSizeHigh << 32) | (uint) maximumSizeLow);
+		}
 
-		[DllImport("kernel32.dll", SetLastError = true)]
-		[return: MarshalAs(UnmanagedType.Bool)]
-		internal static extern bool FlushViewOfFile(IntPtr baseAddress, int numberOfBytesToFlush);
+		internal static IntPtr MapViewOfFile(IntPtr fileMapping, int desiredAccess, int fileOffsetHigh, int fileOffsetLow, int numberOfBytesToMap)
+		{
+			if (windows) return Kernel32.MapViewOfFile(fileMapping, desiredAccess, fileOffsetHigh, fileOffsetLow, numberOfBytesToMap);
+			return ManagedMapping.MapView(fileMapping, (FileMappingViewAccess) desiredAccess, ((long) fileOffsetHigh << 32) | (uint) fileOffsetLow, numberOfBytesToMap);
+		}
 
-		[DllImport("kernel32.dll", SetLastError = true)]
-		[return: MarshalAs(UnmanagedType.Bool)]
-		internal static extern bool UnmapViewOfFile(IntPtr baseAddress);
+		internal static bool FlushViewOfFile(IntPtr baseAddress, int numberOfBytesToFlush)
+		{
+			if (windows) return Kernel32.FlushViewOfFile(baseAddress, numberOfBytesToFlush);
+			return ManagedMapping.FlushView(baseAddress);
+		}
 
-		[DllImport("kernel32.dll", SetLastError = true)]
-		[return: MarshalAs(UnmanagedType.Bool)]
-		internal static extern bool CloseHandle(IntPtr handle);
+		internal static bool UnmapViewOfFile(IntPtr baseAddress)
+		{
+			if (windows) return Kernel32.UnmapViewOfFile(baseAddress);
+			return ManagedMapping.UnmapView(baseAddress);
+		}
+
+		internal static bool CloseHandle(IntPtr handle)
+		{
+			if (windows) return Kernel32.CloseHandle(handle);
+			return ManagedMapping.Close(handle);
+		}
+
+		private sealed class Kernel32
+		{
+			private Kernel32()
+			{
+			}
+
+			[DllImport("kernel32.dll")]
+			internal static extern void GetSystemInfo([Out] SYSTEM_INFO info);
+
+			[DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+			internal static extern IntPtr CreateFile(string fileName, FileAccessRights desiredAccess, int shareMode, IntPtr securityAttributes, FileMode creationDisposition, int flagsAndAttributes, IntPtr templateFile);
+
+			[DllImport("kernel32.dll", SetLastError = true)]
+			internal static extern uint GetFileSize(IntPtr file, out int fileSizeHigh);
+
+			[DllImport("kernel32.dll", SetLastError = true)]
+			[return: MarshalAs(UnmanagedType.Bool)]
+			internal static extern bool SetFilePointerEx(IntPtr file, long distanceToMove, IntPtr newFilePointer, int moveMethod);
+
+			[DllImport("kernel32.dll", SetLastError = true)]
+			[return: MarshalAs(UnmanagedType.Bool)]
+			internal static extern bool SetEndOfFile(IntPtr file);
+
+			[DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
+			internal static extern IntPtr CreateFileMapping(IntPtr file, IntPtr attributes, int protect, int maximumSizeHigh, int maximumSizeLow, string name);
+
+			[DllImport("kernel32.dll", SetLastError = true)]
+			internal static extern IntPtr MapViewOfFile(IntPtr fileMapping, int desiredAccess, int fileOffsetHigh, int fileOffsetLow, int numberOfBytesToMap);
+
+			[DllImport("kernel32.dll", SetLastError = true)]
+			[return: MarshalAs(UnmanagedType.Bool)]
+			internal static extern bool FlushViewOfFile(IntPtr baseAddress, int numberOfBytesToFlush);
+
+			[DllImport("kernel32.dll", SetLastError = true)]
+			[return: MarshalAs(UnmanagedType.Bool)]
+			internal static extern bool UnmapViewOfFile(IntPtr baseAddress);
+
+			[DllImport("kernel32.dll", SetLastError = true)]
+			[return: MarshalAs(UnmanagedType.Bool)]
+			internal static extern bool CloseHandle(IntPtr handle);
+		}
 
 		[ComImport, Guid("00021401-0000-0000-C000-000000000046")]
 		internal class ShellLink

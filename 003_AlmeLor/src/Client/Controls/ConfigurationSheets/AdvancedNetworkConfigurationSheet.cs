@@ -4,14 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using Gardatra.Common;
-using Gardatra.Connection;
-using Gardatra.Serialization;
 
-using AlmeLor.Common;
 using AlmeLor.Client;
 using AlmeLor.Client.Helpers;
-using AlmeLor.Remoting.Net;
 
 namespace AlmeLor.Client.Controls.ConfigurationSheets
 {

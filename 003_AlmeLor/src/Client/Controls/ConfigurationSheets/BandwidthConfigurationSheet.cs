@@ -8,8 +8,6 @@ using AlmeLor.Data;
 using AlmeLor.Client.Helpers;
 
 using Gardatra.Drawing;
-using Gardatra.Util;
-using Gardatra.Work;
 
 using System.Globalization;
 

@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Globalization;
 
-using Gardatra.AlmeLor.Common;
-using Gardatra.Utilities;
 using Gardatra.Net;
 using Gardatra.Drawing;
 using Gardatra.Windows.Forms;

@@ -5,7 +5,6 @@ using Gardatra.Drawing;
 using System.Windows.Forms;
 using AlmeLor.Data;
 using AlmeLor.Client.Helpers;
-using AlmeLor.Client.Properties;
 using AlmeLor.PhotoSharing.Data;
 using System.Drawing.Imaging;
 

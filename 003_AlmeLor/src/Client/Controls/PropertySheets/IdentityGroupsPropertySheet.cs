@@ -12,11 +12,9 @@ using Gardatra.Windows.Forms;
 using Gardatra.Windows.Forms.Themes;
 
 using AlmeLor.PhotoSharing.Data;
-using AlmeLor.PhotoSharing.Data.Config;
 using AlmeLor.PhotoSharing.Data.Controllers;
 
 using AlmeLor.Client.Helpers;
-using AlmeLor.Client.Properties;
 using AlmeLor.Configuration;
 
 using Group = AlmeLor.PhotoSharing.Data.Group;

@@ -10,7 +10,6 @@ using Gardatra.Security.Licensing;
 using Gardatra.Windows.Forms;
 using Gardatra.Windows.Forms.Themes;
 using AlmeLor.Remoting;
-using AlmeLor.PhotoSharing.Library;
 using AlmeLor.PhotoSharing.Data;
 
 namespace AlmeLor.Client.Controls.PropertySheets

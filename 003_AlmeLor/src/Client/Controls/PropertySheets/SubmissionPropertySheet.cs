@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Gardatra.Windows.Forms;
 using Gardatra.Windows.Forms.Themes;
 
-using AlmeLor.Client.Controls.Dialogs;
 using AlmeLor.Client.Helpers;
 using AlmeLor.PhotoSharing.Data;
 using AlmeLor.Client;
