@@ -88,17 +88,18 @@ namespace AlmeLor.Uninstaller
 		/// </summary>
 		private static void CoInitialize()
 		{
+			// Mono refuses to change a running thread's apartment and has no ole32.dll off Windows:
+			// there is no COM to set up there.
+			try {
 			Thread.CurrentThread.ApartmentState = ApartmentState.STA;
 
-			// Where ole32.dll is missing (Mono off Windows) there is no COM security to set.
-			try {
 			NativeMethods.CoInitializeSecurity(
 				IntPtr.Zero, -1, IntPtr.Zero, IntPtr.Zero, 
 				NativeMethods.AuthenticationLevel.RPC_C_AUTHN_LEVEL_PKT, 
 				NativeMethods.ImpersonationLevel.RPC_C_IMP_LEVEL_IMPERSONATE,
 				IntPtr.Zero, NativeMethods.EOleAuthenticationCapabilities.EOAC_NONE, 
 				IntPtr.Zero);
-			} catch (DllNotFoundException) {}
+			} catch (ThreadStateException) {} catch (DllNotFoundException) {}
 
 			System.Windows.Forms.Application.OleRequired();			
 		}

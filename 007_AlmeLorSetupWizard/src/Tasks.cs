@@ -758,10 +758,10 @@ namespace AlmeLor.SetupWizard
 
 			setupLog.WriteMessage("Settings", "Searching Application settings file");
 
-			// ProgramFolder still holds the installer's previous target here, because the caller
-			// assigns the returned folder only after this method returns. The settings file is
-			// therefore read from that previous target.
-			string file = System.IO.Path.Combine(ProgramFolder, "settings.xml");
+			// The settings file is read from the existing installation's folder; ProgramFolder
+			// still holds the default target here, because the caller assigns the returned folder
+			// only after this method returns.
+			string file = System.IO.Path.Combine(installFolder, "settings.xml");
 			bool exists = System.IO.File.Exists(file);
 
 			setupLog.WriteMessage("Settings", String.Format(CultureInfo.InvariantCulture, "Application settings file exists : {0}", exists));

@@ -22,11 +22,12 @@ namespace AlmeLor.SetupWizard {
         /// has begun. Its result is ignored.
         /// </summary>
         internal static void CoInitialize() {
+            // Mono refuses to change a running thread's apartment and has no ole32.dll off
+            // Windows: there is no COM to set up there.
+            try {
             Thread.CurrentThread.ApartmentState = ApartmentState.STA;
             // -1 lets COM choose the authentication services. Calls use packet-level
             // authentication and allow impersonation.
-            // Where ole32.dll is missing (Mono off Windows) there is no COM security to set.
-            try {
             NativeMethods.CoInitializeSecurity(
                 IntPtr.Zero,
                 -1,
@@ -38,7 +39,7 @@ namespace AlmeLor.SetupWizard {
                 NativeMethods.EOleAuthenticationCapabilities.EOAC_NONE,
                 IntPtr.Zero
                 );
-            } catch (DllNotFoundException) {}
+            } catch (ThreadStateException) {} catch (DllNotFoundException) {}
             Application.OleRequired();
         }
 

@@ -88,7 +88,7 @@ namespace AlmeLor.SetupWizard
 			this.firewallConfigurationPanel.DefaultPublicPort = ((int)(resources.GetObject("firewallConfigurationPanel.DefaultPublicPort")));
 			this.firewallConfigurationPanel.DefaultFixedPort = ((int)(resources.GetObject("firewallConfigurationPanel.DefaultFixedPort")));
 			this.firewallConfigurationPanel.DefaultListenPort = ((int)(resources.GetObject("firewallConfigurationPanel.DefaultListenPort")));
-			this.firewallConfigurationPanel.DefaultListenPortValue = ((decimal)(resources.GetObject("firewallConfigurationPanel.DefaultListenPortValue")));
+			this.firewallConfigurationPanel.DefaultListenPortValue = ((int)(resources.GetObject("firewallConfigurationPanel.DefaultListenPortValue")));
 			this.firewallConfigurationPanel.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("firewallConfigurationPanel.Dock")));
 			this.firewallConfigurationPanel.Enabled = ((bool)(resources.GetObject("firewallConfigurationPanel.Enabled")));
 			this.firewallConfigurationPanel.Font = ((System.Drawing.Font)(resources.GetObject("firewallConfigurationPanel.Font")));

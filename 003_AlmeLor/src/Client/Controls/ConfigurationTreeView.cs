@@ -119,7 +119,7 @@ namespace AlmeLor.Client.Controls
 				{
 					return TreeViewRenderedParts.None;
 				}
-				return TreeViewRenderedParts.ItemBackground;
+				return TreeViewRenderedParts.Background;
 			}
 		}
 

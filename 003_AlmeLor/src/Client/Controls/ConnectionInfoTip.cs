@@ -125,9 +125,9 @@ namespace AlmeLor.Client.Controls
 					text = GetMessage(ResConnectionTip.NoSessionText);
 					break;
 				case SessionState.Offline:
-					// An offline session caused by a request timeout is shown as maintenance.
+					// An offline session while the server is in maintenance is shown as maintenance.
 					if((Context.Current.Connectivity & 
-						ConnectivityStatus.RequestTimeout) != 0)
+						Connectivity.Maintenance) != 0)
 					{
 						text = GetMessage(ResConnectionTip.MaintenanceText);
 					}

@@ -609,7 +609,7 @@ namespace AlmeLor.Client.Controls {
 						VisibilitySummary summary = user.GetPhotoSummary();
 
 						string isOnline;
-						if ((user.Status & ContactStatus.Online) != 0) {
+						if ((user.Status & ContactStatus.Application) != 0) {
 							isOnline = Messages.Message[ResBoolean.Yes];
 						} else {
 							isOnline = Messages.Message[ResBoolean.No];

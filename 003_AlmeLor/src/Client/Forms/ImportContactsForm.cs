@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using Gardatra;
 using Gardatra.Windows.Forms;
 using Gardatra.Net;
-using Gardatra.AlmeLor.Common;
+using Gardatra.AlmeLor;
 
 using AlmeLor;
 using AlmeLor.Client.Controls;

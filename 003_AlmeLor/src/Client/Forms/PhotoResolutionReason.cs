@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Gardatra.Drawing;
-using Gardatra.ExtendedShell;
 
 namespace AlmeLor.Client.Forms
 {

@@ -18,7 +18,7 @@ namespace AlmeLor.Client.Forms
 	public class SettingsForm : Form, IConfigurationDialog
 	{
 		#region Fields
-		static Type[] sheetTypes;
+		static Type[] sheetTypes = LoadSheetTypes();
 		static readonly Point sheetsOffset = new Point(0, 0);
 		Hashtable sheets = new Hashtable();
 		Type selectedSheet;

@@ -15,15 +15,12 @@ using Gardatra;
 using Gardatra.Collections;
 using Gardatra.Configuration;
 using Gardatra.Diagnostics;
-using Gardatra.Resources.Errors;
 using Gardatra.Windows;
 using Gardatra.Windows.Forms;
-using Gardatra.Windows.Forms.Controls;
 using Gardatra.Windows.Forms.Wizards;
 using AlmeLor.PhotoSharing.Data;
 using AlmeLor.PhotoSharing.Data.Collections;
 using AlmeLor.PhotoSharing.Data.Controllers;
-using AlmeLor.PhotoSharing.Data.Parameters;
 
 namespace AlmeLor.Client.Wizards
 {

@@ -1,8 +1,8 @@
 using System;
 using System.ComponentModel;
 using Gardatra.Windows.Forms.Wizards;
-using Messages = AlmeLor.Client.UserInterface.Messages;
-using ResWizardMain = AlmeLor.Client.UserInterface.ResWizardMain;
+using Messages = AlmeLor.Client.Messages;
+using ResWizardMain = AlmeLor.Client.ResWizardMain;
 using AlmeLor.PhotoSharing.Data.Controllers;
 using Gardatra;
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Resources;
-using Gardatra.Util;
 
 using AlmeLor.Client.Forms;
 

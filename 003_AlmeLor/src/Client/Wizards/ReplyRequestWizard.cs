@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Gardatra.Windows.Forms.Wizards;
 using Gardatra.AlmeLor;
 
-using AlmeLor.Client.Properties;
 using AlmeLor.Configuration;
 using AlmeLor.PhotoSharing.Data;
 using AlmeLor.PhotoSharing.Data.Controllers;

@@ -9,9 +9,8 @@ using Gardatra.Windows.Forms;
 using Gardatra.Windows.Forms.Wizards;
 
 using AlmeLor.Client;
-using Messages = AlmeLor.Client.Globalization.Messages;
+using Messages = AlmeLor.Client.Messages;
 using AlmeLor.PhotoSharing.Data.Controllers;
-using AlmeLor.Client.Globalization;
 using AlmeLor.Client.Helpers;
 using AlmeLor.Configuration;
 

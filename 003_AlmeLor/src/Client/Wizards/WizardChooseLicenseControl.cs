@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 
-using Gardatra.Client;
-using Gardatra.Common;
 using Gardatra.Remoting;
 using Gardatra.Security;
 using Gardatra.Security.Licensing;
@@ -15,12 +13,9 @@ using Gardatra.Windows.Forms.Wizards;
 using AlmeLor.Client.Helpers;
 using AlmeLor.Configuration;
 using AlmeLor.PhotoSharing;
-using AlmeLor.PhotoSharing.Storage;
 using AlmeLor.PhotoSharing.Data;
 using AlmeLor.PhotoSharing.Data.Controllers;
-using AlmeLor.PhotoSharing.Data.Objects;
 using AlmeLor.Remoting;
-using ResEvent=AlmeLor.Resources.EventMessages;
 
 namespace AlmeLor.Client.Wizards
 {

@@ -11,7 +11,6 @@ using Gardatra.Windows.Forms;
 using Gardatra.Windows.Forms.Wizards;
 using AlmeLor.Client.Controls;
 using AlmeLor.Client.Helpers;
-using AlmeLor.Client.Main;
 using AlmeLor.Configuration;
 using AlmeLor.Data;
 using AlmeLor.PhotoSharing.Data;

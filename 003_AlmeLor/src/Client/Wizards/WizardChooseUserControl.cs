@@ -10,7 +10,6 @@ using AlmeLor.PhotoSharing.Data;
 using AlmeLor.PhotoSharing.Data.Collections;
 
 using AlmeLor.Client.Helpers;
-using AlmeLor.Cpl.Common;
 using System.Globalization;
 
 namespace AlmeLor.Client.Wizards

@@ -6,10 +6,9 @@ using System.Resources;
 using System.Windows.Forms;
 
 using Gardatra.Collections;
-using Gardatra.Localization;
 using Gardatra.Windows.Forms.Wizards;
 
-using Gardatra.AlmeLor.Common;
+using Gardatra.AlmeLor;
 
 using AlmeLor.Client.Helpers;
 using AlmeLor.PhotoSharing.Data;

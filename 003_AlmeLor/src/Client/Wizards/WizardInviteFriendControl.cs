@@ -10,10 +10,9 @@ namespace AlmeLor.Client.Wizards {
 	using Gardatra.Net;
 	using Gardatra.Windows.Forms;
 	using Gardatra.Windows.Forms.Wizards;
-	using Gardatra.AlmeLor.Common;
+	using Gardatra.AlmeLor;
 	using AlmeLor.PhotoSharing.Data;
 	using AlmeLor.Client.Helpers;
-	using AlmeLor.Server;
 	using AlmeLor.Configuration;
 	using AlmeLor.Client.Forms;
 

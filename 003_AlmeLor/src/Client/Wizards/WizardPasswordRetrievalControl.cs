@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Gardatra.AlmeLor.Common;
+using Gardatra.AlmeLor;
 using Gardatra.Windows.Forms;
 using Gardatra.Windows.Forms.Wizards;
 

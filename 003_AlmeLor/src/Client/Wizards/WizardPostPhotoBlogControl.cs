@@ -9,16 +9,11 @@ namespace AlmeLor.Client.Wizards {
 	using System.IO;
 	
 	using Gardatra;
-	using Gardatra.Graphics;
 	using Gardatra.Drawing;
-	using Gardatra.Util;
 	using Gardatra.Windows.Forms;
-	using Gardatra.Windows.Forms.GroupBoxExpandable;
-	using Gardatra.Windows.Forms.PersistentLayout;
 	using Gardatra.Windows.Forms.Wizards;
 	using AlmeLor.Remoting;
 	using AlmeLor.Data;
-	using AlmeLor.Client.Utility;
 
 	public class WizardPostPhotoBlogControl : WizardStandardControl {
 

@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Gardatra.Net;
+using WebBrowser = Gardatra.Net.WebBrowser;
 using Gardatra.Windows.Forms;
 
 using AlmeLor.Client.Helpers;
@@ -218,7 +219,7 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.Resources.ResourceManager resources = new System.Resources.ResourceManager( typeof( BlogsConfigurationSheet ) );
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( BlogsConfigurationSheet ) );
 			this.groupCurrentAccount = new System.Windows.Forms.GroupBox();
 			this.removeButton = new System.Windows.Forms.Button();
 			this.addButton = new System.Windows.Forms.Button();

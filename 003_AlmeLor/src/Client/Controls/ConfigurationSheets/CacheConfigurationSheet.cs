@@ -109,7 +109,7 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 			{
 				double ratioFree=0, ratioUsed=0;
 				long lFree=0, lUsed=0;
-				context.Session.Quotas.GetUsedCacheSpace(ref ratioUsed,ref lUsed,ref ratioFree,ref lFree);
+				context.Session.Quotas.GetUsedCacheSpace(out ratioUsed,out lUsed,out ratioFree,out lFree);
 				cacheInfo=String.Format(System.Globalization.CultureInfo.CurrentUICulture,
 					Messages.Message[ResPreferences.CurrentCacheSize],
 					ratioUsed,
@@ -146,7 +146,7 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 				}
 				catch(Exception err)
 				{
-					AlmeLor.Data.Log.Log(err);
+					AlmeLor.Diagnostics.LogUtility.WriteError("CacheConfiguration", err);
 				}
 			}
 		}
@@ -189,7 +189,7 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 			this.labelCachePercent = new System.Windows.Forms.Label();
 			this.trackCacheSize = new System.Windows.Forms.TrackBar();
 			this.labelCache = new System.Windows.Forms.Label();
-			this.waitingCache = new AlmeLor.Client.Controls.ConfigurationSheets.WaitingControl(this.components);
+			this.waitingCache = new AlmeLor.Client.Controls.WaitingControl(this.components);
 			this.currentSizeLabel = new System.Windows.Forms.Label();
 			this.groupCacheSize.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.nudCacheSize)).BeginInit();

@@ -80,6 +80,14 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 		}
 
 		/// <summary>
+		/// The client's settings, which every sheet loads from and saves to.
+		/// </summary>
+		protected AlmeLor.Configuration.Settings Settings
+		{
+			get { return AlmeLor.Configuration.Settings.Handler; }
+		}
+
+		/// <summary>
 		/// Gives the sibling sheet of the given type from the same dialog.
 		/// </summary>
 		protected IConfigurationSheet GetSheet( Type type )

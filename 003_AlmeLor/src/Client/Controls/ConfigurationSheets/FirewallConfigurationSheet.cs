@@ -183,7 +183,7 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
       this.groupFirewall = new System.Windows.Forms.GroupBox();
       this.firewallConfigurationPanel = new Gardatra.Windows.Forms.FirewallConfigurationPanel(this.components);
       this.linkResetFirewall = new System.Windows.Forms.LinkLabel();
-      this.waitingFirewall = new AlmeLor.Client.Controls.ConfigurationSheets.WaitingControl(this.components);
+      this.waitingFirewall = new AlmeLor.Client.Controls.WaitingControl(this.components);
       this.groupRouter.SuspendLayout();
       this.groupFirewall.SuspendLayout();
       this.SuspendLayout();

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Gardatra;
 using Gardatra.IO;
 using Gardatra.Net;
+using WebBrowser = Gardatra.Net.WebBrowser;
 
 using Gardatra.Windows.Forms;
 using Gardatra.Drawing;

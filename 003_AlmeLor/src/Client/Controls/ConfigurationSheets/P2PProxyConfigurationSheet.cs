@@ -363,14 +363,14 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 			{
 				switch(ex.ProxyError)
 				{
-					case TcpProxyExceptionType.Socks5AuthenticationFailure:
+					case TcpProxyExceptionType.AuthenticationFailed:
 						balloonTip.Show(buttonCheckP2PProxy, Messages.Message[ResPreferences.P2PProxyAuthenticationFailure], Messages.Message[ResPreferences.CheckResult], SystemIcons.Error, ContentAlignment.TopRight);
 						break;
-					case TcpProxyExceptionType.ProxyServerConnectFailure:
+					case TcpProxyExceptionType.ConnectionFailed:
 						balloonTip.Show(buttonCheckP2PProxy, Messages.Message[ResPreferences.P2PProxyConnectFailure], Messages.Message[ResPreferences.CheckResult], SystemIcons.Error, ContentAlignment.TopRight);
 						break;
-					case TcpProxyExceptionType.Socks5ResponseFailure:
-					case TcpProxyExceptionType.HttpResponseFailure:
+					case TcpProxyExceptionType.RequestRejected:
+					case TcpProxyExceptionType.RemoteConnectionFailed:
 						balloonTip.Show(buttonCheckP2PProxy, string.Format(CultureInfo.CurrentUICulture, Messages.Message[ResPreferences.P2PProxyRequestFailure], server, port), Messages.Message[ResPreferences.CheckResult], SystemIcons.Error, ContentAlignment.TopRight);
 						break;
 					default:

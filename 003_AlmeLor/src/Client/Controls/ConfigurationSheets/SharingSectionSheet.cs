@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Gardatra.Net;
+using WebBrowser = Gardatra.Net.WebBrowser;
 
 using AlmeLor.Configuration;
 using AlmeLor.Client.Helpers;

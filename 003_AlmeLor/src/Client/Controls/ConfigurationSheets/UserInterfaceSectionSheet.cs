@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Gardatra.Net;
+using WebBrowser = Gardatra.Net.WebBrowser;
 using Gardatra.Windows.Forms;
 using AlmeLor.Client.Helpers;
 using AlmeLor.Configuration;

@@ -8,6 +8,7 @@ using Gardatra.Collections;
 using Gardatra.Windows.Forms;
 using AlmeLor.Configuration;
 using AlmeLor.PhotoSharing.Data;
+using SubmissionFlags = Gardatra.AlmeLor.SubmissionFlags;
 using AlmeLor.Client.Controls;
 using AlmeLor.Client.Helpers;
 using AlmeLor.Client.Controls.PropertySheets;
@@ -240,8 +241,8 @@ namespace AlmeLor.Client.Controls.Menus
 					// available.
 					if ( editableSubmission.SourceFilesAvailable )
 					{
-						// Sources count as shared when the PrivateEventSources flag is absent.
-						headerView.Details.Add(Messages.Message[ResEventsProperties.SourcesSharedDetailName], UIHelper.GetBoolText(!(((EventFlags)submission.Flags & EventFlags.PrivateEventSources) == EventFlags.PrivateEventSources)).ToString());
+						// Sources count as shared when the PrivateSource flag is absent.
+						headerView.Details.Add(Messages.Message[ResEventsProperties.SourcesSharedDetailName], UIHelper.GetBoolText(!((submission.Flags & SubmissionFlags.PrivateSource) == SubmissionFlags.PrivateSource)).ToString());
 					}
 
 					headerView.Details.Add(Messages.Message[ResEventsProperties.SourceFilesLocationDetailName], Messages.Message[editableSubmission.DriveType]);
@@ -249,7 +250,7 @@ namespace AlmeLor.Client.Controls.Menus
 			}
 			else
 			{
-				headerView.Details.Add(Messages.Message[ResEventsProperties.SourcesSharedDetailName], UIHelper.GetBoolText(!(((EventFlags)submission.Flags & EventFlags.PrivateEventSources) == EventFlags.PrivateEventSources)).ToString());
+				headerView.Details.Add(Messages.Message[ResEventsProperties.SourcesSharedDetailName], UIHelper.GetBoolText(!((submission.Flags & SubmissionFlags.PrivateSource) == SubmissionFlags.PrivateSource)).ToString());
 			}
 
 			return true;

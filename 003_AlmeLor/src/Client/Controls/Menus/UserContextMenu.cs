@@ -189,7 +189,7 @@ namespace AlmeLor.Client.Controls.Menus
 				headerView.Details.Add(Messages.Message[ResPersonProperties.StatusDetailName], 
 					Messages.Message[ResPersonProperties.OfflineStatus]);
 			}
-			else if((currentuser.Status & UserStatus.Firewalled) != 0)
+			else if((currentuser.Status & ContactStatus.Firewalled) != 0)
 			{
 				headerView.Details.Add(Messages.Message[ResPersonProperties.StatusDetailName],	
 					Messages.Message[ResPersonProperties.FirewalledStatus]);

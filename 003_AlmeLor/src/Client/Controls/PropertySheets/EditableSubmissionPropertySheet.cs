@@ -14,6 +14,7 @@ using AlmeLor.PhotoSharing.Data.Controllers;
 using AlmeLor.Client.Helpers;
 using AlmeLor.Client.Forms;
 using Gardatra.IO;
+using File = Gardatra.IO.File;
 using Gardatra.Binary;
 using Gardatra.Drawing;
 using Gardatra.Windows.Forms;

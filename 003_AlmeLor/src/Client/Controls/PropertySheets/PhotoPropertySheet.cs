@@ -128,7 +128,7 @@ namespace AlmeLor.Client.Controls.PropertySheets
 			this.displayLabel = new Gardatra.Windows.Forms.Themes.ThemeLabel();
 			this.thumbnailLabel = new Gardatra.Windows.Forms.Themes.ThemeLabel();
 			this.thumbnailBox = new Gardatra.Windows.Forms.Themes.ThemeGroupBox();
-			this.thumbnailPicture = new AlmeLor.Client.Controls.PropertySheets.ThumbnailBox();
+			this.thumbnailPicture = new AlmeLor.Client.Controls.ThumbnailBox();
 			this.toolTip = new System.Windows.Forms.ToolTip(this.components);
 			this.infoBox.SuspendLayout();
 			this.availabilityBox.SuspendLayout();

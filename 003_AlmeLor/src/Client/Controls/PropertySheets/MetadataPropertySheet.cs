@@ -18,7 +18,7 @@ using AlmeLor.Client.Helpers;
 
 namespace AlmeLor.Client.Controls.PropertySheets
 {
-	public class PictureTakingPhotoPropertySheet : PropertySheetBase
+	public class MetadataPropertySheet : PropertySheetBase
 	{
 		#region Control Declarations
 
@@ -42,11 +42,11 @@ namespace AlmeLor.Client.Controls.PropertySheets
 
 		#region Constructors and Destructor
 
-		public PictureTakingPhotoPropertySheet() : this(null)
+		public MetadataPropertySheet() : this(null)
 		{
 		}
 
-		public PictureTakingPhotoPropertySheet(IContainer container)
+		public MetadataPropertySheet(IContainer container)
 		{
 			//
 			// Required for Windows Form Designer support
@@ -238,7 +238,7 @@ namespace AlmeLor.Client.Controls.PropertySheets
 
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
-			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(PictureTakingPhotoPropertySheet));
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(MetadataPropertySheet));
 			this.informationBox = new Gardatra.Windows.Forms.Themes.ThemeGroupBox();
 			this.makerText = new Gardatra.Windows.Forms.Themes.ThemeLabel();
 			this.toolTip = new System.Windows.Forms.ToolTip(this.components);
@@ -644,7 +644,7 @@ namespace AlmeLor.Client.Controls.PropertySheets
 			((System.Windows.Forms.Label)(this.originLabel)).UseMnemonic = false;
 			((System.Windows.Forms.Label)(this.originLabel)).Visible = ((bool)(resources.GetObject("originLabel.Visible")));
 			// 
-			// PictureTakingPhotoPropertySheet
+			// MetadataPropertySheet
 			// 
 			this.AccessibleDescription = resources.GetString("$this.AccessibleDescription");
 			this.AccessibleName = resources.GetString("$this.AccessibleName");
@@ -658,7 +658,7 @@ namespace AlmeLor.Client.Controls.PropertySheets
 			this.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("$this.ImeMode")));
 			this.Location = ((System.Drawing.Point)(resources.GetObject("$this.Location")));
 			this.MinimumSize = ((System.Drawing.Size)(resources.GetObject("$this.MinimumSize")));
-			this.Name = "PictureTakingPhotoPropertySheet";
+			this.Name = "MetadataPropertySheet";
 			this.Priority = ((int)(resources.GetObject("$this.Priority")));
 			this.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("$this.RightToLeft")));
 			this.Size = ((System.Drawing.Size)(resources.GetObject("$this.Size")));

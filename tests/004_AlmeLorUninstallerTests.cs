@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using Microsoft.Win32;
+using Xunit;
+
+namespace AlmeLor.Uninstaller.Tests
+{
+	/// <summary>
+	/// Runs the uninstaller's own steps against a made-up user profile in the registry (HKEY_USERS)
+	/// and temporary folders, with the install.xml the part ships (beside the tests).
+	/// </summary>
+	[Collection("AlmeLor registry")]
+	public class UninstallerTests : IDisposable
+	{
+		private const string User = "S-1-5-21-4242-4242-4242-1001";
+		private const string UninstallKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\AlmeLor";
+		private string folder = Path.Combine(Path.GetTempPath(), "almelor-u-" + Guid.NewGuid().ToString("N"));
+		private string installFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "install.xml");
+
+		public void Dispose()
+		{
+			Registry.Users.DeleteSubKeyTree(User, false);
+			Registry.LocalMachine.DeleteSubKeyTree(UninstallKey, false);
+			if (Directory.Exists(folder))
+				Directory.Delete(folder, true);
+		}
+
+		private string UserKey(string path)
+		{
+			return User + @"\Software\Microsoft\Windows\CurrentVersion\" + path;
+		}
+
+		[Fact]
+		public void U1_UninstallRemovesAutostartAndControlPanelEntry()
+		{
+			using (RegistryKey run = Registry.Users.CreateSubKey(UserKey("Run")))
+				run.SetValue("AlmeLor", @"C:\AlmeLor\AlmeLor.exe");
+			using (RegistryKey uninstall = Registry.LocalMachine.CreateSubKey(UninstallKey))
+				uninstall.SetValue("UninstallString", @"C:\AlmeLor\Uninstaller.exe");
+
+			Application application = new Application(installFile);
+			Assert.Equal("AlmeLor", application.ApplicationName);
+			Assert.True(application.CheckInstance());
+			application.RemoveRunAtLogon();
+			application.RemoveUninstaller();
+
+			using (RegistryKey run = Registry.Users.OpenSubKey(UserKey("Run")))
+				Assert.Null(run.GetValue("AlmeLor"));
+			Assert.Null(Registry.LocalMachine.OpenSubKey(UninstallKey));
+		}
+
+		[Fact]
+		public void U2_RemoveAllDeletesEachUsersApplicationData()
+		{
+			string local = Path.Combine(folder, "Local");
+			Directory.CreateDirectory(Path.Combine(local, @"AlmeLor/Photos"));
+			File.WriteAllText(Path.Combine(local, @"AlmeLor/settings.xml"), "<settings />");
+			using (RegistryKey shell = Registry.Users.CreateSubKey(UserKey(@"Explorer\Shell Folders")))
+				shell.SetValue("Local AppData", local);
+
+			Application application = new Application(installFile);
+			application.RemoveSettings();
+			Assert.True(Directory.Exists(Path.Combine(local, "AlmeLor")));
+
+			application.RemoveUserSettings = true;
+			application.RemoveSettings();
+			Assert.False(Directory.Exists(Path.Combine(local, "AlmeLor")));
+			Assert.True(Directory.Exists(local));
+		}
+	}
+}

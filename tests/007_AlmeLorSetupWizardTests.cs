@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Xml;
+using Microsoft.Win32;
+using Xunit;
+
+namespace AlmeLor.SetupWizard.Tests
+{
+	/// <summary>
+	/// Runs the setup's own tasks (as WizardSetup calls them) with an install.xml of two files,
+	/// into a temporary program folder.
+	/// </summary>
+	[Collection("AlmeLor registry")]
+	public class SetupTests : IDisposable
+	{
+		private const string UninstallKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\AlmeLorTest";
+		private string folder = Path.Combine(Path.GetTempPath(), "almelor-s-" + Guid.NewGuid().ToString("N"));
+		private string installFile;
+		private string[] files = new string[2];
+
+		/// <summary>
+		/// The setup copies from the folder of the running program: here the test host's.
+		/// </summary>
+		public SetupTests()
+		{
+			Directory.CreateDirectory(folder);
+			string[] source = Directory.GetFiles(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "*.dll");
+			files[0] = Path.GetFileName(source[0]);
+			files[1] = Path.GetFileName(source[1]);
+			installFile = Path.Combine(folder, "install.xml");
+			File.WriteAllText(installFile, string.Format(
+				"<install name='AlmeLorTest'><application file='{0}' /><uninstall file='{1}' />" +
+				"<information publisher='{{ApplicationTitle}}' description='{{ApplicationDescription}}' />" +
+				"<files><add src='{0}' /><add src='{1}' /></files></install>", files[0], files[1]));
+		}
+
+		public void Dispose()
+		{
+			Registry.LocalMachine.DeleteSubKeyTree(UninstallKey, false);
+			Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void S1_InstallRegistersTheUninstallerWithTheSetupTexts()
+		{
+			string target = Path.Combine(folder, "Program");
+			using (Tasks tasks = new Tasks(installFile))
+			{
+				Assert.False(tasks.IsAlreadyInstalled);
+				Assert.True(tasks.CheckVersion());
+				tasks.ProgramFolder = target;
+				tasks.RemoveFiles();
+				tasks.SetUninstaller();
+			}
+
+			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(UninstallKey))
+			{
+				Assert.Equal(Path.Combine(target, files[1]), key.GetValue("UninstallString"));
+				// {ApplicationTitle} is replaced by the setup's own text.
+				Assert.Equal("AlmeLor", key.GetValue("Publisher"));
+			}
+		}
+
+		[Fact]
+		public void S2_UpdateKeepsTheInstalledFolderAndSettings()
+		{
+			string target = Path.Combine(folder, "Program");
+			using (Tasks tasks = new Tasks(installFile))
+			{
+				tasks.ProgramFolder = target;
+				Directory.CreateDirectory(target);
+				tasks.SetUninstaller();
+				tasks.PhotosFolder = Path.Combine(folder, "Photos");
+				tasks.InternalPort = 4000;
+				tasks.ExternalPort = 4001;
+				tasks.UpdateApplicationSettings();
+			}
+
+			using (Tasks update = new Tasks(installFile))
+			{
+				Assert.True(update.IsAlreadyInstalled);
+				Assert.Equal(target, update.ProgramFolder);
+				Assert.Equal(Path.Combine(folder, "Photos"), update.PhotosFolder);
+				Assert.Equal(4000, update.InternalPort);
+				Assert.Equal(4001, update.ExternalPort);
+			}
+			XmlDocument settings = new XmlDocument();
+			settings.Load(Path.Combine(target, "settings.xml"));
+			Assert.Equal(Path.Combine(folder, "Photos"), settings.SelectSingleNode("/settings/storage/custom/@folder").Value);
+		}
+		[Fact]
+		public void S3_FoldersGetTheShareWithAlmeLorCommand()
+		{
+			RegistryKey directory = Registry.ClassesRoot.OpenSubKey("Directory");
+			bool created = directory == null;
+			if (created)
+				directory = Registry.ClassesRoot.CreateSubKey("Directory");
+			directory.Close();
+			try
+			{
+				string target = Path.Combine(folder, "Program");
+				using (Tasks tasks = new Tasks(installFile))
+				{
+					tasks.ProgramFolder = target;
+					tasks.SetFileAssociations();
+				}
+
+				using (RegistryKey action = Registry.ClassesRoot.OpenSubKey(@"Directory\shell\almelor.share"))
+				{
+					Assert.Equal("Share with AlmeLor", action.GetValue(null));
+					using (RegistryKey command = action.OpenSubKey("command"))
+						Assert.Equal(Path.Combine(target, files[0]) + " \"%1\"", command.GetValue(null));
+				}
+			}
+			finally
+			{
+				if (created)
+					Registry.ClassesRoot.DeleteSubKeyTree("Directory", false);
+				else
+					Registry.ClassesRoot.DeleteSubKeyTree(@"Directory\shell\almelor.share", false);
+			}
+		}
+	}
+}
