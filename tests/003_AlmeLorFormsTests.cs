@@ -30,7 +30,8 @@ namespace AlmeLor.Client.Forms.Tests
 				{
 					((ListBox)f.Controls[0]).SelectedIndex = 0;
 					TestDisplay.FindButton(f, "Remove").PerformClick();
-					TestDisplay.FindButton(f, "Add").PerformClick();
+					// The pixel dialog is opened from the message loop, so the driving timer keeps ticking.
+					f.BeginInvoke(new MethodInvoker(TestDisplay.FindButton(f, "Add").PerformClick));
 				};
 				Action<Form> typePixel = delegate(Form f)
 				{

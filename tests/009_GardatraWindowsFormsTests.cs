@@ -8,11 +8,15 @@ using System.Windows.Forms;
 using Gardatra.Windows.Forms.Wizards;
 using Xunit;
 
+// Windows Forms under Mono serves one thread's windows at a time: the tests run one after the
+// other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Gardatra.Windows.Forms.Tests
 {
 	/// <summary>
 	/// Windows Forms under Mono needs an X display: where none is set, an Xvfb of the test run's
-	/// own is started (and ended with the process).
+	/// own is started (and ended after the process). Call Ensure before any control is made.
 	/// </summary>
 	internal static class TestDisplay
 	{
@@ -25,10 +29,10 @@ namespace Gardatra.Windows.Forms.Tests
 				if (Environment.OSVersion.Platform != PlatformID.Unix || !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")) || xvfb != null)
 					return;
 				int number = 90 + Process.GetCurrentProcess().Id % 500;
-				ProcessStartInfo info = new ProcessStartInfo("Xvfb", ":" + number + " -nolisten tcp -terminate");
+				// The shell ends the server once this process is gone, however it ends.
+				ProcessStartInfo info = new ProcessStartInfo("sh", "-c \"Xvfb :" + number + " -nolisten tcp & x=$!; while kill -0 " + Process.GetCurrentProcess().Id + " 2>/dev/null; do sleep 1; done; kill $x\"");
 				info.UseShellExecute = false;
 				xvfb = Process.Start(info);
-				AppDomain.CurrentDomain.ProcessExit += delegate { try { xvfb.Kill(); } catch { } };
 				for (int i = 0; i < 100 && !File.Exists("/tmp/.X11-unix/X" + number); i++)
 					Thread.Sleep(50);
 				Environment.SetEnvironmentVariable("DISPLAY", ":" + number);
@@ -37,18 +41,31 @@ namespace Gardatra.Windows.Forms.Tests
 
 		/// <summary>
 		/// Runs the actions one by one from the message loop of a modal dialog, on the dialog that
-		/// is open at that time.
+		/// this thread has open at that time.
 		/// </summary>
 		public static System.Windows.Forms.Timer Drive(params Action<Form>[] actions)
 		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			int next = 0;
+			Form seen = null;
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
-				Form form = Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
-				if (form == null || !form.Visible || next >= actions.Length)
+				// The newest visible dialog of this thread: tests of other classes may run theirs
+				// at the same time.
+				Form form = null;
+				for (int i = Application.OpenForms.Count - 1; i >= 0 && form == null; i--)
+				{
+					if (!Application.OpenForms[i].InvokeRequired && Application.OpenForms[i].Visible)
+						form = Application.OpenForms[i];
+				}
+				// A dialog is acted on from the tick after the one that first saw it, once it has
+				// loaded.
+				if (form == null || form != seen || next >= actions.Length)
+				{
+					seen = form;
 					return;
+				}
 				actions[next++](form);
 			};
 			timer.Start();

@@ -23,6 +23,7 @@ namespace AlmeLor.Client {
     using AlmeLor.PhotoSharing.Data;
     using AlmeLor.Remoting;
     using ServiceProcess = System.ServiceProcess;
+    using File = System.IO.File;
 
     /// <summary>
     /// Represents the main class of the AlmeLor

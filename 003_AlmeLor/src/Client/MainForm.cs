@@ -30,6 +30,7 @@ using AlmeLor.PhotoSharing.Data;
 using AlmeLor.PhotoSharing.Data.Controllers;
 using AlmeLor.PhotoSharing.Configuration;
 using AlmeLor.PhotoSharing.P2P;
+using TrayIcon = AlmeLor.Client.Controls.TrayIcon;
 
 namespace AlmeLor.Client
 {

@@ -281,16 +281,16 @@ namespace AlmeLor.Configuration
 			// key.
 			try { AddDefaultValue(LastSubmissionFolder, Folder.GetFolderPath(SpecialFolder.MyPictures)); } catch {;}
 			AddDefaultValue(IncludeSubFolders, XmlConvert.ToString(false));
-			AddDefaultValue(LastSelectedTree, XmlConvert.ToString((int) SubmissionTreeViewType.Hierarchy));
+			AddDefaultValue(LastSelectedTree, XmlConvert.ToString((int) SubmissionTreeViewType.ContactList + 1));
 
 			AddDefaultValue(NewSubmissionsListSize, XmlConvert.ToString(3));
 			AddDefaultValue(NotifyWindowDuration, XmlConvert.ToString(10));
 			AddDefaultValue(ContactChatIcqStyle, XmlConvert.ToString(true));
 			AddDefaultValue(ContactChatDateFormat, "g");
 
-			AddDefaultValue(ProxyMode, XmlConvert.ToString((int) NetworkProxyMode.SystemDefault));
+			AddDefaultValue(ProxyMode, XmlConvert.ToString((int) PhotoSharing.Configuration.WebProxyMode.Ie));
 
-			AddDefaultValue(P2PProxyMode, XmlConvert.ToString((int) NetworkProxyMode.SystemDefault));
+			AddDefaultValue(P2PProxyMode, XmlConvert.ToString((int) PhotoSharing.Configuration.P2PProxyMode.Automatic));
 			AddDefaultValue(P2PProxyOnlyIfNeeded, XmlConvert.ToString(true));
 
 			AddDefaultValue(SlideShowInterval, XmlConvert.ToString(5000));
@@ -328,15 +328,15 @@ namespace AlmeLor.Configuration
 			AddDefaultValue(CheckIncompleteEvents, XmlConvert.ToString(false));
 
 			AddDefaultValue(CheckRequestingContacts, XmlConvert.ToString(true));
-			AddDefaultValue(ImportContactsTypes, XmlConvert.ToString((int) (ContactImportTypes.HardCoded|ContactImportTypes.Blogroll|ContactImportTypes.Local)));
+			AddDefaultValue(ImportContactsTypes, XmlConvert.ToString((int) Gardatra.Net.MailContactTypes.All));
 
 			AddDefaultValue(WorkOffline, XmlConvert.ToString(false));
 			AddDefaultValue(BrowseOnLinks, XmlConvert.ToString(false));
 
-			AddDefaultValue(FolderViewMode, XmlConvert.ToString((int) FolderTreeView.ViewMode.Tree));
-			AddDefaultValue(TabMode, XmlConvert.ToString((int) TabPanel.TabMode.Text));
-			AddDefaultValue(ToolBarMode, XmlConvert.ToString((int) ToolBar.ToolBarItemMode.Text));
-			AddDefaultValue(BrowserToolBarMode, XmlConvert.ToString((int) ToolBar.ToolBarItemMode.Text));
+			AddDefaultValue(FolderViewMode, XmlConvert.ToString(1));
+			AddDefaultValue(TabMode, XmlConvert.ToString((int) Client.Controls.Menus.ToolBarMode.Default));
+			AddDefaultValue(ToolBarMode, XmlConvert.ToString((int) Client.Controls.Menus.ToolBarMode.Default));
+			AddDefaultValue(BrowserToolBarMode, XmlConvert.ToString((int) Client.Controls.Menus.ToolBarMode.Default));
 
 			AddDefaultValue(AdvancedSharing, XmlConvert.ToString(false));
 
@@ -360,7 +360,7 @@ namespace AlmeLor.Configuration
 
 			AddDefaultValue(RawGenerateJpeg, XmlConvert.ToString(true));
 			AddDefaultValue(RawUseJpegIfPresent, XmlConvert.ToString(true));
-			AddDefaultValue(RawWhiteBalance, XmlConvert.ToString((int) WhiteBalanceType.CameraFixed));
+			AddDefaultValue(RawWhiteBalance, XmlConvert.ToString(2));
 			AddDefaultValue(RawRedMultiplier, XmlConvert.ToString(1d));
 			AddDefaultValue(RawBlueMultiplier, XmlConvert.ToString(1d));
 			AddDefaultValue(RawBrightnessMultiplier, XmlConvert.ToString(1d));
@@ -368,7 +368,7 @@ namespace AlmeLor.Configuration
 			AddDefaultValue(RawClipColors, XmlConvert.ToString(true));
 			AddDefaultValue(RawConvertColors, XmlConvert.ToString(true));
 			AddDefaultValue(RawInterpolateRggb, XmlConvert.ToString(false));
-			AddDefaultValue(RawQuality, XmlConvert.ToString((int) QualityType.LinearInterpolation));
+			AddDefaultValue(RawQuality, XmlConvert.ToString(1));
 			AddDefaultValue(RawFujiRotate, XmlConvert.ToString(false));
 			AddDefaultValue(RawFujiSecondary, XmlConvert.ToString(true));
 			AddDefaultValue(RawBlackPoint, XmlConvert.ToString(-1));
@@ -424,14 +424,14 @@ namespace AlmeLor.Configuration
 
 			if (Contains(SocksMode) && !Contains(P2PProxyMode))
 			{
-				// Old SOCKS modes 0, 1 and 2 map to NoProxy, SystemDefault and Manual. Any other
-				// value sets nothing, so the registered SystemDefault applies, but SocksMode is
+				// Old SOCKS modes 0, 1 and 2 map to None, Automatic and Socks5. Any other
+				// value sets nothing, so the registered Automatic applies, but SocksMode is
 				// still removed.
 				switch (GetInt32Value(SocksMode))
 				{
-					case 0: SetInt32Value(P2PProxyMode, (int) NetworkProxyMode.NoProxy); break;
-					case 1: SetInt32Value(P2PProxyMode, (int) NetworkProxyMode.SystemDefault); break;
-					case 2: SetInt32Value(P2PProxyMode, (int) NetworkProxyMode.Manual); break;
+					case 0: SetInt32Value(P2PProxyMode, (int) PhotoSharing.Configuration.P2PProxyMode.None); break;
+					case 1: SetInt32Value(P2PProxyMode, (int) PhotoSharing.Configuration.P2PProxyMode.Automatic); break;
+					case 2: SetInt32Value(P2PProxyMode, (int) PhotoSharing.Configuration.P2PProxyMode.Socks5); break;
 				}
 
 				Reset(SocksMode);
@@ -564,7 +564,7 @@ namespace AlmeLor.Configuration
 			// name, can find them.
 			SubmissionTreeViewType[] views = new SubmissionTreeViewType[]
 			{
-				SubmissionTreeViewType.TimeLine,
+				SubmissionTreeViewType.ContactList,
 				SubmissionTreeViewType.Events,
 				SubmissionTreeViewType.MyPhotos
 			};

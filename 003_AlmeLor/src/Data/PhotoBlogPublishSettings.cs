@@ -3,6 +3,7 @@ using Gardatra;
 using AlmeLor;
 using AlmeLor.Client;
 using AlmeLor.PhotoSharing.Data;
+using Messages = AlmeLor.Client.Messages;
 
 namespace AlmeLor.Data
 {

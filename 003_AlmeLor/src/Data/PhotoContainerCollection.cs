@@ -4,6 +4,7 @@ using Gardatra;
 using Gardatra.Collections;
 using AlmeLor;
 using AlmeLor.PhotoSharing.Data;
+using SubmissionLoadState = AlmeLor.PhotoSharing.Data.LoadState;
 
 namespace AlmeLor.Data
 {

@@ -3,6 +3,7 @@ using System.Collections;
 using Gardatra;
 
 using AlmeLor.PhotoSharing.Data;
+using PhotoLoadState = AlmeLor.PhotoSharing.Data.LoadState;
 
 namespace AlmeLor.Data {
     /// <summary>
@@ -105,14 +106,14 @@ namespace AlmeLor.Data {
                     Event ev = inner as Event;
                     IPhotoContainerGroup group = inner as IPhotoContainerGroup;
                     if (submission != null && !submission.Author.IsCurrentUser &&
-                        ((submission.LoadState & PhotoLoadState.Magnitude) == PhotoLoadState.Normal) && !submission.Seen)
+                        ((submission.LoadState & PhotoLoadState.LoadStateMask) == PhotoLoadState.Loaded) && !submission.Seen)
                         return true;
                     // Events are checked through their submissions and then skipped, so an event
                     // is never tested as a group too.
                     if (ev != null) {
                         foreach (Submission eventSubmission in ev.Submissions) {
                             if (!eventSubmission.Author.IsCurrentUser &&
-                                ((eventSubmission.LoadState & PhotoLoadState.Magnitude) == PhotoLoadState.Normal) && !eventSubmission.Seen)
+                                ((eventSubmission.LoadState & PhotoLoadState.LoadStateMask) == PhotoLoadState.Loaded) && !eventSubmission.Seen)
                                 return true;
                         }
                         continue;
@@ -133,7 +134,7 @@ namespace AlmeLor.Data {
                 foreach (object inner in Containers.Values) {
                     IPhotoContainer container = inner as IPhotoContainer;
                     IPhotoContainerGroup group = inner as IPhotoContainerGroup;
-                    if (container != null && (container.LoadState & PhotoLoadState.Magnitude) != PhotoLoadState.Absent) return true;
+                    if (container != null && (container.LoadState & PhotoLoadState.LoadStateMask) != PhotoLoadState.None) return true;
                     if (group != null && group.Loaded) return true;
                 }
 

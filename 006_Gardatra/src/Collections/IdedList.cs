@@ -63,6 +63,7 @@ namespace Gardatra.Collections
 		public IIded this[Guid id]
 		{
 			get { return (IIded)this.items[id]; }
+			set { this.items[id] = value; }
 		}
 
 		public bool IsReadOnly

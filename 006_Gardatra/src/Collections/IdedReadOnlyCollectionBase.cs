@@ -16,6 +16,11 @@ namespace Gardatra.Collections
 		{
 		}
 
+		protected IdedReadOnlyCollectionBase(int capacity, float loadFactor)
+		{
+			this.innerList = new IdedList(capacity, loadFactor);
+		}
+
 		protected IdedList InnerList
 		{
 			get

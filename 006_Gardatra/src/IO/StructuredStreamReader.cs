@@ -25,6 +25,8 @@ namespace Gardatra.IO
 		private ArrayList elements = new ArrayList();
 		private ArrayList attributeTables = new ArrayList();
 		private RSACryptoServiceProvider decryptor;
+		// Id of the next element once IsStartElement(int) has read it ahead, else -1.
+		private int peekedElement = -1;
 
 		public StructuredStreamReader(Stream stream)
 		{
@@ -78,13 +80,26 @@ namespace Gardatra.IO
 		}
 
 		/// <summary>
+		/// True when the next token starts an element with this id; the element is not read.
+		/// </summary>
+		public bool IsStartElement(int element)
+		{
+			if (!IsStartElement())
+				return false;
+			if (peekedElement == -1)
+				peekedElement = reader.ReadInt32();
+			return peekedElement == element;
+		}
+
+		/// <summary>
 		/// Reads the next element start and its attributes.
 		/// </summary>
 		public void ReadStartElement()
 		{
 			if (next != StructuredStreamWriter.StartElementToken)
 				throw new InvalidDataException(Messages.Message[ResIO.StructuredStreamUnexpectedElement]);
-			int element = reader.ReadInt32();
+			int element = peekedElement != -1 ? peekedElement : reader.ReadInt32();
+			peekedElement = -1;
 			Hashtable attributes = new Hashtable();
 			next = reader.BaseStream.ReadByte();
 			while (next == StructuredStreamWriter.AttributeToken)

@@ -6,10 +6,19 @@ using System.Windows.Forms;
 namespace Gardatra.Windows.Forms.Interop {
 	/// <summary>
 	/// The user32, shell32, comdlg32, advapi32, ole32, kernel32 and mapi32 functions, structures and
-	/// constants that the controls of this library call.
+	/// constants that the controls of this library call. On Windows each function calls the system.
+	/// Elsewhere (Mono on Linux) these libraries do not exist: each function then stands in with
+	/// the result of a system that lacks the feature (no tray, no flashing, no native scroll bar),
+	/// doing through Windows Forms what it can (repainting a scrolled window, text selection,
+	/// system colours), so that the controls run.
 	/// </summary>
 	internal class Win32 {
 		protected Win32() {}
+
+		/// <summary>
+		/// Whether the Windows libraries are there to be called.
+		/// </summary>
+		public static readonly bool IsWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
 
 		#region Constants
 		public const int S_OK = 0;
@@ -516,124 +525,410 @@ namespace Gardatra.Windows.Forms.Interop {
 		[DllImport("user32.dll", CharSet = CharSet.Unicode)]
 		private static extern int RegisterWindowMessage(string message);
 
-		[DllImport("user32.dll")]
-		public static extern int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+		[DllImport("user32.dll", EntryPoint = "SendMessage")]
+		private static extern int SendMessageNative(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
 
-		[DllImport("user32.dll")]
-		public static extern int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
+		public static int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam) {
+			if (!Win32.IsWindows) {
+				return default(int);
+			}
+			return SendMessageNative(hWnd, msg, wParam, lParam);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern int SendMessage(IntPtr hWnd, int msg, out int wParam, out int lParam);
+		[DllImport("user32.dll", EntryPoint = "SendMessage")]
+		private static extern int SendMessageNative(IntPtr hWnd, int msg, int wParam, int lParam);
 
-		[DllImport("user32.dll", CharSet = CharSet.Unicode)]
-		public static extern int SendMessage(IntPtr hWnd, int msg, int wParam, StringBuilder lParam);
+		public static int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam) {
+			if (!Win32.IsWindows) {
+				System.Windows.Forms.TextBoxBase box = System.Windows.Forms.Control.FromHandle(hWnd) as System.Windows.Forms.TextBoxBase;
+				if (box != null && msg == EM_SETSEL)
+					box.Select(wParam, lParam - wParam);
+				return 0;
+			}
+			return SendMessageNative(hWnd, msg, wParam, lParam);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern bool SetWindowPos(HandleRef hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags);
+		[DllImport("user32.dll", EntryPoint = "SendMessage")]
+		private static extern int SendMessageNative(IntPtr hWnd, int msg, out int wParam, out int lParam);
 
-		[DllImport("user32.dll")]
-		public static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags);
+		public static int SendMessage(IntPtr hWnd, int msg, out int wParam, out int lParam) {
+			if (!Win32.IsWindows) {
+				System.Windows.Forms.TextBoxBase box = System.Windows.Forms.Control.FromHandle(hWnd) as System.Windows.Forms.TextBoxBase;
+				wParam = box != null && msg == EM_GETSEL ? box.SelectionStart : 0;
+				lParam = box != null && msg == EM_GETSEL ? box.SelectionStart + box.SelectionLength : 0;
+				return 0;
+			}
+			return SendMessageNative(hWnd, msg, out wParam, out lParam);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern bool SetForegroundWindow(HandleRef hWnd);
+		[DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "SendMessage")]
+		private static extern int SendMessageNative(IntPtr hWnd, int msg, int wParam, StringBuilder lParam);
 
-		[DllImport("user32.dll")]
-		public static extern bool TrackPopupMenuEx(HandleRef hMenu, TrackPopupMenuFlags flags, int x, int y, HandleRef hWnd, IntPtr tpm);
+		public static int SendMessage(IntPtr hWnd, int msg, int wParam, StringBuilder lParam) {
+			if (!Win32.IsWindows) {
+				return default(int);
+			}
+			return SendMessageNative(hWnd, msg, wParam, lParam);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern IntPtr GetDesktopWindow();
+		[DllImport("user32.dll", EntryPoint = "SetWindowPos")]
+		private static extern bool SetWindowPosNative(HandleRef hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags);
 
-		[DllImport("user32.dll")]
-		public static extern bool UpdateLayeredWindow(IntPtr hWnd, IntPtr hdcDest, ref NativeGdi.POINT destination, ref SIZE size, IntPtr hdcSource, ref NativeGdi.POINT source, int colorKey, ref BLENDFUNCTION blend, int flags);
+		public static bool SetWindowPos(HandleRef hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return SetWindowPosNative(hWnd, hWndInsertAfter, x, y, cx, cy, flags);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern int GetSysColor(SYSTEMCOLOR index);
+		[DllImport("user32.dll", EntryPoint = "SetWindowPos")]
+		private static extern bool SetWindowPosNative(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags);
 
-		[DllImport("user32.dll")]
-		public static extern bool SystemParametersInfo(SYSTEMPARAMETERINFO action, int param, ref bool value, int winIni);
+		public static bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return SetWindowPosNative(hWnd, hWndInsertAfter, x, y, cx, cy, flags);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern bool FlashWindowEx(ref FLASHWINFO info);
+		[DllImport("user32.dll", EntryPoint = "SetForegroundWindow")]
+		private static extern bool SetForegroundWindowNative(HandleRef hWnd);
 
-		[DllImport("user32.dll")]
-		public static extern bool GetScrollBarInfo(IntPtr hWnd, ScrollObject idObject, [In, Out] ScrollBarInfo info);
+		public static bool SetForegroundWindow(HandleRef hWnd) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return SetForegroundWindowNative(hWnd);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern int SetScrollInfo(HandleRef hWnd, ScrollBarFlags bar, [In] ScrollInfo info, bool redraw);
+		[DllImport("user32.dll", EntryPoint = "TrackPopupMenuEx")]
+		private static extern bool TrackPopupMenuExNative(HandleRef hMenu, TrackPopupMenuFlags flags, int x, int y, HandleRef hWnd, IntPtr tpm);
 
-		[DllImport("user32.dll")]
-		public static extern bool ShowScrollBar(IntPtr hWnd, int bar, bool show);
+		public static bool TrackPopupMenuEx(HandleRef hMenu, TrackPopupMenuFlags flags, int x, int y, HandleRef hWnd, IntPtr tpm) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return TrackPopupMenuExNative(hMenu, flags, x, y, hWnd, tpm);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern int ScrollWindowEx(HandleRef hWnd, int dx, int dy, [In] NativeGdi.RECT scroll, [In] NativeGdi.RECT clip, HandleRef hrgnUpdate, [In, Out] NativeGdi.RECT update, ScrollFlags flags);
+		[DllImport("user32.dll", EntryPoint = "GetDesktopWindow")]
+		private static extern IntPtr GetDesktopWindowNative();
 
-		[DllImport("user32.dll")]
-		public static extern bool GetWindowRect(nint hWnd, [In, Out] NativeGdi.RECT rect);
+		public static IntPtr GetDesktopWindow() {
+			if (!Win32.IsWindows) {
+				return default(IntPtr);
+			}
+			return GetDesktopWindowNative();
+		}
 
-		[DllImport("user32.dll")]
-		public static extern bool GetClientRect(nint hWnd, [In, Out] NativeGdi.RECT rect);
+		[DllImport("user32.dll", EntryPoint = "UpdateLayeredWindow")]
+		private static extern bool UpdateLayeredWindowNative(IntPtr hWnd, IntPtr hdcDest, ref NativeGdi.POINT destination, ref SIZE size, IntPtr hdcSource, ref NativeGdi.POINT source, int colorKey, ref BLENDFUNCTION blend, int flags);
 
-		[DllImport("user32.dll")]
-		public static extern bool ScreenToClient(nint hWnd, ref NativeGdi.POINT point);
+		public static bool UpdateLayeredWindow(IntPtr hWnd, IntPtr hdcDest, ref NativeGdi.POINT destination, ref SIZE size, IntPtr hdcSource, ref NativeGdi.POINT source, int colorKey, ref BLENDFUNCTION blend, int flags) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return UpdateLayeredWindowNative(hWnd, hdcDest, ref destination, ref size, hdcSource, ref source, colorKey, ref blend, flags);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern nint GetDlgItem(nint hDlg, int id);
+		[DllImport("user32.dll", EntryPoint = "GetSysColor")]
+		private static extern int GetSysColorNative(SYSTEMCOLOR index);
 
-		[DllImport("user32.dll")]
-		public static extern bool ShowWindow(nint hWnd, int cmdShow);
+		public static int GetSysColor(SYSTEMCOLOR index) {
+			if (!Win32.IsWindows) {
+				return System.Drawing.ColorTranslator.ToWin32(index == SYSTEMCOLOR.MENUBAR ? System.Drawing.SystemColors.MenuBar : System.Drawing.SystemColors.MenuHighlight);
+			}
+			return GetSysColorNative(index);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern bool MoveWindow(nint hWnd, int x, int y, int width, int height, bool repaint);
+		[DllImport("user32.dll", EntryPoint = "SystemParametersInfo")]
+		private static extern bool SystemParametersInfoNative(SYSTEMPARAMETERINFO action, int param, ref bool value, int winIni);
 
-		[DllImport("user32.dll")]
-		public static extern nint SetParent(nint hWndChild, nint hWndNewParent);
+		public static bool SystemParametersInfo(SYSTEMPARAMETERINFO action, int param, ref bool value, int winIni) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return SystemParametersInfoNative(action, param, ref value, winIni);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern nint GetParent(nint hWnd);
+		[DllImport("user32.dll", EntryPoint = "FlashWindowEx")]
+		private static extern bool FlashWindowExNative(ref FLASHWINFO info);
 
-		[DllImport("user32.dll")]
-		public static extern bool EndDialog(nint hDlg, nint result);
+		public static bool FlashWindowEx(ref FLASHWINFO info) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return FlashWindowExNative(ref info);
+		}
 
-		[DllImport("user32.dll")]
-		public static extern nint SetWindowLong(nint hWnd, int index, WndProcDelegate newProc);
+		[DllImport("user32.dll", EntryPoint = "GetScrollBarInfo")]
+		private static extern bool GetScrollBarInfoNative(IntPtr hWnd, ScrollObject idObject, [In, Out] ScrollBarInfo info);
 
-		[DllImport("user32.dll")]
-		public static extern nint CallWindowProc(nint prevWndProc, nint hWnd, ushort msg, int wParam, int lParam);
+		public static bool GetScrollBarInfo(IntPtr hWnd, ScrollObject idObject, ScrollBarInfo info) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return GetScrollBarInfoNative(hWnd, idObject, info);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "SetScrollInfo")]
+		private static extern int SetScrollInfoNative(HandleRef hWnd, ScrollBarFlags bar, [In] ScrollInfo info, bool redraw);
+
+		public static int SetScrollInfo(HandleRef hWnd, ScrollBarFlags bar, ScrollInfo info, bool redraw) {
+			if (!Win32.IsWindows) {
+				return default(int);
+			}
+			return SetScrollInfoNative(hWnd, bar, info, redraw);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "ShowScrollBar")]
+		private static extern bool ShowScrollBarNative(IntPtr hWnd, int bar, bool show);
+
+		public static bool ShowScrollBar(IntPtr hWnd, int bar, bool show) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return ShowScrollBarNative(hWnd, bar, show);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "ScrollWindowEx")]
+		private static extern int ScrollWindowExNative(HandleRef hWnd, int dx, int dy, [In] NativeGdi.RECT scroll, [In] NativeGdi.RECT clip, HandleRef hrgnUpdate, [In, Out] NativeGdi.RECT update, ScrollFlags flags);
+
+		public static int ScrollWindowEx(HandleRef hWnd, int dx, int dy, NativeGdi.RECT scroll, NativeGdi.RECT clip, HandleRef hrgnUpdate, NativeGdi.RECT update, ScrollFlags flags) {
+			if (!Win32.IsWindows) {
+				// Without a window manager to move the pixels, the whole window is drawn again.
+				System.Windows.Forms.Control control = System.Windows.Forms.Control.FromHandle(hWnd.Handle);
+				if (control != null)
+					control.Invalidate();
+				return 1;
+			}
+			return ScrollWindowExNative(hWnd, dx, dy, scroll, clip, hrgnUpdate, update, flags);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "GetWindowRect")]
+		private static extern bool GetWindowRectNative(nint hWnd, [In, Out] NativeGdi.RECT rect);
+
+		public static bool GetWindowRect(nint hWnd, NativeGdi.RECT rect) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return GetWindowRectNative(hWnd, rect);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "GetClientRect")]
+		private static extern bool GetClientRectNative(nint hWnd, [In, Out] NativeGdi.RECT rect);
+
+		public static bool GetClientRect(nint hWnd, NativeGdi.RECT rect) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return GetClientRectNative(hWnd, rect);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "ScreenToClient")]
+		private static extern bool ScreenToClientNative(nint hWnd, ref NativeGdi.POINT point);
+
+		public static bool ScreenToClient(nint hWnd, ref NativeGdi.POINT point) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return ScreenToClientNative(hWnd, ref point);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "GetDlgItem")]
+		private static extern nint GetDlgItemNative(nint hDlg, int id);
+
+		public static nint GetDlgItem(nint hDlg, int id) {
+			if (!Win32.IsWindows) {
+				return default(nint);
+			}
+			return GetDlgItemNative(hDlg, id);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "ShowWindow")]
+		private static extern bool ShowWindowNative(nint hWnd, int cmdShow);
+
+		public static bool ShowWindow(nint hWnd, int cmdShow) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return ShowWindowNative(hWnd, cmdShow);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "MoveWindow")]
+		private static extern bool MoveWindowNative(nint hWnd, int x, int y, int width, int height, bool repaint);
+
+		public static bool MoveWindow(nint hWnd, int x, int y, int width, int height, bool repaint) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return MoveWindowNative(hWnd, x, y, width, height, repaint);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "SetParent")]
+		private static extern nint SetParentNative(nint hWndChild, nint hWndNewParent);
+
+		public static nint SetParent(nint hWndChild, nint hWndNewParent) {
+			if (!Win32.IsWindows) {
+				return default(nint);
+			}
+			return SetParentNative(hWndChild, hWndNewParent);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "GetParent")]
+		private static extern nint GetParentNative(nint hWnd);
+
+		public static nint GetParent(nint hWnd) {
+			if (!Win32.IsWindows) {
+				return default(nint);
+			}
+			return GetParentNative(hWnd);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "EndDialog")]
+		private static extern bool EndDialogNative(nint hDlg, nint result);
+
+		public static bool EndDialog(nint hDlg, nint result) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return EndDialogNative(hDlg, result);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "SetWindowLong")]
+		private static extern nint SetWindowLongNative(nint hWnd, int index, WndProcDelegate newProc);
+
+		public static nint SetWindowLong(nint hWnd, int index, WndProcDelegate newProc) {
+			if (!Win32.IsWindows) {
+				return default(nint);
+			}
+			return SetWindowLongNative(hWnd, index, newProc);
+		}
+
+		[DllImport("user32.dll", EntryPoint = "CallWindowProc")]
+		private static extern nint CallWindowProcNative(nint prevWndProc, nint hWnd, ushort msg, int wParam, int lParam);
+
+		public static nint CallWindowProc(nint prevWndProc, nint hWnd, ushort msg, int wParam, int lParam) {
+			if (!Win32.IsWindows) {
+				return default(nint);
+			}
+			return CallWindowProcNative(prevWndProc, hWnd, msg, wParam, lParam);
+		}
 		#endregion
 
 		#region other libraries
-		[DllImport("comdlg32.dll", CharSet = CharSet.Unicode)]
-		public static extern bool GetOpenFileName(ref OpenFileName ofn);
+		[DllImport("comdlg32.dll", CharSet = CharSet.Unicode, EntryPoint = "GetOpenFileName")]
+		private static extern bool GetOpenFileNameNative(ref OpenFileName ofn);
 
-		[DllImport("shell32.dll", CharSet = CharSet.Unicode)]
-		public static extern bool Shell_NotifyIcon(NotifyIconMessage message, NOTIFYICONDATA data);
+		public static bool GetOpenFileName(ref OpenFileName ofn) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return GetOpenFileNameNative(ref ofn);
+		}
 
-		[DllImport("advapi32.dll", CharSet = CharSet.Unicode)]
-		public static extern int RegCreateKey(IntPtr hKey, string subKey, out IntPtr result);
+		[DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "Shell_NotifyIcon")]
+		private static extern bool Shell_NotifyIconNative(NotifyIconMessage message, NOTIFYICONDATA data);
 
-		[DllImport("advapi32.dll")]
-		public static extern int RegOverridePredefKey(IntPtr hKey, IntPtr hNewKey);
+		public static bool Shell_NotifyIcon(NotifyIconMessage message, NOTIFYICONDATA data) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return Shell_NotifyIconNative(message, data);
+		}
 
-		[DllImport("advapi32.dll")]
-		public static extern int RegCloseKey(IntPtr hKey);
+		[DllImport("advapi32.dll", CharSet = CharSet.Unicode, EntryPoint = "RegCreateKey")]
+		private static extern int RegCreateKeyNative(IntPtr hKey, string subKey, out IntPtr result);
 
-		[DllImport("ole32.dll")]
-		public static extern int GetRunningObjectTable(int reserved, out UCOMIRunningObjectTable rot);
+		public static int RegCreateKey(IntPtr hKey, string subKey, out IntPtr result) {
+			if (!Win32.IsWindows) {
+				result = default(IntPtr);
+				return default(int);
+			}
+			return RegCreateKeyNative(hKey, subKey, out result);
+		}
 
-		[DllImport("ole32.dll")]
-		public static extern int CreateClassMoniker([MarshalAs(UnmanagedType.LPStruct)] Guid clsid, out UCOMIMoniker moniker);
+		[DllImport("advapi32.dll", EntryPoint = "RegOverridePredefKey")]
+		private static extern int RegOverridePredefKeyNative(IntPtr hKey, IntPtr hNewKey);
 
-		[DllImport("kernel32.dll", CharSet = CharSet.Ansi)]
-		public static extern IntPtr LoadLibrary(string fileName);
+		public static int RegOverridePredefKey(IntPtr hKey, IntPtr hNewKey) {
+			if (!Win32.IsWindows) {
+				return default(int);
+			}
+			return RegOverridePredefKeyNative(hKey, hNewKey);
+		}
 
-		[DllImport("kernel32.dll", CharSet = CharSet.Ansi)]
-		public static extern IntPtr GetProcAddress(IntPtr module, string procName);
+		[DllImport("advapi32.dll", EntryPoint = "RegCloseKey")]
+		private static extern int RegCloseKeyNative(IntPtr hKey);
 
-		[DllImport("kernel32.dll")]
-		public static extern bool FreeLibrary(IntPtr module);
+		public static int RegCloseKey(IntPtr hKey) {
+			if (!Win32.IsWindows) {
+				return default(int);
+			}
+			return RegCloseKeyNative(hKey);
+		}
 
-		[DllImport("mapi32.dll", CharSet = CharSet.Ansi)]
-		public static extern int MAPISendMail(IntPtr session, IntPtr uiParam, MapiMessage message, int flags, int reserved);
+		[DllImport("ole32.dll", EntryPoint = "GetRunningObjectTable")]
+		private static extern int GetRunningObjectTableNative(int reserved, out UCOMIRunningObjectTable rot);
+
+		public static int GetRunningObjectTable(int reserved, out UCOMIRunningObjectTable rot) {
+			if (!Win32.IsWindows) {
+				rot = default(UCOMIRunningObjectTable);
+				return default(int);
+			}
+			return GetRunningObjectTableNative(reserved, out rot);
+		}
+
+		[DllImport("ole32.dll", EntryPoint = "CreateClassMoniker")]
+		private static extern int CreateClassMonikerNative([MarshalAs(UnmanagedType.LPStruct)] Guid clsid, out UCOMIMoniker moniker);
+
+		public static int CreateClassMoniker(Guid clsid, out UCOMIMoniker moniker) {
+			if (!Win32.IsWindows) {
+				moniker = default(UCOMIMoniker);
+				return default(int);
+			}
+			return CreateClassMonikerNative(clsid, out moniker);
+		}
+
+		[DllImport("kernel32.dll", CharSet = CharSet.Ansi, EntryPoint = "LoadLibrary")]
+		private static extern IntPtr LoadLibraryNative(string fileName);
+
+		public static IntPtr LoadLibrary(string fileName) {
+			if (!Win32.IsWindows) {
+				return default(IntPtr);
+			}
+			return LoadLibraryNative(fileName);
+		}
+
+		[DllImport("kernel32.dll", CharSet = CharSet.Ansi, EntryPoint = "GetProcAddress")]
+		private static extern IntPtr GetProcAddressNative(IntPtr module, string procName);
+
+		public static IntPtr GetProcAddress(IntPtr module, string procName) {
+			if (!Win32.IsWindows) {
+				return default(IntPtr);
+			}
+			return GetProcAddressNative(module, procName);
+		}
+
+		[DllImport("kernel32.dll", EntryPoint = "FreeLibrary")]
+		private static extern bool FreeLibraryNative(IntPtr module);
+
+		public static bool FreeLibrary(IntPtr module) {
+			if (!Win32.IsWindows) {
+				return default(bool);
+			}
+			return FreeLibraryNative(module);
+		}
+
+		[DllImport("mapi32.dll", CharSet = CharSet.Ansi, EntryPoint = "MAPISendMail")]
+		private static extern int MAPISendMailNative(IntPtr session, IntPtr uiParam, MapiMessage message, int flags, int reserved);
+
+		public static int MAPISendMail(IntPtr session, IntPtr uiParam, MapiMessage message, int flags, int reserved) {
+			if (!Win32.IsWindows) {
+				return default(int);
+			}
+			return MAPISendMailNative(session, uiParam, message, flags, reserved);
+		}
 		#endregion
 	}
 }

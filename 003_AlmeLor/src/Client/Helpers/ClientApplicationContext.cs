@@ -106,7 +106,7 @@ namespace AlmeLor.Client.Helpers {
 			try {
 				// The database and its log are staged as temporary files next to the backup file;
 				// every exit path deletes both, so they must never point at the live database.
-				backupDatabaseFilePath = Gardatra.IO.File.GetTemporaryFilePath(System.IO.Path.Combine(Path.GetDirectoryName(backupFilePath), "AlmeLor.odb"), TemporaryFileOptions.UseExistingFiles);
+				backupDatabaseFilePath = Gardatra.IO.File.GetTemporaryFilePath(System.IO.Path.Combine(Path.GetDirectoryName(backupFilePath), "AlmeLor.odb"), ".tmp", TemporaryFileOptions.UseExistingFiles);
 				backupDatabaseLogFilePath = backupDatabaseFilePath + ".log";
 
 				using (FileStream backupStream = new FileStream(backupFilePath, FileMode.Open, FileAccess.Read)) {

@@ -16,6 +16,7 @@ using Gardatra.Threading;
 using Gardatra.Processes;
 using Gardatra.Drawing;
 using Gardatra.Windows.Forms;
+using AccessRights = Gardatra.IO.AccessRights;
 
 namespace AlmeLor.Client.Helpers
 {
@@ -60,13 +61,13 @@ namespace AlmeLor.Client.Helpers
 					Settings settings = Settings.Handler;
 
 					bool showSettings = false;
-					bool ignoreInSessionAlert;
+					bool ignoreInSessionAlert = false;
 					switch( reason )
 					{
 						case QuotaEventReason.AccountSpaceLimitReached:
 							if( quotaStatus != QuotaStatus.Exceeded && settings.GetAlert( Settings.Alert.Quota ) )
 							{
-								showSettings = ( InformationBox.Show( mainForm, Messages.Message[ ResMainWindow.QuotaErrorMessage ], Constants.ApplicationDisplayName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, out ignoreInSessionAlert ) == DialogResult.Yes );
+								showSettings = ( InformationBox.Show( mainForm, Messages.Message[ ResMainWindow.QuotaErrorMessage ], Constants.ApplicationDisplayName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, ref ignoreInSessionAlert ) == DialogResult.Yes );
 								// The alert setting takes the inverse of the dialog's checkbox, so
 								// ticking it turns off further quota alerts.
 								settings.SetAlert( Settings.Alert.Quota, !ignoreInSessionAlert );
@@ -83,7 +84,7 @@ namespace AlmeLor.Client.Helpers
 							{
 								if( settings.GetAlert( Settings.Alert.Quota ) )
 								{
-									showSettings = ( InformationBox.Show( mainForm, Messages.Message[ ResMainWindow.QuotaWarningMessage ], Constants.ApplicationDisplayName, MessageBoxButtons.YesNo, MessageBoxIcon.Information, out ignoreInSessionAlert ) == DialogResult.Yes );
+									showSettings = ( InformationBox.Show( mainForm, Messages.Message[ ResMainWindow.QuotaWarningMessage ], Constants.ApplicationDisplayName, MessageBoxButtons.YesNo, MessageBoxIcon.Information, ref ignoreInSessionAlert ) == DialogResult.Yes );
 									settings.SetAlert( Settings.Alert.Quota, !ignoreInSessionAlert );
 								}
 								quotaStatus = QuotaStatus.Warning;
@@ -471,7 +472,7 @@ namespace AlmeLor.Client.Helpers
 					{
 						InformationBox.Show( EntryPoint.BestParentWindow, 
 							string.Format( CultureInfo.CurrentUICulture, Messages.Message[ ResMainWindow.NoWritePermissionsMessage ], Constants.ApplicationDisplayName, string.Join( "\n", folders ) ), 
-							Constants.ApplicationDisplayName, MessageBoxButtons.OK, MessageBoxIcon.Warning, out showAlert );
+							Constants.ApplicationDisplayName, MessageBoxButtons.OK, MessageBoxIcon.Warning, ref showAlert );
 					}
 
 					// The checkbox result is stored inverted, so ticking it stops this alert from

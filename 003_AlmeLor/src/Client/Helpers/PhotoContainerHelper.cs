@@ -434,7 +434,7 @@ namespace AlmeLor.Client.Helpers
             // message was shown.
             UpdateLoadState(container, true, false);
             // The view is refreshed only when the main form is in the default display mode.
-            if (mainForm != null && mainForm.Mode == DisplayMode.Default)
+            if (mainForm != null && mainForm.Mode == ViewMode.Home)
             {
                 mainForm.UpdateView();
             }
@@ -501,7 +501,7 @@ namespace AlmeLor.Client.Helpers
             // As in the windowed path, downloading is requested and true is returned whether or
             // not anything was shown.
             UpdateLoadState(container, true, false);
-            if (mainForm != null && mainForm.Mode == DisplayMode.Default)
+            if (mainForm != null && mainForm.Mode == ViewMode.Home)
             {
                 mainForm.UpdateView();
             }

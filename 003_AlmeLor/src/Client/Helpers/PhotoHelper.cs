@@ -439,7 +439,7 @@ namespace AlmeLor.Client.Helpers
 					try
 					{
 						if( item.Tag is IPhotoContainer )
-							item.Available = ( ( ( (IPhotoContainer) item.Tag ).LoadState & MethodCallState.Narrow ) == MethodCallState.Success );
+							item.Available = ( ( ( (IPhotoContainer) item.Tag ).LoadState & LoadState.LoadStateMask ) == LoadState.Loaded );
 						else if( item.Tag is Photo )
 							item.Available = ( (Photo) item.Tag ).IsDisplayAvailable;
 

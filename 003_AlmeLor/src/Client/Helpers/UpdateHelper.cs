@@ -9,6 +9,7 @@ using AlmeLor.Configuration;
 using AlmeLor.Client.Resources;
 using AlmeLor.Client.Wizards;
 using AlmeLor.PhotoSharing.Configuration;
+using Settings = AlmeLor.Configuration.Settings;
 
 namespace AlmeLor.Client.Helpers {
 	

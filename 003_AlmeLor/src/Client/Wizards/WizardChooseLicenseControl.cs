@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 
-using Gardatra.Remoting;
 using Gardatra.Security;
 using Gardatra.Security.Licensing;
 using Gardatra.Windows.Forms;

@@ -252,7 +252,7 @@ namespace AlmeLor.Client.Wizards
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof (WizardLinkItemListControl));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof (WizardLinkItemListControl));
 			this.itemList = new System.Windows.Forms.ListView();
 			this.nameHeader = new System.Windows.Forms.ColumnHeader();
 			this.urlHeader = new System.Windows.Forms.ColumnHeader();

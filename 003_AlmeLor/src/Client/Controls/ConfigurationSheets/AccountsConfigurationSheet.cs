@@ -19,6 +19,9 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 
 		public AccountsConfigurationSheet()
 		{
+			// Sized before the anchored controls are added, so they keep their place when the
+			// dialog resizes the sheet.
+			this.Size = new Size( 336, 192 );
 			this.accountsList = new ListBox();
 			this.accountsList.Location = new Point( 8, 32 );
 			this.accountsList.Size = new Size( 320, 120 );

@@ -1,0 +1,188 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using AlmeLor.PhotoSharing.Configuration;
+using AlmeLor.PhotoSharing.Data;
+using AlmeLor.PhotoSharing.Data.Helpers;
+using AlmeLor.PhotoSharing.Data.WebServices;
+using Gardatra;
+using Gardatra.AlmeLor;
+using Gardatra.IO;
+using Xunit;
+
+namespace AlmeLor.PhotoSharing.Tests
+{
+	/// <summary>Runs what the context hands to the UI thread at once, on the calling thread.</summary>
+	internal class InlineInvoke : ISynchronizeInvoke
+	{
+		private class Done : IAsyncResult
+		{
+			public object Result;
+			public bool IsCompleted { get { return true; } }
+			public WaitHandle AsyncWaitHandle { get { return new ManualResetEvent(true); } }
+			public object AsyncState { get { return null; } }
+			public bool CompletedSynchronously { get { return true; } }
+		}
+
+		public bool InvokeRequired { get { return false; } }
+		public IAsyncResult BeginInvoke(Delegate method, object[] args) { Done done = new Done(); done.Result = method.DynamicInvoke(args); return done; }
+		public object EndInvoke(IAsyncResult result) { return ((Done)result).Result; }
+		public object Invoke(Delegate method, object[] args) { return method.DynamicInvoke(args); }
+	}
+
+	[Collection("011 Context")]
+	public class PhotoSharingTests : IDisposable
+	{
+		private string folder = Path.Combine(Path.GetTempPath(), "011-" + Guid.NewGuid().ToString("N"));
+
+		public PhotoSharingTests()
+		{
+			Directory.CreateDirectory(this.folder);
+		}
+
+		public void Dispose()
+		{
+			if (Context.Current != null)
+			{
+				if (Context.Current.Session != null)
+					Context.Current.CloseSession();
+				Context.Current.Close();
+			}
+			try { Directory.Delete(this.folder, true); } catch { }
+		}
+
+		private Context CreateContext(string serverAddress)
+		{
+			Settings settings = new Settings();
+			settings.BaseCachePath = this.folder;
+			settings.SourceDownloadPath = this.folder;
+			settings.ServerAddress = serverAddress;
+			settings.ServiceName = "AlmeLor";
+			settings.AccountServiceEntry = "Account3.asmx";
+			return Context.Create(new InlineInvoke(), Path.Combine(this.folder, "almelor.odb"), settings);
+		}
+
+		private static AccountInfo CreateAccount()
+		{
+			return AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, UserFlags.PublicProfile, Guid.NewGuid());
+		}
+
+		[Fact]
+		public void SubmissionIsStoredAndReadBackWhenTheSessionOpensAgain()
+		{
+			Context context = this.CreateContext(null);
+			AccountInfo account = CreateAccount();
+			context.OpenSession(account);
+			Guid submissionId = Guid.NewGuid();
+			DateTime day = new DateTime(2005, 7, 14);
+			SubmissionHelper.CreateSubmission(submissionId, Guid.NewGuid(), "Lake", new TimeRange(day, day.AddDays(1)),
+				account.UserId, day, day, true, -1, SubmissionFlags.NoSourceAccess);
+			context.CloseSession();
+
+			Session session = context.OpenSession(account);
+
+			Submission submission = session.Submissions[submissionId];
+			Assert.NotNull(submission);
+			Assert.IsType<EditableSubmission>(submission);
+			Assert.Equal(SubmissionFlags.NoSourceAccess, submission.Flags);
+			Assert.Equal(day, submission.LastChange);
+			Assert.Same(session.ContactList.User, submission.Author);
+		}
+
+		[Fact]
+		public void GroupGrantReachesItsMembersAndEveryoneReachesAll()
+		{
+			Context context = this.CreateContext(null);
+			AccountInfo account = CreateAccount();
+			Session session = context.OpenSession(account);
+			Contact bob = ContactHelper.CreateContact(Guid.NewGuid(), "bob", "Bob", "Ray", new System.Globalization.RegionInfo("US"), 8, 0);
+			Contact carl = ContactHelper.CreateContact(Guid.NewGuid(), "carl", "Carl", "Sun", new System.Globalization.RegionInfo("US"), 9, 0);
+			Group family = GroupHelper.CreateGroup(Guid.NewGuid(), "Family");
+			GroupHelper.AddMember(family, bob);
+			DateTime day = new DateTime(2005, 7, 14);
+			EditableSubmission submission = SubmissionHelper.CreateEditableSubmission(Guid.NewGuid(), Guid.NewGuid(), "Lake",
+				new TimeRange(day, day.AddDays(1)), account.UserId, day, day, true, (SubmissionFlags)0, true, false);
+
+			AccessRightsHelper.GrantEntity(submission, family);
+
+			Assert.True(AccessRightsHelper.IsIdentityGranted(submission, bob));
+			Assert.False(AccessRightsHelper.IsIdentityGranted(submission, carl));
+			Assert.False(AccessRightsHelper.GetSubmissionAccessRights(submission).IsGranted(bob));
+			Assert.Equal(new string[] { "Family" }, AccessRightsHelper.GetSubmissionAccessRights(submission).GetSummary());
+
+			AccessRightsHelper.GrantEntity(submission, session.ContactList.Everyone);
+
+			Assert.True(AccessRightsHelper.IsIdentityGranted(submission, carl));
+			Assert.Equal(new string[] { "Everyone" }, AccessRightsHelper.GetSubmissionAccessRights(submission).GetSummary());
+		}
+
+		[Fact]
+		public void ConfigurationWithMaintenanceFlagStopsTheAccountRequest()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			HttpListener server = new HttpListener();
+			server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			server.Start();
+			string soapAction = null;
+			Thread serverThread = new Thread(delegate()
+			{
+				HttpListenerContext call = server.GetContext();
+				soapAction = call.Request.Headers["SOAPAction"];
+				MemoryStream payload = new MemoryStream();
+				StructuredStreamWriter writer = new StructuredStreamWriter(payload);
+				writer.WriteStartElement(0);
+				writer.WriteAttribute(2, "127.0.0.1:" + port + "/AlmeLor");
+				writer.WriteAttribute(5, true);
+				writer.WriteEndElement();
+				byte[] answer = Dime(Encoding.UTF8.GetBytes("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
+					+ "<GetConfigurationResponse xmlns=\"http://www.almelor.com/Account\" /></soap:Body></soap:Envelope>"), "response", payload.ToArray());
+				call.Response.ContentType = "application/dime";
+				call.Response.OutputStream.Write(answer, 0, answer.Length);
+				call.Response.Close();
+			});
+			serverThread.Start();
+			try
+			{
+				Context context = this.CreateContext("127.0.0.1:" + port);
+
+				Assert.Throws<ServerMaintenanceException>(delegate() { context.ServiceController.RetrievePassword("ann@example.org"); });
+				Assert.Equal("\"http://www.almelor.com/Account/GetConfiguration\"", soapAction);
+				Assert.Equal(Connectivity.Maintenance, context.Connectivity & Connectivity.Maintenance);
+			}
+			finally
+			{
+				serverThread.Join(5000);
+				server.Close();
+			}
+		}
+
+		/// <summary>Two DIME records: the SOAP envelope, then one attachment.</summary>
+		private static byte[] Dime(byte[] envelope, string id, byte[] data)
+		{
+			MemoryStream message = new MemoryStream();
+			Record(message, 0x0C, 0x20, "", "http://schemas.xmlsoap.org/soap/envelope/", envelope);
+			Record(message, 0x0A, 0x10, id, "application/structured-binary", data);
+			return message.ToArray();
+		}
+
+		private static void Record(MemoryStream message, int flags, int typeFormat, string id, string type, byte[] data)
+		{
+			byte[] idBytes = Encoding.ASCII.GetBytes(id);
+			byte[] typeBytes = Encoding.ASCII.GetBytes(type);
+			message.Write(new byte[] { (byte)flags, (byte)typeFormat, 0, 0, 0, (byte)idBytes.Length, 0, (byte)typeBytes.Length,
+				(byte)(data.Length >> 24), (byte)(data.Length >> 16), (byte)(data.Length >> 8), (byte)data.Length }, 0, 12);
+			foreach (byte[] part in new byte[][] { idBytes, typeBytes, data })
+			{
+				message.Write(part, 0, part.Length);
+				message.Write(new byte[3], 0, (4 - part.Length % 4) % 4);
+			}
+		}
+	}
+}
