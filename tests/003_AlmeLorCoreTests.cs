@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Xunit;
 
 namespace AlmeLor.Client.Tests
@@ -20,5 +21,58 @@ namespace AlmeLor.Client.Tests
 					Assert.True(Messages.Message[(Enum)value] != null, type.Name + "." + value);
 			}
 		}
+
+		/// <summary>
+		/// The selected tab is stored as a 1-based index of the three tree tabs, so the default
+		/// of a first start selects a tab that exists.
+		/// </summary>
+		[Fact]
+		public void FirstStartSelectsAnExistingTreeTab()
+		{
+			Assert.InRange(AlmeLor.Configuration.Settings.Handler.GetInt32DefaultValue("LastSelectedTree"), 1, 3);
+		}
+
+		/// <summary>
+		/// A second start hands its command line to the running copy through the remoting channel;
+		/// with no copy listening the hand-over fails with the error that makes EntryPoint retry
+		/// the lock.
+		/// </summary>
+		[Fact]
+		public void CommandLineIsHandedToTheRunningCopy()
+		{
+			AlmeLor.Remoting.RemotingHandler.StartListening(typeof(RecordingHandler), 0);
+			try
+			{
+				new AlmeLor.Remoting.AlmeLorHost().ExecuteCommandLine();
+				Assert.Equal(Environment.GetCommandLineArgs(), RecordingHandler.Received);
+			}
+			finally
+			{
+				AlmeLor.Remoting.RemotingHandler.StopListening();
+			}
+			Assert.Throws<InvalidOperationException>(delegate { new AlmeLor.Remoting.AlmeLorHost().ExecuteCommandLine(); });
+		}
+	}
+
+	public class RecordingHandler : AlmeLor.Remoting.RemotingHandler
+	{
+		public static string[] Received;
+		public override void ExecuteCommandLine(string[] commandLineArgs) { Received = commandLineArgs; }
+		public override void CreateSubmission(string[] filesOrFolders) { }
+		public override void Browse(Guid itemId) { }
+		public override AlmeLor.Remoting.UserInfo GetUser() { return null; }
+		public override ICollection GetContacts() { return null; }
+		public override ICollection GetAuthors() { return null; }
+		public override AlmeLor.Remoting.ContactInfo GetContact(Guid contactId) { return null; }
+		public override ICollection GetSubmissions() { return null; }
+		public override AlmeLor.Remoting.SubmissionInfo GetSubmission(Guid submissionId) { return null; }
+		public override ICollection GetEvents() { return null; }
+		public override AlmeLor.Remoting.EventInfo GetEvent(Guid eventId) { return null; }
+		public override ICollection GetPhotos(Guid containerId) { return null; }
+		public override void BrowsePhotos(Guid containerId, Guid photoId, bool fullscreen) { }
+		public override string GetAuthorIcon(Guid authorId) { return null; }
+		public override string GetThumbnailImage(Guid itemId) { return null; }
+		public override string GetDisplayImage(Guid photoId) { return null; }
+		public override string GetSourceImage(Guid photoId) { return null; }
 	}
 }

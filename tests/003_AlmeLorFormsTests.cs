@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using AlmeLor.Client.Forms;
 using Gardatra.Windows.Forms.Tests;
@@ -41,7 +43,7 @@ namespace AlmeLor.Client.Forms.Tests
 				};
 				Action<Form> ok = delegate(Form f) { TestDisplay.FindButton(f, "OK").PerformClick(); };
 				using (BadPixelsEditorForm editor = new BadPixelsEditorForm(path))
-				using (Timer timer = TestDisplay.Drive(removeFirstThenAdd, typePixel, ok))
+				using (System.Windows.Forms.Timer timer = TestDisplay.Drive(removeFirstThenAdd, typePixel, ok))
 				{
 					Assert.Equal(DialogResult.OK, editor.ShowDialog());
 				}
@@ -55,6 +57,28 @@ namespace AlmeLor.Client.Forms.Tests
 			{
 				File.Delete(path);
 			}
+		}
+	}
+
+	public class WaitingFormTests
+	{
+		/// <summary>
+		/// Long tasks run off the window's thread behind the waiting dialog: OK when the work ends,
+		/// and its failure reaches the caller.
+		/// </summary>
+		[Fact]
+		public void WorkRunsAwayFromTheDialogAndItsFailureIsRethrown()
+		{
+			TestDisplay.Ensure();
+			int uiThread = Thread.CurrentThread.ManagedThreadId;
+			int workThread = uiThread;
+			AlmeLor.Data.VoidDelegate work = delegate { workThread = Thread.CurrentThread.ManagedThreadId; };
+			Assert.Equal(DialogResult.OK, WaitingForm.Show(null, work, null, "Working", false));
+			Assert.NotEqual(uiThread, workThread);
+
+			AlmeLor.Data.VoidDelegate failing = delegate { throw new IOException("disk"); };
+			TargetInvocationException error = Assert.Throws<TargetInvocationException>(delegate { WaitingForm.Show(null, failing, null, "Working", false); });
+			Assert.IsType<IOException>(error.InnerException);
 		}
 	}
 }

@@ -163,6 +163,36 @@ namespace AlmeLor.PhotoSharing.Tests
 			}
 		}
 
+		[Fact]
+		public void RestoredBackupBringsBackTheSubmissionsOfItsTime()
+		{
+			Context context = this.CreateContext(null);
+			AccountInfo account = CreateAccount();
+			context.OpenSession(account);
+			DateTime day = new DateTime(2005, 7, 14);
+			Guid kept = Guid.NewGuid();
+			SubmissionHelper.CreateSubmission(kept, Guid.NewGuid(), "Lake", new TimeRange(day, day.AddDays(1)),
+				account.UserId, day, day, true, -1, SubmissionFlags.NoSourceAccess);
+			string database = Path.Combine(this.folder, "almelor.odb");
+			string backup = Path.Combine(this.folder, "backup.odb");
+			context.PauseContext();
+			System.IO.File.Copy(database, backup);
+			System.IO.File.Copy(database + ".log", backup + ".log");
+			context.ResumeContext(database, account, false);
+			Guid later = Guid.NewGuid();
+			SubmissionHelper.CreateSubmission(later, Guid.NewGuid(), "Hill", new TimeRange(day, day.AddDays(1)),
+				account.UserId, day, day, true, -1, SubmissionFlags.NoSourceAccess);
+
+			context.PauseContext();
+			AlmeLor.PhotoSharing.Data.Controllers.RestoreController restore = context.RestoreDatabase(database, backup);
+			restore.Restore(new AlmeLor.PhotoSharing.Data.Collections.AccountInfoIdedList(restore.Accounts));
+			restore.Close();
+			context.ResumeContext(database, account, false);
+
+			Assert.NotNull(context.Session.Submissions[kept]);
+			Assert.Null(context.Session.Submissions[later]);
+		}
+
 		/// <summary>Two DIME records: the SOAP envelope, then one attachment.</summary>
 		private static byte[] Dime(byte[] envelope, string id, byte[] data)
 		{

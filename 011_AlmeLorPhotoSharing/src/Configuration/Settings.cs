@@ -64,6 +64,54 @@ namespace AlmeLor.PhotoSharing.Configuration
 		
 		bool convertDatabase;
 
+		public Settings()
+		{
+		}
+
+		/// <summary>
+		/// Builds a copy of the given settings.
+		/// </summary>
+		public Settings( Settings settings )
+		{
+			applicationName = settings.applicationName;
+			serverAddress = settings.serverAddress;
+			serviceName = settings.serviceName;
+			accountServiceEntry = settings.accountServiceEntry;
+			almeLorServiceEntry = settings.almeLorServiceEntry;
+			baseCachePath = settings.baseCachePath;
+			sourceDownloadPath = settings.sourceDownloadPath;
+			userAgent = settings.userAgent;
+			sourceImageRotationType = settings.sourceImageRotationType;
+			displayImageQuality = settings.displayImageQuality;
+			displayImageSize = settings.displayImageSize;
+			allowedMetadataCategories = settings.allowedMetadataCategories;
+			excludedMetadataTags = settings.excludedMetadataTags;
+			webProxyAddress = settings.webProxyAddress;
+			webProxyMode = settings.webProxyMode;
+			webProxyPassword = settings.webProxyPassword;
+			webProxyUserName = settings.webProxyUserName;
+			cacheLimit = settings.cacheLimit;
+			flags = settings.flags;
+			maximumDisplayFolderPathLength = settings.maximumDisplayFolderPathLength;
+			p2pTransfertPriority = settings.p2pTransfertPriority;
+			p2pUseProxyOnlyIfNeeded = settings.p2pUseProxyOnlyIfNeeded;
+			p2pProxyAddress = settings.p2pProxyAddress;
+			p2pProxyMode = settings.p2pProxyMode;
+			p2pProxyUserName = settings.p2pProxyUserName;
+			p2pProxyPassword = settings.p2pProxyPassword;
+			p2pListenerQueueSize = settings.p2pListenerQueueSize;
+			p2pDownloadLimit = settings.p2pDownloadLimit;
+			p2pUploadLimit = settings.p2pUploadLimit;
+			p2pListenPort = settings.p2pListenPort;
+			p2pExternalPort = settings.p2pExternalPort;
+			useNatTraversal = settings.useNatTraversal;
+			p2pDefaultListenPort = settings.p2pDefaultListenPort;
+			p2pDefaultExternalPort = settings.p2pDefaultExternalPort;
+			applicationDescription = settings.applicationDescription;
+			p2pAnonymousServant = settings.p2pAnonymousServant;
+			convertDatabase = settings.convertDatabase;
+		}
+
 		public string ApplicationName
 		{
 			get

@@ -68,6 +68,29 @@ namespace AlmeLor.PhotoSharing.Data
 			}
 		}
 
+		/// <summary>
+		/// From the earliest to the latest photo date; cached like Folders.
+		/// </summary>
+		public TimeRange TimeRange
+		{
+			get
+			{
+				if (timeRange == TimeRange.Empty)
+				{
+					DateTime minTime = DateTime.MaxValue;
+					DateTime maxTime = DateTime.MinValue;
+					foreach (EditablePhotoInfo photo in this)
+					{
+						if (photo.Date < minTime) minTime = photo.Date;
+						if (photo.Date > maxTime) maxTime = photo.Date;
+					}
+					timeRange = new TimeRange(minTime, maxTime);
+				}
+
+				return timeRange;
+			}
+		}
+
 		internal void Add(EditablePhotoInfo photo)
 		{
 			InnerList.Add(photo);

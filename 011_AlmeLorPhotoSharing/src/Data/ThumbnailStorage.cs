@@ -207,7 +207,7 @@ namespace AlmeLor.PhotoSharing.Data
 			int position = ThumbnailStorage.SubmissionHeaderSize;
 			foreach (ThumbnailInfo info in photos)
 			{
-				Marshal.Copy(info.PhotoId.ToByteArray(), 0, (IntPtr)((int)this.fileMappingView.BaseAddress + position), ThumbnailStorage.GuidSize);
+				Marshal.Copy(info.PhotoId.ToByteArray(), 0, (IntPtr)((long)this.fileMappingView.BaseAddress + position), ThumbnailStorage.GuidSize);
 
 				int thumbnailSize = (int)info.ThumbnailStream.Length;
 				Marshal.WriteInt32(this.fileMappingView.BaseAddress, position + ThumbnailStorage.GuidSize, thumbnailSize);
@@ -261,7 +261,7 @@ namespace AlmeLor.PhotoSharing.Data
 
 			this.loadStarted = true;
 			byte[] bytes = new byte[ThumbnailStorage.GuidSize];
-			Marshal.Copy((IntPtr)((int)this.fileMappingView.BaseAddress + this.offset), bytes, 0, ThumbnailStorage.GuidSize);
+			Marshal.Copy((IntPtr)((long)this.fileMappingView.BaseAddress + this.offset), bytes, 0, ThumbnailStorage.GuidSize);
 			
 			Guid photoId = new Guid(bytes);
 			int thumbnailSize = Marshal.ReadInt32(this.fileMappingView.BaseAddress, this.offset + ThumbnailStorage.GuidSize);

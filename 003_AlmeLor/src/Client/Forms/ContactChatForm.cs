@@ -228,7 +228,7 @@ namespace AlmeLor.Client.Forms
     /// </summary>
     private void Flash()
     {
-      FlashOperation flash = FlashOperation.TimerNoForeground;
+      FlashOperation flash = FlashOperation.StartUntilActivation;
       this.windowFlasher.Start(flash);
     }
 

@@ -15,6 +15,7 @@ using Gardatra.Drawing;
 using Gardatra.Net;
 using Gardatra.Threading;
 using Gardatra.Windows.Forms;
+using Gardatra.AlmeLor;
 
 using AlmeLor.PhotoSharing.Data;
 using AlmeLor.PhotoSharing.Data.Collections;

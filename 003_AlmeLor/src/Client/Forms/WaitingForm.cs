@@ -244,7 +244,7 @@ namespace AlmeLor.Client.Forms
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(WaitingForm));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WaitingForm));
 			this.waitingControl = new AlmeLor.Client.Controls.WaitingControl( components );
 			this.cancelButton = new System.Windows.Forms.Button();
 			this.groupBox = new System.Windows.Forms.GroupBox();

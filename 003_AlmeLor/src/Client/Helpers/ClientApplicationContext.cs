@@ -400,7 +400,7 @@ namespace AlmeLor.Client.Helpers {
 			if (settings.GetAlert(Settings.Alert.GoOnline)) {
 				Boolean doNotShow = false;
 				using (mainForm.QueueLock) {
-					connectIfNeeded = Gardatra.Windows.Forms.InformationBox.Show(EntryPoint.BestParentWindow, Messages.Message[ResMainWindow.WorkOnlineMessage], Constants.ApplicationDisplayName, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning, ref doNotShow) == System.Windows.Forms.DialogResult.Yes;
+					connectIfNeeded = Forms.InformationBox.Show(EntryPoint.BestParentWindow, Messages.Message[ResMainWindow.WorkOnlineMessage], Constants.ApplicationDisplayName, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning, ref doNotShow) == System.Windows.Forms.DialogResult.Yes;
 				}
 
 				// When the user ticks "do not show", the answer is remembered and later calls use
@@ -537,7 +537,7 @@ namespace AlmeLor.Client.Helpers {
 					// false the notice is skipped and treated as OK.
 					Boolean doNotShow = settings.GetAlert(alert);
 					if (doNotShow) {
-						result = Gardatra.Windows.Forms.InformationBox.Show(EntryPoint.BestParentWindow, message, Constants.ApplicationDisplayName, buttons, System.Windows.Forms.MessageBoxIcon.Information, ref doNotShow);
+						result = Forms.InformationBox.Show(EntryPoint.BestParentWindow, message, Constants.ApplicationDisplayName, buttons, System.Windows.Forms.MessageBoxIcon.Information, ref doNotShow);
 						settings.SetAlert(alert, !doNotShow);
 					} else {
 						result = System.Windows.Forms.DialogResult.OK;

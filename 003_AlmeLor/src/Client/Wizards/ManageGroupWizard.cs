@@ -574,7 +574,7 @@ namespace AlmeLor.Client.Wizards
 			// 
 			// wcManageGroup
 			// 
-			this.wcManageGroup.Action = AlmeLor.Client.ManageGroupsAction.Create;
+			this.wcManageGroup.Action = AlmeLor.Client.Wizards.ManageGroupsAction.Create;
 			this.wcManageGroup.BackColor = System.Drawing.SystemColors.Control;
 			this.wcManageGroup.BannerResource = "AlmeLor.Client.Resources.WizardTop.png, AlmeLor";
 			this.wcManageGroup.Location = new System.Drawing.Point(17, 54);

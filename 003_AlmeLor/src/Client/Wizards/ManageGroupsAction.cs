@@ -14,5 +14,9 @@ namespace AlmeLor.Client.Wizards
 		Create,
 		Edit,
 		Delete,
+		/// <summary>
+		/// No action: WizardManageGroupControl refuses it.
+		/// </summary>
+		None,
 	}
 }

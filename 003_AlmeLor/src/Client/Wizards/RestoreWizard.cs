@@ -116,7 +116,7 @@ namespace AlmeLor.Client.Wizards {
 					restoreController.Cancel();
 				}
 				string backupFile = e.StateBag["BackupFile"] as string;
-				restoreController = new RestoreController(backupFile);
+				restoreController = new AlmeLor.Client.Helpers.RestoreController(backupFile);
 				int index = 0;
 				// The array size matches SelectedAccounts.Count, so every account in the file gets
 				// one entry.

@@ -1034,14 +1034,14 @@ namespace AlmeLor.Client.Wizards
 
 			switch (GetMinimumDriveType())
 			{
-				case DriveType.Ramdisk:
+				case DriveType.RamDisk:
 				case DriveType.Removable:
-				case DriveType.CDROM:
-				case DriveType.Network:
+				case DriveType.CDRom:
+				case DriveType.Remote:
 					balloonTip.Show(textFolder, Messages.Message[ResWizardEventFolder.DriveRemovable], Messages.Message[ResWizardEventFolder.DriveInformation], SystemIcons.Information, ContentAlignment.BottomLeft);
 					break;
 				case DriveType.Unknown:
-				case DriveType.NotExist:
+				case DriveType.NoRootDir:
 					balloonTip.Show(textFolder, Messages.Message[ResWizardEventFolder.DriveUnknown], Messages.Message[ResWizardEventFolder.DriveInformation], SystemIcons.Information, ContentAlignment.BottomLeft);
 					break;
 				default:
@@ -1060,7 +1060,7 @@ namespace AlmeLor.Client.Wizards
 		/// </summary>
 		private Gardatra.IO.DriveType GetMinimumDriveType()
 		{
-			DriveType minimumDriveType = DriveType.NotExist;
+			DriveType minimumDriveType = DriveType.NoRootDir;
 			StringCollection analyzedDrive = new StringCollection();
 			foreach (string folder in folders)
 			{
@@ -1083,7 +1083,7 @@ namespace AlmeLor.Client.Wizards
 				}
 				catch
 				{
-					newDriveType = DriveType.NotExist;
+					newDriveType = DriveType.NoRootDir;
 				}
 				switch (newDriveType)
 				{
@@ -1095,40 +1095,40 @@ namespace AlmeLor.Client.Wizards
 					case DriveType.Removable:
 						switch (minimumDriveType)
 						{
-							case DriveType.NotExist:
-							case DriveType.CDROM:
+							case DriveType.NoRootDir:
+							case DriveType.CDRom:
 							case DriveType.Fixed:
-							case DriveType.Network:
-							case DriveType.Ramdisk:
+							case DriveType.Remote:
+							case DriveType.RamDisk:
 								minimumDriveType = newDriveType;
 								break;
 						}
 						break;
-					case DriveType.CDROM:
+					case DriveType.CDRom:
 						switch (minimumDriveType)
 						{
-							case DriveType.NotExist:
+							case DriveType.NoRootDir:
 							case DriveType.Fixed:
-							case DriveType.Network:
-							case DriveType.Ramdisk:
+							case DriveType.Remote:
+							case DriveType.RamDisk:
 								minimumDriveType = newDriveType;
 								break;
 						}
 						break;
-					case DriveType.Network:
+					case DriveType.Remote:
 						switch (minimumDriveType)
 						{
-							case DriveType.NotExist:
+							case DriveType.NoRootDir:
 							case DriveType.Fixed:
-							case DriveType.Ramdisk:
+							case DriveType.RamDisk:
 								minimumDriveType = newDriveType;
 								break;
 						}
 						break;
-					case DriveType.Ramdisk:
+					case DriveType.RamDisk:
 						switch (minimumDriveType)
 						{
-							case DriveType.NotExist:
+							case DriveType.NoRootDir:
 							case DriveType.Fixed:
 								minimumDriveType = newDriveType;
 								break;
@@ -1139,7 +1139,7 @@ namespace AlmeLor.Client.Wizards
 						{
 							// Fixed only replaces NotExist, so one fixed drive alongside a
 							// removable one still reports Removable.
-							case DriveType.NotExist:
+							case DriveType.NoRootDir:
 								minimumDriveType = newDriveType;
 								break;
 						}

@@ -182,7 +182,7 @@ namespace AlmeLor.Client.Wizards
             // wizard.
             try
             {
-                WebBrowser.Launch(Constants.PrivacyUrl);
+                Gardatra.Net.WebBrowser.Launch(Constants.PrivacyUrl);
             }
             catch { }
             // The link is marked visited even when the launch failed.

@@ -170,7 +170,7 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer {
 						dataSize = UploadFile.SendSize;
 					}
 					// Pointer math uses int, so the address is treated as a 32-bit value.
-					dataAddress = (IntPtr)((int)this.view.BaseAddress + block.Offset);
+					dataAddress = (IntPtr)((long)this.view.BaseAddress + block.Offset);
 					// The offset handed back is relative to the block start, not the file.
 					offset = block.Sent;
 					block.Sent += dataSize;
