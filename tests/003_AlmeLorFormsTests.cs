@@ -28,23 +28,38 @@ namespace AlmeLor.Client.Forms.Tests
 			File.WriteAllText(path, "# camera one\n  10   20 0\n  30   40 0\n");
 			try
 			{
-				Action<Form> removeFirstThenAdd = delegate(Form f)
-				{
-					((ListBox)f.Controls[0]).SelectedIndex = 0;
-					TestDisplay.FindButton(f, "Remove").PerformClick();
-					// The pixel dialog is opened from the message loop, so the driving timer keeps ticking.
-					f.BeginInvoke(new MethodInvoker(TestDisplay.FindButton(f, "Add").PerformClick));
-				};
-				Action<Form> typePixel = delegate(Form f)
-				{
-					f.Controls.Find("columnText", true)[0].Text = "5";
-					f.Controls.Find("rowText", true)[0].Text = "6";
-					Click(f, "okButton");
-				};
-				Action<Form> ok = delegate(Form f) { TestDisplay.FindButton(f, "OK").PerformClick(); };
 				using (BadPixelsEditorForm editor = new BadPixelsEditorForm(path))
-				using (System.Windows.Forms.Timer timer = TestDisplay.Drive(removeFirstThenAdd, typePixel, ok))
+				using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
 				{
+					// Each tick acts on the dialog that is open: remove the first pixel and add one,
+					// type the new pixel, then close the editor with OK.
+					int step = 0;
+					timer.Interval = 50;
+					timer.Tick += delegate
+					{
+						Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+						if (step == 0 && top == editor && editor.Visible)
+						{
+							step = 1;
+							((ListBox)editor.Controls[0]).SelectedIndex = 0;
+							TestDisplay.FindButton(editor, "Remove").PerformClick();
+							// The pixel dialog is opened from the message loop, so the timer keeps ticking.
+							editor.BeginInvoke(new MethodInvoker(TestDisplay.FindButton(editor, "Add").PerformClick));
+						}
+						else if (step == 1 && top is BadPixelEditForm && top.Visible)
+						{
+							step = 2;
+							top.Controls.Find("columnText", true)[0].Text = "5";
+							top.Controls.Find("rowText", true)[0].Text = "6";
+							Click(top, "okButton");
+						}
+						else if (step == 2 && top == editor)
+						{
+							step = 3;
+							TestDisplay.FindButton(editor, "OK").PerformClick();
+						}
+					};
+					timer.Start();
 					Assert.Equal(DialogResult.OK, editor.ShowDialog());
 				}
 
@@ -79,6 +94,42 @@ namespace AlmeLor.Client.Forms.Tests
 			AlmeLor.Data.VoidDelegate failing = delegate { throw new IOException("disk"); };
 			TargetInvocationException error = Assert.Throws<TargetInvocationException>(delegate { WaitingForm.Show(null, failing, null, "Working", false); });
 			Assert.IsType<IOException>(error.InnerException);
+		}
+	}
+
+	public class AccountPageTests
+	{
+		private static bool Valid(string email, string password, string confirm)
+		{
+			using (Form form = new Form())
+			{
+				// The validators answer for the form that holds the page.
+				AlmeLor.Client.Wizards.WizardEditAccountControl page = new AlmeLor.Client.Wizards.WizardEditAccountControl();
+				form.Controls.Add(page);
+				IntPtr handle = form.Handle;
+				page.Controls.Find("textEmail", true)[0].Text = email;
+				page.Controls.Find("textPassword", true)[0].Text = password;
+				page.Controls.Find("textConfirmPassword", true)[0].Text = confirm;
+				object validator = typeof(AlmeLor.Client.Wizards.WizardEditAccountControl).GetField("validator", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+				bool valid = ((Gardatra.Windows.Forms.FormValidator)validator).Validate();
+				// The error display is posted to the form: it runs before the form goes.
+				Application.DoEvents();
+				return valid;
+			}
+		}
+
+		/// <summary>
+		/// Creating an account goes on only with a valid e-mail and a confirmed password of 5 to 10
+		/// characters.
+		/// </summary>
+		[Fact]
+		public void AccountPageChecksEmailAndPassword()
+		{
+			TestDisplay.Ensure();
+			Assert.True(Valid("ann@example.com", "secret", "secret"));
+			Assert.False(Valid("ann@example.com", "four", "four"));
+			Assert.False(Valid("ann@example.com", "secret", "secreT"));
+			Assert.False(Valid("ann.example.com", "secret", "secret"));
 		}
 	}
 }

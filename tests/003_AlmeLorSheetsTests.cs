@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using AlmeLor.Client.Controls.ConfigurationSheets;
 using AlmeLor.Configuration;
+using AlmeLor.PhotoSharing.Data;
+using Gardatra.Windows.Forms;
 using Xunit;
 
 namespace AlmeLor.Client.Controls.Tests
@@ -18,6 +20,48 @@ namespace AlmeLor.Client.Controls.Tests
 			public IConfigurationSheet GetSheet(Type type) { return null; }
 			public void Navigate(Type type) { Navigated = type; }
 			public void ShowHelp() { }
+		}
+
+		/// <summary>
+		/// The tabs the property dialog offers for a value: every property sheet of the client
+		/// whose static Match takes it, as PropertyDialog finds them.
+		/// </summary>
+		private static string[] TabsFor(Type valueType)
+		{
+			object value = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(valueType);
+			ArrayList names = new ArrayList();
+			foreach (Type type in typeof(IConfigurationSheet).Assembly.GetTypes())
+			{
+				MethodInfo match = type.GetMethod("Match", BindingFlags.Public | BindingFlags.Static);
+				if (type.GetInterface(typeof(IPropertySheet).Name) != null && (bool)match.Invoke(null, new object[] { value }))
+					names.Add(type.Name);
+			}
+			names.Sort();
+			return (string[])names.ToArray(typeof(string));
+		}
+
+		/// <summary>
+		/// The given sheets that the client holds, sorted.
+		/// </summary>
+		private static string[] Sheets(params string[] names)
+		{
+			ArrayList held = new ArrayList();
+			foreach (string name in names)
+				if (typeof(IConfigurationSheet).Assembly.GetType("AlmeLor.Client.Controls.PropertySheets." + name) != null)
+					held.Add(name);
+			held.Sort();
+			return (string[])held.ToArray(typeof(string));
+		}
+
+		[Fact]
+		public void EachObjectGetsTheTabsThatMatchIt()
+		{
+			Assert.Equal(Sheets("IdentityAccessRightsPropertySheet", "IdentityGroupsPropertySheet", "InvitationPropertySheet"), TabsFor(typeof(PendingInvitation)));
+			Assert.Equal(Sheets("InvitationPropertySheet"), TabsFor(typeof(IncomingInvitation)));
+			Assert.Equal(Sheets("AuthorPropertySheet", "CameraPropertySheet", "IdentityAccessRightsPropertySheet", "IdentityGroupsPropertySheet"), TabsFor(typeof(Contact)));
+			Assert.Equal(Sheets("EditablePhotoPropertySheet", "MetadataPropertySheet"), TabsFor(typeof(EditablePhotoInfo)));
+			Assert.Equal(Sheets("EditableSubmissionPropertySheet", "SubmissionAccessRightsPropertySheet", "SubmissionPropertySheet"), TabsFor(typeof(EditableSubmission)));
+			Assert.Contains("InvitationPropertySheet", TabsFor(typeof(PendingInvitation)));
 		}
 
 		/// <summary>

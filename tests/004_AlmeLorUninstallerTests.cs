@@ -50,6 +50,20 @@ namespace AlmeLor.Uninstaller.Tests
 		}
 
 		[Fact]
+		public void U1_UninstallRemovesTheShortcutsAndTheirProgramMenuFolder()
+		{
+			string menu = Path.Combine(Gardatra.IO.Folder.GetBestSpecialFolderPath(Gardatra.IO.SpecialFolder.CommonProgramsGroup, Gardatra.IO.SpecialFolder.ProgramsGroup), "AlmeLorTest-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(menu);
+			File.WriteAllText(Path.Combine(menu, "Uninstall AlmeLor.lnk"), "");
+			Directory.CreateDirectory(folder);
+			string file = Path.Combine(folder, "install.xml");
+			File.WriteAllText(file, "<install name='AlmeLor'><shortcuts><add folder='" + Path.GetFileName(menu) + "' name='{UninstallTitle}' file='Uninstaller.exe' /></shortcuts></install>");
+
+			new Application(file).RemoveShortcuts();
+			Assert.False(Directory.Exists(menu));
+		}
+
+		[Fact]
 		public void U2_RemoveAllDeletesEachUsersApplicationData()
 		{
 			string local = Path.Combine(folder, "Local");

@@ -17,6 +17,7 @@ namespace AlmeLor.SetupWizard.Tests
 		private string folder = Path.Combine(Path.GetTempPath(), "almelor-s-" + Guid.NewGuid().ToString("N"));
 		private string installFile;
 		private string[] files = new string[2];
+		private string menuFolder = Path.Combine(Gardatra.IO.Folder.GetBestSpecialFolderPath(Gardatra.IO.SpecialFolder.CommonProgramsGroup, Gardatra.IO.SpecialFolder.ProgramsGroup), "AlmeLorTest-" + Guid.NewGuid().ToString("N"));
 
 		/// <summary>
 		/// The setup copies from the folder of the running program: here the test host's.
@@ -31,17 +32,21 @@ namespace AlmeLor.SetupWizard.Tests
 			File.WriteAllText(installFile, string.Format(
 				"<install name='AlmeLorTest'><application file='{0}' /><uninstall file='{1}' />" +
 				"<information publisher='{{ApplicationTitle}}' description='{{ApplicationDescription}}' />" +
-				"<files><add src='{0}' /><add src='{1}' /></files></install>", files[0], files[1]));
+				"<files><add src='{0}' /><add src='{1}' /></files>" +
+				"<shortcuts><add folder='{2}' name='{{ApplicationTitle}}' file='{0}'>{{ApplicationDescription}}</add></shortcuts></install>",
+				files[0], files[1], Path.GetFileName(menuFolder)));
 		}
 
 		public void Dispose()
 		{
 			Registry.LocalMachine.DeleteSubKeyTree(UninstallKey, false);
 			Directory.Delete(folder, true);
+			if (Directory.Exists(menuFolder))
+				Directory.Delete(menuFolder, true);
 		}
 
 		[Fact]
-		public void S1_InstallRegistersTheUninstallerWithTheSetupTexts()
+		public void S1_InstallCopiesTheFilesAndRegistersTheUninstallerAndShortcut()
 		{
 			string target = Path.Combine(folder, "Program");
 			using (Tasks tasks = new Tasks(installFile))
@@ -50,7 +55,18 @@ namespace AlmeLor.SetupWizard.Tests
 				Assert.True(tasks.CheckVersion());
 				tasks.ProgramFolder = target;
 				tasks.RemoveFiles();
+				tasks.CreateFiles();
 				tasks.SetUninstaller();
+				tasks.CreateShortcuts();
+			}
+
+			Assert.True(File.Exists(Path.Combine(target, files[0])));
+			Assert.True(File.Exists(Path.Combine(target, files[1])));
+			using (Gardatra.IO.FileShortcut shortcut = Gardatra.IO.FileShortcut.FromFile(Path.Combine(menuFolder, "AlmeLor.lnk")))
+			{
+				Assert.Equal(Path.Combine(target, files[0]), shortcut.TargetFileName);
+				Assert.Equal(target, shortcut.WorkingDirectory);
+				Assert.Equal("Share your photos with your contacts", shortcut.Description);
 			}
 
 			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(UninstallKey))

@@ -38,6 +38,8 @@ namespace AlmeLor.PhotoSharing.Tests
 	public class PhotoSharingTests : IDisposable
 	{
 		private string folder = Path.Combine(Path.GetTempPath(), "011-" + Guid.NewGuid().ToString("N"));
+		private PhotoSharingService.Program server;
+		private AutoResetEvent connected = new AutoResetEvent(false);
 
 		public PhotoSharingTests()
 		{
@@ -52,6 +54,8 @@ namespace AlmeLor.PhotoSharing.Tests
 					Context.Current.CloseSession();
 				Context.Current.Close();
 			}
+			if (this.server != null)
+				this.server.Stop();
 			try { Directory.Delete(this.folder, true); } catch { }
 		}
 
@@ -191,6 +195,77 @@ namespace AlmeLor.PhotoSharing.Tests
 
 			Assert.NotNull(context.Session.Submissions[kept]);
 			Assert.Null(context.Session.Submissions[later]);
+		}
+
+		/// <summary>Starts the service stand-in, creates an account on it as the wizard does, and connects.</summary>
+		private Context CreateConnectedContext()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			this.server = new PhotoSharingService.Program(port, Path.Combine(this.folder, "service"));
+			this.server.Start();
+			Thread serverThread = new Thread(new ThreadStart(this.server.Run));
+			serverThread.IsBackground = true;
+			serverThread.Start();
+			Context context = this.CreateContext("127.0.0.1:" + port);
+			context.Settings.ServiceName = "";
+			context.Settings.AccountServiceEntry = "account3.asmx";
+			context.Settings.AlmeLorServiceEntry = "almelor3.asmx";
+			context.Settings.DisplayImageSize = new System.Drawing.Size(800, 600);
+			context.Settings.DisplayImageQuality = 80;
+			context.SessionStateChanged += delegate(object sender, SessionStateEventArgs e) { if (e.NewState == SessionState.Connected) this.connected.Set(); };
+			AlmeLor.PhotoSharing.Data.Controllers.CreateAccountController create = context.CreateAccount();
+			create.Email = "ann@example.org";
+			create.Password = "secret";
+			create.Nickname = "ann";
+			create.FirstName = "Ann";
+			create.LastName = "Lee";
+			create.Country = new System.Globalization.RegionInfo("US");
+			create.Create();
+			Session session = context.OpenSession(create.AccountInfo);
+			session.EndConnect(session.BeginConnect("secret", true, null, null));
+			Assert.True(this.connected.WaitOne(10000));
+			return context;
+		}
+
+		[Fact]
+		public void ConnectedSessionReconnectsWhenTheDataSettingsChange()
+		{
+			Context context = this.CreateConnectedContext();
+			AlmeLor.PhotoSharing.Configuration.Settings changed = new AlmeLor.PhotoSharing.Configuration.Settings(context.Settings);
+			changed.SourceDownloadPath = Path.Combine(this.folder, "sources");
+
+			context.Settings = changed;
+
+			Assert.True(this.connected.WaitOne(10000));
+			Assert.Same(changed, context.Settings);
+		}
+
+		[Fact]
+		public void SharedPhotosGetDisplayCopiesAndTheirThumbnailsReachTheService()
+		{
+			Context context = this.CreateConnectedContext();
+			string photos = Path.Combine(this.folder, "photos");
+			Directory.CreateDirectory(photos);
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(640, 480))
+			{
+				bitmap.Save(Path.Combine(photos, "a.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+				bitmap.SetPixel(0, 0, System.Drawing.Color.Red);
+				bitmap.Save(Path.Combine(photos, "b.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+			}
+			AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionController controller = context.Session.User.CreateSubmission((AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionOptions)0);
+			controller.SelectFolder(photos, false);
+			foreach (EditablePhotoInfo photo in controller.Photos)
+				photo.Selected = true;
+			controller.DestinationName = "Lake";
+
+			Submission submission = controller.Apply();
+
+			Assert.Equal(2, submission.PhotoCount);
+			Assert.Equal(2, Directory.GetFiles(submission.DisplayFolderPath, "*.jpg").Length);
+			Assert.Equal(2, Directory.GetFiles(Path.Combine(this.folder, "service/thumbnails")).Length);
 		}
 
 		/// <summary>Two DIME records: the SOAP envelope, then one attachment.</summary>

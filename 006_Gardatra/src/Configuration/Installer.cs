@@ -452,7 +452,9 @@ namespace Gardatra.Configuration
 					sessionManager.Close();
 				}
 			}
-			else
+			// Unix has no pending delete operations (nothing marks a file there), so nothing is
+			// left to unmark.
+			else if (Environment.OSVersion.Platform != PlatformID.Unix)
 			{
 				throw new PlatformNotSupportedException();
 			}
@@ -764,6 +766,12 @@ namespace Gardatra.Configuration
 			}
 
 			ProcessStartInfo psi = new ProcessStartInfo(path);
+			// Mono's shell execute takes the file name as it stands: the quotes that the Windows
+			// shell strips would be part of the name there.
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				psi.FileName = path.Trim('"');
+			}
 			psi.UseShellExecute = true;
 			psi.Arguments = arguments;
 			System.Diagnostics.Process.Start(psi);

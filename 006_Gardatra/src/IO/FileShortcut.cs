@@ -229,7 +229,8 @@ namespace Gardatra.IO
 			// makes a second call do nothing.
 			if (shellLink != null) 
 			{
-				Marshal.ReleaseComObject(shellLink);
+				// The managed stand-in of the shell link (off Windows) has no COM object to release.
+				if (Marshal.IsComObject(shellLink)) Marshal.ReleaseComObject(shellLink);
 				shellLink = null;
 			}
 			base.Dispose(disposing);
@@ -266,7 +267,7 @@ namespace Gardatra.IO
 			try 
 			{
 				// Any failure to create the COM object or cast it is reported as IOException.
-				this.shellLink = (NativeMethods.IShellLinkA) new NativeMethods.ShellLink();
+				this.shellLink = NativeMethods.CreateShellLink();
 			} 
 			catch (Exception exception) 
 			{

@@ -23,12 +23,16 @@ namespace Gardatra.IO
 
 		/// <summary>
 		/// Path of a special folder; the <see cref="SpecialFolder"/> values are the shell's folder
-		/// ids, which <see cref="Environment.SpecialFolder"/> shares. Empty when the platform has
-		/// no such folder.
+		/// ids, which <see cref="Environment.SpecialFolder"/> shares. Empty when Windows has no such
+		/// folder; elsewhere (Mono on Unix, which answers many of them with an empty string) a
+		/// folder of that name under the user's data folder, e.g. ~/.local/share/ProgramFiles.
 		/// </summary>
 		public static string GetFolderPath(SpecialFolder folder)
 		{
-			return Environment.GetFolderPath((Environment.SpecialFolder)(int)folder);
+			string path = Environment.GetFolderPath((Environment.SpecialFolder)(int)folder);
+			if (path.Length == 0 && Environment.OSVersion.Platform != PlatformID.Win32NT)
+				path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), ((Environment.SpecialFolder)(int)folder).ToString());
+			return path;
 		}
 
 		/// <summary>

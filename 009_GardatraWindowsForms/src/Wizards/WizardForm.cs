@@ -210,6 +210,10 @@ namespace Gardatra.Windows.Forms.Wizards {
 			Controls.Add(nextButton);
 			Controls.Add(finishButton);
 			Controls.Add(cancelButton);
+			// Escape goes through the Cancel button, with its confirmation; the button itself sets
+			// no dialog result (Mono gives it one when it becomes the CancelButton).
+			CancelButton = cancelButton;
+			cancelButton.DialogResult = DialogResult.None;
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;

@@ -73,8 +73,8 @@ namespace Gardatra.IO.Interop
 		}
 
 		/// <summary>
-		/// True where kernel32 is there to call; elsewhere (Mono on Unix) the file mapping
-		/// functions below run on System.IO.MemoryMappedFiles through <see cref="ManagedMapping"/>.
+		/// True where kernel32 and the shell are there to call; elsewhere (Mono on Unix) the file
+		/// mapping functions below run on System.IO.MemoryMappedFiles through <see cref="ManagedMapping"/>.
 		/// </summary>
 		private static readonly bool windows = Environment.OSVersion.Platform == PlatformID.Win32NT;
 
@@ -142,6 +142,16 @@ namespace Gardatra.IO.Interop
 		{
 			if (windows) return Kernel32.CloseHandle(handle);
 			return ManagedMapping.Close(handle);
+		}
+
+		/// <summary>
+		/// The shell's link object; where the Windows shell is missing, the
+		/// <see cref="ManagedShellLink"/> stand-in, which keeps the link in its own file format.
+		/// </summary>
+		internal static IShellLinkA CreateShellLink()
+		{
+			if (windows) return (IShellLinkA) new ShellLink();
+			return new ManagedShellLink();
 		}
 
 		private sealed class Kernel32
