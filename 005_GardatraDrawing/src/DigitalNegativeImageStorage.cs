@@ -11,7 +11,7 @@ namespace Gardatra.Drawing {
 	/// <summary>
 	/// An image stored as a raw (digital negative) file. Its properties are read from the file's
 	/// TIFF or CIFF structure; the image is decoded by its DigitalNegativeImageFormat, whose
-	/// Configure event is passed on through this storage.
+	/// Configure and Progress events are passed on through this storage.
 	/// </summary>
 	public class DigitalNegativeImageStorage : ImageStorage {
 		internal static ImageStorage FromFile(string fileName, ImageFormat imageFormat) {
@@ -23,6 +23,7 @@ namespace Gardatra.Drawing {
 		}
 
 		private RawOperationConfigureEventHandler configureEvent;
+		private RawOperationProgressEventHandler progressEvent;
 
 		internal DigitalNegativeImageStorage(string fileName, Stream stream, ImageFormat imageFormat, bool disposable)
 			: base(fileName, stream, imageFormat, disposable) {
@@ -31,6 +32,11 @@ namespace Gardatra.Drawing {
 		public event RawOperationConfigureEventHandler Configure {
 			add { configureEvent += value; }
 			remove { configureEvent -= value; }
+		}
+
+		public event RawOperationProgressEventHandler Progress {
+			add { progressEvent += value; }
+			remove { progressEvent -= value; }
 		}
 
 		internal override void LoadPropertyItems(out PropertyItem[] items, out Type tagType) {
@@ -109,12 +115,19 @@ namespace Gardatra.Drawing {
 				return base.LoadImage();
 
 			format.Configure += new RawOperationConfigureEventHandler(format_Configure);
+			format.Progress += new RawOperationProgressEventHandler(format_Progress);
 			try {
 				return base.LoadImage();
 			}
 			finally {
 				format.Configure -= new RawOperationConfigureEventHandler(format_Configure);
+				format.Progress -= new RawOperationProgressEventHandler(format_Progress);
 			}
+		}
+
+		private void format_Progress(object sender, RawOperationProgressEventArgs e) {
+			if (progressEvent != null)
+				progressEvent(this, e);
 		}
 
 		private void format_Configure(object sender, RawOperationConfigureEventArgs e) {

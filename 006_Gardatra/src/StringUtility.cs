@@ -29,7 +29,27 @@ namespace Gardatra
     /// <summary>
     /// Remove accents and expand ligatures
     /// </summary>
-    All = RemoveAccents | ExpandLigatures
+    All = RemoveAccents | ExpandLigatures,
+
+    /// <summary>
+    /// Remove diacritical marks (the name other callers give RemoveAccents)
+    /// </summary>
+    StripMarks = RemoveAccents,
+
+    /// <summary>
+    /// Compose the result (Unicode normalization form C)
+    /// </summary>
+    FormC = 0x4,
+
+    /// <summary>
+    /// Lowercase the result
+    /// </summary>
+    LowercaseWord = 0x8,
+
+    /// <summary>
+    /// Keep only letters, digits and spaces
+    /// </summary>
+    AlphaNumericOnly = 0x10
   }
 
   /// <summary>
@@ -104,7 +124,16 @@ namespace Gardatra
 
         result.Append(ch);
       }
-      return result.ToString();
+      if ((simplify & SimplifyOptions.AlphaNumericOnly) != 0)
+        for (int i = result.Length - 1; i >= 0; i--)
+          if (!Char.IsLetterOrDigit(result[i]) && result[i] != ' ')
+            result.Remove(i, 1);
+      string simplified = result.ToString();
+      if ((simplify & SimplifyOptions.LowercaseWord) != 0)
+        simplified = simplified.ToLower(CultureInfo.CurrentCulture);
+      if ((simplify & SimplifyOptions.FormC) != 0)
+        simplified = simplified.Normalize(NormalizationForm.FormC);
+      return simplified;
     }
 
     /// <summary>

@@ -73,8 +73,26 @@ namespace Gardatra.Interop
 		[DllImport("mscoree.dll", CharSet = CharSet.Unicode)]
 		internal static extern int GetCORSystemDirectory(StringBuilder buffer, int bufferLength, out int length);
 
-		[DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-		internal static extern int FoldString(uint mapFlags, string source, int sourceLength, StringBuilder destination, int destinationLength);
+		[DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true, EntryPoint = "FoldString")]
+		private static extern int FoldStringW(uint mapFlags, string source, int sourceLength, StringBuilder destination, int destinationLength);
+
+		/// <summary>
+		/// kernel32's FoldString; where kernel32 is missing (Mono on Unix) the same folding is
+		/// done with the framework's Unicode normalization.
+		/// </summary>
+		internal static int FoldString(uint mapFlags, string source, int sourceLength, StringBuilder destination, int destinationLength)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+				return FoldStringW(mapFlags, source, sourceLength, destination, destinationLength);
+			string folded = source.Substring(0, sourceLength);
+			if ((mapFlags & (uint) MapFlags.DIACRITIC) != 0)
+				folded = folded.Normalize(NormalizationForm.FormD);
+			if ((mapFlags & (uint) MapFlags.LIGATURES_TO_EXPANSION) != 0)
+				folded = folded.Normalize(NormalizationForm.FormKD).Replace("\u00e6", "ae").Replace("\u00c6", "AE").Replace("\u0153", "oe").Replace("\u0152", "OE").Replace("\u00df", "ss");
+			if (destination != null)
+				destination.Append(folded, 0, Math.Min(folded.Length, destinationLength));
+			return folded.Length;
+		}
 
 		[DllImport("shlwapi.dll", CharSet = CharSet.Unicode, EntryPoint = "UrlIsW")]
 		[return: MarshalAs(UnmanagedType.Bool)]

@@ -33,6 +33,13 @@ namespace Gardatra.Windows.Forms.Wizards {
 		Cancel      = 0x0008,
 
 		/// <summary>
+		/// Other names of Back, Finish and Cancel that some wizards use.
+		/// </summary>
+		Previous    = Back,
+		OK          = Finish,
+		Quit        = Cancel,
+
+		/// <summary>
 		/// Specifies the buttons to display in a welcome page.
 		/// </summary>
 		Welcome     = Next + Cancel,

@@ -13,6 +13,14 @@ namespace Gardatra.Windows.Forms.Wizards {
 			set { values[key] = value; }
 		}
 
+		public ICollection Keys {
+			get { return values.Keys; }
+		}
+
+		public int Count {
+			get { return values.Count; }
+		}
+
 		public bool Contains(string key) {
 			return values.ContainsKey(key);
 		}

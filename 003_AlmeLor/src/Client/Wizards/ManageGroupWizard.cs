@@ -192,7 +192,7 @@ namespace AlmeLor.Client.Wizards
 			// error being reported. On such a failure "BugReport" is simply left unset.
 			try 	//To avoid exceptions in the former exception handler
 			{
-				Log log = new Log(Constants.GetPath(SpecialPath.LocalApplicationSettings), "AlmeLor", Log.LogType.Absolute, string.Format(CultureInfo.InvariantCulture, "ManageGroupWizard ({0})", wcManageGroup.Action));
+				Log log = new Log(Constants.GetPath(SpecialPath.LocalApplicationSettings), "AlmeLor", Log.LogType.Error, string.Format(CultureInfo.InvariantCulture, "ManageGroupWizard ({0})", wcManageGroup.Action));
 				LogUtility.WriteState(log);
 				log.WriteMessage("ManageGroupWizard", string.Format(CultureInfo.InvariantCulture, "Action : {0}", wcManageGroup.Action));
 
