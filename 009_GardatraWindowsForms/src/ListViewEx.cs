@@ -958,6 +958,12 @@ namespace Gardatra.Windows.Forms
 		/// </summary>
 		private unsafe void WmWindowPosChanging(ref Message m)
 		{
+			// Mono's Windows Forms sends the message without a WINDOWPOS.
+			if (m.LParam == IntPtr.Zero)
+			{
+				base.WndProc(ref m);
+				return;
+			}
 			Win32.WINDOWPOS windowPos = *(Win32.WINDOWPOS*)m.LParam;
 			WindowPosEventArgs e = new WindowPosEventArgs(
 				new Rectangle(windowPos.x, windowPos.y, windowPos.cx, windowPos.cy), 
@@ -968,6 +974,12 @@ namespace Gardatra.Windows.Forms
 
 		private unsafe void WmWindowPosChanged(ref Message m)
 		{
+			// Mono's Windows Forms sends the message without a WINDOWPOS.
+			if (m.LParam == IntPtr.Zero)
+			{
+				base.WndProc(ref m);
+				return;
+			}
 			Win32.WINDOWPOS windowPos = *(Win32.WINDOWPOS*)m.LParam;
 			WindowPosEventArgs e = new WindowPosEventArgs(
 				new Rectangle(windowPos.x, windowPos.y, windowPos.cx, windowPos.cy), 

@@ -116,6 +116,15 @@ namespace Gardatra.Windows.Forms {
 
 		private ScrollBars scrollBars;
 
+		protected PictureView() {
+			InitializeComponent();
+			// Only the item list owns its items; the selections just refer to them.
+			items = new PictureViewItemCollection(this, true);
+			selectedItems = new PictureViewItemCollection(this);
+			previouslySelectedItems = new PictureViewItemCollection(this);
+			UnavailableAlpha = unavailableAlpha;
+		}
+
 		protected override void Dispose(bool disposing) {
 			if (disposing) {
 

@@ -70,8 +70,22 @@ namespace Gardatra.Interop
 		[return: MarshalAs(UnmanagedType.Bool)]
 		internal static extern bool GetVersionEx(ref OSVERSIONINFOEX versionInfo);
 
-		[DllImport("mscoree.dll", CharSet = CharSet.Unicode)]
-		internal static extern int GetCORSystemDirectory(StringBuilder buffer, int bufferLength, out int length);
+		[DllImport("mscoree.dll", CharSet = CharSet.Unicode, EntryPoint = "GetCORSystemDirectory")]
+		private static extern int GetCORSystemDirectoryW(StringBuilder buffer, int bufferLength, out int length);
+
+		/// <summary>
+		/// mscoree's GetCORSystemDirectory; where mscoree is missing (Mono) the runtime's own
+		/// directory is the answer.
+		/// </summary>
+		internal static int GetCORSystemDirectory(StringBuilder buffer, int bufferLength, out int length)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+				return GetCORSystemDirectoryW(buffer, bufferLength, out length);
+			string directory = RuntimeEnvironment.GetRuntimeDirectory();
+			buffer.Append(directory);
+			length = directory.Length + 1;
+			return 0;
+		}
 
 		[DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true, EntryPoint = "FoldString")]
 		private static extern int FoldStringW(uint mapFlags, string source, int sourceLength, StringBuilder destination, int destinationLength);
