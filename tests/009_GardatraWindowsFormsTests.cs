@@ -29,6 +29,8 @@ namespace Gardatra.Windows.Forms.Tests
 				if (Environment.OSVersion.Platform != PlatformID.Unix || !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")) || xvfb != null)
 					return;
 				int number = 90 + Process.GetCurrentProcess().Id % 500;
+				while (File.Exists("/tmp/.X" + number + "-lock"))
+					number++;
 				// The shell ends the server once this process is gone, however it ends.
 				ProcessStartInfo info = new ProcessStartInfo("sh", "-c \"Xvfb :" + number + " -nolisten tcp & x=$!; while kill -0 " + Process.GetCurrentProcess().Id + " 2>/dev/null; do sleep 1; done; kill $x\"");
 				info.UseShellExecute = false;

@@ -182,8 +182,10 @@ namespace Gardatra.Windows.Forms
 		protected override void OnCreateControl()
 		{
 			// because using StartPosition.WindowsDefaultBounds changes bounds after CreateControl,
-			// we set position here
-			this.Bounds = this.startupBounds;
+			// we set position here; with no position set the form keeps its own (Mono applies no
+			// default bounds afterwards)
+			if (!this.startupBounds.IsEmpty)
+				this.Bounds = this.startupBounds;
 
 			// default close reason
 			this.closeReason = CloseReason.Code;

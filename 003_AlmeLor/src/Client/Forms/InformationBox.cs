@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace AlmeLor.Client.Forms
 {
 	/// <summary>
-	/// Message box with a "Do not show this message again" check box. The alert flag passed in
-	/// is cleared when the user ticks the box.
+	/// Message box with a "Do not show this message again" check box. The flag passed in comes
+	/// back true when the user ticks the box; callers store the alert setting inverted from it.
 	/// </summary>
 	public class InformationBox : Form
 	{
@@ -95,14 +95,14 @@ namespace AlmeLor.Client.Forms
 		}
 
 		/// <summary>
-		/// Shows the message; alert becomes false when the user asks not to see it again.
+		/// Shows the message; alert becomes true when the user asks not to see it again.
 		/// </summary>
 		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, ref bool alert)
 		{
 			using (InformationBox box = new InformationBox(text, caption, buttons, icon))
 			{
 				DialogResult result = box.ShowDialog(owner);
-				alert = !box.dontShowCheck.Checked;
+				alert = box.dontShowCheck.Checked;
 				return result;
 			}
 		}

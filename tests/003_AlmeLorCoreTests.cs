@@ -1,0 +1,92 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using Xunit;
+
+namespace AlmeLor.Client.Tests
+{
+	public class CoreTests
+	{
+		/// <summary>
+		/// Every key of the client's Res* enums has a text, so no window or message box of the
+		/// client shows an empty text or fails to format one.
+		/// </summary>
+		[Fact]
+		public void EveryResourceKeyHasAText()
+		{
+			foreach (Type type in typeof(Messages).Assembly.GetTypes())
+			{
+				if (!type.IsEnum || type.Namespace != "AlmeLor.Client" || !type.Name.StartsWith("Res"))
+					continue;
+				foreach (object value in Enum.GetValues(type))
+					Assert.True(Messages.Message[(Enum)value] != null, type.Name + "." + value);
+			}
+		}
+
+		/// <summary>
+		/// The selected tab is stored as a 1-based index of the three tree tabs, so the default
+		/// of a first start selects a tab that exists.
+		/// </summary>
+		[Fact]
+		public void FirstStartSelectsAnExistingTreeTab()
+		{
+			Assert.InRange(AlmeLor.Configuration.Settings.Handler.GetInt32DefaultValue("LastSelectedTree"), 1, 3);
+		}
+
+		/// <summary>
+		/// A second start hands its command line to the running copy through the remoting channel;
+		/// with no copy listening the hand-over fails with the error that makes EntryPoint retry
+		/// the lock.
+		/// </summary>
+		[Fact]
+		public void CommandLineIsHandedToTheRunningCopy()
+		{
+			AlmeLor.Remoting.RemotingHandler.StartListening(typeof(RecordingHandler), 0);
+			try
+			{
+				new AlmeLor.Remoting.AlmeLorHost().ExecuteCommandLine();
+				Assert.Equal(Environment.GetCommandLineArgs(), RecordingHandler.Received);
+			}
+			finally
+			{
+				AlmeLor.Remoting.RemotingHandler.StopListening();
+			}
+			Assert.Throws<InvalidOperationException>(delegate { new AlmeLor.Remoting.AlmeLorHost().ExecuteCommandLine(); });
+		}
+
+		/// <summary>
+		/// Which unhandled errors are reported, only logged, or dropped.
+		/// </summary>
+		[Fact]
+		public void SilentErrorsAreFiltered()
+		{
+			MethodInfo filter = typeof(EntryPoint).GetMethod("FilterSilentException", BindingFlags.NonPublic | BindingFlags.Static);
+			Assert.Equal(ErrorFilterResult.Silent, filter.Invoke(null, new object[] { new NullReferenceException("WSAGetOverlappedResult in CompletionPortCallback") }));
+			Assert.Equal(ErrorFilterResult.None, filter.Invoke(null, new object[] { new NullReferenceException("at StackBuilderSink.AsyncProcessMessage") }));
+			Assert.Equal(ErrorFilterResult.Report, filter.Invoke(null, new object[] { new NullReferenceException("WSAGetOverlappedResult") }));
+			Assert.Equal(ErrorFilterResult.Report, filter.Invoke(null, new object[] { new InvalidOperationException("StackBuilderSink.AsyncProcessMessage") }));
+		}
+	}
+
+	public class RecordingHandler : AlmeLor.Remoting.RemotingHandler
+	{
+		public static string[] Received;
+		public override void ExecuteCommandLine(string[] commandLineArgs) { Received = commandLineArgs; }
+		public override void CreateSubmission(string[] filesOrFolders) { }
+		public override void Browse(Guid itemId) { }
+		public override AlmeLor.Remoting.UserInfo GetUser() { return null; }
+		public override ICollection GetContacts() { return null; }
+		public override ICollection GetAuthors() { return null; }
+		public override AlmeLor.Remoting.ContactInfo GetContact(Guid contactId) { return null; }
+		public override ICollection GetSubmissions() { return null; }
+		public override AlmeLor.Remoting.SubmissionInfo GetSubmission(Guid submissionId) { return null; }
+		public override ICollection GetEvents() { return null; }
+		public override AlmeLor.Remoting.EventInfo GetEvent(Guid eventId) { return null; }
+		public override ICollection GetPhotos(Guid containerId) { return null; }
+		public override void BrowsePhotos(Guid containerId, Guid photoId, bool fullscreen) { }
+		public override string GetAuthorIcon(Guid authorId) { return null; }
+		public override string GetThumbnailImage(Guid itemId) { return null; }
+		public override string GetDisplayImage(Guid photoId) { return null; }
+		public override string GetSourceImage(Guid photoId) { return null; }
+	}
+}
