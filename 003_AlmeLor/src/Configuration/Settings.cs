@@ -1150,6 +1150,16 @@ namespace AlmeLor.Configuration
 			settings.AnonymousServant = GetBoolValue(AnonymousServant);
 			settings.ConvertDatabase = GetBoolValue(RepairDatabase);
 
+			settings.WebProxyMode = (PhotoSharing.Configuration.WebProxyMode) GetInt32Value(ProxyMode);
+			settings.WebProxyAddress = this[ProxyAddress];
+			settings.WebProxyUserName = this[ProxyUserName];
+			settings.WebProxyPassword = GetEncryptedValue(ProxyPassword);
+			settings.UseP2PProxyOnlyIfNeeded = GetBoolValue(P2PProxyOnlyIfNeeded);
+			settings.P2PProxyMode = (PhotoSharing.Configuration.P2PProxyMode) GetInt32Value(P2PProxyMode);
+			settings.P2PProxyAddress = this[P2PProxyAddress];
+			settings.P2PProxyUserName = this[P2PProxyUserName];
+			settings.P2PProxyPassword = GetEncryptedValue(P2PProxyPassword);
+
 			int priority = GetInt32Value(NetworkThreadsPriority);
 			if (priority < 0 || priority > 1)
 			{

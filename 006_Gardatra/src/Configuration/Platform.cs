@@ -14,6 +14,10 @@ namespace Gardatra.Configuration
 		private Platform()
 		{
 		}
+
+		// kernel32's GetVersionEx is there only on Windows (Mono on Unix has none): elsewhere the
+		// query counts as failed.
+		internal static readonly bool windows = Environment.OSVersion.Platform == PlatformID.Win32NT;
 		
         /// <summary>
         /// Gets the platform directory for the operating system.
@@ -56,7 +60,7 @@ namespace Gardatra.Configuration
 				versionInfo.dwOSVersionInfoSize = Marshal.SizeOf(typeof(NativeMethods.OSVERSIONINFO));
 
 				// Returns an empty string when the version query fails.
-				return (NativeMethods.GetVersionEx(ref versionInfo) ? versionInfo.szCSDVersion : "");
+				return (windows && NativeMethods.GetVersionEx(ref versionInfo) ? versionInfo.szCSDVersion : "");
 			}
 		}
 
@@ -73,7 +77,7 @@ namespace Gardatra.Configuration
 				// pack numbers, product type and suite mask.
 				versionInfoEx.dwOSVersionInfoSize = Marshal.SizeOf(typeof(NativeMethods.OSVERSIONINFOEX));
 
-				return (NativeMethods.GetVersionEx(ref versionInfoEx) ?
+				return (windows && NativeMethods.GetVersionEx(ref versionInfoEx) ?
 						new Version(versionInfoEx.wServicePackMajor, versionInfoEx.wServicePackMinor) : new Version());
 			}
 		}
@@ -90,7 +94,7 @@ namespace Gardatra.Configuration
 				versionInfoEx.dwOSVersionInfoSize = Marshal.SizeOf(typeof(NativeMethods.OSVERSIONINFOEX));
 
                 // Returns Unknown when the query fails.
-                return (NativeMethods.GetVersionEx(ref versionInfoEx) ? (PlatformSubType)versionInfoEx.wProductType : PlatformSubType.Unknown);
+                return (windows && NativeMethods.GetVersionEx(ref versionInfoEx) ? (PlatformSubType)versionInfoEx.wProductType : PlatformSubType.Unknown);
 			}
         }
 
@@ -107,7 +111,7 @@ namespace Gardatra.Configuration
 
 				// Returns None when the query fails, so callers can test bits without a separate
 				// failure check.
-				return (NativeMethods.GetVersionEx(ref versionInfoEx) ? (PlatformPackages)versionInfoEx.wSuiteMask : PlatformPackages.None);
+				return (windows && NativeMethods.GetVersionEx(ref versionInfoEx) ? (PlatformPackages)versionInfoEx.wSuiteMask : PlatformPackages.None);
 			}
 		}
 

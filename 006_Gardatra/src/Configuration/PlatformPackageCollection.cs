@@ -19,7 +19,7 @@ namespace Gardatra.Configuration
 			versionInfoEx.dwOSVersionInfoSize = Marshal.SizeOf(typeof(NativeMethods.OSVERSIONINFOEX));
 
 			// When the version query fails, the collection is left empty.
-			if (NativeMethods.GetVersionEx(ref versionInfoEx))
+			if (Platform.windows && NativeMethods.GetVersionEx(ref versionInfoEx))
 			{
 				// Each set bit of the 16-bit suite mask becomes its own entry, lowest bit first.
 				// For example, mask 0x0005 gives entries 0x0001 and 0x0004.
