@@ -132,4 +132,20 @@ namespace AlmeLor.Client.Forms.Tests
 			Assert.False(Valid("ann.example.com", "secret", "secret"));
 		}
 	}
+
+	public class AddContactWizardTests
+	{
+		/// <summary>
+		/// The add-contact wizard builds its pages from their resources (the contact list's image
+		/// size, the groups page that shares its file with a comparer).
+		/// </summary>
+		[Fact]
+		public void BuildsItsPages()
+		{
+			TestDisplay.Ensure();
+			using (AlmeLor.Client.Wizards.AddContactWizard wizard = new AlmeLor.Client.Wizards.AddContactWizard())
+			{
+			}
+		}
+	}
 }

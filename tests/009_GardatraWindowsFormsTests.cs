@@ -211,4 +211,21 @@ namespace Gardatra.Windows.Forms.Tests
 			Assert.Equal(DialogResult.Abort, PropertyDialog.Show(null, 1.5));
 		}
 	}
+
+	public class PictureViewTests
+	{
+		/// <summary>
+		/// The first layout with a size reads the line count before any column count is set.
+		/// </summary>
+		[Fact]
+		public void FirstLayoutWithASizeRuns()
+		{
+			TestDisplay.Ensure();
+			using (PictureSelectView view = new PictureSelectView())
+			{
+				view.Size = new Size(300, 200);
+				view.PerformLayout();
+			}
+		}
+	}
 }

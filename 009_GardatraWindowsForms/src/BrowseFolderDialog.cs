@@ -446,6 +446,20 @@ namespace Gardatra.Windows.Forms
 		/// <returns>OK if a folder was chosen, otherwise Cancel.</returns>
 		public DialogResult ShowDialog(IWin32Window owner)
 		{
+			// Off Windows there is no comdlg32 to host the dialog: Mono's folder browser is shown.
+			if (!Win32.IsWindows)
+			{
+				using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+				{
+					dialog.SelectedPath = SelectedPath;
+					DialogResult result = dialog.ShowDialog(owner);
+					if (result == DialogResult.OK)
+					{
+						SelectedPath = dialog.SelectedPath;
+					}
+					return result;
+				}
+			}
 			// owner must not be null, because its handle is read before the dialog opens.
 			openFileNameStructure.hwndOwner = owner.Handle;
 			// Cleared so the first folder notification of this showing lays out the panels and

@@ -123,6 +123,11 @@ namespace Gardatra.Windows.Forms {
 			selectedItems = new PictureViewItemCollection(this);
 			previouslySelectedItems = new PictureViewItemCollection(this);
 			UnavailableAlpha = unavailableAlpha;
+			// One column until the first layout: OnLayout reads LineCount with the old count.
+			thumbnailsPerRow = 1;
+			// The shades of the default thumbnail size, which the ThumbnailSize setter makes on a change.
+			UpdateShade();
+			UpdateFolderPageShade();
 		}
 
 		protected override void Dispose(bool disposing) {

@@ -611,8 +611,9 @@ namespace AlmeLor.Client
 
 			this.PrepareQuit();
 
-			// quit application
-			Application.Exit();
+			// quit application (ExitThread: Mono's Application.Exit raises Closing again on this
+			// closed form, which asks the quit question a second time)
+			Application.ExitThread();
 		}
 
 		protected override void SetVisibleCore(bool value)
