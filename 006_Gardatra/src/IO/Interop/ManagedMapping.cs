@@ -1,3 +1,4 @@
+// Stand-in for kernel32's file and file-mapping functions where there is no kernel32 (Mono on Unix).
 namespace Gardatra.IO.Interop
 {
 	using System;

@@ -1,3 +1,4 @@
+// Stand-in for the shell's link object (IShellLink, IPersistFile) where there is no Windows shell.
 namespace Gardatra.IO.Interop
 {
 	using System;
