@@ -8,6 +8,8 @@ using System.Collections;
 using System.IO;
 using System.Text;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("PhotoSharingService")]
+
 namespace Microsoft.Web.Services.Dime
 {
 	/// <summary>How the type of a DIME record is named.</summary>
