@@ -136,15 +136,35 @@ namespace AlmeLor.Client.Forms.Tests
 	public class AddContactWizardTests
 	{
 		/// <summary>
-		/// The add-contact wizard builds its pages from their resources (the contact list's image
-		/// size, the groups page that shares its file with a comparer).
+		/// The add-contact wizard's look-up page, as the wizard builds it, lets Next go on by
+		/// e-mail only with a well-formed address, and says which of the two is wrong.
 		/// </summary>
 		[Fact]
-		public void BuildsItsPages()
+		public void LookupPageRefusesAMissingOrMalformedEmail()
 		{
 			TestDisplay.Ensure();
 			using (AlmeLor.Client.Wizards.AddContactWizard wizard = new AlmeLor.Client.Wizards.AddContactWizard())
+			using (Form form = new Form())
 			{
+				BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+				Control page = (Control)typeof(AlmeLor.Client.Wizards.AddContactWizard).GetField("wcLookupUser", field).GetValue(wizard);
+				form.Controls.Add(page);
+				IntPtr handle = form.Handle;
+				Gardatra.Windows.Forms.FormValidator validator = (Gardatra.Windows.Forms.FormValidator)page.GetType().GetField("validator", field).GetValue(page);
+				Gardatra.Windows.Forms.CustomValidator emailValidator = (Gardatra.Windows.Forms.CustomValidator)page.GetType().GetField("emailValidator", field).GetValue(page);
+				((RadioButton)page.Controls.Find("radioByEmail", true)[0]).Checked = true;
+				Control email = page.Controls.Find("textEmail", true)[0];
+
+				email.Text = " ";
+				Assert.False(validator.Validate());
+				Assert.Equal(AlmeLor.Client.Messages.Message[AlmeLor.Client.ResWizardLookupUser.NoEmailAddress], emailValidator.Text);
+				email.Text = "bob.example.com";
+				Assert.False(validator.Validate());
+				Assert.Equal(AlmeLor.Client.Messages.Message[AlmeLor.Client.ResWizardLookupUser.InvalidEmailAddress], emailValidator.Text);
+				email.Text = "bob@example.com";
+				Assert.True(validator.Validate());
+				// The error display is posted to the form: it runs before the form goes.
+				Application.DoEvents();
 			}
 		}
 	}

@@ -215,16 +215,30 @@ namespace Gardatra.Windows.Forms.Tests
 	public class PictureViewTests
 	{
 		/// <summary>
-		/// The first layout with a size reads the line count before any column count is set.
+		/// A layout with a size wraps the items into as many columns as fit, and a point finds the
+		/// item drawn there: none past the last item.
 		/// </summary>
 		[Fact]
-		public void FirstLayoutWithASizeRuns()
+		public void ItemsWrapIntoTheColumnsThatFitAndAPointFindsItsItem()
 		{
 			TestDisplay.Ensure();
 			using (PictureSelectView view = new PictureSelectView())
 			{
-				view.Size = new Size(300, 200);
+				view.ThumbnailSize = new Size(64, 64);
+				view.Padding = new Size(10, 10);
+				PictureSelectViewItem[] items = new PictureSelectViewItem[5];
+				for (int i = 0; i < items.Length; i++)
+				{
+					items[i] = new PictureSelectViewItem();
+					view.Items.Add(items[i]);
+				}
+				// Columns of 64 + 2 * 10 px, rows of 64 + 2 * 10 + 16 px for the caption.
+				view.Size = new Size(3 * 84 + 20, 300);
 				view.PerformLayout();
+
+				Assert.Same(items[1], view.GetItemAt(new Point(84 + 40, 40)));
+				Assert.Same(items[4], view.GetItemAt(new Point(84 + 40, 100 + 40)));
+				Assert.Null(view.GetItemAt(new Point(2 * 84 + 40, 100 + 40)));
 			}
 		}
 	}
