@@ -168,4 +168,44 @@ namespace AlmeLor.Client.Forms.Tests
 			}
 		}
 	}
+
+	public class ImportContactsFormTests
+	{
+		/// <summary>
+		/// Import lists the contacts of every kind that the dialog offers: the load takes the
+		/// messenger's and the mail client's contacts, and the dialog's filter finds them.
+		/// </summary>
+		[Fact]
+		public void ListsTheContactsOfEveryKindItOffers()
+		{
+			TestDisplay.Ensure();
+			string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(Path.Combine(folder, "ComHosts"));
+			File.WriteAllText(Path.Combine(folder, "ComHosts/messenger.txt"), "ann@example.com\tAnn\t2\nme@example.com\tMe\t2\tself\n");
+			File.WriteAllText(Path.Combine(folder, "ComHosts/outlook.txt"), "contact\tBob Brown\tBob\tBrown\tbobby\tbob@example.com\n");
+			Gardatra.Net.MailContactCollection contacts;
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+			try
+			{
+				AlmeLor.Client.Helpers.ContactListHelper.LoadMailContacts(true);
+				contacts = AlmeLor.Client.Helpers.ContactListHelper.MailContacts;
+				for (int i = 0; i < 200 && !contacts.Loaded; i++)
+					Thread.Sleep(50);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+				Directory.Delete(folder, true);
+			}
+
+			using (ImportContactsForm form = new ImportContactsForm(contacts))
+			{
+				ListView list = (ListView)form.Controls.Find("listContacts", true)[0];
+				Assert.Equal(3, list.Items.Count);
+				Assert.Equal("Ann", list.Items[0].Text);
+				Assert.Equal("bob@example.com", list.Items[1].SubItems[1].Text);
+			}
+		}
+	}
 }

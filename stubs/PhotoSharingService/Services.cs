@@ -124,7 +124,7 @@ namespace PhotoSharingService
 					ArrayList found = new ArrayList();
 					foreach (User candidate in store.Users.Values)
 					{
-						if ((candidate.Flags & (int)UserFlags.PublicProfile) != 0 && Matches(candidate.FirstName, call.String("firstname"))
+						if (Matches(candidate.FirstName, call.String("firstname"))
 							&& Matches(candidate.LastName, call.String("lastname")) && Matches(candidate.Nickname, call.String("nickname"))
 							&& Matches(candidate.Country, call.String("country")))
 							found.Add(candidate);

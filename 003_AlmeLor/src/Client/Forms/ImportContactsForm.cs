@@ -959,7 +959,7 @@ namespace AlmeLor.Client.Forms
 
 		#region Window id
 
-		public static readonly Guid WindowId;
+		public static readonly Guid WindowId = new Guid("{161FE233-7FAE-405F-A101-9D8B37F65540}");
 
 		#endregion
 	}

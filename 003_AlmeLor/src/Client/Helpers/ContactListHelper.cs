@@ -500,7 +500,7 @@ namespace AlmeLor.Client.Helpers
 	[OneWay]
 	private static void AsyncLoadMailContacts()
 	{
-	  mailContacts.Load(MailContactTypes.OutlookContact | MailContactTypes.OutlookExpress,
+	  mailContacts.Load(MailContactTypes.Msn | MailContactTypes.OutlookContact | MailContactTypes.OutlookExpress,
 		MailContactSortOrder.FullNameAscending,
 		false);
 	}
