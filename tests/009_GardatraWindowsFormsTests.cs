@@ -242,4 +242,47 @@ namespace Gardatra.Windows.Forms.Tests
 			}
 		}
 	}
+
+	public class SendMailDialogTests
+	{
+		/// <summary>
+		/// Photos e-mailed through the mail dialog reach the user's mail client as one message:
+		/// subject, text, recipient and each file attached under its title.
+		/// </summary>
+		[Fact]
+		public void TheMailClientGetsOneMessageWithTheAttachments()
+		{
+			string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(folder);
+			byte[] photo = new byte[] { 0xFF, 0xD8, 1, 2, 3, 0xFF, 0xD9 };
+			File.WriteAllBytes(Path.Combine(folder, "photo one.jpg"), photo);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+			try
+			{
+				Assert.True(SendMailDialog.IsAvailable);
+				using (SendMailDialog mail = new SendMailDialog())
+				{
+					mail.Subject = "Photos of Lisbon";
+					mail.Body = "\n\nphoto one.jpg";
+					mail.Recipients.Add("Ann <ann@example.com>");
+					mail.Attachments.Add(Path.Combine(folder, "photo one.jpg"));
+					Assert.Equal(DialogResult.OK, mail.Show(null));
+				}
+
+				string[] sent = Directory.GetFiles(Path.Combine(folder, "Outbox"), "*.eml");
+				Assert.Single(sent);
+				string message = File.ReadAllText(sent[0]);
+				Assert.Contains("Subject: Photos of Lisbon\r\n", message);
+				Assert.Contains("To: Ann <ann@example.com>\r\n", message);
+				Assert.Contains("filename=\"Photo One.Jpg\"", message);
+				Assert.Contains(Convert.ToBase64String(photo), message);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+				Directory.Delete(folder, true);
+			}
+		}
+	}
 }

@@ -10,7 +10,7 @@ namespace Gardatra.Windows.Forms.Interop {
 	/// Elsewhere (Mono on Linux) these libraries do not exist: each function then stands in with
 	/// the result of a system that lacks the feature (no tray, no flashing, no native scroll bar),
 	/// doing through Windows Forms what it can (repainting a scrolled window, text selection,
-	/// system colours), so that the controls run.
+	/// system colours), so that the controls run; mapi32 is the mail client stand-in of stubs/Mapi32.
 	/// </summary>
 	internal class Win32 {
 		protected Win32() {}
@@ -893,8 +893,15 @@ namespace Gardatra.Windows.Forms.Interop {
 		[DllImport("kernel32.dll", CharSet = CharSet.Ansi, EntryPoint = "LoadLibrary")]
 		private static extern IntPtr LoadLibraryNative(string fileName);
 
+		/// <summary>
+		/// Off Windows, mapi32 is the mail client stand-in (stubs/Mapi32): its module handle holds
+		/// the stand-in's class, whose methods are the exports. Other libraries are missing.
+		/// </summary>
 		public static IntPtr LoadLibrary(string fileName) {
 			if (!Win32.IsWindows) {
+				if (string.Compare(fileName, "mapi32.dll", true, System.Globalization.CultureInfo.InvariantCulture) == 0) {
+					return GCHandle.ToIntPtr(GCHandle.Alloc(typeof(Mapi32.SimpleMapi)));
+				}
 				return default(IntPtr);
 			}
 			return LoadLibraryNative(fileName);
@@ -905,7 +912,8 @@ namespace Gardatra.Windows.Forms.Interop {
 
 		public static IntPtr GetProcAddress(IntPtr module, string procName) {
 			if (!Win32.IsWindows) {
-				return default(IntPtr);
+				System.Reflection.MethodInfo export = ((Type)GCHandle.FromIntPtr(module).Target).GetMethod(procName);
+				return export == null ? IntPtr.Zero : export.MethodHandle.GetFunctionPointer();
 			}
 			return GetProcAddressNative(module, procName);
 		}
@@ -915,7 +923,8 @@ namespace Gardatra.Windows.Forms.Interop {
 
 		public static bool FreeLibrary(IntPtr module) {
 			if (!Win32.IsWindows) {
-				return default(bool);
+				GCHandle.FromIntPtr(module).Free();
+				return true;
 			}
 			return FreeLibraryNative(module);
 		}
@@ -923,9 +932,27 @@ namespace Gardatra.Windows.Forms.Interop {
 		[DllImport("mapi32.dll", CharSet = CharSet.Ansi, EntryPoint = "MAPISendMail")]
 		private static extern int MAPISendMailNative(IntPtr session, IntPtr uiParam, MapiMessage message, int flags, int reserved);
 
+		/// <summary>
+		/// Off Windows the mail client stand-in (stubs/Mapi32) takes the message, read from its
+		/// descriptors as mapi32 reads them.
+		/// </summary>
 		public static int MAPISendMail(IntPtr session, IntPtr uiParam, MapiMessage message, int flags, int reserved) {
 			if (!Win32.IsWindows) {
-				return default(int);
+				string[] names = new string[message.nRecipCount];
+				string[] addresses = new string[message.nRecipCount];
+				for (int i = 0; i < names.Length; i++) {
+					MapiRecipDesc recipient = (MapiRecipDesc)Marshal.PtrToStructure(new IntPtr(message.lpRecips.ToInt64() + i * Marshal.SizeOf(typeof(MapiRecipDesc))), typeof(MapiRecipDesc));
+					names[i] = recipient.lpszName;
+					addresses[i] = recipient.lpszAddress;
+				}
+				string[] paths = new string[message.nFileCount];
+				string[] titles = new string[message.nFileCount];
+				for (int i = 0; i < paths.Length; i++) {
+					MapiFileDesc file = (MapiFileDesc)Marshal.PtrToStructure(new IntPtr(message.lpFiles.ToInt64() + i * Marshal.SizeOf(typeof(MapiFileDesc))), typeof(MapiFileDesc));
+					paths[i] = file.lpszPathName;
+					titles[i] = file.lpszFileName;
+				}
+				return Mapi32.SimpleMapi.MAPISendMail(message.lpszSubject, message.lpszNoteText, names, addresses, paths, titles);
 			}
 			return MAPISendMailNative(session, uiParam, message, flags, reserved);
 		}
