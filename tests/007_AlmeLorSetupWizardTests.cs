@@ -136,5 +136,19 @@ namespace AlmeLor.SetupWizard.Tests
 					Registry.ClassesRoot.DeleteSubKeyTree(@"Directory\shell\almelor.share", false);
 			}
 		}
+
+		[Fact]
+		public void S4_TheSetupsBuildFolderHoldsEveryFileThatInstallXmlLists()
+		{
+			// tests/bin/<Configuration>/net48 -> 007_AlmeLorSetupWizard/bin/<Configuration>/net48
+			DirectoryInfo own = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+			string setup = Path.Combine(own.Parent.Parent.Parent.Parent.FullName, "007_AlmeLorSetupWizard", "bin", own.Parent.Name, own.Name);
+			XmlDocument install = new XmlDocument();
+			install.Load(Path.Combine(setup, "install.xml"));
+			XmlNodeList listed = install.SelectNodes("/install/files/add/@src");
+			Assert.NotEqual(0, listed.Count);
+			foreach (XmlNode file in listed)
+				Assert.True(File.Exists(Path.Combine(setup, file.Value)), file.Value);
+		}
 	}
 }
