@@ -150,6 +150,23 @@ namespace Gardatra.Windows.Forms.Tests
 			Assert.True(finishHasC);
 			Assert.Throws<InvalidOperationException>(delegate { object bag = wizard.StateBag; });
 		}
+
+		[Fact]
+		public void WizardLeftWithNoStepEndsAsCancelled()
+		{
+			TestDisplay.Ensure();
+			WizardStep step = new WizardStep(new Page("A", new ArrayList()), WizardButtons.Finish);
+			Wizard wizard = new Wizard();
+			wizard.Steps.Add(step);
+
+			// Were the dialog still open after the step is gone, the second action would finish it.
+			Action<Form> leave = delegate(Form f) { wizard.CurrentStep = null; };
+			Action<Form> finish = delegate(Form f) { wizard.CurrentStep = step; TestDisplay.FindButton(f, "Finish").PerformClick(); };
+			using (System.Windows.Forms.Timer timer = TestDisplay.Drive(leave, finish))
+			{
+				Assert.Equal(DialogResult.Cancel, wizard.Show(null));
+			}
+		}
 	}
 
 	public class PropertyDialogTests

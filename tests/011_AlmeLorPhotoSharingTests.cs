@@ -243,28 +243,64 @@ namespace AlmeLor.PhotoSharing.Tests
 			Assert.Same(changed, context.Settings);
 		}
 
-		[Fact]
-		public void SharedPhotosGetDisplayCopiesAndTheirThumbnailsReachTheService()
+		/// <summary>Shares the photos of a folder whose path has capitals, as the add-event wizard does.</summary>
+		private Submission Share(Context context, string photos)
 		{
-			Context context = this.CreateConnectedContext();
-			string photos = Path.Combine(this.folder, "photos");
-			Directory.CreateDirectory(photos);
-			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(640, 480))
-			{
-				bitmap.Save(Path.Combine(photos, "a.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
-				bitmap.SetPixel(0, 0, System.Drawing.Color.Red);
-				bitmap.Save(Path.Combine(photos, "b.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
-			}
 			AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionController controller = context.Session.User.CreateSubmission((AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionOptions)0);
 			controller.SelectFolder(photos, false);
 			foreach (EditablePhotoInfo photo in controller.Photos)
 				photo.Selected = true;
 			controller.DestinationName = "Lake";
+			return controller.Apply();
+		}
 
-			Submission submission = controller.Apply();
+		private string CreatePhotos(Context context)
+		{
+			context.Settings.DisplayImageSize = new System.Drawing.Size(800, 600);
+			string photos = Path.Combine(this.folder, "My Photos");
+			Directory.CreateDirectory(photos);
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(640, 480))
+			{
+				bitmap.Save(Path.Combine(photos, "a.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+			}
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(1600, 1200))
+			{
+				bitmap.Save(Path.Combine(photos, "B.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+			}
+			return photos;
+		}
+
+		[Fact]
+		public void SharedPhotosGetDisplayCopiesAndTheirThumbnailsReachTheService()
+		{
+			Context context = this.CreateConnectedContext();
+
+			Submission submission = this.Share(context, this.CreatePhotos(context));
 
 			Assert.Equal(2, submission.PhotoCount);
 			Assert.Equal(2, Directory.GetFiles(submission.DisplayFolderPath, "*.jpg").Length);
+			Assert.Equal(2, Directory.GetFiles(Path.Combine(this.folder, "service/thumbnails")).Length);
+		}
+
+		[Fact]
+		public void EditedEventLosesAPhotoAndGainsAnother()
+		{
+			Context context = this.CreateConnectedContext();
+			string photos = this.CreatePhotos(context);
+			EditableSubmission submission = (EditableSubmission)this.Share(context, photos);
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(480, 640))
+			{
+				bitmap.Save(Path.Combine(photos, "c.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+			}
+			AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionController controller = submission.Modify(AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionOptions.DisableNewPhotos);
+			controller.EndInitialize(controller.BeginInitialize(null, null));
+			foreach (EditablePhotoInfo photo in controller.Photos)
+				photo.Selected = Path.GetFileName(photo.FilePath) != "a.jpg";
+
+			Submission edited = controller.Apply();
+
+			Assert.Equal(2, edited.PhotoCount);
+			Assert.Equal(2, Directory.GetFiles(edited.DisplayFolderPath, "*.jpg").Length);
 			Assert.Equal(2, Directory.GetFiles(Path.Combine(this.folder, "service/thumbnails")).Length);
 		}
 

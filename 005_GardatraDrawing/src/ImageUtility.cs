@@ -644,9 +644,12 @@ namespace Gardatra.Drawing
         public static Bitmap CopyBitmap(Image source, IfdPropertyCategoryCollection includeCategories, IfdPropertyTagCollection excludeTags)
         {
             // The default Bitmap format is used, so the source pixel format is not kept, and the
-            // resolution is copied so that DrawImageUnscaled draws at 1:1.
+            // resolution is copied so that DrawImageUnscaled draws at 1:1. A source without one
+            // (libgdiplus gives a new Bitmap 0 dpi, which SetResolution refuses) meets a result
+            // without one.
             Bitmap result = new Bitmap(source.Width, source.Height);
-            result.SetResolution(source.HorizontalResolution, source.VerticalResolution);
+            if (source.HorizontalResolution > 0 && source.VerticalResolution > 0)
+                result.SetResolution(source.HorizontalResolution, source.VerticalResolution);
 
             // Make a copy of the bitmap
             using (Graphics g = Graphics.FromImage(result))

@@ -76,6 +76,10 @@ namespace Gardatra.Windows.Forms.Wizards {
 			Buttons = buttons;
 			if (content != null) {
 				content.Focus();
+			} else if (wizard.CurrentStep == null) {
+				// A wizard left with no step has ended: the dialog closes as cancelled.
+				closing = true;
+				DialogResult = DialogResult.Cancel;
 			}
 		}
 

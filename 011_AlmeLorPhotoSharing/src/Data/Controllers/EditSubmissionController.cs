@@ -540,21 +540,21 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 			{
 				string lowerCasePath = path.ToLower(CultureInfo.CurrentUICulture);
 				if (this.canceled) Thread.CurrentThread.Abort();
-				if (Folder.Exists(lowerCasePath))
+				if (Folder.Exists(path))
 				{
-					folders.Add(lowerCasePath);
+					folders.Add(path);
 					if (includeSubFolders)
 					{
-						string[] subFolders = Directory.GetDirectories(lowerCasePath);
+						string[] subFolders = Directory.GetDirectories(path);
 						foreach (string subFolder in subFolders)
 						{
 							folders.Add(subFolder);
 						}
 					}
 				}
-				else if (Gardatra.IO.File.Exists(lowerCasePath))
+				else if (Gardatra.IO.File.Exists(path))
 				{
-					string folder = Path.GetDirectoryName(lowerCasePath).ToLower();
+					string folder = Path.GetDirectoryName(path);
 					if (!folders.Contains(folder))
 					{
 						folders.Add(folder);

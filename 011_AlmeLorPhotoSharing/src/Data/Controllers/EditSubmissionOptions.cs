@@ -44,6 +44,6 @@ namespace AlmeLor.PhotoSharing.Data.Controllers {
         GenerateJpeg = GenerateJpegFromRaw,
         RawGenerateJpeg = GenerateJpegFromRaw,
         RawUseJpegIfPresent = UseJpegIfPresent,
-        DisableNewPhotos = 0x20
+        DisableNewPhotos = PostponeInitialization
     }
 }

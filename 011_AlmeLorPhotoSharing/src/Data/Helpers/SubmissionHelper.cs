@@ -605,7 +605,7 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 			StringCollection directories = new StringCollection();
 			foreach (String fileName in fileNames)
 			{
-				String directory = Path.GetDirectoryName(fileName).ToLower();
+				String directory = Path.GetDirectoryName(fileName);
 				if (!directories.Contains(directory))
 				{
 					directories.Add(directory);
