@@ -226,4 +226,36 @@ namespace Gardatra.Tests
 			}
 		}
 	}
+	public class WebBrowserTests
+	{
+		/// <summary>
+		/// Where the shell cannot start a URL (Mono), the open command registered for its scheme
+		/// runs with the URL.
+		/// </summary>
+		[Fact]
+		public void LaunchRunsTheOpenCommandOfTheUrlsScheme()
+		{
+			string scheme = "almelortest" + Guid.NewGuid().ToString("N");
+			string folder = Folder.CreateTemporaryFolder("GardatraTests");
+			string script = Path.Combine(folder, "open.sh");
+			string output = Path.Combine(folder, "url.txt");
+			System.IO.File.WriteAllText(script, "echo \"$1\" > '" + output + "'\n");
+			try
+			{
+				using (Microsoft.Win32.RegistryKey command = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(scheme + @"\shell\open\command"))
+					command.SetValue(null, "/bin/sh " + script + " \"%1\"");
+
+				Gardatra.Net.WebBrowser.Launch(new Uri(scheme + "://host/help?lang=en"));
+
+				for (int i = 0; i < 100 && (!System.IO.File.Exists(output) || new FileInfo(output).Length == 0); i++)
+					System.Threading.Thread.Sleep(100);
+				Assert.Equal(scheme + "://host/help?lang=en", System.IO.File.ReadAllText(output).Trim());
+			}
+			finally
+			{
+				Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(scheme, false);
+				Folder.DeleteRecursive(folder);
+			}
+		}
+	}
 }

@@ -118,6 +118,16 @@ namespace Gardatra.Configuration
 			return result;
 		}
 
+		/// <summary>
+		/// The actions of a class of HKEY_CLASSES_ROOT, such as a URL scheme ("HTTP").
+		/// </summary>
+		internal static FileAssociationCollection FromClass(string classKey)
+		{
+			FileAssociationCollection result = new FileAssociationCollection();
+			result.AddVerbs(classKey, null);
+			return result;
+		}
+
 		private void AddVerbs(string classKey, string[] excludedVerbs)
 		{
 			using (RegistryKey shell = Registry.ClassesRoot.OpenSubKey(classKey + "\\shell"))

@@ -3,6 +3,7 @@ namespace Gardatra.Net
 	using System;
 	using System.Diagnostics;
 	using System.Net;
+	using Gardatra.Configuration;
 	using Microsoft.Win32;
 
 	/// <summary>
@@ -84,7 +85,19 @@ namespace Gardatra.Net
 				{
 					// Starting a URL through the shell may return null when an existing process
 					// handles it. The wait below is then skipped.
-					p = Process.Start(url.AbsoluteUri);
+					try
+					{
+						p = Process.Start(url.AbsoluteUri);
+					}
+					catch (System.ComponentModel.Win32Exception)
+					{
+						// Where no shell starts it (Mono), the open command that HKEY_CLASSES_ROOT
+						// registers for the URL's scheme runs, as the shell would run it.
+						FileAssociation open = FileAssociationCollection.FromClass(url.Scheme)["open"];
+						if (open == null)
+							throw;
+						open.Execute(url.AbsoluteUri);
+					}
 				}
 			}
 			catch
