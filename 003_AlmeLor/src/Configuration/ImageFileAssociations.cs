@@ -43,7 +43,7 @@ namespace AlmeLor.Configuration
 		public static FileAssociationCollection FromFormat(ImageFormat format)
 		{
 			Settings settings					= Settings.Handler;
-			string[] shellVerbs					= new string[] { "share.almelor" };
+			string[] shellVerbs					= new string[] { "almelor.share" };
 			// Only successful lookups are cached; after a failure the result may be null, and the
 			// next call tries again.
 			FileAssociationCollection result	= (FileAssociationCollection)hashTable[format];
