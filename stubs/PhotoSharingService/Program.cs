@@ -4,7 +4,9 @@
 // a DIME message with attachments, decrypts account requests whose body is encrypted with
 // the service key, and answers the same way; structured payloads travel in the DIME
 // attachments "request" and "response".
-// Usage: mono PhotoSharingService.exe [port] [data folder]   (defaults: 8080, a temp folder)
+// The P2P server beside it (PresenceServer) listens on its own port, answered in GetConfiguration.
+// Usage: mono PhotoSharingService.exe [port] [data folder] [P2P port]
+//   (defaults: 8080, a temp folder, the port after the web port)
 using System;
 using System.Collections;
 using System.Globalization;
@@ -27,11 +29,17 @@ namespace PhotoSharingService
 		/// <summary>Session id (cookie value) to user id.</summary>
 		private Hashtable sessions = new Hashtable();
 		private HttpListener listener = new HttpListener();
+		private PresenceServer presence;
 
-		public Program(int port, string folder)
+		public Program(int port, string folder) : this(port, folder, port + 1)
+		{
+		}
+
+		public Program(int port, string folder, int presencePort)
 		{
 			store = Store.Load(folder);
 			key.FromXmlString(store.Key);
+			presence = new PresenceServer(store, key, presencePort);
 			listener.Prefixes.Add(string.Format(CultureInfo.InvariantCulture, "http://127.0.0.1:{0}/", port));
 		}
 
@@ -39,20 +47,23 @@ namespace PhotoSharingService
 		{
 			int port = args.Length > 0 ? int.Parse(args[0], CultureInfo.InvariantCulture) : 8080;
 			string folder = args.Length > 1 ? args[1] : Path.Combine(Path.GetTempPath(), "PhotoSharingService");
-			Program program = new Program(port, folder);
+			int presencePort = args.Length > 2 ? int.Parse(args[2], CultureInfo.InvariantCulture) : port + 1;
+			Program program = new Program(port, folder, presencePort);
 			program.Start();
-			Console.WriteLine("Photo-sharing service stand-in on http://127.0.0.1:{0}/, data in {1}", port, folder);
+			Console.WriteLine("Photo-sharing service stand-in on http://127.0.0.1:{0}/, P2P server on port {2}, data in {1}", port, folder, presencePort);
 			program.Run();
 		}
 
 		public void Start()
 		{
 			listener.Start();
+			presence.Start();
 		}
 
 		public void Stop()
 		{
 			listener.Close();
+			presence.Stop();
 		}
 
 		/// <summary>Answers requests one at a time until the listener is closed.</summary>
@@ -145,6 +156,7 @@ namespace PhotoSharingService
 				lock (store)
 				{
 					Services services = new Services(store, key);
+					services.Presence = presence;
 					if (entry == "account3.asmx")
 						services.InvokeAccount(call);
 					else

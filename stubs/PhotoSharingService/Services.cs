@@ -3,8 +3,7 @@
 // list, profile, icons, submissions, access rights, invitations, groups, cameras).
 // Structured payloads use the element and attribute ids the client reads and writes.
 // Mail is not sent (there is no mail server): the reminder or invitation is only logged.
-// RequestConnection is accepted but does nothing: the P2P relay server it would signal is
-// not part of this stand-in.
+// Invitations, their answers and RequestConnection reach the users online through Presence.
 using System;
 using System.Collections;
 using System.Security.Cryptography;
@@ -18,6 +17,8 @@ namespace PhotoSharingService
 	{
 		private Store store;
 		private RSACryptoServiceProvider key;
+		/// <summary>The P2P server that pushes to the users online.</summary>
+		public PresenceServer Presence;
 
 		public Services(Store store, RSACryptoServiceProvider key)
 		{
@@ -33,12 +34,13 @@ namespace PhotoSharingService
 			switch (call.Request.LocalName)
 			{
 				case "GetConfiguration":
-					// the service key (1), where both services are (2), the keep-alive period in
-					// seconds (4), no maintenance (5)
+					// the service key (1), where both services are (2), the P2P server's port (3),
+					// the keep-alive period in seconds (4), no maintenance (5)
 					StructuredStreamWriter writer = call.ResponseWriter();
 					writer.WriteStartElement(0);
 					writer.WriteAttribute(1, key.ToXmlString(false));
 					writer.WriteAttribute(2, call.ServiceAddress);
+					writer.WriteAttribute(3, Presence.Port);
 					writer.WriteAttribute(4, 120);
 					writer.WriteAttribute(5, false);
 					writer.WriteEndElement();
@@ -273,7 +275,10 @@ namespace PhotoSharingService
 			{
 				case "TestService":
 				case "KeepAlive":
+					break;
 				case "RequestConnection":
+					if (user.Contacts.Contains(call.Guid("peerId")))
+						Presence.Introduce(user.Id, call.Guid("peerId"));
 					break;
 				case "GetContactList":
 					WriteContactList(call, user);
@@ -349,6 +354,7 @@ namespace PhotoSharingService
 					ReadInvitationExtras(call, invitation);
 					store.Invitations[invitation.MessageId] = invitation;
 					call.Changed = true;
+					Presence.Invited(invitation);
 					call.Value("InviteUserResult", invitation.MessageId);
 					break;
 				case "AcceptInvitation":
@@ -360,6 +366,8 @@ namespace PhotoSharingService
 					invitation = (Invitation)store.Invitations[call.Guid("messageid")];
 					if (invitation != null && (invitation.To == user.Id || invitation.From == user.Id))
 						store.Invitations.Remove(invitation.MessageId);
+					if (invitation != null && invitation.To == user.Id)
+						Presence.Refused(invitation);
 					call.Changed = true;
 					break;
 				case "CreateGroup":

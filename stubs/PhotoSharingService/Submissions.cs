@@ -347,7 +347,8 @@ namespace PhotoSharingService
 		/// <summary>
 		/// Makes the two users contacts, puts each in the groups the other chose, and answers the
 		/// inviter's icon version (10), the contacts the inviter introduced (12), the inviter's
-		/// submissions now visible (40) and the inviter's servants (49, none known here).
+		/// submissions now visible (40) and the inviter's servants (49: the inviter, when online).
+		/// The inviter, when online, learns of it through Presence.
 		/// </summary>
 		private void AcceptInvitation(Call call, User user)
 		{
@@ -415,8 +416,10 @@ namespace PhotoSharingService
 			}
 			writer.WriteEndElement();
 			writer.WriteStartElement(49);
+			Presence.WriteServant(writer, inviter.Id);
 			writer.WriteEndElement();
 			writer.WriteEndElement();
+			Presence.Accepted(invitation, user);
 		}
 
 		/// <summary>

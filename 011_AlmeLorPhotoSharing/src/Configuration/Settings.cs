@@ -708,9 +708,9 @@ namespace AlmeLor.PhotoSharing.Configuration
 			p2pSettings.UploadLimit = p2pUploadLimit;
 
 			Data.WebServices.ServerConfiguration serverConfiguration = Data.Context.Current.ServiceController.ServerConfiguration;
-			// Keeps only the part before the first '/'. For example "host.example/app" gives
-			// "host.example".
-			p2pSettings.ServerName = serverConfiguration.ServiceAddress.Split( '/' )[ 0 ];
+			// Keeps only the host, before the first '/' or ':'. For example "host.example:8080/app"
+			// gives "host.example".
+			p2pSettings.ServerName = serverConfiguration.ServiceAddress.Split( '/', ':' )[ 0 ];
 			p2pSettings.ServerPort = serverConfiguration.Port;
 
 			p2pSettings.AnonymousServant = p2pAnonymousServant;
