@@ -34,6 +34,82 @@ namespace AlmeLor.PhotoSharing.Tests
 		public object Invoke(Delegate method, object[] args) { return method.DynamicInvoke(args); }
 	}
 
+	/// <summary>
+	/// One client in an application domain of its own, as the client's Context and P2PContext
+	/// are one per process: it creates its account on the stand-in and connects.
+	/// </summary>
+	public class P2PClient : MarshalByRefObject
+	{
+		private Context context;
+
+		public Guid Connect(string folder, int port, int listenPort, string email, string nickname)
+		{
+			Directory.CreateDirectory(folder);
+			Settings settings = new Settings();
+			settings.BaseCachePath = folder;
+			settings.SourceDownloadPath = folder;
+			settings.ServerAddress = "127.0.0.1:" + port;
+			settings.ServiceName = "";
+			settings.AccountServiceEntry = "account3.asmx";
+			settings.AlmeLorServiceEntry = "almelor3.asmx";
+			settings.ListenPort = listenPort;
+			settings.ExternalPort = listenPort;
+			this.context = Context.Create(new InlineInvoke(), Path.Combine(folder, "almelor.odb"), settings);
+			AlmeLor.PhotoSharing.Data.Controllers.CreateAccountController create = this.context.CreateAccount();
+			create.Email = email;
+			create.Password = "secret";
+			create.Nickname = nickname;
+			create.FirstName = nickname;
+			create.LastName = "Lee";
+			create.Country = new System.Globalization.RegionInfo("US");
+			create.Create();
+			Session session = this.context.OpenSession(create.AccountInfo);
+			session.EndConnect(session.BeginConnect("secret", true, null, null));
+			return create.AccountInfo.UserId;
+		}
+
+		public void Invite(string email, Guid userId)
+		{
+			InviteUserController invite = this.context.Session.ContactList.InviteUser();
+			invite.LookupUserByEmail(email);
+			invite.InviteUser(invite.UntrustedIdentities[userId], "Hi");
+		}
+
+		/// <summary>Accepts the invitation the P2P server pushed, once it is there.</summary>
+		public bool AcceptPushedInvitation()
+		{
+			for (int i = 0; i < 100; i++)
+			{
+				foreach (IncomingInvitation invitation in this.context.Session.ContactList.IncomingInvitations)
+				{
+					invitation.Accept().Accept();
+					return true;
+				}
+				Thread.Sleep(100);
+			}
+			return false;
+		}
+
+		/// <summary>The port at which the contact's client is reached, once a link to it is open.</summary>
+		public int ContactPort(Guid userId)
+		{
+			for (int i = 0; i < 100; i++)
+			{
+				AlmeLor.PhotoSharing.P2P.Servant servant = AlmeLor.PhotoSharing.P2P.P2PContext.Current.PeerManager.GetServant(userId);
+				if (servant != null && servant.HasConnection && servant.IsContact)
+					return servant.EndPoint.Port;
+				Thread.Sleep(100);
+			}
+			return 0;
+		}
+
+		public void Close()
+		{
+			this.context.CloseSession();
+			this.context.Close();
+		}
+	}
+
 	[Collection("011 Context")]
 	public class PhotoSharingTests : IDisposable
 	{
@@ -266,6 +342,58 @@ namespace AlmeLor.PhotoSharing.Tests
 			Assert.Equal(2, submission.PhotoCount);
 			Assert.Equal(2, Directory.GetFiles(submission.DisplayFolderPath, "*.jpg").Length);
 			Assert.Equal(2, Directory.GetFiles(Path.Combine(this.folder, "service/thumbnails")).Length);
+		}
+
+		/// <summary>
+		/// Two clients, each in its own domain, log on to the stand-in's P2P server; the invitation
+		/// is pushed to the invited one, and once it is accepted each client reaches the other at
+		/// its listen port.
+		/// </summary>
+		[Fact]
+		public void ContactsLearnEachOthersAddressFromTheP2PServer()
+		{
+			int port = FreePort();
+			this.server = new PhotoSharingService.Program(port, Path.Combine(this.folder, "service"), FreePort());
+			this.server.Start();
+			Thread serverThread = new Thread(new ThreadStart(this.server.Run));
+			serverThread.IsBackground = true;
+			serverThread.Start();
+			AppDomain[] domains = new AppDomain[2];
+			P2PClient[] clients = new P2PClient[2];
+			int[] listenPorts = new int[] { FreePort(), FreePort() };
+			Guid[] users = new Guid[2];
+			try
+			{
+				for (int i = 0; i < 2; i++)
+				{
+					domains[i] = AppDomain.CreateDomain("client" + i, null, AppDomain.CurrentDomain.SetupInformation);
+					clients[i] = (P2PClient)domains[i].CreateInstanceAndUnwrap(typeof(P2PClient).Assembly.FullName, typeof(P2PClient).FullName);
+					users[i] = clients[i].Connect(Path.Combine(this.folder, "client" + i), port, listenPorts[i], "user" + i + "@example.org", "user" + i);
+				}
+
+				clients[0].Invite("user1@example.org", users[1]);
+				Assert.True(clients[1].AcceptPushedInvitation());
+
+				Assert.Equal(listenPorts[1], clients[0].ContactPort(users[1]));
+				Assert.Equal(listenPorts[0], clients[1].ContactPort(users[0]));
+			}
+			finally
+			{
+				for (int i = 0; i < 2; i++)
+				{
+					try { clients[i].Close(); } catch { }
+					try { AppDomain.Unload(domains[i]); } catch { }
+				}
+			}
+		}
+
+		private static int FreePort()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			return port;
 		}
 
 		/// <summary>Two DIME records: the SOAP envelope, then one attachment.</summary>
