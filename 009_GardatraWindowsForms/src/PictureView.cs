@@ -862,6 +862,8 @@ namespace Gardatra.Windows.Forms {
 			clip.Offset(0, vScrollPos);
 			
 			PaintEventArgs backPaintEventArgs = new PaintEventArgs(e.Graphics, clip);
+			// Mono paints the foreground with this same Graphics, so the clip is restored below.
+			GraphicsState state = e.Graphics.Save();
 			OnPaintBackgroundProlog(backPaintEventArgs);
 			
 			for (int i = 0; i < items.Count; i++) {
@@ -871,6 +873,7 @@ namespace Gardatra.Windows.Forms {
 			OnPaintBackgroundEpilog(backPaintEventArgs);
 
 			base.OnPaintBackground(e);
+			e.Graphics.Restore(state);
 		}
 		
 		protected override void OnPaint(PaintEventArgs e) {
