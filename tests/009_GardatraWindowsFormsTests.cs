@@ -258,6 +258,34 @@ namespace Gardatra.Windows.Forms.Tests
 				Assert.Null(view.GetItemAt(new Point(2 * 84 + 40, 100 + 40)));
 			}
 		}
+
+		/// <summary>
+		/// An item's image is drawn in its frame: the background leaves the image area out, and
+		/// under Mono the foreground paints with the same Graphics.
+		/// </summary>
+		[Fact]
+		public void AnItemIsDrawnWithItsImage()
+		{
+			TestDisplay.Ensure();
+			using (PictureSelectView view = new PictureSelectView())
+			using (Bitmap image = new Bitmap(64, 48))
+			using (Bitmap shot = new Bitmap(200, 200))
+			{
+				using (Graphics g = Graphics.FromImage(image))
+					g.Clear(Color.Red);
+				view.ThumbnailSize = new Size(64, 64);
+				view.Padding = new Size(10, 10);
+				PictureSelectViewItem item = new PictureSelectViewItem();
+				item.Image = image;
+				view.Items.Add(item);
+				item.Enabled = true;
+				view.Size = shot.Size;
+				view.PerformLayout();
+
+				view.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+				Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(10 + 32, 10 + 32).ToArgb());
+			}
+		}
 	}
 
 	public class SendMailDialogTests
