@@ -30,6 +30,7 @@ namespace Gardatra.Windows.Forms {
     private string text;
     private BalloonTip tip;
     private bool errorVisible;
+    private Form errorForm;
 
 
     protected BaseValidator() {
@@ -227,8 +228,9 @@ namespace Gardatra.Windows.Forms {
         controlToValidate.MouseWheel += new MouseEventHandler(controlToValidate_MouseChanged);
         controlToValidate.VisibleChanged += new EventHandler(controlToValidate_Changed);
 
-        // The control must be on a form, here and in HideError, or FindForm returns null.
-        Form controlForm = controlToValidate.FindForm();
+        // The control must be on a form here, or FindForm returns null. HideError unhooks the
+        // same form, as Mono raises VisibleChanged once a removed control is off its form.
+        Form controlForm = errorForm = controlToValidate.FindForm();
         controlForm.Move += new EventHandler(controlToValidate_Changed);
 
         controlToValidate.LostFocus += new EventHandler(controlToValidate_Changed);
@@ -250,7 +252,7 @@ namespace Gardatra.Windows.Forms {
         controlToValidate.VisibleChanged -= new EventHandler(controlToValidate_Changed);
         controlToValidate.TextChanged -= new EventHandler(controlToValidate_Changed);
 
-        Form controlForm = controlToValidate.FindForm();
+        Form controlForm = errorForm;
         controlForm.Move -= new EventHandler(controlToValidate_Changed);
 
         controlToValidate.LostFocus -= new EventHandler(controlToValidate_Changed);

@@ -320,6 +320,8 @@ namespace AlmeLor.Client
 
 						// create default account
 						AccountHelper.CreateAccount();
+						// The connect it starts runs on; its end is awaited before IsOnline is read.
+						SessionHelper.EnsureIsNotConnecting();
 
 						if (SessionHelper.IsOnline && !Settings.GetBoolValue("FirstLoginWizardDone"))
 						{

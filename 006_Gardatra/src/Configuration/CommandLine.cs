@@ -55,8 +55,9 @@ namespace Gardatra.Configuration
 				string value;		
 		
 				// Anything without the prefix is unnamed, including a stray value, so "/a b" in
-				// Windows style yields a named "a" and an unnamed "b".
-				if(arg.StartsWith(argumentPrefix) == false)
+				// Windows style yields a named "a" and an unnamed "b". Where paths start with the
+				// prefix (Unix, "/"), an existing file or folder is unnamed too.
+				if(arg.StartsWith(argumentPrefix) == false || (argumentPrefix == System.IO.Path.DirectorySeparatorChar.ToString() && (System.IO.File.Exists(arg) || System.IO.Directory.Exists(arg))))
 				{
 					name = "";
 					value = arg;

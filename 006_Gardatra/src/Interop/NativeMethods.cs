@@ -110,18 +110,79 @@ namespace Gardatra.Interop
 
 		[DllImport("shlwapi.dll", CharSet = CharSet.Unicode, EntryPoint = "UrlIsW")]
 		[return: MarshalAs(UnmanagedType.Bool)]
-		internal static extern bool UrlIs(string url, uint urlIs);
+		private static extern bool UrlIsW(string url, uint urlIs);
+
+		/// <summary>
+		/// shlwapi's UrlIs; where shlwapi is missing (Mono on Unix) the URL is read with the
+		/// scheme rule of RFC 3986 (a letter, then letters, digits, '+', '-' or '.'; one letter
+		/// alone is a drive) and the framework's Uri. urlIs is a UrlIsFlags value of UrlUtility.
+		/// </summary>
+		internal static bool UrlIs(string url, uint urlIs)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+				return UrlIsW(url, urlIs);
+			string scheme = UrlScheme(url);
+			if (scheme.Length == 0)
+				return false;
+			string rest = url.Substring(scheme.Length + 1);
+			switch (urlIs)
+			{
+				case 1: // Opaque
+					return !rest.StartsWith("/");
+				case 3: // FileUrl
+					return string.Compare(scheme, "file", true) == 0;
+				case 5: // Directory
+					return rest.EndsWith("/");
+				case 6: // HasQuery
+					return rest.IndexOf('?') >= 0;
+				case 4: // Applicable
+					return Uri.IsWellFormedUriString(url, UriKind.Absolute);
+				default: // Url, NoHistory
+					return true;
+			}
+		}
+
+		private static string UrlScheme(string url)
+		{
+			int colon = url == null ? -1 : url.IndexOf(':');
+			if (colon < 2 || !Uri.CheckSchemeName(url.Substring(0, colon)))
+				return "";
+			return url.Substring(0, colon);
+		}
 
 		[DllImport("shlwapi.dll", CharSet = CharSet.Unicode, EntryPoint = "UrlGetPartW")]
 		private static extern int UrlGetPart(string url, StringBuilder part, ref int length, uint partFlags, uint flags);
 
+		/// <summary>
+		/// shlwapi's UrlGetPart; where shlwapi is missing only the scheme part (1), the one
+		/// UrlUtility asks for, is read.
+		/// </summary>
 		internal static int UrlGetPart(string url, StringBuilder part, ref int length, uint partFlags)
 		{
-			return UrlGetPart(url, part, ref length, partFlags, 0);
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+				return UrlGetPart(url, part, ref length, partFlags, 0);
+			string scheme = partFlags == 1 ? UrlScheme(url) : "";
+			part.Append(scheme);
+			length = scheme.Length;
+			return 0;
 		}
 
 		[DllImport("shlwapi.dll", CharSet = CharSet.Unicode, EntryPoint = "UrlCombineW")]
-		internal static extern int UrlCombine(string baseUrl, string relativeUrl, StringBuilder combined, ref int length, uint flags);
+		private static extern int UrlCombineW(string baseUrl, string relativeUrl, StringBuilder combined, ref int length, uint flags);
+
+		/// <summary>
+		/// shlwapi's UrlCombine; where shlwapi is missing the framework's Uri resolves the
+		/// relative URL against the base.
+		/// </summary>
+		internal static int UrlCombine(string baseUrl, string relativeUrl, StringBuilder combined, ref int length, uint flags)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+				return UrlCombineW(baseUrl, relativeUrl, combined, ref length, flags);
+			string result = new Uri(new Uri(baseUrl), relativeUrl).ToString();
+			combined.Append(result);
+			length = result.Length;
+			return 0;
+		}
 	}
 
 	/// <summary>

@@ -1,6 +1,7 @@
 namespace Gardatra.Processes
 {
 	using System;
+	using System.IO;
 	using System.Threading;
 
 	/// <summary>
@@ -10,6 +11,7 @@ namespace Gardatra.Processes
 	{
 		private string applicationName;
 		private Mutex mutex;
+		private FileStream lockFile;
 		private bool created;
 
 		public ProcessLock(string applicationName)
@@ -18,6 +20,32 @@ namespace Gardatra.Processes
 			// Asks for initial ownership. created is true only when this call made the named
 			// mutex, so a second instance sees AlreadyExists as true.
 			mutex = new Mutex(true, applicationName, out created);
+			LockFile();
+		}
+
+		/// <summary>
+		/// Where named mutexes are not shared between processes (Mono on Unix), the mutex only
+		/// answers for this process: a lock on a file of the user's, named after the mutex, then
+		/// tells whether another process holds the name. The system keeps that lock until the file
+		/// is closed or the process ends.
+		/// </summary>
+		private void LockFile()
+		{
+			if (!created || Environment.OSVersion.Platform == PlatformID.Win32NT)
+				return;
+			string folder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+			Directory.CreateDirectory(folder);
+			lockFile = new FileStream(Path.Combine(folder, applicationName + ".lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+			try
+			{
+				lockFile.Lock(0, 1);
+			}
+			catch (IOException)
+			{
+				lockFile.Close();
+				lockFile = null;
+				created = false;
+			}
 		}
 
 		~ProcessLock()
@@ -61,6 +89,7 @@ namespace Gardatra.Processes
 			// the name and this object becomes the holder.
 			mutex.Close();
 			mutex = new Mutex(true, applicationName, out created);
+			LockFile();
 		}
 
 		private void Dispose(bool disposing)
@@ -73,6 +102,11 @@ namespace Gardatra.Processes
 				//
 				((WaitHandle)mutex).Close();  
 				mutex = null;
+			}
+			if (disposing && lockFile != null)
+			{
+				lockFile.Close();
+				lockFile = null;
 			}
 		}
 	}

@@ -37,6 +37,6 @@ namespace AlmeLor.PhotoSharing.Data {
 		WorkOffline = Offline,
 		Connectiong = Connecting,
 		Online = Connected,
-		Updating = Connected
+		Updating = Connecting
 	}
 }

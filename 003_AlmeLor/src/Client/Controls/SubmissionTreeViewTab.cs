@@ -398,7 +398,7 @@ namespace AlmeLor.Client.Controls
 			this.UpdateAuthorStatus(context.Session.User);
 			this.UpdateUserSubmissions();
 
-			bool sessionOpen = context.SessionState == SessionState.Open;
+			bool sessionOpen = context.SessionState == SessionState.Connected;
 
 			this.infoTipPhotos.UpdateState();
 			this.infoTipEvents.UpdateState();

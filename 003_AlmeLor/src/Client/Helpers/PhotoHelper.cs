@@ -1035,12 +1035,13 @@ namespace AlmeLor.Client.Helpers
 				try
 				{
 					// The call is repeated once on failure because the clipboard may be held for a
-					// moment by another process. A second failure is not caught.
-					Clipboard.SetDataObject(new DataObject(DataFormats.Bitmap, image), true);
+					// moment by another process. A second failure is not caught. The clipboard gets
+					// a copy, which stays valid after the using ends until another program pastes.
+					Clipboard.SetDataObject(new DataObject(DataFormats.Bitmap, new Bitmap(image)), true);
 				}
 				catch
 				{
-					Clipboard.SetDataObject(new DataObject(DataFormats.Bitmap, image), true);
+					Clipboard.SetDataObject(new DataObject(DataFormats.Bitmap, new Bitmap(image)), true);
 				}
 			}
 

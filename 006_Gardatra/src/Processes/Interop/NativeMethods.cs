@@ -148,8 +148,16 @@ namespace Gardatra.Processes.Interop
 		/// <returns>
 		/// True on success.
 		/// </returns>
-		[DllImport("kernel32.dll")]
-		public static extern bool SetProcessWorkingSetSize(IntPtr hProcess, UIntPtr dwMinimumWorkingSetSize, UIntPtr dwMaximumWorkingSetSize);
+		public static bool SetProcessWorkingSetSize(IntPtr hProcess, UIntPtr dwMinimumWorkingSetSize, UIntPtr dwMaximumWorkingSetSize)
+		{
+			// Where kernel32 is missing (Mono on Unix) the system keeps the working set itself.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				return false;
+			return SetProcessWorkingSetSizeNative(hProcess, dwMinimumWorkingSetSize, dwMaximumWorkingSetSize);
+		}
+
+		[DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
+		private static extern bool SetProcessWorkingSetSizeNative(IntPtr hProcess, UIntPtr dwMinimumWorkingSetSize, UIntPtr dwMaximumWorkingSetSize);
 
 		
 			/// <summary>

@@ -258,10 +258,10 @@ namespace AlmeLor.Client.Controls.Menus
       bool isAccountRegistered = AccountHelper.IsRegistered;
       this.createAccountFileMenu.Visible = !isAccountRegistered;
       this.sessionMenu.Visible = isAccountRegistered;
-      // Connect is offered only when the session is fully Closed. A session that is still
-      // connecting counts with Open, so only Disconnect is offered.
-      this.connectFileMenu.Visible = (SessionHelper.SessionState == SessionState.Closed);
-      this.disconnectFileMenu.Visible = (SessionHelper.SessionState == SessionState.Open
+      // Connect is offered only while the session is offline. A session that is still
+      // connecting counts with a connected one, so only Disconnect is offered.
+      this.connectFileMenu.Visible = (SessionHelper.SessionState == SessionState.Offline);
+      this.disconnectFileMenu.Visible = (SessionHelper.SessionState == SessionState.Connected
         || SessionHelper.SessionState == SessionState.Connectiong);
       // This is forced hidden on every opening, whatever the designer resource says, so backup and
       // restore are unreachable through this menu.
