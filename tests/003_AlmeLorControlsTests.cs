@@ -34,4 +34,48 @@ namespace AlmeLor.Client.Controls.Tests
 			Assert.Equal("Small icons", Item(menu, "smallIconMenu").Text);
 		}
 	}
+
+	[Collection("011 Context")]
+	public class MainMenuTests
+	{
+		private static bool Visible(AlmeLor.Client.Controls.Menus.MainMenu menu, string name)
+		{
+			return ((MenuItem)typeof(AlmeLor.Client.Controls.Menus.MainMenu).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu)).Visible;
+		}
+
+		/// <summary>
+		/// The File menu offers Connect while the session is offline and Disconnect while it is
+		/// connecting or connected.
+		/// </summary>
+		[Fact]
+		public void FileMenuOffersConnectOfflineAndDisconnectOnline()
+		{
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
+			settings.BaseCachePath = folder;
+			settings.SourceDownloadPath = folder;
+			AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(new AlmeLor.PhotoSharing.Tests.InlineInvoke(), System.IO.Path.Combine(folder, "almelor.odb"), settings);
+			try
+			{
+				// The menu that MainMenu.Attach hands to the main window, without the window.
+				AlmeLor.Client.Controls.Menus.MainMenu menu = (AlmeLor.Client.Controls.Menus.MainMenu)Activator.CreateInstance(typeof(AlmeLor.Client.Controls.Menus.MainMenu), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { null }, null);
+				MenuItem file = menu.Menu.MenuItems[0];
+				MethodInfo popup = typeof(MenuItem).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance);
+				AlmeLor.PhotoSharing.Data.SessionState[] states = { AlmeLor.PhotoSharing.Data.SessionState.Offline, AlmeLor.PhotoSharing.Data.SessionState.Connecting, AlmeLor.PhotoSharing.Data.SessionState.Connected };
+				foreach (AlmeLor.PhotoSharing.Data.SessionState state in states)
+				{
+					context.SetSessionState(state, AlmeLor.PhotoSharing.Data.ChangeReason.LocalRequest, AlmeLor.PhotoSharing.Data.ServerDisconnectReason.None);
+					popup.Invoke(file, new object[] { EventArgs.Empty });
+					Assert.Equal(state == AlmeLor.PhotoSharing.Data.SessionState.Offline, Visible(menu, "connectFileMenu"));
+					Assert.Equal(state != AlmeLor.PhotoSharing.Data.SessionState.Offline, Visible(menu, "disconnectFileMenu"));
+				}
+			}
+			finally
+			{
+				context.Close();
+			}
+		}
+	}
 }

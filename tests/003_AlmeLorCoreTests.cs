@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.Reflection;
+using System.Threading;
 using Xunit;
 
 namespace AlmeLor.Client.Tests
@@ -36,20 +38,40 @@ namespace AlmeLor.Client.Tests
 		/// <summary>
 		/// A second start hands its command line to the running copy through the remoting channel;
 		/// with no copy listening the hand-over fails with the error that makes EntryPoint retry
-		/// the lock.
+		/// the lock. A copy of the client started while this process holds the user's lock sees
+		/// it, hands its command line over and ends, instead of starting a second client.
 		/// </summary>
 		[Fact]
 		public void CommandLineIsHandedToTheRunningCopy()
 		{
-			AlmeLor.Remoting.RemotingHandler.StartListening(typeof(RecordingHandler), 0);
-			try
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			using (Gardatra.Processes.ProcessLock held = new AlmeLorLock())
 			{
-				new AlmeLor.Remoting.AlmeLorHost().ExecuteCommandLine();
-				Assert.Equal(Environment.GetCommandLineArgs(), RecordingHandler.Received);
-			}
-			finally
-			{
-				AlmeLor.Remoting.RemotingHandler.StopListening();
+				Assert.False(held.AlreadyExists);
+				AlmeLor.Remoting.RemotingHandler.StartListening(typeof(RecordingHandler), 0);
+				try
+				{
+					new AlmeLor.Remoting.AlmeLorHost().ExecuteCommandLine();
+					Assert.Equal(Environment.GetCommandLineArgs(), RecordingHandler.Received);
+
+					RecordingHandler.Received = null;
+					ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + new Uri(typeof(EntryPoint).Assembly.CodeBase).LocalPath + "\" photo.jpg");
+					info.UseShellExecute = false;
+					using (Process copy = Process.Start(info))
+					{
+						bool ended = copy.WaitForExit(60000);
+						if (!ended)
+							copy.Kill();
+						Assert.True(ended);
+					}
+					for (int i = 0; i < 50 && RecordingHandler.Received == null; i++)
+						Thread.Sleep(100);
+					Assert.Equal("photo.jpg", RecordingHandler.Received[1]);
+				}
+				finally
+				{
+					AlmeLor.Remoting.RemotingHandler.StopListening();
+				}
 			}
 			Assert.Throws<InvalidOperationException>(delegate { new AlmeLor.Remoting.AlmeLorHost().ExecuteCommandLine(); });
 		}

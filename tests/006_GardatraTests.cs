@@ -47,6 +47,23 @@ namespace Gardatra.Tests
 		}
 	}
 
+	public class UrlUtilityTests
+	{
+		/// <summary>
+		/// The client opens a command-line argument as a link when it is a URL, and as a file
+		/// otherwise: an almelor: link is a URL, a Unix or Windows path is not.
+		/// </summary>
+		[Fact]
+		public void TellsLinksFromPaths()
+		{
+			Assert.True(UrlUtility.IsValid("almelor:?event=222b8526-5cf6-4c07-b1c7-bdb6d47cb43c&photo=118783c7-492a-4fb7-b373-8916393902d4"));
+			Assert.False(UrlUtility.IsValid("/home/ann/photo.jpg"));
+			Assert.False(UrlUtility.IsValid("C:\\Photos\\photo.jpg"));
+			Assert.Equal("almelor", UrlUtility.GetRoot("almelor:?event=1"));
+			Assert.Equal("http://example.org/a/c", UrlUtility.Combine("http://example.org/a/b", "c"));
+		}
+	}
+
 	public class CollectionTests
 	{
 		private class Item : IIded

@@ -143,14 +143,15 @@ namespace Gardatra.Windows.Forms
 			// restore next state
 			if (WindowState == FormWindowState.Minimized)
 			{
+				// Returns to whatever state was active before minimizing, e.g. Maximized, rather
+				// than always Normal. The state is set before the form is shown: Mono raises
+				// SizeChanged when a minimized form is shown, as if it had just been minimized.
+				WindowState = this.previousWindowState;
+
 				if (this.minimizeToSystray)
 				{
 					this.SystrayRestore();
 				}
-
-				// Returns to whatever state was active before minimizing, e.g. Maximized, rather
-				// than always Normal.
-				WindowState = this.previousWindowState;
 			}
 			else
 			{
