@@ -150,6 +150,23 @@ namespace Gardatra.Windows.Forms.Tests
 			Assert.True(finishHasC);
 			Assert.Throws<InvalidOperationException>(delegate { object bag = wizard.StateBag; });
 		}
+
+		[Fact]
+		public void WizardLeftWithNoStepEndsAsCancelled()
+		{
+			TestDisplay.Ensure();
+			WizardStep step = new WizardStep(new Page("A", new ArrayList()), WizardButtons.Finish);
+			Wizard wizard = new Wizard();
+			wizard.Steps.Add(step);
+
+			// Were the dialog still open after the step is gone, the second action would finish it.
+			Action<Form> leave = delegate(Form f) { wizard.CurrentStep = null; };
+			Action<Form> finish = delegate(Form f) { wizard.CurrentStep = step; TestDisplay.FindButton(f, "Finish").PerformClick(); };
+			using (System.Windows.Forms.Timer timer = TestDisplay.Drive(leave, finish))
+			{
+				Assert.Equal(DialogResult.Cancel, wizard.Show(null));
+			}
+		}
 	}
 
 	public class PropertyDialogTests
@@ -239,6 +256,49 @@ namespace Gardatra.Windows.Forms.Tests
 				Assert.Same(items[1], view.GetItemAt(new Point(84 + 40, 40)));
 				Assert.Same(items[4], view.GetItemAt(new Point(84 + 40, 100 + 40)));
 				Assert.Null(view.GetItemAt(new Point(2 * 84 + 40, 100 + 40)));
+			}
+		}
+	}
+
+	public class SendMailDialogTests
+	{
+		/// <summary>
+		/// Photos e-mailed through the mail dialog reach the user's mail client as one message:
+		/// subject, text, recipient and each file attached under its title.
+		/// </summary>
+		[Fact]
+		public void TheMailClientGetsOneMessageWithTheAttachments()
+		{
+			string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(folder);
+			byte[] photo = new byte[] { 0xFF, 0xD8, 1, 2, 3, 0xFF, 0xD9 };
+			File.WriteAllBytes(Path.Combine(folder, "photo one.jpg"), photo);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+			try
+			{
+				Assert.True(SendMailDialog.IsAvailable);
+				using (SendMailDialog mail = new SendMailDialog())
+				{
+					mail.Subject = "Photos of Lisbon";
+					mail.Body = "\n\nphoto one.jpg";
+					mail.Recipients.Add("Ann <ann@example.com>");
+					mail.Attachments.Add(Path.Combine(folder, "photo one.jpg"));
+					Assert.Equal(DialogResult.OK, mail.Show(null));
+				}
+
+				string[] sent = Directory.GetFiles(Path.Combine(folder, "Outbox"), "*.eml");
+				Assert.Single(sent);
+				string message = File.ReadAllText(sent[0]);
+				Assert.Contains("Subject: Photos of Lisbon\r\n", message);
+				Assert.Contains("To: Ann <ann@example.com>\r\n", message);
+				Assert.Contains("filename=\"Photo One.Jpg\"", message);
+				Assert.Contains(Convert.ToBase64String(photo), message);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+				Directory.Delete(folder, true);
 			}
 		}
 	}
