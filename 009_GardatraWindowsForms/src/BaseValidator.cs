@@ -227,7 +227,8 @@ namespace Gardatra.Windows.Forms {
         controlToValidate.MouseWheel += new MouseEventHandler(controlToValidate_MouseChanged);
         controlToValidate.VisibleChanged += new EventHandler(controlToValidate_Changed);
 
-        // The control must be on a form, here and in HideError, or FindForm returns null.
+        // The control must be on a form here, or FindForm returns null. HideError can run when
+        // Mono has already taken the control off its form (its VisibleChanged fires on removal).
         Form controlForm = controlToValidate.FindForm();
         controlForm.Move += new EventHandler(controlToValidate_Changed);
 
@@ -251,7 +252,8 @@ namespace Gardatra.Windows.Forms {
         controlToValidate.TextChanged -= new EventHandler(controlToValidate_Changed);
 
         Form controlForm = controlToValidate.FindForm();
-        controlForm.Move -= new EventHandler(controlToValidate_Changed);
+        if (controlForm != null)
+          controlForm.Move -= new EventHandler(controlToValidate_Changed);
 
         controlToValidate.LostFocus -= new EventHandler(controlToValidate_Changed);
       }
