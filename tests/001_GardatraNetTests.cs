@@ -139,5 +139,48 @@ namespace Gardatra.Net.Tests
 			}
 			Assert.Equal(0, FirewallConfiguration.Current.Permissions[name].Count);
 		}
+
+		/// <summary>
+		/// Through the web sites stand-in as its proxy, a TypePad session refuses a wrong
+		/// password, lists the account's album and posts a photo to it, reading back its page.
+		/// </summary>
+		[Fact]
+		public void TypePadPhotoIsPostedWithWsseCredentials()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "typepad-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(folder, "typepad"));
+			File.WriteAllText(Path.Combine(folder, "typepad/accounts.txt"), "bee s3cret\n");
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint) probe.LocalEndpoint).Port;
+			probe.Stop();
+			WebSites.Program sites = new WebSites.Program(port, folder);
+			sites.Start();
+			new Thread(sites.Run) { IsBackground = true }.Start();
+			try
+			{
+				WebProxy proxy = new WebProxy("http://127.0.0.1:" + port);
+				PhotoBlogServiceInfo typePad = PhotoBlogServiceInfo.InstalledServices["TypePad"];
+				TargetInvocationException refused = Assert.Throws<TargetInvocationException>(delegate { typePad.OpenSession("bee", "wrong", new NameValueCollection(), proxy); });
+				Assert.Equal(HttpStatusCode.Unauthorized, ((HttpWebResponse) ((WebException) refused.InnerException).Response).StatusCode);
+
+				IPhotoBlogSession session = typePad.OpenSession("bee", "s3cret", new NameValueCollection(), proxy);
+				Assert.Equal("bee.typepad.com", session.Name);
+				string photo = Path.Combine(folder, "dune.jpg");
+				using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(64, 48))
+					bitmap.Save(photo, System.Drawing.Imaging.ImageFormat.Jpeg);
+				TypePadPhotoBlogPublisher publisher = (TypePadPhotoBlogPublisher) session.Blogs[0].Open().GetPublisher(photo);
+				publisher.Title = "Dune";
+				publisher.Publish();
+
+				Assert.Equal("http://bee.typepad.com/photos/1/", publisher.Url.AbsoluteUri);
+				Assert.Equal("http://bee.typepad.com/photos/1/thumbnail.jpg", publisher.ThumbnailImageUrl.AbsoluteUri);
+			}
+			finally
+			{
+				sites.Stop();
+				Directory.Delete(folder, true);
+			}
+		}
 	}
 }

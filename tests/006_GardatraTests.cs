@@ -258,4 +258,55 @@ namespace Gardatra.Tests
 			}
 		}
 	}
+
+	public class UpdaterTests
+	{
+		/// <summary>
+		/// Through the web sites stand-in as its proxy, the updater reads a newer version from
+		/// the update information file and downloads the file it names, byte for byte.
+		/// </summary>
+		[Fact]
+		public void NewerVersionIsFoundAndDownloaded()
+		{
+			string folder = Folder.CreateTemporaryFolder("GardatraTests");
+			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			WebSites.Program sites = new WebSites.Program(port, folder);
+			sites.Start();
+			new System.Threading.Thread(sites.Run) { IsBackground = true }.Start();
+			try
+			{
+				string site = Path.Combine(sites.SitesFolder, "www.almelor.example");
+				Directory.CreateDirectory(Path.Combine(site, "downloads"));
+				byte[] setup = new byte[70000];
+				new Random(7).NextBytes(setup);
+				System.IO.File.WriteAllBytes(Path.Combine(site, "downloads/Setup.exe"), setup);
+				System.IO.File.WriteAllText(Path.Combine(site, "almelor_pad.xml"), "<XML_DIZ_INFO><Program_Info><Program_Version>2.1.0.0</Program_Version>" +
+					"<File_Info><Filename_Long>Setup.exe</Filename_Long><File_Size_Bytes>70000</File_Size_Bytes></File_Info></Program_Info>" +
+					"<Web_Info><Download_URLs><Primary_Download_URL>http://www.almelor.example/downloads/Setup.exe</Primary_Download_URL></Download_URLs></Web_Info></XML_DIZ_INFO>");
+				Updater updater = new Updater(new Uri("http://www.almelor.example/almelor_pad.xml"), new Version(2, 0), "/update", null,
+					new System.Net.WebProxy("http://127.0.0.1:" + port));
+				System.Threading.ManualResetEvent done = new System.Threading.ManualResetEvent(false);
+				byte[] downloaded = null;
+				updater.Update += delegate { done.Set(); };
+				updater.Install += delegate(object sender, InstallEventArgs e) { downloaded = System.IO.File.ReadAllBytes(e.InstallFilename); e.Cancel = true; done.Set(); };
+
+				updater.CheckUpdate(false);
+				Assert.True(done.WaitOne(20000));
+				Assert.True(updater.UpdateRequired);
+				Assert.Equal(new Version(2, 1, 0, 0), updater.Version);
+				done.Reset();
+				updater.DownloadUpdate("GardatraTests");
+				Assert.True(done.WaitOne(20000));
+				Assert.Equal(setup, downloaded);
+			}
+			finally
+			{
+				sites.Stop();
+				Folder.DeleteRecursive(folder);
+			}
+		}
+	}
 }
