@@ -208,4 +208,67 @@ namespace AlmeLor.Client.Forms.Tests
 			}
 		}
 	}
+	public class ViewerAndChatTests
+	{
+		/// <summary>
+		/// Browsing a shared event opens the viewer, and a contact's chat window opens, through the
+		/// managers the main window uses.
+		/// </summary>
+		[Fact]
+		public void ViewerAndChatWindowOpen()
+		{
+			TestDisplay.Ensure();
+			string folder = Path.Combine(Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			FieldInfo mainField = typeof(EntryPoint).GetField("mainForm", BindingFlags.NonPublic | BindingFlags.Static);
+			MainForm main = new MainForm(false);
+			IntPtr handle = main.Handle;
+			mainField.SetValue(null, main);
+			PictureViewManager views = new PictureViewManager();
+			ContactChatManager chats = new ContactChatManager();
+			// The viewer offers the JPEG "open" verb, which Windows always has (here the registry
+			// stand-in of the README writes it).
+			bool addVerb = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(".jpg") == null;
+			if (addVerb)
+				Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(".jpg\\shell\\open\\command").SetValue("", "true \"%1\"");
+			try
+			{
+				AlmeLor.PhotoSharing.Data.Context.Current.Close();
+				AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
+				settings.BaseCachePath = folder;
+				settings.DisplayImageSize = new System.Drawing.Size(800, 600);
+				AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(main, Path.Combine(folder, "almelor.odb"), settings);
+				AlmeLor.PhotoSharing.Data.AccountInfo account = AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid());
+				context.OpenSession(account);
+				DateTime day = new DateTime(2005, 7, 14);
+				AlmeLor.PhotoSharing.Data.Submission submission = AlmeLor.PhotoSharing.Data.Helpers.SubmissionHelper.CreateEditableSubmission(Guid.NewGuid(), Guid.NewGuid(), "Lake",
+					new Gardatra.TimeRange(day, day.AddDays(1)), account.UserId, day, day, true, (Gardatra.AlmeLor.SubmissionFlags)0, true, false);
+				string photo = Path.Combine(folder, "a.jpg");
+				using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(640, 480))
+					bitmap.Save(photo, System.Drawing.Imaging.ImageFormat.Jpeg);
+				AlmeLor.PhotoSharing.Data.Helpers.SubmissionHelper.AddPhotos(submission, new object[] { new AlmeLor.PhotoSharing.Data.EditablePhotoInfo(photo, false, false, false) });
+
+				views.Open(submission, null);
+				Assert.True(views[submission].Visible);
+
+				AlmeLor.PhotoSharing.Data.Contact bob = AlmeLor.PhotoSharing.Data.Helpers.ContactHelper.CreateContact(Guid.NewGuid(), "bob", "Bob", "Ray", new System.Globalization.RegionInfo("US"), 8, 0);
+				chats.Open(bob, true);
+				Assert.True(chats.Contains(bob));
+				Application.DoEvents();
+			}
+			finally
+			{
+				views.Close();
+				chats.Close();
+				if (AlmeLor.PhotoSharing.Data.Context.Current.Session != null)
+					AlmeLor.PhotoSharing.Data.Context.Current.CloseSession();
+				AlmeLor.PhotoSharing.Data.Context.Current.Close();
+				mainField.SetValue(null, null);
+				main.Dispose();
+				if (addVerb)
+					Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(".jpg");
+				try { Directory.Delete(folder, true); } catch { }
+			}
+		}
+	}
 }

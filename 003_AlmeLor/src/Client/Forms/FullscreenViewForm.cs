@@ -566,10 +566,10 @@ namespace AlmeLor.Client.Forms
 				if (Settings.Handler.GetBoolValue("SlideShowAutostart"))
 					this.timer.Start();
 
-				// place us on the proper screen.
-				this.Bounds = Screen.FromControl(this.owner).Bounds;
-                
 				base.Show();
+
+				// place us on the proper screen, once Show has scaled the form to its font.
+				this.Bounds = Screen.FromControl(this.owner).Bounds;
 			}
 			this.UpdatePlayButton();
 		}

@@ -1316,9 +1316,6 @@ namespace AlmeLor.Client.Controls.Pages
 			GraphicsContainer container = e.Graphics.BeginContainer();
 			try
 			{
-				// SourceCopy overwrites pixels instead of blending them, which suits the opaque
-				// precomposed bitmap.
-				e.Graphics.CompositingMode = CompositingMode.SourceCopy;
 				e.Graphics.Clear(this.BackColor);
 
 				if(this.backgroundDrawBitmap != null)
