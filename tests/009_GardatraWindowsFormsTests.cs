@@ -330,4 +330,55 @@ namespace Gardatra.Windows.Forms.Tests
 			}
 		}
 	}
+
+	public class MainFormTests
+	{
+		private class TrayForm : MainForm
+		{
+			public FormWindowState LoadState = (FormWindowState)(-1);
+			public int MinimizedWhileShown;
+
+			/// <summary>Started as the client starts minimized: state set, handle made, not shown.</summary>
+			public TrayForm()
+			{
+				MinimizeToSystray = true;
+				WindowState = FormWindowState.Minimized;
+				CreateHandle();
+			}
+
+			protected override void OnLoad(EventArgs e)
+			{
+				LoadState = WindowState;
+				base.OnLoad(e);
+			}
+
+			protected override void OnSizeChanged(EventArgs e)
+			{
+				base.OnSizeChanged(e);
+				if (Visible && WindowState == FormWindowState.Minimized)
+					MinimizedWhileShown++;
+			}
+		}
+
+		/// <summary>
+		/// Restoring a main form started minimized to the tray loads it while still minimized (the
+		/// client readies its trees for a later show then), does not report it minimized again while
+		/// it is being shown, and leaves it shown.
+		/// </summary>
+		[Fact]
+		public void RestoringAMinimizedStartLoadsItMinimizedAndShowsIt()
+		{
+			TestDisplay.Ensure();
+			using (TrayForm form = new TrayForm())
+			{
+				form.Restore();
+				Application.DoEvents();
+
+				Assert.Equal(FormWindowState.Minimized, form.LoadState);
+				Assert.Equal(0, form.MinimizedWhileShown);
+				Assert.True(form.Visible);
+				Assert.NotEqual(FormWindowState.Minimized, form.WindowState);
+			}
+		}
+	}
 }

@@ -143,15 +143,14 @@ namespace Gardatra.Windows.Forms
 			// restore next state
 			if (WindowState == FormWindowState.Minimized)
 			{
-				// Returns to whatever state was active before minimizing, e.g. Maximized, rather
-				// than always Normal. The state is set before the form is shown: Mono raises
-				// SizeChanged when a minimized form is shown, as if it had just been minimized.
-				WindowState = this.previousWindowState;
-
 				if (this.minimizeToSystray)
 				{
 					this.SystrayRestore();
 				}
+
+				// Returns to whatever state was active before minimizing, e.g. Maximized, rather
+				// than always Normal.
+				WindowState = this.previousWindowState;
 			}
 			else
 			{
@@ -286,6 +285,13 @@ namespace Gardatra.Windows.Forms
 						// the reason already set.
 						this.closeReason = CloseReason.User;
 					}
+					break;
+				// WM_WINDOWPOSCHANGED (0x47)
+				case 0x47:
+					// Mono raises SizeChanged for each of these while the form is minimized, as if it
+					// had just been minimized; once the minimize is seen, the others are dropped.
+					if (this.currentWindowState == FormWindowState.Minimized && WindowState == FormWindowState.Minimized)
+						return;
 					break;
 			}
 
