@@ -41,6 +41,7 @@ namespace AlmeLor.PhotoSharing.Tests
 	public class P2PClient : MarshalByRefObject
 	{
 		private Context context;
+		private string received;
 
 		public Guid Connect(string folder, int port, int listenPort, string email, string nickname)
 		{
@@ -54,7 +55,10 @@ namespace AlmeLor.PhotoSharing.Tests
 			settings.AlmeLorServiceEntry = "almelor3.asmx";
 			settings.ListenPort = listenPort;
 			settings.ExternalPort = listenPort;
+			// The client names itself in every link's version message.
+			settings.ApplicationDescription = "AlmeLor";
 			this.context = Context.Create(new InlineInvoke(), Path.Combine(folder, "almelor.odb"), settings);
+			this.context.InstantMessage += delegate(object sender, InstantMessageEventArgs e) { this.received = e.Text; };
 			AlmeLor.PhotoSharing.Data.Controllers.CreateAccountController create = this.context.CreateAccount();
 			create.Email = email;
 			create.Password = "secret";
@@ -101,6 +105,20 @@ namespace AlmeLor.PhotoSharing.Tests
 				Thread.Sleep(100);
 			}
 			return 0;
+		}
+
+		/// <summary>Sends a chat message to the contact through its link.</summary>
+		public void SendMessage(Guid userId, string text)
+		{
+			this.context.Session.ContactList.Contacts[userId].SendInstantMessage(text);
+		}
+
+		/// <summary>The first chat message that arrives from a contact, or null.</summary>
+		public string ReceiveMessage()
+		{
+			for (int i = 0; i < 100 && this.received == null; i++)
+				Thread.Sleep(100);
+			return this.received;
 		}
 
 		public void Close()
@@ -359,6 +377,16 @@ namespace AlmeLor.PhotoSharing.Tests
 		}
 
 		[Fact]
+		public void EventWithItsThumbnailsAndDisplayCopiesIsNotReceivedAgain()
+		{
+			Context context = this.CreateConnectedContext();
+
+			Submission submission = this.Share(context, this.CreatePhotos(context));
+
+			Assert.False(new SubmissionNeed(submission).IsNeeded);
+		}
+
+		[Fact]
 		public void EditedEventLosesAPhotoAndGainsAnother()
 		{
 			Context context = this.CreateConnectedContext();
@@ -386,7 +414,7 @@ namespace AlmeLor.PhotoSharing.Tests
 		/// its listen port.
 		/// </summary>
 		[Fact]
-		public void ContactsLearnEachOthersAddressFromTheP2PServer()
+		public void ContactsLearnEachOthersAddressAndAMessagePasses()
 		{
 			int port = FreePort();
 			this.server = new PhotoSharingService.Program(port, Path.Combine(this.folder, "service"), FreePort());
@@ -412,6 +440,9 @@ namespace AlmeLor.PhotoSharing.Tests
 
 				Assert.Equal(listenPorts[1], clients[0].ContactPort(users[1]));
 				Assert.Equal(listenPorts[0], clients[1].ContactPort(users[0]));
+
+				clients[0].SendMessage(users[1], "Hello");
+				Assert.Equal("Hello", clients[1].ReceiveMessage());
 			}
 			finally
 			{

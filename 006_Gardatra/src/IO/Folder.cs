@@ -185,17 +185,17 @@ namespace Gardatra.IO
 		}
 
 		/// <summary>
-		/// Files of the folder matching any of the patterns.
+		/// Files of the folder whose extension (".jpg") is one of <paramref name="extensions"/>,
+		/// case ignored.
 		/// </summary>
-		public static string[] GetFiles(string path, ICollection patterns)
+		public static string[] GetFiles(string path, ICollection extensions)
 		{
 			ArrayList result = new ArrayList();
 			foreach (string file in Directory.GetFiles(path))
 			{
-				string name = Path.GetFileName(file);
-				foreach (string pattern in patterns)
+				foreach (string extension in extensions)
 				{
-					if (Matches(name, new string[] { pattern }))
+					if (string.Compare(Path.GetExtension(file), extension, true, System.Globalization.CultureInfo.InvariantCulture) == 0)
 					{
 						result.Add(file);
 						break;

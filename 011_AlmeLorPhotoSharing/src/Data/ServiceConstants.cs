@@ -10,6 +10,15 @@ namespace AlmeLor.PhotoSharing.Data
 		}
 
 		/// <summary>
+		/// A submission's display folder holds its thumbnails file and its display copies.
+		/// </summary>
+		static ServiceConstants()
+		{
+			SubmissionFilesExtensions.Add(ThumbnailsExtension);
+			SubmissionFilesExtensions.Add(Gardatra.Drawing.ImageFormat.Jpeg.DefaultExtension);
+		}
+
+		/// <summary>
 		/// Field limits, presumably matching the server's limits. Counts are characters, except the
 		/// thumbnail weight.
 		/// </summary>
