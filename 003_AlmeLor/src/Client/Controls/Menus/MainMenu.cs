@@ -1068,7 +1068,7 @@ namespace AlmeLor.Client.Controls.Menus
     }
 
     /// <summary>
-    /// The first non-null selection decides which sheet opens: identity, then pending invitation,
+    /// The first non-null selection decides which sheet opens: identity, then incoming invitation,
     /// then user. If none is found, or the helper returns false, a single message is shown.
     /// </summary>
     private void propertiesContactsMenu_Click(object sender, System.EventArgs e)
@@ -1083,7 +1083,7 @@ namespace AlmeLor.Client.Controls.Menus
       {
         displayed = ContactListHelper.DisplaySelectedIdentityProperties();
       }
-      else if (mf.SelectedTree.SelectedPendingInvitation != null)
+      else if (mf.SelectedTree.SelectedIncomingInvitation != null)
       {
         displayed = ContactListHelper.DisplaySelectedIncomingInvitationProperties();
       }
