@@ -265,6 +265,9 @@ namespace Gardatra.Windows.Forms
 		private void item_DrawItem(object sender, DrawItemEventArgs e)
 		{
 			MenuItem item = (MenuItem)sender;
+			// Mono raises DrawItem for hidden items too, at the place of the next item.
+			if (!item.Visible)
+				return;
 
 			if (item.Parent is MenuItem || item.GetContextMenu() != null)
 				DrawMenuItem(item, e);
