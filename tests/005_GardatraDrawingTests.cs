@@ -62,7 +62,12 @@ namespace Gardatra.Drawing.Tests
 				Entry(0x927C, 7, makerNote.Length, makerNote) }, 0);
 			tiff.Position = 8 + 2 + 2 * 12 + 8;
 			w.Write((uint)exifIfd);
+			return WriteJpeg(tiff.ToArray());
+		}
 
+		// An 8x8 JPEG with the TIFF data as its EXIF segment, written to a temporary file.
+		private static string WriteJpeg(byte[] tiff)
+		{
 			MemoryStream jpeg = new MemoryStream();
 			using (Bitmap bitmap = new Bitmap(8, 8))
 			{
@@ -70,11 +75,11 @@ namespace Gardatra.Drawing.Tests
 			}
 			byte[] plain = jpeg.ToArray();
 			MemoryStream file = new MemoryStream();
-			int length = (int)tiff.Length + 8;
+			int length = tiff.Length + 8;
 			file.Write(plain, 0, 2);
 			file.Write(new byte[] { 0xFF, 0xE1, (byte)(length >> 8), (byte)length }, 0, 4);
 			file.Write(Encoding.ASCII.GetBytes("Exif\0\0"), 0, 6);
-			file.Write(tiff.ToArray(), 0, (int)tiff.Length);
+			file.Write(tiff, 0, tiff.Length);
 			file.Write(plain, 2, plain.Length - 2);
 
 			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".jpg");
@@ -102,6 +107,29 @@ namespace Gardatra.Drawing.Tests
 					Assert.Equal(new DateTime(2004, 5, 6), note[PentaxPropertyTag.Date].Value);
 					Assert.Equal(new TimeSpan(13, 14, 15), note[PentaxPropertyTag.Time].Value);
 					Assert.Equal(PentaxLevel.High, note[PentaxPropertyTag.Saturation].Value);
+				}
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		[Fact]
+		public void ReadsBigEndianExifFromJpeg()
+		{
+			// "MM" order: IFD0 at 8 links the EXIF IFD at 26, which holds FNumber 56/10 (at 56)
+			// and Flash 1.
+			string path = WriteJpeg(new byte[] { (byte)'M', (byte)'M', 0, 42, 0, 0, 0, 8,
+				0, 1, 0x87, 0x69, 0, 4, 0, 0, 0, 1, 0, 0, 0, 26, 0, 0, 0, 0,
+				0, 2, 0x82, 0x9D, 0, 5, 0, 0, 0, 1, 0, 0, 0, 56, 0x92, 0x09, 0, 3, 0, 0, 0, 1, 0, 1, 0, 0, 0, 0, 0, 0,
+				0, 0, 0, 56, 0, 0, 0, 10 });
+			try
+			{
+				using (ImageStorage storage = ImageStorage.FromFile(path))
+				{
+					Assert.Equal("56/10 (5.6)", storage.ExifProperties[IfdPropertyTag.FNumber].DisplayValue.ToString());
+					Assert.Equal("Fired", storage.ExifProperties[IfdPropertyTag.Flash].DisplayValue.ToString());
 				}
 			}
 			finally

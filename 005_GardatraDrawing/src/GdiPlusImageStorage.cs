@@ -347,12 +347,37 @@ namespace Gardatra.Drawing {
           throw new InvalidOperationException();
         }
 
-        items = IfdPropertyItem.ConvertFromMemory(memory, total);
+        items = IfdPropertyItem.ConvertFromMemory(memory, total, GetExifByteOrder());
       }
       finally { 
         // The memory is freed even if fetching or converting the items throws.
         Marshal.FreeHGlobal(memory);
       }
+    }
+
+    /// <summary>
+    /// libgdiplus hands a JPEG's EXIF values in the file's byte order, where GDI+ gives them
+    /// little-endian: under Mono the order is read from the EXIF header ("Exif\0\0", "II" or "MM")
+    /// in the APPn segments after the start of image.
+    /// </summary>
+    private Gardatra.Binary.ByteOrder GetExifByteOrder() {
+      byte[] data = new byte[12];
+
+      if (loadFromFile && ImageFormat == ImageFormat.Jpeg) {
+        Stream.Position = 2;
+
+        while (Stream.Read(data, 0, 4) == 4 && data[0] == 0xFF && data[1] >= 0xE0 && data[1] <= 0xEF) {
+          long next = Stream.Position + Gardatra.Binary.BinaryUtility.ReadUInt16(data, 2, Gardatra.Binary.ByteOrder.BigEndian) - 2;
+
+          if (data[1] == 0xE1 && Stream.Read(data, 4, 8) == 8 && Gardatra.Binary.BinaryUtility.ReadString(data, 4, 4) == "Exif") {
+            return data[10] == 'M' ? Gardatra.Binary.ByteOrder.BigEndian : Gardatra.Binary.ByteOrder.LittleEndian;
+          }
+
+          Stream.Position = next;
+        }
+      }
+
+      return Gardatra.Binary.ByteOrder.LittleEndian;
     }
 
     public override System.Drawing.Image GetThumbnail(int preferredWidth, int preferredHeight,

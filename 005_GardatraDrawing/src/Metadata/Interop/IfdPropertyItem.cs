@@ -4,6 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using Gardatra.Binary;
 
 namespace Gardatra.Drawing.Metadata.Interop
 {
@@ -21,9 +22,11 @@ namespace Gardatra.Drawing.Metadata.Interop
 		private static Image propertyItemSource;
 
 		/// <summary>
-		/// Reads count native property items from memory into PropertyItem objects.
+		/// Reads count native property items from memory into PropertyItem objects, their numbers
+		/// little-endian as GDI+ gives them; values in byteOrder (libgdiplus keeps a JPEG's EXIF
+		/// order) are swapped.
 		/// </summary>
-		internal static PropertyItem[] ConvertFromMemory(IntPtr memory, int count)
+		internal static PropertyItem[] ConvertFromMemory(IntPtr memory, int count, ByteOrder byteOrder)
 		{
 			PropertyItem[] items = new PropertyItem[count];
 			int size = Marshal.SizeOf(typeof(IfdPropertyItem));
@@ -39,6 +42,11 @@ namespace Gardatra.Drawing.Metadata.Interop
 				if (native.Length > 0 && native.Value != IntPtr.Zero)
 				{
 					Marshal.Copy(native.Value, item.Value, 0, native.Length);
+				}
+				int valueSize = byteOrder == ByteOrder.BigEndian ? ValueSize((IfdPropertyType)item.Type) : 1;
+				if (valueSize > 1 && item.Value.Length % valueSize == 0)
+				{
+					item.Value = BinaryUtility.ReverseByteOrder(item.Value, valueSize);
 				}
 				items[x] = item;
 			}
@@ -73,6 +81,30 @@ namespace Gardatra.Drawing.Metadata.Interop
 					propertyItemSource = image;
 				}
 				return propertyItemSource;
+			}
+		}
+
+		/// <summary>
+		/// The size of one number of the type; a rational swaps as two 4-byte numbers.
+		/// </summary>
+		private static int ValueSize(IfdPropertyType type)
+		{
+			switch (type)
+			{
+				case IfdPropertyType.Int16:
+				case IfdPropertyType.UInt16:
+					return 2;
+				case IfdPropertyType.Int32:
+				case IfdPropertyType.UInt32:
+				case IfdPropertyType.IFD:
+				case IfdPropertyType.Float:
+				case IfdPropertyType.Rational:
+				case IfdPropertyType.URational:
+					return 4;
+				case IfdPropertyType.Double:
+					return 8;
+				default:
+					return 1;
 			}
 		}
 
