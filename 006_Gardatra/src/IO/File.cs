@@ -180,7 +180,7 @@ namespace Gardatra.IO
 
 		public static string GetTemporaryFilePath(string path)
 		{
-			return GetTemporaryFilePath(path, ".tmp", TemporaryFileOptions.None);
+			return GetTemporaryFilePath(path, ".tmp", TemporaryFileOptions.PathOnly);
 		}
 
 		/// <summary>

@@ -308,7 +308,7 @@ namespace AlmeLor.PhotoSharing.Data
 			if (accountInfo != null)
 				this.OpenSession(accountInfo);
 			if (isOnline)
-				this.Session.Connect();
+				new ThreadStart(this.Session.Connect).BeginInvoke(null, null);
 		}
 
 		/// <summary>
