@@ -116,6 +116,7 @@ namespace AlmeLor.PhotoSharing.Tests
 		private string folder = Path.Combine(Path.GetTempPath(), "011-" + Guid.NewGuid().ToString("N"));
 		private PhotoSharingService.Program server;
 		private AutoResetEvent connected = new AutoResetEvent(false);
+		private System.Windows.Forms.Control ui;
 
 		public PhotoSharingTests()
 		{
@@ -132,6 +133,8 @@ namespace AlmeLor.PhotoSharing.Tests
 			}
 			if (this.server != null)
 				this.server.Stop();
+			if (this.ui != null)
+				this.ui.BeginInvoke(new ThreadStart(System.Windows.Forms.Application.ExitThread));
 			try { Directory.Delete(this.folder, true); } catch { }
 		}
 
@@ -143,7 +146,7 @@ namespace AlmeLor.PhotoSharing.Tests
 			settings.ServerAddress = serverAddress;
 			settings.ServiceName = "AlmeLor";
 			settings.AccountServiceEntry = "Account3.asmx";
-			return Context.Create(new InlineInvoke(), Path.Combine(this.folder, "almelor.odb"), settings);
+			return Context.Create(this.ui != null ? (ISynchronizeInvoke)this.ui : new InlineInvoke(), Path.Combine(this.folder, "almelor.odb"), settings);
 		}
 
 		private static AccountInfo CreateAccount()
@@ -317,6 +320,32 @@ namespace AlmeLor.PhotoSharing.Tests
 
 			Assert.True(this.connected.WaitOne(10000));
 			Assert.Same(changed, context.Settings);
+		}
+
+		/// <summary>
+		/// The backup's worker pauses and resumes a connected context through the UI thread, as
+		/// the client's BackupHelper does; the resume must leave that thread free for the connect.
+		/// </summary>
+		[Fact]
+		public void ContextResumedThroughTheUIThreadConnectsAgain()
+		{
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			ManualResetEvent ready = new ManualResetEvent(false);
+			Thread uiThread = new Thread(delegate() { this.ui = new System.Windows.Forms.Control(); IntPtr handle = this.ui.Handle; ready.Set(); System.Windows.Forms.Application.Run(); });
+			uiThread.IsBackground = true;
+			uiThread.Start();
+			ready.WaitOne();
+			Context context = this.CreateConnectedContext();
+			AccountInfo account = context.Session.AccountInfo;
+			context.Invoke(new ThreadStart(context.PauseContext), new object[0]);
+
+			IAsyncResult resumed = context.BeginInvoke(new ThreadStart(delegate() { context.ResumeContext(Path.Combine(this.folder, "almelor.odb"), account, true); }), new object[0]);
+
+			bool resumedInTime = resumed.AsyncWaitHandle.WaitOne(10000);
+			if (!resumedInTime)
+				context.Close();	// the session stays stuck in its connect: nothing closes it
+			Assert.True(resumedInTime);
+			Assert.True(this.connected.WaitOne(10000));
 		}
 
 		/// <summary>Shares the photos of a folder whose path has capitals, as the add-event wizard does.</summary>
