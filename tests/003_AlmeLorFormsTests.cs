@@ -252,9 +252,12 @@ namespace AlmeLor.Client.Forms.Tests
 				Assert.True(views[submission].Visible);
 
 				AlmeLor.PhotoSharing.Data.Contact bob = AlmeLor.PhotoSharing.Data.Helpers.ContactHelper.CreateContact(Guid.NewGuid(), "bob", "Bob", "Ray", new System.Globalization.RegionInfo("US"), 8, 0);
-				chats.Open(bob, true);
+				// An incoming message opens the chat without activating it; its buttons stay inside it.
+				chats.Open(bob, false);
 				Assert.True(chats.Contains(bob));
 				Application.DoEvents();
+				Form chat = Application.OpenForms["ContactChatForm"];
+				Assert.True(chat.Controls["buttonCancel"].Right <= chat.ClientSize.Width);
 			}
 			finally
 			{

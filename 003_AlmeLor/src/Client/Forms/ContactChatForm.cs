@@ -181,6 +181,9 @@ namespace AlmeLor.Client.Forms
     /// <returns>Dialog result.</returns>
     public DialogResult Show(bool activate)
     {
+      // Show the window; the position and state below follow once Show has scaled the form to its font
+      base.Show();
+
       // Show window at previous position if any
       this.normalSizeBounds = this.Bounds;
       bool maximized = false;
@@ -205,9 +208,6 @@ namespace AlmeLor.Client.Forms
       // Check if to activate
       if (activate == false)
         this.WindowState = FormWindowState.Minimized;
-
-      // Show the window
-      base.Show();
 
       // Update status
       this.UpdateStatus();
