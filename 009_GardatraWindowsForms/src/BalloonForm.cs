@@ -115,7 +115,7 @@ namespace Gardatra.Windows.Forms {
       FormBorderStyle = FormBorderStyle.None;
       this.Name = "BalloonForm";
       this.SetStyle(ControlStyles.ResizeRedraw, true);
-      StartPosition = FormStartPosition.Manual;
+      base.StartPosition = FormStartPosition.Manual;
       ShowInTaskbar = false;
       BackColor = SystemColors.Info;
 

@@ -308,7 +308,7 @@ namespace Gardatra.Windows.Forms
 			}
 			else
 			{
-				if(firewallConfiguration.Type==FirewallType.WindowsXPSP2)
+				if(firewallConfiguration.Type==FirewallType.WindowsXPSP1)
 				{
 					FirewallPermissionCollection
 						configurations;
@@ -368,7 +368,7 @@ namespace Gardatra.Windows.Forms
 						panelFirewallICF1Configuration.Enabled=false;
 					}
 				}
-				else if(firewallConfiguration.Type==FirewallType.WindowsXPSP1)
+				else if(firewallConfiguration.Type==FirewallType.WindowsXPSP2)
 				{
 					panelFirewallICF2.Visible=true;
 

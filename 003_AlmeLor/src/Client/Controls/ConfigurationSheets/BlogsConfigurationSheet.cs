@@ -102,8 +102,8 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 
 		private void UpdateButtons()
 		{
-			// Enabled whenever the list has any row, whether or not one is selected.
-			removeButton.Enabled = ( accountsList.Items.Count > 0 );
+			// Enabled only while an account is selected: Remove acts on the selected account.
+			removeButton.Enabled = ( this.SelectedAccount != null );
 		}
 
 		#endregion
