@@ -381,4 +381,53 @@ namespace Gardatra.Windows.Forms.Tests
 			}
 		}
 	}
+
+	public class FirewallConfigurationPanelTests
+	{
+		private static Control Panel(FirewallConfigurationPanel panel, string name)
+		{
+			return (Control)typeof(FirewallConfigurationPanel).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
+		}
+
+		/// <summary>
+		/// The Windows Firewall manager's firewall (SP2) takes program permissions and gets the
+		/// application panel; the older sharing firewall takes port mappings and gets the endpoint
+		/// panel.
+		/// </summary>
+		[Fact]
+		public void EachFirewallGetsThePanelOfItsPermissions()
+		{
+			TestDisplay.Ensure();
+			string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(Path.Combine(folder, "ComHosts"));
+			// The sharing stand-in names a connection after the MD5 of its interface's name.
+			byte[] hash = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()[0].Name));
+			File.WriteAllText(Path.Combine(folder, "ComHosts/sharing.txt"), "firewall\t" + new Guid(hash).ToString("B") + "\n");
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+			try
+			{
+				using (Form form = new Form())
+				{
+					FirewallConfigurationPanel panel = new FirewallConfigurationPanel();
+					panel.PermissionName = "GardatraTest";
+					form.Controls.Add(panel);
+					form.Show();
+
+					panel.LoadSettings(Gardatra.Net.Configuration.FirewallConfiguration.FromType(Gardatra.Net.Configuration.FirewallType.InternetConnectionFirewallSP2));
+					Assert.True(Panel(panel, "panelFirewallICF2").Visible);
+					Assert.False(Panel(panel, "panelFirewallICF1").Visible);
+
+					panel.LoadSettings(Gardatra.Net.Configuration.FirewallConfiguration.FromType(Gardatra.Net.Configuration.FirewallType.InternetConnectionFirewall));
+					Assert.True(Panel(panel, "panelFirewallICF1").Visible);
+					Assert.False(Panel(panel, "panelFirewallICF2").Visible);
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+				Directory.Delete(folder, true);
+			}
+		}
+	}
 }
