@@ -36,6 +36,16 @@ namespace AlmeLor.Client.Tests
 		}
 
 		/// <summary>
+		/// The client reads its settings from the file the setup writes into the install folder
+		/// and the uninstaller reads and removes (file names are case-sensitive off Windows).
+		/// </summary>
+		[Fact]
+		public void SettingsFileIsTheOneSetupAndUninstallerUse()
+		{
+			Assert.Equal(AlmeLor.Uninstaller.Constants.ConfigurationFile, System.IO.Path.GetFileName(AlmeLor.Configuration.Constants.GetPath(AlmeLor.Configuration.SpecialPath.LocalApplicationSettingsFile)));
+		}
+
+		/// <summary>
 		/// A second start hands its command line to the running copy through the remoting channel;
 		/// with no copy listening the hand-over fails with the error that makes EntryPoint retry
 		/// the lock. A copy of the client started while this process holds the user's lock sees

@@ -61,8 +61,8 @@ namespace AlmeLor.Configuration
 		public const int LargeHeaderSize					= 96;
 
 		// Common configuration files
-		private const string CommonSettingsFile				= "Settings.xml";
-		private const string SettingsFile					= "Settings.xml";
+		private const string CommonSettingsFile				= "settings.xml";
+		private const string SettingsFile					= "settings.xml";
 		private const string BinaryUniqueNameCache			= "Filenames.dat";
 		private const string BinaryStateCache				= "State.dat";
 		private const string DownloadsFile					= "Downloads.xml";
