@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using Microsoft.Win32;
 using Xunit;
@@ -40,13 +41,41 @@ namespace AlmeLor.Uninstaller.Tests
 
 			Application application = new Application(installFile);
 			Assert.Equal("AlmeLor", application.ApplicationName);
-			Assert.True(application.CheckInstance());
 			application.RemoveRunAtLogon();
 			application.RemoveUninstaller();
 
 			using (RegistryKey run = Registry.Users.OpenSubKey(UserKey("Run")))
 				Assert.Null(run.GetValue("AlmeLor"));
 			Assert.Null(Registry.LocalMachine.OpenSubKey(UninstallKey));
+		}
+
+		/// <summary>
+		/// Under Mono a program's process is named after the runtime (mono-sgen): the uninstaller
+		/// still finds the running program install.xml names, in this session, and ends it.
+		/// </summary>
+		[Fact]
+		public void U1_UninstallEndsTheRunningMonoProgram()
+		{
+			string name = "AlmeLorTest" + Guid.NewGuid().ToString("N");
+			Directory.CreateDirectory(folder);
+			string program = Path.Combine(folder, name + ".exe");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebSites.exe"), program);
+			File.WriteAllText(Path.Combine(folder, "install.xml"), "<install name='" + name + "' />");
+			ProcessStartInfo info = new ProcessStartInfo("mono", "--debug \"" + program + "\" 0 \"" + folder + "\"");
+			info.UseShellExecute = false;
+			using (Process running = Process.Start(info))
+			{
+				try
+				{
+					Assert.True(new Application(Path.Combine(folder, "install.xml")).CheckInstance());
+					Assert.True(running.WaitForExit(10000));
+				}
+				finally
+				{
+					if (!running.HasExited)
+						running.Kill();
+				}
+			}
 		}
 
 		[Fact]

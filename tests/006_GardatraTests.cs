@@ -276,6 +276,19 @@ namespace Gardatra.Tests
 		}
 	}
 
+	public class ProcessTests
+	{
+		/// <summary>
+		/// Without a Windows shell window the setup still finds itself in the desktop's session,
+		/// so an update install is not taken for an impersonated one.
+		/// </summary>
+		[Fact]
+		public void TheDesktopIsInTheCurrentSession()
+		{
+			Assert.True(Gardatra.Processes.Process.Desktop.InCurrentSession);
+		}
+	}
+
 	public class UpdaterTests
 	{
 		/// <summary>

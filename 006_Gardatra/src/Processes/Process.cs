@@ -2,7 +2,9 @@ namespace Gardatra.Processes
 {
 	using System;
 	using System.Diagnostics;
+	using System.IO;
 	using System.Security.Principal;
+	using System.Text.RegularExpressions;
 	using System.Windows.Forms;
 	using System.Threading;
 
@@ -45,6 +47,13 @@ namespace Gardatra.Processes
         {
             get
             {
+                // Where there is no Windows shell or desktop window (Mono on Unix), the desktop
+                // is the session this process runs in.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                {
+                    return Current;
+                }
+
                 // GetShellWindow returns zero when no shell is running. The desktop window is used
                 // then, so a process id can still be found.
                 IntPtr shellWindow = NativeMethods.GetShellWindow();
@@ -112,6 +121,16 @@ namespace Gardatra.Processes
 					systemProcess.Refresh();
 					IntPtr hProcessToken;
 
+					// Where there is no advapi32 (Mono on Unix), an identity's token is the user
+					// id, which the process's status file names.
+					if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+					{
+						string status = this.ReadProcFile("status");
+						if (status != null)
+							identity = new WindowsIdentity(new IntPtr(int.Parse(Regex.Match(status, @"Uid:\s+(\d+)").Groups[1].Value)));
+						return identity;
+					}
+
 					NativeMethods.OpenProcessToken(systemProcess.Handle, NativeMethods.TokenAccess.TOKEN_READ, out hProcessToken);
 
 					// Only a nonzero token handle is wrapped. Otherwise, or if the process is
@@ -136,15 +155,71 @@ namespace Gardatra.Processes
             {
                 try
                 {
-                    // Compares account names only. Any failure, including access denied on opening
-                    // the process, gives false.
-                    return this.Identity.Name == WindowsIdentity.GetCurrent().Name;
+                    // Compares account names, and under Mono the environment's user. Any failure,
+                    // including access denied on opening the process, gives false.
+                    return this.Identity.Name == WindowsIdentity.GetCurrent().Name && this.EnvironmentUser == Current.EnvironmentUser;
                 }
                 catch
                 {
                     // Couldn't even open the process to get the identity, so must be in another session
                     return false;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Under Mono on Unix, users who share one account are told apart by the USER of their
+        /// environment, as Environment.UserName answers there; elsewhere, or unset, null.
+        /// </summary>
+        private string EnvironmentUser
+        {
+            get
+            {
+                Match user = Regex.Match(this.ReadProcFile("environ") + "", "(?:^|\0)USER=([^\0]*)");
+                return user.Success ? user.Groups[1].Value : null;
+            }
+        }
+
+        /// <summary>
+        /// Gets the name of the program that Mono runs in this process (on Unix, where the process
+        /// is named after the runtime): the first argument after the runtime that is no option,
+        /// without path or extension; otherwise null.
+        /// </summary>
+        internal string MonoProgramName
+        {
+            get
+            {
+                string commandLine = this.ReadProcFile("cmdline");
+                if (commandLine == null || !this.Name.StartsWith("mono"))
+                    return null;
+
+                string[] arguments = commandLine.Split('\0');
+                for (int i = 1; i < arguments.Length; i++)
+                {
+                    if (arguments[i].Length != 0 && !arguments[i].StartsWith("-"))
+                        return Path.GetFileNameWithoutExtension(arguments[i]);
+                }
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Reads a file of the process's folder under /proc; null where there is none or the
+        /// process is gone.
+        /// </summary>
+        private string ReadProcFile(string name)
+        {
+            try
+            {
+                return File.ReadAllText("/proc/" + systemProcess.Id + "/" + name);
+            }
+            catch (IOException)
+            {
+                return null;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return null;
             }
         }
 
@@ -205,9 +280,11 @@ namespace Gardatra.Processes
                 }
                 else
                 {
+                    // Mono lists another process's threads as null entries: no thread there
+                    // takes the message.
                     foreach (ProcessThread pThread in systemProcess.Threads)
                     {
-                        success |= NativeMethods.PostThreadMessage(pThread.Id, WM_DESTROY, 0, 0);
+                        success |= pThread != null && NativeMethods.PostThreadMessage(pThread.Id, WM_DESTROY, 0, 0);
                     }
 
                     if (success)

@@ -2,6 +2,7 @@ namespace Gardatra.Processes
 {
 	using System;
 	using System.Collections;
+	using System.Globalization;
 
     /// <summary>
 	/// Represents a collection of <see cref="Process"/>.
@@ -42,6 +43,18 @@ namespace Gardatra.Processes
                 foreach (System.Diagnostics.Process systemProcess in systemProcesses)
                 {
                     processes.Add(new Process(systemProcess));
+                }
+
+                // Under Mono on Unix a managed program's process is named after the runtime
+                // (mono-sgen): those running a program of that name are added.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    foreach (System.Diagnostics.Process systemProcess in System.Diagnostics.Process.GetProcesses())
+                    {
+                        Process process = new Process(systemProcess);
+                        if (String.Compare(process.MonoProgramName, processName, true, CultureInfo.InvariantCulture) == 0 && !processes.Contains(process))
+                            processes.Add(process);
+                    }
                 }
             }
             catch { }
