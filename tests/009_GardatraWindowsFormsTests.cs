@@ -151,21 +151,28 @@ namespace Gardatra.Windows.Forms.Tests
 			Assert.Throws<InvalidOperationException>(delegate { object bag = wizard.StateBag; });
 		}
 
+		/// <summary>
+		/// A wizard left with no step ends through Finish, with no step, as the setup's update
+		/// relies on to start the program again.
+		/// </summary>
 		[Fact]
-		public void WizardLeftWithNoStepEndsAsCancelled()
+		public void WizardLeftWithNoStepEndsAsFinished()
 		{
 			TestDisplay.Ensure();
 			WizardStep step = new WizardStep(new Page("A", new ArrayList()), WizardButtons.Finish);
 			Wizard wizard = new Wizard();
 			wizard.Steps.Add(step);
+			bool finishedWithNoStep = false;
+			wizard.Finish += delegate(object sender, WizardEventArgs e) { finishedWithNoStep = e.Step == null; };
 
 			// Were the dialog still open after the step is gone, the second action would finish it.
 			Action<Form> leave = delegate(Form f) { wizard.CurrentStep = null; };
 			Action<Form> finish = delegate(Form f) { wizard.CurrentStep = step; TestDisplay.FindButton(f, "Finish").PerformClick(); };
 			using (System.Windows.Forms.Timer timer = TestDisplay.Drive(leave, finish))
 			{
-				Assert.Equal(DialogResult.Cancel, wizard.Show(null));
+				Assert.Equal(DialogResult.OK, wizard.Show(null));
 			}
+			Assert.True(finishedWithNoStep);
 		}
 	}
 

@@ -77,9 +77,10 @@ namespace Gardatra.Windows.Forms.Wizards {
 			if (content != null) {
 				content.Focus();
 			} else if (wizard.CurrentStep == null) {
-				// A wizard left with no step has ended: the dialog closes as cancelled.
+				// A wizard left with no step has ended: it finishes with no step, so its Finish
+				// handlers still run (an update without its end page launches the program there).
 				closing = true;
-				DialogResult = DialogResult.Cancel;
+				OnEvent(Finish);
 			}
 		}
 
