@@ -810,7 +810,9 @@ namespace Gardatra.Windows.Forms {
 
 		protected virtual int RowHeight {
 			get {
-				return (thumbnailSize.Height + 2 * paddingSize.Height + customBehaviorSize.Height);
+				// A row holds the whole item rectangle, whose custom strip lies below the shadow, with
+				// as much room below it as above it: 128 + 40 + 30 + 32 = 230 px with a 30 px strip.
+				return (thumbnailSize.Height + 2 * paddingSize.Height + customBehaviorSize.Height + shadeSize);
 			}
 		}
 

@@ -54,6 +54,12 @@ namespace AlmeLor.Client.Controls.Pages
 		private NotLoadedPhotoView notLoaded=null;
 		private IPhotoContainer photoContainer=null;
 
+		public PhotoView()
+		{
+			// The strip under each photo holds its index, date and buttons, with a margin above and below.
+			this.CustomBehaviorSize=new Size(0, buttonSize.Height+2*buttonMargin);
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			// Clear runs before the base dispose so the container reference and both item
@@ -282,7 +288,7 @@ namespace AlmeLor.Client.Controls.Pages
 					{
 						if ((selectedItem==item) && (selectedBehavior==behaviors[i]) && IsCustomBehaviorEnabled(photo, selectedBehavior))
 						{					
-							Rectangle highlightRect=new Rectangle(behaviorRect.Right+(buttonSize.Width+buttonMargin)*(behaviors.Length-i-buttonMargin), 
+							Rectangle highlightRect=new Rectangle(behaviorRect.Right+buttonMargin-buttonSize.Width+(buttonSize.Width+buttonMargin)*(behaviors.Length-i), 
 								behaviorRect.Top, 
 								buttonSize.Width, 
 								buttonSize.Height);
@@ -313,7 +319,7 @@ namespace AlmeLor.Client.Controls.Pages
 						}
 
 						g.DrawImageUnscaled(img, new 
-							Point(behaviorRect.Right+(buttonSize.Width+buttonMargin)*(behaviors.Length-i-buttonMargin), 
+							Point(behaviorRect.Right+buttonMargin-buttonSize.Width+(buttonSize.Width+buttonMargin)*(behaviors.Length-i), 
 							behaviorRect.Top));
 					}
 				}			
