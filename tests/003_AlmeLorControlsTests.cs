@@ -78,4 +78,102 @@ namespace AlmeLor.Client.Controls.Tests
 			}
 		}
 	}
+
+	[Collection("011 Context")]
+	public class PhotoViewTests
+	{
+		private class HitView : AlmeLor.Client.Controls.Pages.PhotoView
+		{
+			public Gardatra.Windows.Forms.PictureViewItem At(System.Drawing.Point p, out CustomBehavior behavior)
+			{
+				return GetCustomBehaviorAt(p, out behavior);
+			}
+		}
+
+		/// <summary>
+		/// The Display button is painted in the strip under its photo, in the first of two rows, and
+		/// a point on it is that photo's Display button.
+		/// </summary>
+		[Fact]
+		public void TheDisplayButtonIsFoundWhereItIsPainted()
+		{
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
+			settings.BaseCachePath = folder;
+			settings.DisplayImageSize = new System.Drawing.Size(800, 600);
+			AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(new AlmeLor.PhotoSharing.Tests.InlineInvoke(), System.IO.Path.Combine(folder, "almelor.odb"), settings);
+			try
+			{
+				AlmeLor.PhotoSharing.Data.AccountInfo account = AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid());
+				context.OpenSession(account);
+				DateTime day = new DateTime(2005, 7, 14);
+				AlmeLor.PhotoSharing.Data.Submission submission = AlmeLor.PhotoSharing.Data.Helpers.SubmissionHelper.CreateEditableSubmission(Guid.NewGuid(), Guid.NewGuid(), "Lake",
+					new Gardatra.TimeRange(day, day.AddDays(1)), account.UserId, day, day, true, (Gardatra.AlmeLor.SubmissionFlags)0, true, false);
+				object[] infos = new object[2];
+				for (int i = 0; i < infos.Length; i++)
+				{
+					string file = System.IO.Path.Combine(folder, i + ".jpg");
+					using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(640, 480))
+					{
+						using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+							g.Clear(i == 0 ? System.Drawing.Color.Blue : System.Drawing.Color.Green);
+						bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
+					}
+					AlmeLor.PhotoSharing.Data.EditablePhotoInfo info = new AlmeLor.PhotoSharing.Data.EditablePhotoInfo(file, false, false, false);
+					info.PhotoId = Guid.NewGuid();
+					infos[i] = info;
+				}
+				AlmeLor.PhotoSharing.Data.Helpers.SubmissionHelper.AddPhotos(submission, infos);
+
+				using (HitView view = new HitView())
+				using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(200, 500))
+				{
+					// Button images of one colour, so the painted buttons are found by it.
+					view.ImageListButtons = new Gardatra.Windows.Forms.AlphaImageList();
+					for (int i = 0; i < 8; i++)
+					{
+						System.Drawing.Bitmap button = new System.Drawing.Bitmap(16, 16);
+						using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(button))
+							g.Clear(System.Drawing.Color.Red);
+						view.ImageListButtons.Images.Add(button);
+					}
+					view.ThumbnailSize = new System.Drawing.Size(120, 120);
+					foreach (AlmeLor.PhotoSharing.Data.Photo photo in submission.GetPhotos())
+					{
+						// The display copy that sharing makes, so Display and Source are offered.
+						System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(photo.DisplayFilePath));
+						System.IO.File.Copy(System.IO.Path.Combine(folder, "0.jpg"), photo.DisplayFilePath);
+						Gardatra.Windows.Forms.PictureViewItem item = new Gardatra.Windows.Forms.PictureViewItem();
+						item.Image = new System.Drawing.Bitmap(120, 90);
+						item.Tag = photo;
+						view.Items.Add(item);
+					}
+					// One column: the second photo is in the row under the first.
+					view.Size = shot.Size;
+					view.PerformLayout();
+					view.DrawToBitmap(shot, new System.Drawing.Rectangle(System.Drawing.Point.Empty, shot.Size));
+
+					// The rightmost red pixel of the first row's strip is on its Display button.
+					System.Drawing.Point found = System.Drawing.Point.Empty;
+					for (int y = 0; y < 230 && found.IsEmpty; y++)
+						for (int x = shot.Width - 1; x >= 0 && found.IsEmpty; x--)
+							if (shot.GetPixel(x, y).ToArgb() == System.Drawing.Color.Red.ToArgb())
+								found = new System.Drawing.Point(x - 8, y + 8);
+					Assert.False(found.IsEmpty);
+					AlmeLor.Client.Controls.Pages.PhotoView.CustomBehavior behavior;
+					Assert.Same(view.Items[0], view.At(found, out behavior));
+					Assert.Equal(AlmeLor.Client.Controls.Pages.PhotoView.CustomBehavior.Display, behavior);
+				}
+			}
+			finally
+			{
+				if (context.Session != null)
+					context.CloseSession();
+				context.Close();
+				try { System.IO.Directory.Delete(folder, true); } catch { }
+			}
+		}
+	}
 }

@@ -249,13 +249,13 @@ namespace Gardatra.Windows.Forms.Tests
 					items[i] = new PictureSelectViewItem();
 					view.Items.Add(items[i]);
 				}
-				// Columns of 64 + 2 * 10 px, rows of 64 + 2 * 10 + 16 px for the caption.
+				// Columns of 64 + 2 * 10 px, rows of 64 + 2 * 10 + 16 px for the caption + 32 px for the shade.
 				view.Size = new Size(3 * 84 + 20, 300);
 				view.PerformLayout();
 
 				Assert.Same(items[1], view.GetItemAt(new Point(84 + 40, 40)));
-				Assert.Same(items[4], view.GetItemAt(new Point(84 + 40, 100 + 40)));
-				Assert.Null(view.GetItemAt(new Point(2 * 84 + 40, 100 + 40)));
+				Assert.Same(items[4], view.GetItemAt(new Point(84 + 40, 132 + 40)));
+				Assert.Null(view.GetItemAt(new Point(2 * 84 + 40, 132 + 40)));
 			}
 		}
 
