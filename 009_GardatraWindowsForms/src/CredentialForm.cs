@@ -71,68 +71,113 @@ namespace Gardatra.Windows.Forms
 				userCombo.SelectedIndex = 0;
 		}
 
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
 		private void InitializeComponent()
 		{
-			bannerBox = new PictureBox();
-			messageLabel = new Label();
-			userLabel = new Label();
-			userCombo = new ComboBox();
-			passwordLabel = new Label();
-			passwordText = new TextBox();
-			okButton = new Button();
-			cancelButton = new Button();
-			SuspendLayout();
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(CredentialForm));
+			this.bannerBox = new System.Windows.Forms.PictureBox();
+			this.messageLabel = new System.Windows.Forms.Label();
+			this.userLabel = new System.Windows.Forms.Label();
+			this.userCombo = new System.Windows.Forms.ComboBox();
+			this.passwordLabel = new System.Windows.Forms.Label();
+			this.passwordText = new System.Windows.Forms.TextBox();
+			this.okButton = new System.Windows.Forms.Button();
+			this.cancelButton = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// bannerBox
+			// 
+			this.bannerBox.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("bannerBox.Dock")));
+			this.bannerBox.Name = "bannerBox";
+			this.bannerBox.Size = ((System.Drawing.Size)(resources.GetObject("bannerBox.Size")));
+			this.bannerBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+			this.bannerBox.TabIndex = ((int)(resources.GetObject("bannerBox.TabIndex")));
+			this.bannerBox.Visible = false;
+			// 
+			// messageLabel
+			// 
+			this.messageLabel.Location = ((System.Drawing.Point)(resources.GetObject("messageLabel.Location")));
+			this.messageLabel.Name = "messageLabel";
+			this.messageLabel.Size = ((System.Drawing.Size)(resources.GetObject("messageLabel.Size")));
+			this.messageLabel.TabIndex = ((int)(resources.GetObject("messageLabel.TabIndex")));
+			// 
+			// userLabel
+			// 
+			this.userLabel.Location = ((System.Drawing.Point)(resources.GetObject("userLabel.Location")));
+			this.userLabel.Name = "userLabel";
+			this.userLabel.Size = ((System.Drawing.Size)(resources.GetObject("userLabel.Size")));
+			this.userLabel.TabIndex = ((int)(resources.GetObject("userLabel.TabIndex")));
+			this.userLabel.Text = resources.GetString("userLabel.Text");
+			// 
+			// userCombo
+			// 
+			this.userCombo.Location = ((System.Drawing.Point)(resources.GetObject("userCombo.Location")));
+			this.userCombo.Name = "userCombo";
+			this.userCombo.Size = ((System.Drawing.Size)(resources.GetObject("userCombo.Size")));
+			this.userCombo.TabIndex = ((int)(resources.GetObject("userCombo.TabIndex")));
+			// 
+			// passwordLabel
+			// 
+			this.passwordLabel.Location = ((System.Drawing.Point)(resources.GetObject("passwordLabel.Location")));
+			this.passwordLabel.Name = "passwordLabel";
+			this.passwordLabel.Size = ((System.Drawing.Size)(resources.GetObject("passwordLabel.Size")));
+			this.passwordLabel.TabIndex = ((int)(resources.GetObject("passwordLabel.TabIndex")));
+			this.passwordLabel.Text = resources.GetString("passwordLabel.Text");
+			// 
+			// passwordText
+			// 
+			this.passwordText.Location = ((System.Drawing.Point)(resources.GetObject("passwordText.Location")));
+			this.passwordText.Name = "passwordText";
+			this.passwordText.PasswordChar = '*';
+			this.passwordText.Size = ((System.Drawing.Size)(resources.GetObject("passwordText.Size")));
+			this.passwordText.TabIndex = ((int)(resources.GetObject("passwordText.TabIndex")));
+			this.passwordText.Text = resources.GetString("passwordText.Text");
+			// 
+			// okButton
+			// 
+			this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.okButton.Location = ((System.Drawing.Point)(resources.GetObject("okButton.Location")));
+			this.okButton.Name = "okButton";
+			this.okButton.Size = ((System.Drawing.Size)(resources.GetObject("okButton.Size")));
+			this.okButton.TabIndex = ((int)(resources.GetObject("okButton.TabIndex")));
+			this.okButton.Text = resources.GetString("okButton.Text");
+			// 
+			// cancelButton
+			// 
+			this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.cancelButton.Location = ((System.Drawing.Point)(resources.GetObject("cancelButton.Location")));
+			this.cancelButton.Name = "cancelButton";
+			this.cancelButton.Size = ((System.Drawing.Size)(resources.GetObject("cancelButton.Size")));
+			this.cancelButton.TabIndex = ((int)(resources.GetObject("cancelButton.TabIndex")));
+			this.cancelButton.Text = resources.GetString("cancelButton.Text");
+			// 
+			// CredentialForm
+			// 
+			this.AcceptButton = this.okButton;
+			this.CancelButton = this.cancelButton;
+			this.ClientSize = ((System.Drawing.Size)(resources.GetObject("$this.ClientSize")));
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.bannerBox,
+					this.messageLabel,
+					this.userLabel,
+					this.userCombo,
+					this.passwordLabel,
+					this.passwordText,
+					this.okButton,
+					this.cancelButton});
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "CredentialForm";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.ResumeLayout(false);
 
-			bannerBox.Dock = DockStyle.Top;
-			bannerBox.Height = 60;
-			bannerBox.SizeMode = PictureBoxSizeMode.StretchImage;
-			bannerBox.Visible = false;
-
-			messageLabel.Location = new Point(12, 72);
-			messageLabel.Size = new Size(300, 32);
-
-			userLabel.Text = "&User name:";
-			userLabel.Location = new Point(12, 112);
-			userLabel.Size = new Size(80, 20);
-
-			userCombo.Location = new Point(96, 110);
-			userCombo.Size = new Size(216, 21);
-
-			passwordLabel.Text = "&Password:";
-			passwordLabel.Location = new Point(12, 140);
-			passwordLabel.Size = new Size(80, 20);
-
-			passwordText.Location = new Point(96, 138);
-			passwordText.Size = new Size(216, 20);
-			passwordText.PasswordChar = '*';
-
-			okButton.Text = "OK";
-			okButton.DialogResult = DialogResult.OK;
-			okButton.Location = new Point(156, 176);
-			okButton.Size = new Size(75, 23);
-
-			cancelButton.Text = "Cancel";
-			cancelButton.DialogResult = DialogResult.Cancel;
-			cancelButton.Location = new Point(237, 176);
-			cancelButton.Size = new Size(75, 23);
-
-			AcceptButton = okButton;
-			CancelButton = cancelButton;
-			ClientSize = new Size(324, 211);
-			Controls.Add(bannerBox);
-			Controls.Add(messageLabel);
-			Controls.Add(userLabel);
-			Controls.Add(userCombo);
-			Controls.Add(passwordLabel);
-			Controls.Add(passwordText);
-			Controls.Add(okButton);
-			Controls.Add(cancelButton);
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
-			ResumeLayout(false);
 		}
+		#endregion
 	}
 }

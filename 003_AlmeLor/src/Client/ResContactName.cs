@@ -5,6 +5,7 @@ namespace AlmeLor.Client
     /// </summary>
     internal enum ResContactName
     {
-        Title
+        Title,
+        NameShownFor
     }
 }

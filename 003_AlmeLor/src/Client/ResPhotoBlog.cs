@@ -8,6 +8,7 @@ namespace AlmeLor.Client
         TitleWithSource,
         TitleWithDate,
         Description,
-        InvalidPassword
+        InvalidPassword,
+        PasswordAccount
     }
 }

@@ -7,6 +7,7 @@ namespace AlmeLor.Client
     {
         NoDetailsAvailable,
         RefuseMessage,
-        AcceptMessage
+        AcceptMessage,
+        AsksToBecomeContact
     }
 }

@@ -38,6 +38,10 @@ namespace Gardatra.Windows.Forms.Wizards {
 		public WizardForm(Wizard wizard) {
 			this.wizard = wizard;
 			InitializeComponent();
+			// Escape goes through the Cancel button, with its confirmation; the button itself sets
+			// no dialog result (Mono gives it one when it becomes the CancelButton).
+			cancelButton.DialogResult = DialogResult.None;
+			Buttons = WizardButtons.None;
 		}
 
 		public WizardStateBag StateBag {
@@ -155,76 +159,111 @@ namespace Gardatra.Windows.Forms.Wizards {
 			}
 		}
 
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
 		private void InitializeComponent() {
-			contentPanel = new Panel();
-			separator = new Label();
-			helpButton = new Button();
-			backButton = new Button();
-			nextButton = new Button();
-			finishButton = new Button();
-			cancelButton = new Button();
-			SuspendLayout();
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(WizardForm));
+			this.contentPanel = new System.Windows.Forms.Panel();
+			this.separator = new System.Windows.Forms.Label();
+			this.helpButton = new System.Windows.Forms.Button();
+			this.backButton = new System.Windows.Forms.Button();
+			this.nextButton = new System.Windows.Forms.Button();
+			this.finishButton = new System.Windows.Forms.Button();
+			this.cancelButton = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// contentPanel
+			// 
+			this.contentPanel.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("contentPanel.Anchor")));
+			this.contentPanel.BackColor = System.Drawing.Color.White;
+			this.contentPanel.Location = ((System.Drawing.Point)(resources.GetObject("contentPanel.Location")));
+			this.contentPanel.Name = "contentPanel";
+			this.contentPanel.Size = ((System.Drawing.Size)(resources.GetObject("contentPanel.Size")));
+			this.contentPanel.TabIndex = ((int)(resources.GetObject("contentPanel.TabIndex")));
+			// 
+			// separator
+			// 
+			this.separator.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("separator.Anchor")));
+			this.separator.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+			this.separator.Location = ((System.Drawing.Point)(resources.GetObject("separator.Location")));
+			this.separator.Name = "separator";
+			this.separator.Size = ((System.Drawing.Size)(resources.GetObject("separator.Size")));
+			this.separator.TabIndex = ((int)(resources.GetObject("separator.TabIndex")));
+			// 
+			// helpButton
+			// 
+			this.helpButton.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("helpButton.Anchor")));
+			this.helpButton.Location = ((System.Drawing.Point)(resources.GetObject("helpButton.Location")));
+			this.helpButton.Name = "helpButton";
+			this.helpButton.Size = ((System.Drawing.Size)(resources.GetObject("helpButton.Size")));
+			this.helpButton.TabIndex = ((int)(resources.GetObject("helpButton.TabIndex")));
+			this.helpButton.Text = resources.GetString("helpButton.Text");
+			this.helpButton.Visible = false;
+			this.helpButton.Click += new System.EventHandler(this.helpButton_Click);
+			// 
+			// backButton
+			// 
+			this.backButton.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("backButton.Anchor")));
+			this.backButton.Location = ((System.Drawing.Point)(resources.GetObject("backButton.Location")));
+			this.backButton.Name = "backButton";
+			this.backButton.Size = ((System.Drawing.Size)(resources.GetObject("backButton.Size")));
+			this.backButton.TabIndex = ((int)(resources.GetObject("backButton.TabIndex")));
+			this.backButton.Text = resources.GetString("backButton.Text");
+			this.backButton.Click += new System.EventHandler(this.backButton_Click);
+			// 
+			// nextButton
+			// 
+			this.nextButton.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("nextButton.Anchor")));
+			this.nextButton.Location = ((System.Drawing.Point)(resources.GetObject("nextButton.Location")));
+			this.nextButton.Name = "nextButton";
+			this.nextButton.Size = ((System.Drawing.Size)(resources.GetObject("nextButton.Size")));
+			this.nextButton.TabIndex = ((int)(resources.GetObject("nextButton.TabIndex")));
+			this.nextButton.Text = resources.GetString("nextButton.Text");
+			this.nextButton.Click += new System.EventHandler(this.nextButton_Click);
+			// 
+			// finishButton
+			// 
+			this.finishButton.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("finishButton.Anchor")));
+			this.finishButton.Location = ((System.Drawing.Point)(resources.GetObject("finishButton.Location")));
+			this.finishButton.Name = "finishButton";
+			this.finishButton.Size = ((System.Drawing.Size)(resources.GetObject("finishButton.Size")));
+			this.finishButton.TabIndex = ((int)(resources.GetObject("finishButton.TabIndex")));
+			this.finishButton.Text = resources.GetString("finishButton.Text");
+			this.finishButton.Click += new System.EventHandler(this.finishButton_Click);
+			// 
+			// cancelButton
+			// 
+			this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("cancelButton.Anchor")));
+			this.cancelButton.Location = ((System.Drawing.Point)(resources.GetObject("cancelButton.Location")));
+			this.cancelButton.Name = "cancelButton";
+			this.cancelButton.Size = ((System.Drawing.Size)(resources.GetObject("cancelButton.Size")));
+			this.cancelButton.TabIndex = ((int)(resources.GetObject("cancelButton.TabIndex")));
+			this.cancelButton.Text = resources.GetString("cancelButton.Text");
+			this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
+			// 
+			// WizardForm
+			// 
+			this.CancelButton = this.cancelButton;
+			this.ClientSize = ((System.Drawing.Size)(resources.GetObject("$this.ClientSize")));
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.contentPanel,
+					this.separator,
+					this.helpButton,
+					this.backButton,
+					this.nextButton,
+					this.finishButton,
+					this.cancelButton});
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "WizardForm";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.ResumeLayout(false);
 
-			contentPanel.Location = new Point(0, 0);
-			contentPanel.Size = new Size(495, 312);
-			contentPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			contentPanel.BackColor = Color.White;
-
-			separator.BorderStyle = BorderStyle.Fixed3D;
-			separator.Location = new Point(0, 312);
-			separator.Size = new Size(495, 2);
-			separator.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-
-			helpButton.Text = "&Help";
-			helpButton.Location = new Point(8, 324);
-			helpButton.Size = new Size(75, 23);
-			helpButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			helpButton.Visible = false;
-			helpButton.Click += new EventHandler(helpButton_Click);
-
-			backButton.Text = "< &Back";
-			backButton.Location = new Point(171, 324);
-			backButton.Size = new Size(75, 23);
-			backButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			backButton.Click += new EventHandler(backButton_Click);
-
-			nextButton.Text = "&Next >";
-			nextButton.Location = new Point(246, 324);
-			nextButton.Size = new Size(75, 23);
-			nextButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			nextButton.Click += new EventHandler(nextButton_Click);
-
-			finishButton.Text = "&Finish";
-			finishButton.Location = new Point(329, 324);
-			finishButton.Size = new Size(75, 23);
-			finishButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			finishButton.Click += new EventHandler(finishButton_Click);
-
-			cancelButton.Text = "Cancel";
-			cancelButton.Location = new Point(412, 324);
-			cancelButton.Size = new Size(75, 23);
-			cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			cancelButton.Click += new EventHandler(cancelButton_Click);
-
-			ClientSize = new Size(495, 355);
-			Controls.Add(contentPanel);
-			Controls.Add(separator);
-			Controls.Add(helpButton);
-			Controls.Add(backButton);
-			Controls.Add(nextButton);
-			Controls.Add(finishButton);
-			Controls.Add(cancelButton);
-			// Escape goes through the Cancel button, with its confirmation; the button itself sets
-			// no dialog result (Mono gives it one when it becomes the CancelButton).
-			CancelButton = cancelButton;
-			cancelButton.DialogResult = DialogResult.None;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			StartPosition = FormStartPosition.CenterParent;
-			Name = "WizardForm";
-			Buttons = WizardButtons.None;
-			ResumeLayout(false);
 		}
+		#endregion
 	}
 }

@@ -15,14 +15,7 @@ namespace AlmeLor.Client.Controls
 
 		public FolderDetailsControl()
 		{
-			this.labelDetails = new Label();
-			this.labelDetails.Dock = DockStyle.Fill;
-			this.checkSubFolders = new CheckBox();
-			this.checkSubFolders.Dock = DockStyle.Bottom;
-			this.checkSubFolders.Text = "Include subfolders";
-			this.Controls.Add(this.labelDetails);
-			this.Controls.Add(this.checkSubFolders);
-			this.Size = new Size(300, 60);
+			InitializeComponent();
 		}
 
 		public bool SubFoldersOptionVisible
@@ -41,5 +34,42 @@ namespace AlmeLor.Client.Controls
 		{
 			this.labelDetails.Text = details;
 		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FolderDetailsControl));
+			this.labelDetails = new System.Windows.Forms.Label();
+			this.checkSubFolders = new System.Windows.Forms.CheckBox();
+			this.SuspendLayout();
+			// 
+			// labelDetails
+			// 
+			this.labelDetails.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("labelDetails.Dock")));
+			this.labelDetails.Name = "labelDetails";
+			this.labelDetails.TabIndex = ((int)(resources.GetObject("labelDetails.TabIndex")));
+			// 
+			// checkSubFolders
+			// 
+			this.checkSubFolders.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("checkSubFolders.Dock")));
+			this.checkSubFolders.Name = "checkSubFolders";
+			this.checkSubFolders.TabIndex = ((int)(resources.GetObject("checkSubFolders.TabIndex")));
+			this.checkSubFolders.Text = resources.GetString("checkSubFolders.Text");
+			// 
+			// FolderDetailsControl
+			// 
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.labelDetails,
+					this.checkSubFolders});
+			this.Name = "FolderDetailsControl";
+			this.Size = ((System.Drawing.Size)(resources.GetObject("$this.Size")));
+			this.ResumeLayout(false);
+
+		}
+		#endregion
 	}
 }

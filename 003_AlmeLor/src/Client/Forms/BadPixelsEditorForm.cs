@@ -26,6 +26,8 @@ namespace AlmeLor.Client.Forms
 		{
 			InitializeComponent();
 
+			this.removeButton.Text = Messages.Message[ResBadPixels.Remove];
+
 			this.file = new BadPixelsFile(fileName, FileMode.OpenOrCreate);
 			foreach (IBadPixelItem item in this.file.Items)
 			{
@@ -100,48 +102,98 @@ namespace AlmeLor.Client.Forms
 			}
 		}
 
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
 		private void InitializeComponent()
 		{
-			this.pixelList = new ListBox();
-			this.addButton = new Button();
-			this.editButton = new Button();
-			this.removeButton = new Button();
-			this.okButton = new Button();
-			this.cancelButton = new Button();
-
-			this.pixelList.Location = new Point(8, 8);
-			this.pixelList.Size = new Size(240, 212);
-			this.pixelList.DoubleClick += new EventHandler(this.editButton_Click);
-			this.pixelList.SelectedIndexChanged += new EventHandler(this.pixelList_SelectedIndexChanged);
-
-			this.addButton.Location = new Point(256, 8);
-			this.addButton.Text = "&Add...";
-			this.addButton.Click += new EventHandler(this.addButton_Click);
-			this.editButton.Location = new Point(256, 40);
-			this.editButton.Text = "&Edit...";
-			this.editButton.Click += new EventHandler(this.editButton_Click);
-			this.removeButton.Location = new Point(256, 72);
-			this.removeButton.Text = Messages.Message[ResBadPixels.Remove];
-			this.removeButton.Click += new EventHandler(this.removeButton_Click);
-
-			this.okButton.Location = new Point(176, 232);
-			this.okButton.Text = "OK";
-			this.okButton.DialogResult = DialogResult.OK;
-			this.okButton.Click += new EventHandler(this.okButton_Click);
-			this.cancelButton.Location = new Point(256, 232);
-			this.cancelButton.Text = "Cancel";
-			this.cancelButton.DialogResult = DialogResult.Cancel;
-
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(BadPixelsEditorForm));
+			this.pixelList = new System.Windows.Forms.ListBox();
+			this.addButton = new System.Windows.Forms.Button();
+			this.editButton = new System.Windows.Forms.Button();
+			this.removeButton = new System.Windows.Forms.Button();
+			this.okButton = new System.Windows.Forms.Button();
+			this.cancelButton = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// pixelList
+			// 
+			this.pixelList.Location = ((System.Drawing.Point)(resources.GetObject("pixelList.Location")));
+			this.pixelList.Name = "pixelList";
+			this.pixelList.Size = ((System.Drawing.Size)(resources.GetObject("pixelList.Size")));
+			this.pixelList.TabIndex = ((int)(resources.GetObject("pixelList.TabIndex")));
+			this.pixelList.DoubleClick += new System.EventHandler(this.editButton_Click);
+			this.pixelList.SelectedIndexChanged += new System.EventHandler(this.pixelList_SelectedIndexChanged);
+			// 
+			// addButton
+			// 
+			this.addButton.Location = ((System.Drawing.Point)(resources.GetObject("addButton.Location")));
+			this.addButton.Name = "addButton";
+			this.addButton.Size = ((System.Drawing.Size)(resources.GetObject("addButton.Size")));
+			this.addButton.TabIndex = ((int)(resources.GetObject("addButton.TabIndex")));
+			this.addButton.Text = resources.GetString("addButton.Text");
+			this.addButton.Click += new System.EventHandler(this.addButton_Click);
+			// 
+			// editButton
+			// 
+			this.editButton.Location = ((System.Drawing.Point)(resources.GetObject("editButton.Location")));
+			this.editButton.Name = "editButton";
+			this.editButton.Size = ((System.Drawing.Size)(resources.GetObject("editButton.Size")));
+			this.editButton.TabIndex = ((int)(resources.GetObject("editButton.TabIndex")));
+			this.editButton.Text = resources.GetString("editButton.Text");
+			this.editButton.Click += new System.EventHandler(this.editButton_Click);
+			// 
+			// removeButton
+			// 
+			this.removeButton.Location = ((System.Drawing.Point)(resources.GetObject("removeButton.Location")));
+			this.removeButton.Name = "removeButton";
+			this.removeButton.Size = ((System.Drawing.Size)(resources.GetObject("removeButton.Size")));
+			this.removeButton.TabIndex = ((int)(resources.GetObject("removeButton.TabIndex")));
+			this.removeButton.Click += new System.EventHandler(this.removeButton_Click);
+			// 
+			// okButton
+			// 
+			this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.okButton.Location = ((System.Drawing.Point)(resources.GetObject("okButton.Location")));
+			this.okButton.Name = "okButton";
+			this.okButton.Size = ((System.Drawing.Size)(resources.GetObject("okButton.Size")));
+			this.okButton.TabIndex = ((int)(resources.GetObject("okButton.TabIndex")));
+			this.okButton.Text = resources.GetString("okButton.Text");
+			this.okButton.Click += new System.EventHandler(this.okButton_Click);
+			// 
+			// cancelButton
+			// 
+			this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.cancelButton.Location = ((System.Drawing.Point)(resources.GetObject("cancelButton.Location")));
+			this.cancelButton.Name = "cancelButton";
+			this.cancelButton.Size = ((System.Drawing.Size)(resources.GetObject("cancelButton.Size")));
+			this.cancelButton.TabIndex = ((int)(resources.GetObject("cancelButton.TabIndex")));
+			this.cancelButton.Text = resources.GetString("cancelButton.Text");
+			// 
+			// BadPixelsEditorForm
+			// 
 			this.AcceptButton = this.okButton;
 			this.CancelButton = this.cancelButton;
-			this.ClientSize = new Size(340, 264);
-			this.Controls.AddRange(new Control[] { this.pixelList, this.addButton, this.editButton, this.removeButton, this.okButton, this.cancelButton });
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
+			this.ClientSize = ((System.Drawing.Size)(resources.GetObject("$this.ClientSize")));
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.pixelList,
+					this.addButton,
+					this.editButton,
+					this.removeButton,
+					this.okButton,
+					this.cancelButton});
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
+			this.Name = "BadPixelsEditorForm";
 			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.Text = "Bad pixels";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.Text = resources.GetString("$this.Text");
+			this.ResumeLayout(false);
+
 		}
+		#endregion
 	}
 }

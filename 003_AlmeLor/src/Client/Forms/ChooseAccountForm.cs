@@ -97,49 +97,106 @@ namespace AlmeLor.Client.Forms
 			}
 		}
 
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
 		private void InitializeComponent()
 		{
-			this.accountLabel = new Label();
-			this.accountCombo = new ComboBox();
-			this.passwordLabel = new Label();
-			this.passwordText = new TextBox();
-			this.remindCheck = new CheckBox();
-			this.okButton = new Button();
-			this.cancelButton = new Button();
-
-			this.accountLabel.Location = new Point(16, 16);
-			this.accountLabel.Size = new Size(80, 20);
-			this.accountLabel.Text = "&Account:";
-			this.accountCombo.Location = new Point(100, 14);
-			this.accountCombo.Size = new Size(236, 21);
-			this.accountCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-			this.accountCombo.SelectedIndexChanged += new EventHandler(this.accountCombo_SelectedIndexChanged);
-			this.passwordLabel.Location = new Point(16, 48);
-			this.passwordLabel.Size = new Size(80, 20);
-			this.passwordLabel.Text = "&Password:";
-			this.passwordText.Location = new Point(100, 46);
-			this.passwordText.Size = new Size(236, 20);
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(ChooseAccountForm));
+			this.accountLabel = new System.Windows.Forms.Label();
+			this.accountCombo = new System.Windows.Forms.ComboBox();
+			this.passwordLabel = new System.Windows.Forms.Label();
+			this.passwordText = new System.Windows.Forms.TextBox();
+			this.remindCheck = new System.Windows.Forms.CheckBox();
+			this.okButton = new System.Windows.Forms.Button();
+			this.cancelButton = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// accountLabel
+			// 
+			this.accountLabel.Location = ((System.Drawing.Point)(resources.GetObject("accountLabel.Location")));
+			this.accountLabel.Name = "accountLabel";
+			this.accountLabel.Size = ((System.Drawing.Size)(resources.GetObject("accountLabel.Size")));
+			this.accountLabel.TabIndex = ((int)(resources.GetObject("accountLabel.TabIndex")));
+			this.accountLabel.Text = resources.GetString("accountLabel.Text");
+			// 
+			// accountCombo
+			// 
+			this.accountCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.accountCombo.Location = ((System.Drawing.Point)(resources.GetObject("accountCombo.Location")));
+			this.accountCombo.Name = "accountCombo";
+			this.accountCombo.Size = ((System.Drawing.Size)(resources.GetObject("accountCombo.Size")));
+			this.accountCombo.TabIndex = ((int)(resources.GetObject("accountCombo.TabIndex")));
+			this.accountCombo.SelectedIndexChanged += new System.EventHandler(this.accountCombo_SelectedIndexChanged);
+			// 
+			// passwordLabel
+			// 
+			this.passwordLabel.Location = ((System.Drawing.Point)(resources.GetObject("passwordLabel.Location")));
+			this.passwordLabel.Name = "passwordLabel";
+			this.passwordLabel.Size = ((System.Drawing.Size)(resources.GetObject("passwordLabel.Size")));
+			this.passwordLabel.TabIndex = ((int)(resources.GetObject("passwordLabel.TabIndex")));
+			this.passwordLabel.Text = resources.GetString("passwordLabel.Text");
+			// 
+			// passwordText
+			// 
+			this.passwordText.Location = ((System.Drawing.Point)(resources.GetObject("passwordText.Location")));
+			this.passwordText.Name = "passwordText";
 			this.passwordText.PasswordChar = '*';
-			this.remindCheck.Location = new Point(100, 74);
-			this.remindCheck.Size = new Size(236, 20);
-			this.remindCheck.Text = "&Remember the password";
-			this.okButton.Location = new Point(180, 108);
-			this.okButton.Text = "OK";
-			this.okButton.DialogResult = DialogResult.OK;
-			this.okButton.Click += new EventHandler(this.okButton_Click);
-			this.cancelButton.Location = new Point(261, 108);
-			this.cancelButton.Text = "Cancel";
-			this.cancelButton.DialogResult = DialogResult.Cancel;
-
+			this.passwordText.Size = ((System.Drawing.Size)(resources.GetObject("passwordText.Size")));
+			this.passwordText.TabIndex = ((int)(resources.GetObject("passwordText.TabIndex")));
+			this.passwordText.Text = resources.GetString("passwordText.Text");
+			// 
+			// remindCheck
+			// 
+			this.remindCheck.Location = ((System.Drawing.Point)(resources.GetObject("remindCheck.Location")));
+			this.remindCheck.Name = "remindCheck";
+			this.remindCheck.Size = ((System.Drawing.Size)(resources.GetObject("remindCheck.Size")));
+			this.remindCheck.TabIndex = ((int)(resources.GetObject("remindCheck.TabIndex")));
+			this.remindCheck.Text = resources.GetString("remindCheck.Text");
+			// 
+			// okButton
+			// 
+			this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.okButton.Location = ((System.Drawing.Point)(resources.GetObject("okButton.Location")));
+			this.okButton.Name = "okButton";
+			this.okButton.Size = ((System.Drawing.Size)(resources.GetObject("okButton.Size")));
+			this.okButton.TabIndex = ((int)(resources.GetObject("okButton.TabIndex")));
+			this.okButton.Text = resources.GetString("okButton.Text");
+			this.okButton.Click += new System.EventHandler(this.okButton_Click);
+			// 
+			// cancelButton
+			// 
+			this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.cancelButton.Location = ((System.Drawing.Point)(resources.GetObject("cancelButton.Location")));
+			this.cancelButton.Name = "cancelButton";
+			this.cancelButton.Size = ((System.Drawing.Size)(resources.GetObject("cancelButton.Size")));
+			this.cancelButton.TabIndex = ((int)(resources.GetObject("cancelButton.TabIndex")));
+			this.cancelButton.Text = resources.GetString("cancelButton.Text");
+			// 
+			// ChooseAccountForm
+			// 
 			this.AcceptButton = this.okButton;
 			this.CancelButton = this.cancelButton;
-			this.ClientSize = new Size(352, 144);
-			this.Controls.AddRange(new Control[] { this.accountLabel, this.accountCombo, this.passwordLabel, this.passwordText, this.remindCheck, this.okButton, this.cancelButton });
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
+			this.ClientSize = ((System.Drawing.Size)(resources.GetObject("$this.ClientSize")));
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.accountLabel,
+					this.accountCombo,
+					this.passwordLabel,
+					this.passwordText,
+					this.remindCheck,
+					this.okButton,
+					this.cancelButton});
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
+			this.Name = "ChooseAccountForm";
 			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.ResumeLayout(false);
+
 		}
+		#endregion
 	}
 }

@@ -17,26 +17,7 @@ namespace AlmeLor.Client.Forms
 
 		public ImportAuthorizeForm()
 		{
-			this.questionLabel = new Label();
-			this.yesButton = new Button();
-			this.noButton = new Button();
-
-			this.questionLabel.Location = new Point(8, 8);
-			this.questionLabel.Size = new Size(264, 32);
-			this.questionLabel.Text = "Use the contacts of your address book to suggest e-mail addresses?";
-			this.yesButton.Location = new Point(116, 44);
-			this.yesButton.Text = "&Yes";
-			this.yesButton.Click += new EventHandler(this.yesButton_Click);
-			this.noButton.Location = new Point(197, 44);
-			this.noButton.Text = "&No";
-			this.noButton.Click += new EventHandler(this.noButton_Click);
-
-			this.ClientSize = new Size(280, 76);
-			this.Controls.AddRange(new Control[] { this.questionLabel, this.yesButton, this.noButton });
-			this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
-			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.Manual;
-			this.Text = "Address book";
+			InitializeComponent();
 		}
 
 		/// <summary>Gets the answer: Yes, No, or Cancel when the window was closed otherwise.</summary>
@@ -65,5 +46,61 @@ namespace AlmeLor.Client.Forms
 			this.result = DialogResult.No;
 			this.Close();
 		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(ImportAuthorizeForm));
+			this.questionLabel = new System.Windows.Forms.Label();
+			this.yesButton = new System.Windows.Forms.Button();
+			this.noButton = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// questionLabel
+			// 
+			this.questionLabel.Location = ((System.Drawing.Point)(resources.GetObject("questionLabel.Location")));
+			this.questionLabel.Name = "questionLabel";
+			this.questionLabel.Size = ((System.Drawing.Size)(resources.GetObject("questionLabel.Size")));
+			this.questionLabel.TabIndex = ((int)(resources.GetObject("questionLabel.TabIndex")));
+			this.questionLabel.Text = resources.GetString("questionLabel.Text");
+			// 
+			// yesButton
+			// 
+			this.yesButton.Location = ((System.Drawing.Point)(resources.GetObject("yesButton.Location")));
+			this.yesButton.Name = "yesButton";
+			this.yesButton.Size = ((System.Drawing.Size)(resources.GetObject("yesButton.Size")));
+			this.yesButton.TabIndex = ((int)(resources.GetObject("yesButton.TabIndex")));
+			this.yesButton.Text = resources.GetString("yesButton.Text");
+			this.yesButton.Click += new System.EventHandler(this.yesButton_Click);
+			// 
+			// noButton
+			// 
+			this.noButton.Location = ((System.Drawing.Point)(resources.GetObject("noButton.Location")));
+			this.noButton.Name = "noButton";
+			this.noButton.Size = ((System.Drawing.Size)(resources.GetObject("noButton.Size")));
+			this.noButton.TabIndex = ((int)(resources.GetObject("noButton.TabIndex")));
+			this.noButton.Text = resources.GetString("noButton.Text");
+			this.noButton.Click += new System.EventHandler(this.noButton_Click);
+			// 
+			// ImportAuthorizeForm
+			// 
+			this.ClientSize = ((System.Drawing.Size)(resources.GetObject("$this.ClientSize")));
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.questionLabel,
+					this.yesButton,
+					this.noButton});
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+			this.Name = "ImportAuthorizeForm";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+			this.Text = resources.GetString("$this.Text");
+			this.ResumeLayout(false);
+
+		}
+		#endregion
 	}
 }

@@ -17,23 +17,11 @@ namespace AlmeLor.Client.Forms
 
 		private InformationBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
 		{
-			this.iconPicture = new PictureBox();
-			this.textLabel = new Label();
-			this.dontShowCheck = new CheckBox();
-			this.buttonPanel = new FlowLayoutPanel();
+			InitializeComponent();
 
-			this.iconPicture.Location = new Point(12, 12);
-			this.iconPicture.Size = new Size(32, 32);
 			this.iconPicture.Image = GetIcon(icon);
-			this.textLabel.Location = new Point(56, 12);
-			this.textLabel.Size = new Size(320, 64);
 			this.textLabel.Text = text;
-			this.dontShowCheck.Location = new Point(56, 82);
-			this.dontShowCheck.Size = new Size(320, 20);
-			this.dontShowCheck.Text = "&Do not show this message again";
-			this.buttonPanel.Location = new Point(12, 108);
-			this.buttonPanel.Size = new Size(364, 32);
-			this.buttonPanel.FlowDirection = FlowDirection.RightToLeft;
+			this.Text = caption;
 
 			switch (buttons)
 			{
@@ -56,15 +44,6 @@ namespace AlmeLor.Client.Forms
 					AddButtons(new DialogResult[] { DialogResult.OK });
 					break;
 			}
-
-			this.ClientSize = new Size(388, 152);
-			this.Controls.AddRange(new Control[] { this.iconPicture, this.textLabel, this.dontShowCheck, this.buttonPanel });
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.Text = caption;
 		}
 
 		/// <summary>Adds one button per result, the first being the default one.</summary>
@@ -106,5 +85,68 @@ namespace AlmeLor.Client.Forms
 				return result;
 			}
 		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(InformationBox));
+			this.iconPicture = new System.Windows.Forms.PictureBox();
+			this.textLabel = new System.Windows.Forms.Label();
+			this.dontShowCheck = new System.Windows.Forms.CheckBox();
+			this.buttonPanel = new System.Windows.Forms.FlowLayoutPanel();
+			this.SuspendLayout();
+			// 
+			// iconPicture
+			// 
+			this.iconPicture.Location = ((System.Drawing.Point)(resources.GetObject("iconPicture.Location")));
+			this.iconPicture.Name = "iconPicture";
+			this.iconPicture.Size = ((System.Drawing.Size)(resources.GetObject("iconPicture.Size")));
+			this.iconPicture.TabIndex = ((int)(resources.GetObject("iconPicture.TabIndex")));
+			// 
+			// textLabel
+			// 
+			this.textLabel.Location = ((System.Drawing.Point)(resources.GetObject("textLabel.Location")));
+			this.textLabel.Name = "textLabel";
+			this.textLabel.Size = ((System.Drawing.Size)(resources.GetObject("textLabel.Size")));
+			this.textLabel.TabIndex = ((int)(resources.GetObject("textLabel.TabIndex")));
+			// 
+			// dontShowCheck
+			// 
+			this.dontShowCheck.Location = ((System.Drawing.Point)(resources.GetObject("dontShowCheck.Location")));
+			this.dontShowCheck.Name = "dontShowCheck";
+			this.dontShowCheck.Size = ((System.Drawing.Size)(resources.GetObject("dontShowCheck.Size")));
+			this.dontShowCheck.TabIndex = ((int)(resources.GetObject("dontShowCheck.TabIndex")));
+			this.dontShowCheck.Text = resources.GetString("dontShowCheck.Text");
+			// 
+			// buttonPanel
+			// 
+			this.buttonPanel.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
+			this.buttonPanel.Location = ((System.Drawing.Point)(resources.GetObject("buttonPanel.Location")));
+			this.buttonPanel.Name = "buttonPanel";
+			this.buttonPanel.Size = ((System.Drawing.Size)(resources.GetObject("buttonPanel.Size")));
+			this.buttonPanel.TabIndex = ((int)(resources.GetObject("buttonPanel.TabIndex")));
+			// 
+			// InformationBox
+			// 
+			this.ClientSize = ((System.Drawing.Size)(resources.GetObject("$this.ClientSize")));
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.iconPicture,
+					this.textLabel,
+					this.dontShowCheck,
+					this.buttonPanel});
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "InformationBox";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.ResumeLayout(false);
+
+		}
+		#endregion
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace AlmeLor.Client.Forms
@@ -20,48 +21,10 @@ namespace AlmeLor.Client.Forms
 
 		public PasswordForm(string login, bool isUserSure)
 		{
-			this.loginLabel = new Label();
-			this.errorLabel = new Label();
-			this.passwordLabel = new Label();
-			this.passwordText = new TextBox();
-			this.remindCheck = new CheckBox();
-			this.okButton = new Button();
-			this.cancelButton = new Button();
+			InitializeComponent();
 
-			this.loginLabel.Location = new Point(16, 12);
-			this.loginLabel.Size = new Size(272, 20);
-			this.loginLabel.Text = "Account: " + login;
-			this.errorLabel.Location = new Point(16, 34);
-			this.errorLabel.Size = new Size(272, 20);
-			this.errorLabel.ForeColor = Color.Red;
-			this.errorLabel.Text = "The password was refused. Please type it again.";
+			this.loginLabel.Text = string.Format(CultureInfo.CurrentUICulture, Messages.Message[ResPhotoBlog.PasswordAccount], login);
 			this.errorLabel.Visible = isUserSure;
-			this.passwordLabel.Location = new Point(16, 60);
-			this.passwordLabel.Size = new Size(80, 20);
-			this.passwordLabel.Text = "&Password:";
-			this.passwordText.Location = new Point(100, 58);
-			this.passwordText.Size = new Size(188, 20);
-			this.passwordText.PasswordChar = '*';
-			this.remindCheck.Location = new Point(100, 84);
-			this.remindCheck.Size = new Size(188, 20);
-			this.remindCheck.Text = "&Remember the password";
-			this.okButton.Location = new Point(132, 116);
-			this.okButton.Text = "OK";
-			this.okButton.DialogResult = DialogResult.OK;
-			this.cancelButton.Location = new Point(213, 116);
-			this.cancelButton.Text = "Cancel";
-			this.cancelButton.DialogResult = DialogResult.Cancel;
-
-			this.AcceptButton = this.okButton;
-			this.CancelButton = this.cancelButton;
-			this.ClientSize = new Size(304, 152);
-			this.Controls.AddRange(new Control[] { this.loginLabel, this.errorLabel, this.passwordLabel, this.passwordText, this.remindCheck, this.okButton, this.cancelButton });
-			this.FormBorderStyle = FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
-			this.Text = "Password";
 		}
 
 		public string Password
@@ -73,5 +36,106 @@ namespace AlmeLor.Client.Forms
 		{
 			get { return this.remindCheck.Checked; }
 		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(PasswordForm));
+			this.loginLabel = new System.Windows.Forms.Label();
+			this.errorLabel = new System.Windows.Forms.Label();
+			this.passwordLabel = new System.Windows.Forms.Label();
+			this.passwordText = new System.Windows.Forms.TextBox();
+			this.remindCheck = new System.Windows.Forms.CheckBox();
+			this.okButton = new System.Windows.Forms.Button();
+			this.cancelButton = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// loginLabel
+			// 
+			this.loginLabel.Location = ((System.Drawing.Point)(resources.GetObject("loginLabel.Location")));
+			this.loginLabel.Name = "loginLabel";
+			this.loginLabel.Size = ((System.Drawing.Size)(resources.GetObject("loginLabel.Size")));
+			this.loginLabel.TabIndex = ((int)(resources.GetObject("loginLabel.TabIndex")));
+			// 
+			// errorLabel
+			// 
+			this.errorLabel.ForeColor = System.Drawing.Color.Red;
+			this.errorLabel.Location = ((System.Drawing.Point)(resources.GetObject("errorLabel.Location")));
+			this.errorLabel.Name = "errorLabel";
+			this.errorLabel.Size = ((System.Drawing.Size)(resources.GetObject("errorLabel.Size")));
+			this.errorLabel.TabIndex = ((int)(resources.GetObject("errorLabel.TabIndex")));
+			this.errorLabel.Text = resources.GetString("errorLabel.Text");
+			// 
+			// passwordLabel
+			// 
+			this.passwordLabel.Location = ((System.Drawing.Point)(resources.GetObject("passwordLabel.Location")));
+			this.passwordLabel.Name = "passwordLabel";
+			this.passwordLabel.Size = ((System.Drawing.Size)(resources.GetObject("passwordLabel.Size")));
+			this.passwordLabel.TabIndex = ((int)(resources.GetObject("passwordLabel.TabIndex")));
+			this.passwordLabel.Text = resources.GetString("passwordLabel.Text");
+			// 
+			// passwordText
+			// 
+			this.passwordText.Location = ((System.Drawing.Point)(resources.GetObject("passwordText.Location")));
+			this.passwordText.Name = "passwordText";
+			this.passwordText.PasswordChar = '*';
+			this.passwordText.Size = ((System.Drawing.Size)(resources.GetObject("passwordText.Size")));
+			this.passwordText.TabIndex = ((int)(resources.GetObject("passwordText.TabIndex")));
+			this.passwordText.Text = resources.GetString("passwordText.Text");
+			// 
+			// remindCheck
+			// 
+			this.remindCheck.Location = ((System.Drawing.Point)(resources.GetObject("remindCheck.Location")));
+			this.remindCheck.Name = "remindCheck";
+			this.remindCheck.Size = ((System.Drawing.Size)(resources.GetObject("remindCheck.Size")));
+			this.remindCheck.TabIndex = ((int)(resources.GetObject("remindCheck.TabIndex")));
+			this.remindCheck.Text = resources.GetString("remindCheck.Text");
+			// 
+			// okButton
+			// 
+			this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.okButton.Location = ((System.Drawing.Point)(resources.GetObject("okButton.Location")));
+			this.okButton.Name = "okButton";
+			this.okButton.Size = ((System.Drawing.Size)(resources.GetObject("okButton.Size")));
+			this.okButton.TabIndex = ((int)(resources.GetObject("okButton.TabIndex")));
+			this.okButton.Text = resources.GetString("okButton.Text");
+			// 
+			// cancelButton
+			// 
+			this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.cancelButton.Location = ((System.Drawing.Point)(resources.GetObject("cancelButton.Location")));
+			this.cancelButton.Name = "cancelButton";
+			this.cancelButton.Size = ((System.Drawing.Size)(resources.GetObject("cancelButton.Size")));
+			this.cancelButton.TabIndex = ((int)(resources.GetObject("cancelButton.TabIndex")));
+			this.cancelButton.Text = resources.GetString("cancelButton.Text");
+			// 
+			// PasswordForm
+			// 
+			this.AcceptButton = this.okButton;
+			this.CancelButton = this.cancelButton;
+			this.ClientSize = ((System.Drawing.Size)(resources.GetObject("$this.ClientSize")));
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.loginLabel,
+					this.errorLabel,
+					this.passwordLabel,
+					this.passwordText,
+					this.remindCheck,
+					this.okButton,
+					this.cancelButton});
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "PasswordForm";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.Text = resources.GetString("$this.Text");
+			this.ResumeLayout(false);
+
+		}
+		#endregion
 	}
 }

@@ -130,6 +130,8 @@ namespace AlmeLor.Client.Wizards
 			// The invite page allows at most 12 selected users.
 			wcAddContacts.MaximumSelectionLength = 12;		
 
+			wcChooseGroups.EmptyListDescription = Messages.Message[(Enum)ResWizardMain.AddContactGroupsEmpty];
+			wcChooseGroups.ListTitle = Messages.Message[(Enum)ResWizardMain.AddContactGroupsList];
 			this.UpdateGroupStep();
 
 			wcCompleteNotOK.Title = Messages.Message[(Enum)ResWizardMain.ReplyRequestNotOkTitle];

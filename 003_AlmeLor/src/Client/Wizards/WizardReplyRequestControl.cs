@@ -24,6 +24,8 @@ namespace AlmeLor.Client.Wizards
 		public WizardReplyRequestControl(IContainer container) : base(container)
 		{
 			InitializeComponent();
+
+			DefaultTitle = Messages.Message[ResRequestingContact.AcceptMessage];
 		}
 
 		public WizardReplyRequestControl() : this(null)
@@ -37,7 +39,7 @@ namespace AlmeLor.Client.Wizards
 			IncomingInvitation invitation = e.StateBag["RequestingContact"] as IncomingInvitation;
 			if (invitation != null)
 			{
-				this.requestLabel.Text = string.Format(CultureInfo.CurrentUICulture, "{0} ({1} {2}) asks to become your contact.",
+				this.requestLabel.Text = string.Format(CultureInfo.CurrentUICulture, Messages.Message[ResRequestingContact.AsksToBecomeContact],
 					invitation.Nickname, invitation.FirstName, invitation.LastName);
 				this.messageText.Text = (invitation.Text != null && invitation.Text.Length != 0) ? invitation.Text : Messages.Message[ResRequestingContact.NoDetailsAvailable];
 			}
@@ -57,34 +59,75 @@ namespace AlmeLor.Client.Wizards
 				e.StateBag["ReplyResult"] = 0;
 		}
 
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
 		private void InitializeComponent()
 		{
-			this.requestLabel = new Label();
-			this.messageText = new TextBox();
-			this.acceptRadio = new RadioButton();
-			this.refuseRadio = new RadioButton();
-			this.laterRadio = new RadioButton();
-
-			this.requestLabel.Location = new Point(42, 88);
-			this.requestLabel.Size = new Size(430, 32);
-			this.messageText.Location = new Point(42, 124);
-			this.messageText.Size = new Size(430, 72);
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(WizardReplyRequestControl));
+			this.requestLabel = new System.Windows.Forms.Label();
+			this.messageText = new System.Windows.Forms.TextBox();
+			this.acceptRadio = new System.Windows.Forms.RadioButton();
+			this.refuseRadio = new System.Windows.Forms.RadioButton();
+			this.laterRadio = new System.Windows.Forms.RadioButton();
+			this.SuspendLayout();
+			// 
+			// requestLabel
+			// 
+			this.requestLabel.Location = ((System.Drawing.Point)(resources.GetObject("requestLabel.Location")));
+			this.requestLabel.Name = "requestLabel";
+			this.requestLabel.Size = ((System.Drawing.Size)(resources.GetObject("requestLabel.Size")));
+			this.requestLabel.TabIndex = ((int)(resources.GetObject("requestLabel.TabIndex")));
+			// 
+			// messageText
+			// 
+			this.messageText.Location = ((System.Drawing.Point)(resources.GetObject("messageText.Location")));
 			this.messageText.Multiline = true;
+			this.messageText.Name = "messageText";
 			this.messageText.ReadOnly = true;
-			this.messageText.ScrollBars = ScrollBars.Vertical;
-			this.acceptRadio.Location = new Point(42, 208);
-			this.acceptRadio.Size = new Size(430, 24);
-			this.acceptRadio.Text = "&Accept: this person becomes one of my contacts";
+			this.messageText.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+			this.messageText.Size = ((System.Drawing.Size)(resources.GetObject("messageText.Size")));
+			this.messageText.TabIndex = ((int)(resources.GetObject("messageText.TabIndex")));
+			// 
+			// acceptRadio
+			// 
 			this.acceptRadio.Checked = true;
-			this.refuseRadio.Location = new Point(42, 236);
-			this.refuseRadio.Size = new Size(430, 24);
-			this.refuseRadio.Text = "&Refuse the request";
-			this.laterRadio.Location = new Point(42, 264);
-			this.laterRadio.Size = new Size(430, 24);
-			this.laterRadio.Text = "Answer &later";
-
-			this.Controls.AddRange(new Control[] { this.requestLabel, this.messageText, this.acceptRadio, this.refuseRadio, this.laterRadio });
+			this.acceptRadio.Location = ((System.Drawing.Point)(resources.GetObject("acceptRadio.Location")));
+			this.acceptRadio.Name = "acceptRadio";
+			this.acceptRadio.Size = ((System.Drawing.Size)(resources.GetObject("acceptRadio.Size")));
+			this.acceptRadio.TabIndex = ((int)(resources.GetObject("acceptRadio.TabIndex")));
+			this.acceptRadio.Text = resources.GetString("acceptRadio.Text");
+			// 
+			// refuseRadio
+			// 
+			this.refuseRadio.Location = ((System.Drawing.Point)(resources.GetObject("refuseRadio.Location")));
+			this.refuseRadio.Name = "refuseRadio";
+			this.refuseRadio.Size = ((System.Drawing.Size)(resources.GetObject("refuseRadio.Size")));
+			this.refuseRadio.TabIndex = ((int)(resources.GetObject("refuseRadio.TabIndex")));
+			this.refuseRadio.Text = resources.GetString("refuseRadio.Text");
+			// 
+			// laterRadio
+			// 
+			this.laterRadio.Location = ((System.Drawing.Point)(resources.GetObject("laterRadio.Location")));
+			this.laterRadio.Name = "laterRadio";
+			this.laterRadio.Size = ((System.Drawing.Size)(resources.GetObject("laterRadio.Size")));
+			this.laterRadio.TabIndex = ((int)(resources.GetObject("laterRadio.TabIndex")));
+			this.laterRadio.Text = resources.GetString("laterRadio.Text");
+			// 
+			// WizardReplyRequestControl
+			// 
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.requestLabel,
+					this.messageText,
+					this.acceptRadio,
+					this.refuseRadio,
+					this.laterRadio});
 			this.Name = "WizardReplyRequestControl";
+			this.ResumeLayout(false);
+
 		}
+		#endregion
 	}
 }
