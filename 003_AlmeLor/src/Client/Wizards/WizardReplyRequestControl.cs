@@ -84,11 +84,12 @@ namespace AlmeLor.Client.Wizards
 			// messageText
 			// 
 			this.messageText.Location = ((System.Drawing.Point)(resources.GetObject("messageText.Location")));
+			this.messageText.Size = ((System.Drawing.Size)(resources.GetObject("messageText.Size")));
+			// Under Mono a multiline box wraps at the width it has when it becomes multiline.
 			this.messageText.Multiline = true;
 			this.messageText.Name = "messageText";
 			this.messageText.ReadOnly = true;
 			this.messageText.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-			this.messageText.Size = ((System.Drawing.Size)(resources.GetObject("messageText.Size")));
 			this.messageText.TabIndex = ((int)(resources.GetObject("messageText.TabIndex")));
 			// 
 			// acceptRadio
