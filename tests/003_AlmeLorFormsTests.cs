@@ -169,6 +169,72 @@ namespace AlmeLor.Client.Forms.Tests
 		}
 	}
 
+	public class ReplyRequestWizardTests
+	{
+		/// <summary>
+		/// The reply wizard, opened for one request by a user with no groups, shows its reply
+		/// page under a title, and after Accept a groups page whose list is titled and says
+		/// that there are no groups.
+		/// </summary>
+		[Fact]
+		public void ReplyPageHasATitleAndTheGroupsPageSaysThereAreNone()
+		{
+			TestDisplay.Ensure();
+			string folder = Path.Combine(Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
+			settings.BaseCachePath = folder;
+			AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(new AlmeLor.PhotoSharing.Tests.InlineInvoke(), Path.Combine(folder, "almelor.odb"), settings);
+			string replyTitle = null, listTitle = null, firstRow = null;
+			try
+			{
+				context.OpenSession(AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid()));
+				AlmeLor.PhotoSharing.Data.IncomingInvitation invitation = new AlmeLor.PhotoSharing.Data.IncomingInvitation(Guid.NewGuid(), Guid.NewGuid(), "bob", "Bob", "Ray", "US", 8, "Hi");
+				using (AlmeLor.Client.Wizards.ReplyRequestWizard wizard = new AlmeLor.Client.Wizards.ReplyRequestWizard())
+				using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
+				{
+					// Each tick acts on the window in front: Next on the reply page, Cancel on the
+					// groups page, Yes when the cancel is to be confirmed.
+					timer.Interval = 50;
+					timer.Tick += delegate
+					{
+						Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+						Control[] accept = top.Controls.Find("acceptRadio", true);
+						Control[] groups = top.Controls.Find("listItems", true);
+						if (replyTitle == null && accept.Length != 0 && accept[0].Visible)
+						{
+							replyTitle = accept[0].Parent.Controls.Find("labelTitle", true)[0].Text;
+							TestDisplay.FindButton(top, "Next").PerformClick();
+						}
+						else if (listTitle == null && groups.Length != 0 && groups[0].Visible)
+						{
+							listTitle = groups[0].Parent.Text;
+							firstRow = ((ListBox)groups[0]).Items[0].ToString();
+							top.BeginInvoke(new MethodInvoker(TestDisplay.FindButton(top, "Cancel").PerformClick));
+						}
+						else if (listTitle != null && TestDisplay.FindButton(top, "Yes") != null)
+						{
+							TestDisplay.FindButton(top, "Yes").PerformClick();
+						}
+					};
+					timer.Start();
+					wizard.Show(null, invitation);
+				}
+			}
+			finally
+			{
+				if (context.Session != null)
+					context.CloseSession();
+				context.Close();
+				try { Directory.Delete(folder, true); } catch { }
+			}
+
+			Assert.Equal(Messages.Message[ResRequestingContact.AcceptMessage], replyTitle);
+			Assert.Equal(Messages.Message[ResWizardMain.AddContactGroupsList], listTitle);
+			Assert.Equal(Messages.Message[ResWizardMain.AddContactGroupsEmpty], firstRow);
+		}
+	}
+
 	public class ImportContactsFormTests
 	{
 		/// <summary>
