@@ -39,7 +39,8 @@ namespace AlmeLor.Client.Tests
 		/// A second start hands its command line to the running copy through the remoting channel;
 		/// with no copy listening the hand-over fails with the error that makes EntryPoint retry
 		/// the lock. A copy of the client started while this process holds the user's lock sees
-		/// it, hands its command line over and ends, instead of starting a second client.
+		/// it, hands its command line over, with the files it was given in full, and ends, instead
+		/// of starting a second client.
 		/// </summary>
 		[Fact]
 		public void CommandLineIsHandedToTheRunningCopy()
@@ -55,8 +56,13 @@ namespace AlmeLor.Client.Tests
 					Assert.Equal(Environment.GetCommandLineArgs(), RecordingHandler.Received);
 
 					RecordingHandler.Received = null;
+					// The copy is started in another folder, with a photo named relative to it.
+					string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+					System.IO.Directory.CreateDirectory(folder);
+					System.IO.File.WriteAllBytes(System.IO.Path.Combine(folder, "photo.jpg"), new byte[] { 0xFF, 0xD8 });
 					ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + new Uri(typeof(EntryPoint).Assembly.CodeBase).LocalPath + "\" photo.jpg");
 					info.UseShellExecute = false;
+					info.WorkingDirectory = folder;
 					using (Process copy = Process.Start(info))
 					{
 						bool ended = copy.WaitForExit(60000);
@@ -66,7 +72,7 @@ namespace AlmeLor.Client.Tests
 					}
 					for (int i = 0; i < 50 && RecordingHandler.Received == null; i++)
 						Thread.Sleep(100);
-					Assert.Equal("photo.jpg", RecordingHandler.Received[1]);
+					Assert.Equal(System.IO.Path.Combine(folder, "photo.jpg"), RecordingHandler.Received[1]);
 				}
 				finally
 				{
@@ -74,6 +80,27 @@ namespace AlmeLor.Client.Tests
 				}
 			}
 			Assert.Throws<InvalidOperationException>(delegate { new AlmeLor.Remoting.AlmeLorHost().ExecuteCommandLine(); });
+		}
+
+		/// <summary>
+		/// Another program asks the running client for its events through the remoting channel;
+		/// each event, with its dates, is serialized on the way.
+		/// </summary>
+		[Fact]
+		public void EventsReachAnotherProgram()
+		{
+			AlmeLor.Remoting.RemotingHandler.StartListening(typeof(RecordingHandler), 0);
+			try
+			{
+				ICollection events = AlmeLor.Remoting.RemotingHandler.GetLocalHandler().GetEvents();
+				foreach (AlmeLor.Remoting.EventInfo info in events)
+					Assert.Equal(new DateTime(2005, 7, 14), info.Date.Begin);
+				Assert.Equal(1, events.Count);
+			}
+			finally
+			{
+				AlmeLor.Remoting.RemotingHandler.StopListening();
+			}
 		}
 
 		/// <summary>
@@ -102,7 +129,11 @@ namespace AlmeLor.Client.Tests
 		public override AlmeLor.Remoting.ContactInfo GetContact(Guid contactId) { return null; }
 		public override ICollection GetSubmissions() { return null; }
 		public override AlmeLor.Remoting.SubmissionInfo GetSubmission(Guid submissionId) { return null; }
-		public override ICollection GetEvents() { return null; }
+		public override ICollection GetEvents()
+		{
+			DateTime day = new DateTime(2005, 7, 14);
+			return new object[] { new AlmeLor.Remoting.EventInfo(Guid.NewGuid(), "Lake", new Gardatra.TimeRange(day, day.AddDays(1)), 1, day, day, true, true, AlmeLor.PhotoSharing.Data.LoadState.Loaded, 1, new Gardatra.Collections.GuidCollection()) };
+		}
 		public override AlmeLor.Remoting.EventInfo GetEvent(Guid eventId) { return null; }
 		public override ICollection GetPhotos(Guid containerId) { return null; }
 		public override void BrowsePhotos(Guid containerId, Guid photoId, bool fullscreen) { }

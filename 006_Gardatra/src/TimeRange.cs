@@ -5,6 +5,7 @@ namespace Gardatra
   /// <summary>
   /// Time interval
   /// </summary>
+  [Serializable]
   public struct TimeRange : IFormattable
   {
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Runtime.Remoting;
 using System.Threading;
 using AlmeLor.Configuration;
@@ -18,12 +19,21 @@ namespace AlmeLor.Remoting
 		/// </summary>
 		public void ExecuteCommandLine()
 		{
+			// The running copy has its own folder: files and folders named relative to this one are handed over in full
+			string[] commandLineArgs = Environment.GetCommandLineArgs();
+			for (int i = 1; i < commandLineArgs.Length; i++)
+			{
+				if (File.Exists(commandLineArgs[i]) || Directory.Exists(commandLineArgs[i]))
+				{
+					commandLineArgs[i] = Path.GetFullPath(commandLineArgs[i]);
+				}
+			}
 			DateTime end = DateTime.Now.AddMilliseconds(Constants.InstanceWaitReady);
 			while (true)
 			{
 				try
 				{
-					RemotingHandler.GetLocalHandler().ExecuteCommandLine(Environment.GetCommandLineArgs());
+					RemotingHandler.GetLocalHandler().ExecuteCommandLine(commandLineArgs);
 					return;
 				}
 				catch (RemotingException ex)
