@@ -78,4 +78,52 @@ namespace AlmeLor.Client.Controls.Tests
 			}
 		}
 	}
+	[Collection("011 Context")]
+	public class HomePageTests
+	{
+		private static string Text(AlmeLor.Client.Controls.Pages.HomePage page, string name)
+		{
+			return ((Label)typeof(AlmeLor.Client.Controls.Pages.HomePage).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page)).Text;
+		}
+
+		/// <summary>
+		/// The statistics count the events that are shown, and name photos and events: of three
+		/// events of the user's own, one hidden, two are shared.
+		/// </summary>
+		[Fact]
+		public void StatisticsCountTheShownEvents()
+		{
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
+			settings.BaseCachePath = folder;
+			settings.SourceDownloadPath = folder;
+			AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(new AlmeLor.PhotoSharing.Tests.InlineInvoke(), System.IO.Path.Combine(folder, "almelor.odb"), settings);
+			try
+			{
+				AlmeLor.PhotoSharing.Data.AccountInfo account = AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid());
+				context.OpenSession(account);
+				DateTime day = new DateTime(2005, 7, 14);
+				AlmeLor.PhotoSharing.Data.Submission submission = null;
+				for (int i = 0; i < 3; i++)
+					submission = AlmeLor.PhotoSharing.Data.Helpers.SubmissionHelper.CreateEditableSubmission(Guid.NewGuid(), Guid.NewGuid(), "Lake" + i,
+						new Gardatra.TimeRange(day.AddDays(i), day.AddDays(i + 1)), account.UserId, day, day, true, (Gardatra.AlmeLor.SubmissionFlags)0, true, false);
+				// One event was hidden in an earlier session.
+				context.Session.UserStorage.SubmissionsTable.UpdateSubmissionVisible(submission, false);
+				context.CloseSession();
+				context.OpenSession(account);
+				using (AlmeLor.Client.Controls.Pages.HomePage page = new AlmeLor.Client.Controls.Pages.HomePage())
+				{
+					typeof(AlmeLor.Client.Controls.Pages.HomePage).GetMethod("LoadStatistics", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, null);
+					Assert.Equal("You share 0 photos in 2 events.", Text(page, "labelStatsMe"));
+					Assert.EndsWith(", 2 of them shown.", Text(page, "labelStatsEvents"));
+				}
+			}
+			finally
+			{
+				context.Close();
+			}
+		}
+	}
 }

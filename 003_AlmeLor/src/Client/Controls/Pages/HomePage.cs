@@ -796,7 +796,7 @@ namespace AlmeLor.Client.Controls.Pages
 
 						WebRequest webRequest = WebRequest.Create(String.Format(CultureInfo.InvariantCulture, "{0}/{1}", Constants.ServerInformationUrl, iconFile));
 						using(WebResponse webResponse = webRequest.GetResponse())
-						using(Stream webStream = webResponse.GetResponseStream())
+						using(Stream webStream = Gardatra.IO.StreamUtility.Clone(webResponse.GetResponseStream()))
 						{
 							Image infoImage = ImageFormat.FromStream(webStream).Load(webStream, true);
 
@@ -1033,7 +1033,7 @@ namespace AlmeLor.Client.Controls.Pages
 
 			foreach(Event eventNode in session.Events)
 			{
-				if(!eventNode.Visible)
+				if(eventNode.Visible)
 				{
 					friendsAccesssible++;
 					if(eventNode.Submissions.ContainsAuthor(session.ContactList.User))
