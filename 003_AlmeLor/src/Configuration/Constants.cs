@@ -96,8 +96,8 @@ namespace AlmeLor.Configuration
 		static Constants()
 		{
 			ApplicationDisplayName		= ApplicationName;
-			ApplicationDescription		= "Photo sharing with your contacts";
 			Version						= LoadVersion();
+			ApplicationDescription		= ApplicationName + " " + Version.ToString();
 			ApplicationPath				= Path.GetDirectoryName(Application.ExecutablePath);
 			userStorageFolder			= string.Empty;
 			DefaultWatermarkFilePath	= Path.Combine(ApplicationSettingsFolder,DefaultWatermarkFileName);

@@ -415,6 +415,9 @@ namespace AlmeLor.Client.Forms {
     }
 
     private void PrepareLayout() {
+      // Shown first: the saved position and state below follow once Show has scaled the form to its font
+      this.Show();
+
       bool maximized = false;
 
       normalSizeBounds = this.Bounds;
@@ -427,8 +430,6 @@ namespace AlmeLor.Client.Forms {
       if(maximized) {
         this.WindowState = FormWindowState.Maximized;
       }
-
-      this.Show();
     }
 
     private void ShowMenu(Control parent, System.Drawing.Point point) {

@@ -159,6 +159,15 @@ namespace AlmeLor.Client.Wizards
                     this.wcCompleteNotOK.Description = Messages.Message[ResWizardMain.ChangeEmailNotOkDescriptionInvalidEmail];
                     wizardChangeEmail.CurrentStep = this.wsCECompleteNotOK;
                 }
+                // The password was wrong, or another account has the address
+                else if (ExceptionUtility.HasInnerType(e.Error, typeof(Gardatra.AlmeLor.AccountNotFoundException))) {
+                    this.wcCompleteNotOK.Description = Messages.Message[ResWizardMain.ChangeEmailNotOkDescriptionInvalidPassword];
+                    wizardChangeEmail.CurrentStep = this.wsCECompleteNotOK;
+                }
+                else if (ExceptionUtility.HasInnerType(e.Error, typeof(Gardatra.AlmeLor.AccountAlreadyExistsException))) {
+                    this.wcCompleteNotOK.Description = Messages.Message[ResWizardMain.ChangeEmailNotOkDescriptionAlreadyExists];
+                    wizardChangeEmail.CurrentStep = this.wsCECompleteNotOK;
+                }
                 else {
                     ReportChangeEmailError(e.Error, ((WizardStateBagEventArgs)e).StateBag);
                     wizardChangeEmail.CurrentStep = this.wsCECompleteError;
