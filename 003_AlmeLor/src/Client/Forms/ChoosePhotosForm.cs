@@ -269,6 +269,15 @@ namespace AlmeLor.Client.Forms
 			panelButtons.Top = toolbar.Top + (toolbar.Height - panelButtons.Height) / 2;
 		}
 
+		protected override void OnShown(EventArgs e)
+		{
+			base.OnShown(e);
+
+			// Centred over its owner, the dialog is kept within the screen's working area, as Windows keeps it.
+			Rectangle area = Screen.GetWorkingArea(this);
+			this.Location = new Point(Math.Max(area.Left, Math.Min(this.Left, area.Right - this.Width)), Math.Max(area.Top, Math.Min(this.Top, area.Bottom - this.Height)));
+		}
+
 		protected override bool IsInputKey(Keys keyData)
 		{
 			// These keys are claimed as input so that OnKeyDown receives them. Without this,
