@@ -122,6 +122,8 @@ namespace AlmeLor.Client.Controls.Tests
 			}
 			finally
 			{
+				if (context.Session != null)
+					context.CloseSession();
 				context.Close();
 			}
 		}

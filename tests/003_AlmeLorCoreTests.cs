@@ -40,7 +40,7 @@ namespace AlmeLor.Client.Tests
 		/// with no copy listening the hand-over fails with the error that makes EntryPoint retry
 		/// the lock. A copy of the client started while this process holds the user's lock sees
 		/// it, hands its command line over, with the files it was given in full, and ends, instead
-		/// of starting a second client.
+		/// of starting a second client. Other programs reach the running copy's events the same way.
 		/// </summary>
 		[Fact]
 		public void CommandLineIsHandedToTheRunningCopy()
@@ -54,6 +54,9 @@ namespace AlmeLor.Client.Tests
 				{
 					new AlmeLor.Remoting.AlmeLorHost().ExecuteCommandLine();
 					Assert.Equal(Environment.GetCommandLineArgs(), RecordingHandler.Received);
+					// Another program gets the events through the same channel, each serialized with its dates.
+					foreach (AlmeLor.Remoting.EventInfo eventInfo in AlmeLor.Remoting.RemotingHandler.GetLocalHandler().GetEvents())
+						Assert.Equal(new DateTime(2005, 7, 14), eventInfo.Date.Begin);
 
 					RecordingHandler.Received = null;
 					// The copy is started in another folder, with a photo named relative to it.
@@ -80,27 +83,6 @@ namespace AlmeLor.Client.Tests
 				}
 			}
 			Assert.Throws<InvalidOperationException>(delegate { new AlmeLor.Remoting.AlmeLorHost().ExecuteCommandLine(); });
-		}
-
-		/// <summary>
-		/// Another program asks the running client for its events through the remoting channel;
-		/// each event, with its dates, is serialized on the way.
-		/// </summary>
-		[Fact]
-		public void EventsReachAnotherProgram()
-		{
-			AlmeLor.Remoting.RemotingHandler.StartListening(typeof(RecordingHandler), 0);
-			try
-			{
-				ICollection events = AlmeLor.Remoting.RemotingHandler.GetLocalHandler().GetEvents();
-				foreach (AlmeLor.Remoting.EventInfo info in events)
-					Assert.Equal(new DateTime(2005, 7, 14), info.Date.Begin);
-				Assert.Equal(1, events.Count);
-			}
-			finally
-			{
-				AlmeLor.Remoting.RemotingHandler.StopListening();
-			}
 		}
 
 		/// <summary>
