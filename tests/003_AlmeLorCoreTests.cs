@@ -49,7 +49,8 @@ namespace AlmeLor.Client.Tests
 		/// A second start hands its command line to the running copy through the remoting channel;
 		/// with no copy listening the hand-over fails with the error that makes EntryPoint retry
 		/// the lock. A copy of the client started while this process holds the user's lock sees
-		/// it, hands its command line over and ends, instead of starting a second client.
+		/// it, hands its command line over, with the files it was given in full, and ends, instead
+		/// of starting a second client. Other programs reach the running copy's events the same way.
 		/// </summary>
 		[Fact]
 		public void CommandLineIsHandedToTheRunningCopy()
@@ -63,10 +64,18 @@ namespace AlmeLor.Client.Tests
 				{
 					new AlmeLor.Remoting.AlmeLorHost().ExecuteCommandLine();
 					Assert.Equal(Environment.GetCommandLineArgs(), RecordingHandler.Received);
+					// Another program gets the events through the same channel, each serialized with its dates.
+					foreach (AlmeLor.Remoting.EventInfo eventInfo in AlmeLor.Remoting.RemotingHandler.GetLocalHandler().GetEvents())
+						Assert.Equal(new DateTime(2005, 7, 14), eventInfo.Date.Begin);
 
 					RecordingHandler.Received = null;
+					// The copy is started in another folder, with a photo named relative to it.
+					string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+					System.IO.Directory.CreateDirectory(folder);
+					System.IO.File.WriteAllBytes(System.IO.Path.Combine(folder, "photo.jpg"), new byte[] { 0xFF, 0xD8 });
 					ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + new Uri(typeof(EntryPoint).Assembly.CodeBase).LocalPath + "\" photo.jpg");
 					info.UseShellExecute = false;
+					info.WorkingDirectory = folder;
 					using (Process copy = Process.Start(info))
 					{
 						bool ended = copy.WaitForExit(60000);
@@ -76,7 +85,7 @@ namespace AlmeLor.Client.Tests
 					}
 					for (int i = 0; i < 50 && RecordingHandler.Received == null; i++)
 						Thread.Sleep(100);
-					Assert.Equal("photo.jpg", RecordingHandler.Received[1]);
+					Assert.Equal(System.IO.Path.Combine(folder, "photo.jpg"), RecordingHandler.Received[1]);
 				}
 				finally
 				{
@@ -112,7 +121,11 @@ namespace AlmeLor.Client.Tests
 		public override AlmeLor.Remoting.ContactInfo GetContact(Guid contactId) { return null; }
 		public override ICollection GetSubmissions() { return null; }
 		public override AlmeLor.Remoting.SubmissionInfo GetSubmission(Guid submissionId) { return null; }
-		public override ICollection GetEvents() { return null; }
+		public override ICollection GetEvents()
+		{
+			DateTime day = new DateTime(2005, 7, 14);
+			return new object[] { new AlmeLor.Remoting.EventInfo(Guid.NewGuid(), "Lake", new Gardatra.TimeRange(day, day.AddDays(1)), 1, day, day, true, true, AlmeLor.PhotoSharing.Data.LoadState.Loaded, 1, new Gardatra.Collections.GuidCollection()) };
+		}
 		public override AlmeLor.Remoting.EventInfo GetEvent(Guid eventId) { return null; }
 		public override ICollection GetPhotos(Guid containerId) { return null; }
 		public override void BrowsePhotos(Guid containerId, Guid photoId, bool fullscreen) { }
