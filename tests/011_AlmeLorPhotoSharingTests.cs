@@ -415,6 +415,29 @@ namespace AlmeLor.PhotoSharing.Tests
 			Assert.False(new SubmissionNeed(submission).IsNeeded);
 		}
 
+		/// <summary>
+		/// An original's transfer carries its photo's id, as ServantDownloadManager and
+		/// ServantUploadManager hand it on: its download and upload infos name that photo, which the
+		/// Downloads page, Network activity and the home page's transfer lines read.
+		/// </summary>
+		[Fact]
+		public void TransferOfAnOriginalNamesItsPhoto()
+		{
+			Context context = this.CreateConnectedContext();
+			Submission submission = this.Share(context, this.CreatePhotos(context));
+			Guid photoId = Guid.Empty;
+			foreach (Photo photo in submission.GetPhotos())
+				photoId = photo.PhotoId;
+			Guid download = Guid.NewGuid();
+			Guid upload = Guid.NewGuid();
+
+			context.Session.NetworkActivityInfo.AddDownloadInfo(download, new SubmissionNeed(submission), photoId, AlmeLor.PhotoSharing.P2P.FileTransfer.ResourceType.Source, 0, null);
+			context.Session.NetworkActivityInfo.AddUploadInfo(upload, submission, photoId, AlmeLor.PhotoSharing.P2P.FileTransfer.ResourceType.Source, 1, null);
+
+			Assert.Equal(photoId, context.Session.Downloads[download].Photo.PhotoId);
+			Assert.Equal(photoId, context.Session.Uploads[upload].Photo.PhotoId);
+		}
+
 		[Fact]
 		public void EditedEventLosesAPhotoAndGainsAnother()
 		{

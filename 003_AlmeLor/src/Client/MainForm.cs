@@ -1324,6 +1324,10 @@ namespace AlmeLor.Client
 				{
 					this.UpdateDownloads();
 				}
+				else if (this.Mode == ViewMode.NetworkActivity)
+				{
+					this.NetworkActivityPage.Build();
+				}
 				else if (this.Mode == ViewMode.Home)
 				{
 					this.UpdateHome();

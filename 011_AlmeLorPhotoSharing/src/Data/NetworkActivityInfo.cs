@@ -56,9 +56,9 @@ namespace AlmeLor.PhotoSharing.Data
 		{
 			Photo photo = null;
 
-			// Source transfers carry no display photo, so no photo lookup is done and photo stays
-			// null.
-			if(type != ResourceType.Source)
+			// Display and source transfers carry the photo's id; a thumbnails transfer carries the
+			// submission's, so its photo stays null.
+			if(type != ResourceType.Thumbnails)
 				photo = Context.Current.Session.GetPhoto(resourceId);
 
 			DownloadInfo downloadInfo = new DownloadInfo(servantCookie, servant, need, photo, type, downloadedResourcesCount);
@@ -110,8 +110,8 @@ namespace AlmeLor.PhotoSharing.Data
 		{
 			Photo photo = null;
 
-			// As for downloads, source uploads have a null photo.
-			if(type != ResourceType.Source)
+			// As for downloads, thumbnails uploads have a null photo.
+			if(type != ResourceType.Thumbnails)
 				photo = Context.Current.Session.GetPhoto(resourceId);
 
 			UploadInfo uploadInfo = new UploadInfo(servantCookie, servant, submission, photo, type, remainingResourcesCount);
