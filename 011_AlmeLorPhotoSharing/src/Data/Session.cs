@@ -253,7 +253,7 @@ namespace AlmeLor.PhotoSharing.Data
 			{
 				this.Context.BeginInvoke(new SessionStateDelegate(this.Context.SetSessionState), new object[] {SessionState.Connected, ChangeReason.LocalRequest, ServerDisconnectReason.None});
 				// P2P start is fired asynchronously so EndConnect does not block on it.
-				new ThreadStart(P2P.P2PContext.Current.Start).BeginInvoke(null, null);
+				P2P.P2PContext.Current.BeginStart();
 			}
 			else
 			{

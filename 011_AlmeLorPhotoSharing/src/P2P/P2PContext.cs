@@ -21,6 +21,7 @@ namespace AlmeLor.PhotoSharing.P2P
       private SecurityManager securityManager = new SecurityManager();
       private CredentialCache credentialCache = new CredentialCache();
       private static P2PContext current;
+      private int stops;
       /// <summary>
       /// Starts true, so connections go through the proxy until SetNeedTcpProxy clears it.
       /// </summary>
@@ -170,20 +171,50 @@ namespace AlmeLor.PhotoSharing.P2P
 
       public void Start()
       {
-         peerManager.Start();
-         // Settings are loaded again on each start so changes since Create apply to the listener
-         // ports and limits.
-         UpdateSettings(Context.Current.Settings.GetP2PSettings());
+         Start(stops);
+      }
 
-         // A listener that fails to start throws here, so the upload manager and the server
-         // connection are not started.
-         if (!listener.Start())
+      //*******************************************************
+      // BeginStart()
+
+      // Starts on another thread, as the session does once connected: a Stop that comes first
+      // at any time since Create, such as a disconnect right after the connect, leaves the
+      // context stopped.
+      public void BeginStart()
+      {
+         new StartDelegate(Start).BeginInvoke(0, null, null);
+      }
+
+      private delegate void StartDelegate(int stopsAsked);
+
+      private void Start(int stopsAsked)
+      {
+         // A Stop waits for the parts to be started, or finds them not started at all; the server
+         // connection, which waits on the UI thread, is made outside the lock and undone after.
+         lock (this)
          {
-            throw new Exception("Cannot open listening port.");
+            if (stopsAsked != stops)
+               return;
+            peerManager.Start();
+            // Settings are loaded again on each start so changes since Create apply to the listener
+            // ports and limits.
+            UpdateSettings(Context.Current.Settings.GetP2PSettings());
+
+            // A listener that fails to start throws here, so the upload manager and the server
+            // connection are not started.
+            if (!listener.Start())
+            {
+               throw new Exception("Cannot open listening port.");
+            }
+            uploadManager.Start();
          }
-         uploadManager.Start();
 
          serverManager.Connect(settings.ServerName, settings.ServerPort);
+         lock (this)
+         {
+            if (stopsAsked != stops)
+               serverManager.Stop();
+         }
       }
 
       //*******************************************************
@@ -191,6 +222,10 @@ namespace AlmeLor.PhotoSharing.P2P
 
       public void Stop()
       {
+         lock (this)
+         {
+            stops++;
+         }
          // Uploads stop first, then the listener, so that no new connection arrives while peers
          // and the server link shut down.
          uploadManager.Stop();

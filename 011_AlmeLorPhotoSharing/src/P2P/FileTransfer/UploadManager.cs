@@ -97,10 +97,16 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer
                     // The event is set so a SendThread blocked in WaitOne wakes up, sees
                     // quitThread and exits. Without it the thread could wait forever.
                     uploadsAvailableEvent.Set();
-                    // The thread is not joined; it may still finish its current upload step after
-                    // Stop returns.
+                    // The thread ends before Stop returns, so a Start that follows never finds it
+                    // still running; the event is then left as the pending uploads say, or the
+                    // next thread would find it set with nothing to send and never block.
                     if (thread != null)
+                    {
+                        thread.Join();
                         thread = null;
+                    }
+                    if (uploadCount == 0)
+                        uploadsAvailableEvent.Reset();
                     if  (timer != null)
                     {
                         timer.Dispose();
