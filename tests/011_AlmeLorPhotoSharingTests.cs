@@ -134,7 +134,8 @@ namespace AlmeLor.PhotoSharing.Tests
 		private string folder = Path.Combine(Path.GetTempPath(), "011-" + Guid.NewGuid().ToString("N"));
 		private PhotoSharingService.Program server;
 		private AutoResetEvent connected = new AutoResetEvent(false);
-		private System.Windows.Forms.Control ui;
+		private System.Windows.Forms.Form ui;
+		private Thread uiThread;
 
 		public PhotoSharingTests()
 		{
@@ -151,8 +152,13 @@ namespace AlmeLor.PhotoSharing.Tests
 			}
 			if (this.server != null)
 				this.server.Stop();
+			// The loop ends with its window: under Mono, a loop without one would post its quit to
+			// the thread of the first window of the process, and end a later test's dialog at once.
 			if (this.ui != null)
+			{
 				this.ui.BeginInvoke(new ThreadStart(System.Windows.Forms.Application.ExitThread));
+				this.uiThread.Join();
+			}
 			try { Directory.Delete(this.folder, true); } catch { }
 		}
 
@@ -349,9 +355,9 @@ namespace AlmeLor.PhotoSharing.Tests
 		{
 			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
 			ManualResetEvent ready = new ManualResetEvent(false);
-			Thread uiThread = new Thread(delegate() { this.ui = new System.Windows.Forms.Control(); IntPtr handle = this.ui.Handle; ready.Set(); System.Windows.Forms.Application.Run(); });
-			uiThread.IsBackground = true;
-			uiThread.Start();
+			this.uiThread = new Thread(delegate() { this.ui = new System.Windows.Forms.Form(); IntPtr handle = this.ui.Handle; ready.Set(); System.Windows.Forms.Application.Run(this.ui); });
+			this.uiThread.IsBackground = true;
+			this.uiThread.Start();
 			ready.WaitOne();
 			Context context = this.CreateConnectedContext();
 			AccountInfo account = context.Session.AccountInfo;
