@@ -347,6 +347,25 @@ namespace AlmeLor.PhotoSharing.Tests
 		}
 
 		/// <summary>
+		/// The session starts P2P on another thread once connected: a start that comes after the
+		/// disconnect starts nothing, and leaves the listen port free.
+		/// </summary>
+		[Fact]
+		public void P2PStartThatComesAfterTheDisconnectStartsNothing()
+		{
+			Context context = this.CreateConnectedContext();
+			AlmeLor.PhotoSharing.P2P.P2PContext p2p = AlmeLor.PhotoSharing.P2P.P2PContext.Current;
+			context.Session.Disconnect();
+			context.Settings.ListenPort = FreePort();
+
+			p2p.BeginStart().AsyncWaitHandle.WaitOne();
+
+			TcpListener probe = new TcpListener(IPAddress.Any, context.Settings.ListenPort);
+			probe.Start();
+			probe.Stop();
+		}
+
+		/// <summary>
 		/// The backup's worker pauses and resumes a connected context through the UI thread, as
 		/// the client's BackupHelper does; the resume must leave that thread free for the connect.
 		/// </summary>

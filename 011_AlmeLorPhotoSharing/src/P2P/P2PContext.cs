@@ -180,9 +180,9 @@ namespace AlmeLor.PhotoSharing.P2P
       // Starts on another thread, as the session does once connected: a Stop that comes first
       // at any time since Create, such as a disconnect right after the connect, leaves the
       // context stopped.
-      public void BeginStart()
+      public IAsyncResult BeginStart()
       {
-         new StartDelegate(Start).BeginInvoke(0, null, null);
+         return new StartDelegate(Start).BeginInvoke(0, null, null);
       }
 
       private delegate void StartDelegate(int stopsAsked);
