@@ -134,7 +134,8 @@ namespace AlmeLor.PhotoSharing.Tests
 		private string folder = Path.Combine(Path.GetTempPath(), "011-" + Guid.NewGuid().ToString("N"));
 		private PhotoSharingService.Program server;
 		private AutoResetEvent connected = new AutoResetEvent(false);
-		private System.Windows.Forms.Control ui;
+		private System.Windows.Forms.Form ui;
+		private Thread uiThread;
 
 		public PhotoSharingTests()
 		{
@@ -151,8 +152,13 @@ namespace AlmeLor.PhotoSharing.Tests
 			}
 			if (this.server != null)
 				this.server.Stop();
+			// The loop ends with its window: under Mono, a loop without one would post its quit to
+			// the thread of the first window of the process, and end a later test's dialog at once.
 			if (this.ui != null)
+			{
 				this.ui.BeginInvoke(new ThreadStart(System.Windows.Forms.Application.ExitThread));
+				this.uiThread.Join();
+			}
 			try { Directory.Delete(this.folder, true); } catch { }
 		}
 
@@ -341,6 +347,25 @@ namespace AlmeLor.PhotoSharing.Tests
 		}
 
 		/// <summary>
+		/// The session starts P2P on another thread once connected: a start that comes after the
+		/// disconnect starts nothing, and leaves the listen port free.
+		/// </summary>
+		[Fact]
+		public void P2PStartThatComesAfterTheDisconnectStartsNothing()
+		{
+			Context context = this.CreateConnectedContext();
+			AlmeLor.PhotoSharing.P2P.P2PContext p2p = AlmeLor.PhotoSharing.P2P.P2PContext.Current;
+			context.Session.Disconnect();
+			context.Settings.ListenPort = FreePort();
+
+			p2p.BeginStart().AsyncWaitHandle.WaitOne();
+
+			TcpListener probe = new TcpListener(IPAddress.Any, context.Settings.ListenPort);
+			probe.Start();
+			probe.Stop();
+		}
+
+		/// <summary>
 		/// The backup's worker pauses and resumes a connected context through the UI thread, as
 		/// the client's BackupHelper does; the resume must leave that thread free for the connect.
 		/// </summary>
@@ -349,9 +374,9 @@ namespace AlmeLor.PhotoSharing.Tests
 		{
 			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
 			ManualResetEvent ready = new ManualResetEvent(false);
-			Thread uiThread = new Thread(delegate() { this.ui = new System.Windows.Forms.Control(); IntPtr handle = this.ui.Handle; ready.Set(); System.Windows.Forms.Application.Run(); });
-			uiThread.IsBackground = true;
-			uiThread.Start();
+			this.uiThread = new Thread(delegate() { this.ui = new System.Windows.Forms.Form(); IntPtr handle = this.ui.Handle; ready.Set(); System.Windows.Forms.Application.Run(this.ui); });
+			this.uiThread.IsBackground = true;
+			this.uiThread.Start();
 			ready.WaitOne();
 			Context context = this.CreateConnectedContext();
 			AccountInfo account = context.Session.AccountInfo;
