@@ -235,6 +235,63 @@ namespace AlmeLor.Client.Forms.Tests
 		}
 	}
 
+	public class FirstLoginWizardTests
+	{
+		/// <summary>
+		/// Share photos, picked on the page a sent contact request ends on, goes on to the folder
+		/// page with a new submission, not to the error page.
+		/// </summary>
+		[Fact]
+		public void SharePhotosAfterAContactRequestOpensTheFolderPage()
+		{
+			TestDisplay.Ensure();
+			string folder = Path.Combine(Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
+			settings.BaseCachePath = folder;
+			AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(new AlmeLor.PhotoSharing.Tests.InlineInvoke(), Path.Combine(folder, "almelor.odb"), settings);
+			string shown = null;
+			object controller = null;
+			try
+			{
+				context.OpenSession(AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid()));
+				using (AlmeLor.Client.Wizards.FirstLoginWizard wizard = new AlmeLor.Client.Wizards.FirstLoginWizard())
+				{
+					BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+					Gardatra.Windows.Forms.Wizards.Wizard steps = (Gardatra.Windows.Forms.Wizards.Wizard)typeof(AlmeLor.Client.Wizards.FirstLoginWizard).GetField("wizardFirstLogin", field).GetValue(wizard);
+					using (System.Windows.Forms.Timer timer = TestDisplay.Drive(
+						// A sent request ends on the contact-added page, as the invite's end handler puts it.
+						delegate(Form form) { steps.CurrentStep = (Gardatra.Windows.Forms.Wizards.WizardStep)typeof(AlmeLor.Client.Wizards.FirstLoginWizard).GetField("wsContactAdded", field).GetValue(wizard); },
+						delegate(Form form)
+						{
+							((RadioButton)form.Controls.Find("radioOption2", true)[0]).Checked = true;
+							TestDisplay.FindButton(form, "Next").PerformClick();
+						},
+						delegate(Form form)
+						{
+							shown = form.Controls.Find("contentPanel", true)[0].Controls[0].Name;
+							controller = steps.StateBag["Controller"];
+							form.BeginInvoke(new MethodInvoker(TestDisplay.FindButton(form, "Cancel").PerformClick));
+						},
+						delegate(Form form) { TestDisplay.FindButton(form, "Yes").PerformClick(); }))
+					{
+						wizard.ShowFirstLogin(null);
+					}
+				}
+			}
+			finally
+			{
+				if (context.Session != null)
+					context.CloseSession();
+				context.Close();
+				try { Directory.Delete(folder, true); } catch { }
+			}
+
+			Assert.Equal("wcSubmissionFolder", shown);
+			Assert.NotNull(controller);
+		}
+	}
+
 	public class ImportContactsFormTests
 	{
 		/// <summary>

@@ -475,26 +475,7 @@ namespace AlmeLor.Client.Wizards
 					// Add Photos
 					case 2:
 						e.NewStep = wsSubmissionFolder;
-
-                        // Each of these settings adds one flag to the submission options. With
-                        // none set, the options stay Undefined.
-                        Settings settings = Settings.Handler;
-                        EditSubmissionOptions options = EditSubmissionOptions.Undefined;
-
-                        if (settings.GetBoolValue("AutoRotate"))
-                            options |= EditSubmissionOptions.AutoRotate;
-
-                        if (settings.GetBoolValue("RawUseJpegIfPresent"))
-                            options |= EditSubmissionOptions.RawUseJpegIfPresent;
-
-                        if (settings.GetBoolValue("RawGenerateJpeg"))
-                            options |= EditSubmissionOptions.RawGenerateJpeg;
-
-                        EditSubmissionController controller = Context.Current.Session.User.CreateSubmission(options);
-						e.StateBag["Controller"] = controller;
-						// The grant-source checkbox starts from the controller's current rights:
-						// checked when SourceRestricted is not set.
-						e.StateBag["GrantSourceAccess"] = (controller.AccessRights.Flags & SubmissionFlags.SourceRestricted) == 0;
+						CreateSubmission(e);
 						break;
 
 					// Quit
@@ -569,6 +550,7 @@ namespace AlmeLor.Client.Wizards
 					// Add Photos
 					case 2:
 						e.NewStep = wsSubmissionFolder;
+						CreateSubmission(e);
 						break;
 
 					default:
@@ -618,6 +600,33 @@ namespace AlmeLor.Client.Wizards
 						break;
 				}
 			}
+		}
+
+		/// <summary>
+		/// Starts the submission that the photo steps edit and publish, and stores its controller
+		/// in the bag.
+		/// </summary>
+		private void CreateSubmission(WizardStepEventArgs e)
+		{
+			// Each of these settings adds one flag to the submission options. With
+			// none set, the options stay Undefined.
+			Settings settings = Settings.Handler;
+			EditSubmissionOptions options = EditSubmissionOptions.Undefined;
+
+			if (settings.GetBoolValue("AutoRotate"))
+				options |= EditSubmissionOptions.AutoRotate;
+
+			if (settings.GetBoolValue("RawUseJpegIfPresent"))
+				options |= EditSubmissionOptions.RawUseJpegIfPresent;
+
+			if (settings.GetBoolValue("RawGenerateJpeg"))
+				options |= EditSubmissionOptions.RawGenerateJpeg;
+
+			EditSubmissionController controller = Context.Current.Session.User.CreateSubmission(options);
+			e.StateBag["Controller"] = controller;
+			// The grant-source checkbox starts from the controller's current rights:
+			// checked when SourceRestricted is not set.
+			e.StateBag["GrantSourceAccess"] = (controller.AccessRights.Flags & SubmissionFlags.SourceRestricted) == 0;
 		}
 
 		private void wizardFirstLogin_Back(object sender, WizardStepEventArgs e)
