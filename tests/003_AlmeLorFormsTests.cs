@@ -169,6 +169,42 @@ namespace AlmeLor.Client.Forms.Tests
 		}
 	}
 
+	public class RestoreWizardTests
+	{
+		/// <summary>
+		/// Next on the restore wizard's file page with an empty path is refused by the page, and
+		/// the wizard stays there instead of reading the file and ending on its error page.
+		/// </summary>
+		[Fact]
+		public void NextWithAnEmptyPathStaysOnTheFilePage()
+		{
+			TestDisplay.Ensure();
+			using (AlmeLor.Client.Wizards.RestoreWizard restore = new AlmeLor.Client.Wizards.RestoreWizard())
+			{
+				BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+				Gardatra.Windows.Forms.Wizards.Wizard wizard = (Gardatra.Windows.Forms.Wizards.Wizard)typeof(AlmeLor.Client.Wizards.RestoreWizard).GetField("wizard", field).GetValue(restore);
+				object fileStep = typeof(AlmeLor.Client.Wizards.RestoreWizard).GetField("wsChooseFile", field).GetValue(restore);
+				object stepAfterNext = null;
+				Action<Form> next = delegate(Form f)
+				{
+					f.Controls.Find("fileText", true)[0].Text = "";
+					TestDisplay.FindButton(f, "Next").PerformClick();
+				};
+				// The page's balloon may be the newest form by then: the wizard is left through its step.
+				Action<Form> close = delegate(Form f)
+				{
+					stepAfterNext = wizard.CurrentStep;
+					wizard.CurrentStep = null;
+				};
+				using (System.Windows.Forms.Timer timer = TestDisplay.Drive(next, close))
+				{
+					restore.ShowRestore(null);
+				}
+				Assert.Same(fileStep, stepAfterNext);
+			}
+		}
+	}
+
 	public class ImportContactsFormTests
 	{
 		/// <summary>

@@ -63,6 +63,19 @@ namespace AlmeLor.Client.Wizards {
 		}
 		
 		public DialogResult ShowRestore(IWin32Window owner) {
+			// Titles/Texts
+			wizard.Title = Messages.Message[ResWizardRestore.Title];
+			wcChooseAccounts.Title = Messages.Message[ResWizardRestore.AccountsTitle];
+			wcChooseAccounts.Description = Messages.Message[ResWizardRestore.AccountsDescription];
+			wcChooseAccounts.ListDescription = Messages.Message[ResWizardRestore.AccountsList];
+			wcWait.Action = Messages.Message[ResWizardRestore.WaitAction];
+			wcWait.Description = Messages.Message[ResWizardMain.PleaseWait];
+			wcWait.Title = Messages.Message[ResWizardRestore.WaitTitle];
+			wcEndOk.Title = Messages.Message[ResWizardRestore.OkTitle];
+			wcEndOk.Description = Messages.Message[ResWizardRestore.OkDescription];
+			wcEndError.Title = Messages.Message[ResWizardRestore.ErrorTitle];
+			wcEndError.Description = Messages.Message[ResWizardRestore.ErrorDescription];
+
 			DialogResult result = wizard.Show(owner);
 			// RestartNeeded is read only after the wizard has closed, and the exit is posted
 			// through BeginInvoke so it runs after this call returns to its caller.
@@ -108,6 +121,9 @@ namespace AlmeLor.Client.Wizards {
 		}
 
 		private void wizard_Next(object sender, WizardStepEventArgs e) {
+			if (e.Cancel) {
+				return;
+			}
 			// Each time the file page is left, a new controller is built, so going back and
 			// choosing another file rebuilds the account list; the old controller is cancelled
 			// first.

@@ -263,9 +263,6 @@ namespace AlmeLor.Client.Controls.Menus
       this.connectFileMenu.Visible = (SessionHelper.SessionState == SessionState.Offline);
       this.disconnectFileMenu.Visible = (SessionHelper.SessionState == SessionState.Connected
         || SessionHelper.SessionState == SessionState.Connectiong);
-      // This is forced hidden on every opening, whatever the designer resource says, so backup and
-      // restore are unreachable through this menu.
-      this.archiveMenu.Visible = false;
     }
 
     private void createAccountFileMenu_Click(object sender, System.EventArgs e)
