@@ -9,6 +9,7 @@ using Xunit;
 
 namespace AlmeLor.Client.Forms.Tests
 {
+	[Collection("Modal dialogs")]
 	public class BadPixelsEditorFormTests
 	{
 		private static void Click(Form form, string name)
@@ -75,6 +76,7 @@ namespace AlmeLor.Client.Forms.Tests
 		}
 	}
 
+	[Collection("Modal dialogs")]
 	public class WaitingFormTests
 	{
 		/// <summary>
@@ -169,6 +171,7 @@ namespace AlmeLor.Client.Forms.Tests
 		}
 	}
 
+	[Collection("Modal dialogs")]
 	public class RestoreWizardTests
 	{
 		/// <summary>

@@ -85,6 +85,7 @@ namespace Gardatra.Windows.Forms.Tests
 		}
 	}
 
+	[Collection("Modal dialogs")]
 	public class WizardTests
 	{
 		private class Page : WizardControl
@@ -169,6 +170,7 @@ namespace Gardatra.Windows.Forms.Tests
 		}
 	}
 
+	[Collection("Modal dialogs")]
 	public class PropertyDialogTests
 	{
 		private class SheetBase : IPropertySheet
@@ -288,6 +290,7 @@ namespace Gardatra.Windows.Forms.Tests
 		}
 	}
 
+	[Collection("Modal dialogs")]
 	public class SendMailDialogTests
 	{
 		/// <summary>
