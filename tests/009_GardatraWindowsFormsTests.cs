@@ -85,6 +85,7 @@ namespace Gardatra.Windows.Forms.Tests
 		}
 	}
 
+	[Collection("Modal dialogs")]
 	public class WizardTests
 	{
 		private class Page : WizardControl
@@ -176,6 +177,7 @@ namespace Gardatra.Windows.Forms.Tests
 		}
 	}
 
+	[Collection("Modal dialogs")]
 	public class PropertyDialogTests
 	{
 		private class SheetBase : IPropertySheet
@@ -295,6 +297,7 @@ namespace Gardatra.Windows.Forms.Tests
 		}
 	}
 
+	[Collection("Modal dialogs")]
 	public class SendMailDialogTests
 	{
 		/// <summary>
