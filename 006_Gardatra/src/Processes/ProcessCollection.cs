@@ -47,12 +47,12 @@ namespace Gardatra.Processes
 
                 // Under Mono on Unix a managed program's process is named after the runtime
                 // (mono-sgen): those running a program of that name are added.
-                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
                 {
                     foreach (System.Diagnostics.Process systemProcess in System.Diagnostics.Process.GetProcesses())
                     {
                         Process process = new Process(systemProcess);
-                        if (String.Compare(process.MonoProgramName, processName, true, CultureInfo.InvariantCulture) == 0 && !processes.Contains(process))
+                        if (String.Compare(process.MonoProgramName, processName, true, CultureInfo.InvariantCulture) == 0)
                             processes.Add(process);
                     }
                 }
