@@ -94,6 +94,20 @@ namespace AlmeLor.PhotoSharing.Tests
 			return false;
 		}
 
+		/// <summary>Whether the client holds count incoming invitations, once it does.</summary>
+		public bool HasIncomingInvitations(int count)
+		{
+			for (int i = 0; i < 100 && this.context.Session.ContactList.IncomingInvitations.Count != count; i++)
+				Thread.Sleep(100);
+			return this.context.Session.ContactList.IncomingInvitations.Count == count;
+		}
+
+		/// <summary>Cancels the request sent to the user, as Contacts > the request > Cancel does.</summary>
+		public void CancelInvitation(Guid userId)
+		{
+			this.context.Session.ContactList.PendingInvitations[userId].Cancel();
+		}
+
 		/// <summary>The port at which the contact's client is reached, once a link to it is open.</summary>
 		public int ContactPort(Guid userId)
 		{
@@ -485,13 +499,13 @@ namespace AlmeLor.PhotoSharing.Tests
 			Assert.Equal(2, Directory.GetFiles(Path.Combine(this.folder, "service/thumbnails")).Length);
 		}
 
+		private delegate void TwoClients(P2PClient[] clients, Guid[] users, int[] listenPorts);
+
 		/// <summary>
-		/// Two clients, each in its own domain, log on to the stand-in's P2P server; the invitation
-		/// is pushed to the invited one, and once it is accepted the two are linked through one's
-		/// listen port and a chat message passes.
+		/// Starts the service stand-in with its P2P server and two clients, each in an application
+		/// domain of its own, connected with accounts user0 and user1, and runs the job with them.
 		/// </summary>
-		[Fact]
-		public void ContactsLearnEachOthersAddressAndAMessagePasses()
+		private void WithTwoClients(TwoClients job)
 		{
 			int port = FreePort();
 			this.server = new PhotoSharingService.Program(port, Path.Combine(this.folder, "service"), FreePort());
@@ -512,6 +526,28 @@ namespace AlmeLor.PhotoSharing.Tests
 					users[i] = clients[i].Connect(Path.Combine(this.folder, "client" + i), port, listenPorts[i], "user" + i + "@example.org", "user" + i);
 				}
 
+				job(clients, users, listenPorts);
+			}
+			finally
+			{
+				for (int i = 0; i < 2; i++)
+				{
+					try { clients[i].Close(); } catch { }
+					try { AppDomain.Unload(domains[i]); } catch { }
+				}
+			}
+		}
+
+		/// <summary>
+		/// Two clients, each in its own domain, log on to the stand-in's P2P server; the invitation
+		/// is pushed to the invited one, and once it is accepted the two are linked through one's
+		/// listen port and a chat message passes.
+		/// </summary>
+		[Fact]
+		public void ContactsLearnEachOthersAddressAndAMessagePasses()
+		{
+			this.WithTwoClients(delegate(P2PClient[] clients, Guid[] users, int[] listenPorts)
+			{
 				clients[0].Invite("user1@example.org", users[1]);
 				Assert.True(clients[1].AcceptPushedInvitation());
 
@@ -522,15 +558,22 @@ namespace AlmeLor.PhotoSharing.Tests
 
 				clients[0].SendMessage(users[1], "Hello");
 				Assert.Equal("Hello", clients[1].ReceiveMessage());
-			}
-			finally
+			});
+		}
+
+		/// <summary>A request its sender cancels leaves the invited member's running client at once.</summary>
+		[Fact]
+		public void CanceledRequestLeavesTheInvitedClient()
+		{
+			this.WithTwoClients(delegate(P2PClient[] clients, Guid[] users, int[] listenPorts)
 			{
-				for (int i = 0; i < 2; i++)
-				{
-					try { clients[i].Close(); } catch { }
-					try { AppDomain.Unload(domains[i]); } catch { }
-				}
-			}
+				clients[0].Invite("user1@example.org", users[1]);
+				Assert.True(clients[1].HasIncomingInvitations(1));
+
+				clients[0].CancelInvitation(users[1]);
+
+				Assert.True(clients[1].HasIncomingInvitations(0));
+			});
 		}
 
 		private static int FreePort()

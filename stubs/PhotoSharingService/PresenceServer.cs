@@ -194,11 +194,12 @@ namespace PhotoSharingService
 			inviter.Connection.SendMessage(message);
 		}
 
-		public void Refused(Invitation invitation)
+		/// <summary>Tells the other side of an invitation, when online, that it was refused or canceled.</summary>
+		public void Refused(Guid messageId, Guid to, bool canceled)
 		{
-			Peer inviter = (Peer)online[invitation.From];
-			if (inviter != null)
-				inviter.Connection.SendMessage(new MsgRefuseInvitation(invitation.MessageId, RefuseReason.Deny));
+			Peer peer = (Peer)online[to];
+			if (peer != null)
+				peer.Connection.SendMessage(new MsgRefuseInvitation(messageId, canceled ? RefuseReason.Cancel : RefuseReason.Deny));
 		}
 
 		/// <summary>Sends both users, when online, each other's address again.</summary>

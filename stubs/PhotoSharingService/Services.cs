@@ -367,7 +367,9 @@ namespace PhotoSharingService
 					if (invitation != null && (invitation.To == user.Id || invitation.From == user.Id))
 						store.Invitations.Remove(invitation.MessageId);
 					if (invitation != null && invitation.To == user.Id)
-						Presence.Refused(invitation);
+						Presence.Refused(invitation.MessageId, invitation.From, false);
+					else if (invitation != null && invitation.From == user.Id)
+						Presence.Refused(invitation.MessageId, invitation.To, true);
 					call.Changed = true;
 					break;
 				case "CreateGroup":

@@ -246,6 +246,14 @@ namespace AlmeLor.PhotoSharing.P2P
 			if(Context.Current == null || Context.Current.Session == null)
 				return;
 
+			if(reason == RefuseReason.Cancel)
+				foreach(IncomingInvitation incoming in Context.Current.Session.ContactList.IncomingInvitations)
+					if(incoming.MessageId == messageId)
+					{
+						incoming.CanceledByRemoteUser();
+						return;
+					}
+
 			PendingInvitation invitation 
                 = Context.Current.Session.ContactList.PendingInvitations.GetByMessageId(messageId);			
 			
