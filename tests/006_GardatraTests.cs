@@ -289,6 +289,19 @@ namespace Gardatra.Tests
 		}
 	}
 
+	public class WindowsGroupTests
+	{
+		/// <summary>
+		/// Without Advapi32 and Netapi32 the local administrators group is still there, with no
+		/// member it can list.
+		/// </summary>
+		[Fact]
+		public void LocalAdministratorsListNoMembersWithoutTheWindowsApis()
+		{
+			Assert.Empty(Gardatra.Security.WindowsGroup.LocalAdministrators.GetMemberUsers());
+		}
+	}
+
 	public class UpdaterTests
 	{
 		/// <summary>

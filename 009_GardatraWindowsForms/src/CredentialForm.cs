@@ -13,6 +13,7 @@ namespace Gardatra.Windows.Forms
 	internal class CredentialForm : Form
 	{
 		private PictureBox bannerBox;
+		private Panel promptPanel;
 		private Label messageLabel;
 		private Label userLabel;
 		private ComboBox userCombo;
@@ -43,6 +44,9 @@ namespace Gardatra.Windows.Forms
 			get { return bannerBox.Image; }
 			set
 			{
+				// The form grows by the banner's height when one is shown, shrinks when it goes.
+				if ((bannerBox.Image == null) != (value == null))
+					ClientSize = new Size(ClientSize.Width, ClientSize.Height + (value != null ? bannerBox.Height : -bannerBox.Height));
 				bannerBox.Image = value;
 				bannerBox.Visible = value != null;
 			}
@@ -80,6 +84,7 @@ namespace Gardatra.Windows.Forms
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(CredentialForm));
 			this.bannerBox = new System.Windows.Forms.PictureBox();
+			this.promptPanel = new System.Windows.Forms.Panel();
 			this.messageLabel = new System.Windows.Forms.Label();
 			this.userLabel = new System.Windows.Forms.Label();
 			this.userCombo = new System.Windows.Forms.ComboBox();
@@ -87,6 +92,7 @@ namespace Gardatra.Windows.Forms
 			this.passwordText = new System.Windows.Forms.TextBox();
 			this.okButton = new System.Windows.Forms.Button();
 			this.cancelButton = new System.Windows.Forms.Button();
+			this.promptPanel.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// bannerBox
@@ -97,6 +103,21 @@ namespace Gardatra.Windows.Forms
 			this.bannerBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
 			this.bannerBox.TabIndex = ((int)(resources.GetObject("bannerBox.TabIndex")));
 			this.bannerBox.Visible = false;
+			// 
+			// promptPanel
+			// 
+			this.promptPanel.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.messageLabel,
+					this.userLabel,
+					this.userCombo,
+					this.passwordLabel,
+					this.passwordText,
+					this.okButton,
+					this.cancelButton});
+			this.promptPanel.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("promptPanel.Dock")));
+			this.promptPanel.Name = "promptPanel";
+			this.promptPanel.Size = ((System.Drawing.Size)(resources.GetObject("promptPanel.Size")));
+			this.promptPanel.TabIndex = ((int)(resources.GetObject("promptPanel.TabIndex")));
 			// 
 			// messageLabel
 			// 
@@ -161,20 +182,15 @@ namespace Gardatra.Windows.Forms
 			this.CancelButton = this.cancelButton;
 			this.ClientSize = ((System.Drawing.Size)(resources.GetObject("$this.ClientSize")));
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-					this.bannerBox,
-					this.messageLabel,
-					this.userLabel,
-					this.userCombo,
-					this.passwordLabel,
-					this.passwordText,
-					this.okButton,
-					this.cancelButton});
+					this.promptPanel,
+					this.bannerBox});
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "CredentialForm";
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.promptPanel.ResumeLayout(false);
 			this.ResumeLayout(false);
 
 		}

@@ -285,6 +285,8 @@ namespace Gardatra.Windows.Forms
                 }
                 
                 if (banner != null) asker.Banner = banner;
+                // Without an owner the prompt is centred on the screen, as Windows places it.
+                if (parent == null) asker.StartPosition = FormStartPosition.CenterScreen;
              
                 result = asker.ShowDialog(parent);
                 if (result == DialogResult.OK) {
@@ -316,7 +318,7 @@ namespace Gardatra.Windows.Forms
                         throw new Exception ("Invalid user name");
                     }
                     
-                    if (!LogonUser (
+                    if (!Win32.LogonUser (
                         machineName.ToString (),
                         userName.ToString (),
                         asker.Password, 
@@ -324,8 +326,8 @@ namespace Gardatra.Windows.Forms
                         LOGON32_PROVIDER_DEFAULT,
                         out tokenHandle)
                         ) {
-                        // Throws on a failed logon, so an OK result always comes with a token
-                        // here.
+                        // A refused logon leaves a Win32 code (ERROR_LOGON_FAILURE), no failing
+                        // HRESULT: nothing is thrown, and OK comes back without a token.
                         Marshal.ThrowExceptionForHR(Marshal.GetLastWin32Error ());
                     }
                 }

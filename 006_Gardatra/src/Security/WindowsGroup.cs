@@ -64,6 +64,12 @@ namespace Gardatra.Security
 		private static extern bool CopySid(int nDestinationSidLength, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=0), Out] byte[] pDestinationSid, IntPtr pSourceSid);
 
 		/// <summary>
+		/// Advapi32 and Netapi32 are there only on Windows (Mono on Unix has none): elsewhere no SID
+		/// is built and no member is listed, as when the calls fail.
+		/// </summary>
+		private static readonly bool windows = Environment.OSVersion.Platform == PlatformID.Win32NT;
+
+		/// <summary>
 		/// Well-known SID type 26 built on the local machine (null system name); created once when
 		/// the class is first used.
 		/// </summary>
@@ -141,6 +147,8 @@ namespace Gardatra.Security
 			int entriesread, totalentries;
 			ArrayList users = new ArrayList();
 			CredUIReturnCodes rc;
+			if (!windows)
+				return new WindowsUser[0];
 			do
 			{
 				// Level 1 entries are LOCALGROUP_MEMBERS_INFO_1: a SID pointer, a SID_NAME_USE
@@ -224,6 +232,8 @@ namespace Gardatra.Security
 		/// <returns>Well-known Windows group.</returns>
 		private static WindowsGroup CreateWellKnownGroup(byte[] domainSid, int groupType)
 		{
+			if (!windows)
+				return new WindowsGroup(new byte[0], null, "", "");
 			// The first call with a null buffer only reports the required SID size in cbSid.
 			int cbSid = 0;
 			CreateWellKnownSid(groupType, domainSid, null, ref cbSid);

@@ -929,6 +929,22 @@ namespace Gardatra.Windows.Forms.Interop {
 			return FreeLibraryNative(module);
 		}
 
+		[DllImport("advapi32.dll", SetLastError = true, EntryPoint = "LogonUser")]
+		private static extern bool LogonUserNative(string userName, string domain, string password, int logonType, int logonProvider, out IntPtr token);
+
+		/// <summary>
+		/// Off Windows there is no logon to ask for: it is refused, as a wrong password is, with
+		/// ERROR_LOGON_FAILURE (1326) as the last error (set through the runtime's own setter).
+		/// </summary>
+		public static bool LogonUser(string userName, string domain, string password, int logonType, int logonProvider, out IntPtr token) {
+			if (!Win32.IsWindows) {
+				token = IntPtr.Zero;
+				typeof(Marshal).GetMethod("SetLastWin32Error", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { 1326 });
+				return false;
+			}
+			return LogonUserNative(userName, domain, password, logonType, logonProvider, out token);
+		}
+
 		[DllImport("mapi32.dll", CharSet = CharSet.Ansi, EntryPoint = "MAPISendMail")]
 		private static extern int MAPISendMailNative(IntPtr session, IntPtr uiParam, MapiMessage message, int flags, int reserved);
 
