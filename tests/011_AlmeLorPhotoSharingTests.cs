@@ -486,6 +486,36 @@ namespace AlmeLor.PhotoSharing.Tests
 		}
 
 		/// <summary>
+		/// An event shared from 16:00 to 17:00, read back from the service by a sign-in on a fresh
+		/// database, covers its own day only.
+		/// </summary>
+		[Fact]
+		public void EventReadBackFromTheServiceCoversItsDayOnly()
+		{
+			Context context = this.CreateConnectedContext();
+			AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionController controller = context.Session.User.CreateSubmission((AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionOptions)0);
+			controller.SelectFolder(this.CreatePhotos(context), false);
+			foreach (EditablePhotoInfo photo in controller.Photos)
+				photo.Selected = true;
+			controller.DestinationName = "Garden Party";
+			DateTime day = new DateTime(2005, 8, 1);
+			controller.DestinationDate = new TimeRange(day.AddHours(16), day.AddHours(17));
+			Guid eventId = controller.Apply().Event.EventId;
+			context.CloseSession();
+			context.Close();
+			context = Context.Create(new InlineInvoke(), Path.Combine(this.folder, "fresh.odb"), context.Settings);
+			AlmeLor.PhotoSharing.Data.Controllers.RetrieveAccountController retrieve = context.RetrieveAccount();
+			retrieve.Email = "ann@example.org";
+			retrieve.Password = "secret";
+			retrieve.Retrieve();
+			Session session = context.OpenSession(retrieve.AccountInfo);
+
+			session.EndConnect(session.BeginConnect("secret", true, null, null));
+
+			Assert.Equal(new TimeRange(day, day.AddDays(1).AddSeconds(-1)), session.Events[eventId].Date);
+		}
+
+		/// <summary>
 		/// Two clients, each in its own domain, log on to the stand-in's P2P server; the invitation
 		/// is pushed to the invited one, and once it is accepted the two are linked through one's
 		/// listen port and a chat message passes.

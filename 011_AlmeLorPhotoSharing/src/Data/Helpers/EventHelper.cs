@@ -41,12 +41,12 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 		}
 
 		/// <summary>
-		/// The range covers whole days. Example: length 0 spans 23:59:59 from date, and length 2
-		/// spans 2 days 23:59:59.
+		/// The range covers whole days, from the start of date's day. Example: length 0 spans
+		/// 23:59:59 from that midnight, and length 2 spans 2 days 23:59:59.
 		/// </summary>
 		public static TimeRange CreateTimeRange(DateTime date, int length)
 		{
-			return new TimeRange(date, TimeSpan.FromDays(length + 1) - TimeSpan.FromSeconds(1.0));
+			return new TimeRange(date.Date, TimeSpan.FromDays(length + 1) - TimeSpan.FromSeconds(1.0));
 		}
 
 		/// <summary>
