@@ -436,4 +436,88 @@ namespace AlmeLor.Client.Forms.Tests
 			}
 		}
 	}
+
+	public class NotifyFormTests
+	{
+		/// <summary>
+		/// A notice calls its event only when clicked: left alone it hides without it, and so does
+		/// its close box, which keeps the form for the next message.
+		/// </summary>
+		[Fact]
+		public void OnlyAClickCallsTheEvent()
+		{
+			TestDisplay.Ensure();
+			int calls = 0;
+			MethodInvoker count = delegate { calls++; };
+			using (NotifyForm notice = new NotifyForm())
+			{
+				notice.Duration = 100;
+				notice.ShowMessage("left alone", null, NotifyDefaultAction.CallEvent, count);
+				for (DateTime end = DateTime.Now.AddSeconds(5); notice.Visible && DateTime.Now < end; Thread.Sleep(10))
+					Application.DoEvents();
+				Assert.False(notice.Visible);
+
+				notice.Duration = 60000;
+				notice.ShowMessage("closed", null, NotifyDefaultAction.CallEvent, count);
+				notice.Close();
+				Assert.False(notice.Visible);
+				Assert.Equal(0, calls);
+
+				notice.ShowMessage("clicked", null, NotifyDefaultAction.CallEvent, count);
+				Assert.True(notice.Visible);
+				typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(notice.Controls["messageLabel"], new object[] { EventArgs.Empty });
+				Assert.False(notice.Visible);
+				Assert.Equal(1, calls);
+			}
+		}
+	}
+
+	[Collection("011 Context")]
+	public class RequestNoticeTests
+	{
+		/// <summary>
+		/// A contact request that the server hands over, a change the other member made, shows its
+		/// notice on the invited client.
+		/// </summary>
+		[Fact]
+		public void AnIncomingRequestShowsItsNotice()
+		{
+			TestDisplay.Ensure();
+			string folder = Path.Combine(Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			MainForm main = new MainForm(false);
+			IntPtr handle = main.Handle;
+			try
+			{
+				AlmeLor.PhotoSharing.Data.Context.Current.Close();
+				AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
+				settings.BaseCachePath = folder;
+				AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(main, Path.Combine(folder, "almelor.odb"), settings);
+				// The main window listens to the context as it does at its start.
+				context.IncomingInvitationChanged += (AlmeLor.PhotoSharing.Data.IncomingInvitationEventHandler)Delegate.CreateDelegate(typeof(AlmeLor.PhotoSharing.Data.IncomingInvitationEventHandler), main, "Context_IncomingInvitationChanged");
+				context.OpenSession(AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid()));
+				AlmeLor.PhotoSharing.Data.Helpers.IncomingInvitationInfo request = new AlmeLor.PhotoSharing.Data.Helpers.IncomingInvitationInfo();
+				request.UserId = Guid.NewGuid();
+				request.MessageId = Guid.NewGuid();
+				request.Nickname = "bob";
+				request.FirstName = "Bob";
+				request.LastName = "Ray";
+				request.Country = new System.Globalization.RegionInfo("US");
+				request.Text = "";
+				context.Session.ContactList.AddIncomingInvitationFromServer(request);
+
+				Form notice = (Form)typeof(MainForm).GetField("notifyForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+				Assert.True(notice.Visible);
+				Assert.Equal("bob (Bob Ray) asks to become your contact.", notice.Controls["messageLabel"].Text);
+			}
+			finally
+			{
+				if (AlmeLor.PhotoSharing.Data.Context.Current.Session != null)
+					AlmeLor.PhotoSharing.Data.Context.Current.CloseSession();
+				AlmeLor.PhotoSharing.Data.Context.Current.Close();
+				main.Dispose();
+				try { Directory.Delete(folder, true); } catch { }
+			}
+		}
+	}
 }

@@ -2203,8 +2203,8 @@ namespace AlmeLor.Client
 				}
 				else if (pendingInvitation != null)
 				{
-					// A removed pending invitation is announced as refused only when the change
-					// came from the user side and the person did not become a contact.
+					// A removed pending invitation is announced as refused only when the other
+					// member made the change and the person did not become a contact.
 					this.HandlePendingInvitationChanged(pendingInvitation, e.Action, (e.Reason == AlmeLor.PhotoSharing.Data.ChangeReason.User && !SessionHelper.Session.ContactList.Contacts.Contains(pendingInvitation.UserId)));
 				}
 				else if (mailInvitation != null)
@@ -2291,7 +2291,7 @@ namespace AlmeLor.Client
 						{
 							thumbnail = this.GetHeaderImage(HeaderImage.Contact);
 						}
-						this.NotifyMessage(message, thumbnail, NotifyDefaultAction.Validate, new ObjectDelegate(MainFormHelper.GoTo), contact);
+						this.NotifyMessage(message, thumbnail, NotifyDefaultAction.CallEvent, new ObjectDelegate(MainFormHelper.GoTo), contact);
 					}
 
 					foreach (AlmeLor.PhotoSharing.Data.Submission submission in contact.Submissions)
@@ -2518,7 +2518,7 @@ namespace AlmeLor.Client
 							message = String.Format(CultureInfo.CurrentUICulture, Messages.Message[ResMainWindow.ContactRequestWithMessageNotification], invitation.Nickname, invitation.FirstName, invitation.LastName, invitation.Text);
 						}
 						thumbnail = this.GetHeaderImage(HeaderImage.IncomingInvitation);
-						this.NotifyMessage(message, thumbnail, NotifyDefaultAction.Validate, new IncomingInvitationDelegate(ContactListHelper.ReplyInvitation), invitation);
+						this.NotifyMessage(message, thumbnail, NotifyDefaultAction.CallEvent, new IncomingInvitationDelegate(ContactListHelper.ReplyInvitation), invitation);
 					}
 					break;
 
@@ -2557,7 +2557,7 @@ namespace AlmeLor.Client
 						this.NotifyMessage(
 							String.Format(CultureInfo.CurrentUICulture, Messages.Message[ResMainWindow.ContactOnlineNotification], e.Contact.DisplayName), 
 							e.Contact.GetUserIcon() ?? this.GetHeaderImage(HeaderImage.Contact),
-							NotifyDefaultAction.Validate,
+							NotifyDefaultAction.CallEvent,
 							new ReturnBoolContactDelegate(ContactListHelper.ChatWithContact),
 							e.Contact);
 					}
@@ -2610,7 +2610,7 @@ namespace AlmeLor.Client
 				{
 					thumbnail = this.GetHeaderImage(HeaderImage.Photo);
 				}
-				this.NotifyMessage(message, thumbnail, NotifyDefaultAction.Validate, new PhotoContainerPhotoDelegate(PhotoContainerHelper.BrowsePhotos), e.Photo.Submission, e.Photo);
+				this.NotifyMessage(message, thumbnail, NotifyDefaultAction.CallEvent, new PhotoContainerPhotoDelegate(PhotoContainerHelper.BrowsePhotos), e.Photo.Submission, e.Photo);
 			}
 		}
 
@@ -2732,7 +2732,7 @@ namespace AlmeLor.Client
 					{
 						thumbnail = this.GetHeaderImage(HeaderImage.Submission);
 					}
-					this.NotifyMessage(message, thumbnail, NotifyDefaultAction.Validate, new PhotoContainerDelegate(PhotoContainerHelper.BrowsePhotos), e.Submission);
+					this.NotifyMessage(message, thumbnail, NotifyDefaultAction.CallEvent, new PhotoContainerDelegate(PhotoContainerHelper.BrowsePhotos), e.Submission);
 				}
 			}
 			else if (e.Quality == AlmeLor.PhotoSharing.Data.QualityLevel.ThumbnailExtract)

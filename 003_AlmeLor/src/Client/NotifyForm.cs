@@ -6,11 +6,14 @@ namespace AlmeLor.Client.Forms
 {
 	/// <summary>
 	/// The notice that shows a message and a thumbnail for <see cref="Duration"/> milliseconds
-	/// above the bottom right corner of the screen. A click on it runs its action; when it closes
-	/// by itself the action runs only for <see cref="NotifyDefaultAction.Validate"/>.
+	/// above the bottom right corner of the screen. A click on it calls its event
+	/// (<see cref="NotifyDefaultAction.CallEvent"/>); left alone, or closed with its close box, it
+	/// hides without it, as for <see cref="NotifyDefaultAction.Discard"/>. Only a
+	/// <see cref="NotifyDefaultAction.Validate"/> notice runs its action when its time is up.
 	/// </summary>
 	public class NotifyForm : Form
 	{
+		private System.ComponentModel.IContainer components;
 		private Label messageLabel;
 		private PictureBox thumbnailBox;
 		private Timer timer;
@@ -20,27 +23,7 @@ namespace AlmeLor.Client.Forms
 
 		public NotifyForm()
 		{
-			this.thumbnailBox = new PictureBox();
-			this.thumbnailBox.Dock = DockStyle.Left;
-			this.thumbnailBox.Width = 64;
-			this.thumbnailBox.SizeMode = PictureBoxSizeMode.Zoom;
-			this.messageLabel = new Label();
-			this.messageLabel.Dock = DockStyle.Fill;
-			this.messageLabel.TextAlign = ContentAlignment.MiddleLeft;
-			this.messageLabel.Cursor = Cursors.Hand;
-			this.messageLabel.Click += new EventHandler(this.Notice_Click);
-			this.thumbnailBox.Click += new EventHandler(this.Notice_Click);
-			this.Controls.Add(this.messageLabel);
-			this.Controls.Add(this.thumbnailBox);
-			this.timer = new Timer();
-			this.timer.Interval = 5000;
-			this.timer.Tick += new EventHandler(this.Timer_Tick);
-			this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
-			this.ShowInTaskbar = false;
-			this.TopMost = true;
-			this.StartPosition = FormStartPosition.Manual;
-			this.ClientSize = new Size(260, 72);
-			this.BackColor = SystemColors.Info;
+			InitializeComponent();
 		}
 
 		/// <summary>
@@ -97,13 +80,84 @@ namespace AlmeLor.Client.Forms
 			this.Close(this.defaultAction == NotifyDefaultAction.Validate);
 		}
 
+		private void NotifyForm_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			// The close box hides the notice and runs nothing; the form stays for the next message.
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				this.Close(false);
+			}
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
-				this.timer.Dispose();
+				if (this.components != null)
+				{
+					this.components.Dispose();
+				}
 			}
 			base.Dispose(disposing);
 		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(NotifyForm));
+			this.messageLabel = new System.Windows.Forms.Label();
+			this.thumbnailBox = new System.Windows.Forms.PictureBox();
+			this.timer = new System.Windows.Forms.Timer(this.components);
+			this.SuspendLayout();
+			// 
+			// messageLabel
+			// 
+			this.messageLabel.Cursor = System.Windows.Forms.Cursors.Hand;
+			this.messageLabel.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("messageLabel.Dock")));
+			this.messageLabel.Location = ((System.Drawing.Point)(resources.GetObject("messageLabel.Location")));
+			this.messageLabel.Name = "messageLabel";
+			this.messageLabel.Size = ((System.Drawing.Size)(resources.GetObject("messageLabel.Size")));
+			this.messageLabel.TabIndex = ((int)(resources.GetObject("messageLabel.TabIndex")));
+			this.messageLabel.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("messageLabel.TextAlign")));
+			this.messageLabel.Click += new System.EventHandler(this.Notice_Click);
+			// 
+			// thumbnailBox
+			// 
+			this.thumbnailBox.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("thumbnailBox.Dock")));
+			this.thumbnailBox.Location = ((System.Drawing.Point)(resources.GetObject("thumbnailBox.Location")));
+			this.thumbnailBox.Name = "thumbnailBox";
+			this.thumbnailBox.Size = ((System.Drawing.Size)(resources.GetObject("thumbnailBox.Size")));
+			this.thumbnailBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+			this.thumbnailBox.TabIndex = ((int)(resources.GetObject("thumbnailBox.TabIndex")));
+			this.thumbnailBox.Click += new System.EventHandler(this.Notice_Click);
+			// 
+			// timer
+			// 
+			this.timer.Interval = 5000;
+			this.timer.Tick += new System.EventHandler(this.Timer_Tick);
+			// 
+			// NotifyForm
+			// 
+			this.BackColor = System.Drawing.SystemColors.Info;
+			this.ClientSize = ((System.Drawing.Size)(resources.GetObject("$this.ClientSize")));
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.messageLabel,
+					this.thumbnailBox});
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+			this.Name = "NotifyForm";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+			this.TopMost = true;
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.NotifyForm_FormClosing);
+			this.ResumeLayout(false);
+
+		}
+		#endregion
 	}
 }

@@ -14,8 +14,9 @@ namespace AlmeLor.PhotoSharing.Data
 		/// <summary>The change has been initiated by an error, the data may not have changed.</summary>
 		Error,
 
-		// Names the client uses for the members above.
-		User = LocalRequest,
+		// Names the client uses for the members above. User names a change the other member made
+		// (an incoming request, a request refused or accepted), which the client announces.
+		User = RemoteRequest,
 		Unknown = LocalRequest,
 		NoContact = Error
 	}

@@ -11,6 +11,10 @@ namespace AlmeLor.Client.Forms
 		/// Action applied when a notification closes without the user choosing.
 		/// </summary>
 		Discard,
-		Validate
+		Validate,
+		/// <summary>
+		/// The notification calls its event when the user clicks it; left alone, it closes without it.
+		/// </summary>
+		CallEvent
 	}
 }
