@@ -441,7 +441,8 @@ namespace AlmeLor.Client.Forms.Tests
 	{
 		/// <summary>
 		/// A notice calls its event only when clicked: left alone it hides without it, and so does
-		/// its close box, which keeps the form for the next message.
+		/// its close box, which keeps the form for the next message. A message that comes while
+		/// one shows waits its turn.
 		/// </summary>
 		[Fact]
 		public void OnlyAClickCallsTheEvent()
@@ -464,10 +465,12 @@ namespace AlmeLor.Client.Forms.Tests
 				Assert.Equal(0, calls);
 
 				notice.ShowMessage("clicked", null, NotifyDefaultAction.CallEvent, count);
-				Assert.True(notice.Visible);
+				notice.ShowMessage("next", null, NotifyDefaultAction.Discard, null);
+				Assert.Equal("clicked", notice.Controls["messageLabel"].Text);
 				typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(notice.Controls["messageLabel"], new object[] { EventArgs.Empty });
-				Assert.False(notice.Visible);
 				Assert.Equal(1, calls);
+				Assert.True(notice.Visible);
+				Assert.Equal("next", notice.Controls["messageLabel"].Text);
 			}
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -9,7 +10,8 @@ namespace AlmeLor.Client.Forms
 	/// above the bottom right corner of the screen. A click on it calls its event
 	/// (<see cref="NotifyDefaultAction.CallEvent"/>); left alone, or closed with its close box, it
 	/// hides without it, as for <see cref="NotifyDefaultAction.Discard"/>. Only a
-	/// <see cref="NotifyDefaultAction.Validate"/> notice runs its action when its time is up.
+	/// <see cref="NotifyDefaultAction.Validate"/> notice runs its action when its time is up. A
+	/// message that comes while another shows waits until that one hides.
 	/// </summary>
 	public class NotifyForm : Form
 	{
@@ -20,6 +22,7 @@ namespace AlmeLor.Client.Forms
 		private NotifyDefaultAction defaultAction;
 		private Delegate action;
 		private object[] arguments;
+		private Queue waiting = new Queue();
 
 		public NotifyForm()
 		{
@@ -41,11 +44,16 @@ namespace AlmeLor.Client.Forms
 		}
 
 		/// <summary>
-		/// Shows <paramref name="message"/> in place of the message shown, if any.
+		/// Shows <paramref name="message"/>; while another message shows, it waits until that one
+		/// hides.
 		/// </summary>
 		public void ShowMessage(string message, Image thumbnail, NotifyDefaultAction defaultAction, Delegate action, params object[] arguments)
 		{
-			this.timer.Stop();
+			if (this.Visible)
+			{
+				this.waiting.Enqueue(new object[] { message, thumbnail, defaultAction, action, arguments });
+				return;
+			}
 			this.messageLabel.Text = message;
 			this.thumbnailBox.Image = thumbnail;
 			this.thumbnailBox.Visible = thumbnail != null;
@@ -63,10 +71,16 @@ namespace AlmeLor.Client.Forms
 			this.timer.Stop();
 			this.Visible = false;
 			Delegate action = this.action;
+			object[] arguments = this.arguments;
 			this.action = null;
+			if (this.waiting.Count > 0)
+			{
+				object[] next = (object[])this.waiting.Dequeue();
+				this.ShowMessage((string)next[0], (Image)next[1], (NotifyDefaultAction)next[2], (Delegate)next[3], (object[])next[4]);
+			}
 			if (runAction && action != null)
 			{
-				action.DynamicInvoke(this.arguments);
+				action.DynamicInvoke(arguments);
 			}
 		}
 
