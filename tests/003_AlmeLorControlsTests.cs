@@ -227,4 +227,29 @@ namespace AlmeLor.Client.Controls.Tests
 			}
 		}
 	}
+
+	public class InvitationViewTests
+	{
+		/// <summary>
+		/// The sent and received request pages show each profile title beside its value, and
+		/// their description whole.
+		/// </summary>
+		[Fact]
+		public void ProfileTitlesStandBesideTheirValues()
+		{
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			foreach (UserControl page in new UserControl[] { new AlmeLor.Client.Controls.Pages.PendingInvitationView(), new AlmeLor.Client.Controls.Pages.IncomingInvitationView() })
+			{
+				foreach (string name in new string[] { "Nickname", "FirstName", "LastName", "Country" })
+				{
+					Control title = page.Controls.Find("label" + name + "Title", true)[0], value = page.Controls.Find("label" + name, true)[0];
+					Assert.Equal(title.Top, value.Top);
+					Assert.True(value.Left >= title.Right, page.Name + " " + name);
+				}
+				Control description = page.Controls.Find("labelDescription", true)[0];
+				Assert.True(TextRenderer.MeasureText(description.Text, description.Font, new System.Drawing.Size(description.Width, 0), TextFormatFlags.WordBreak).Height <= description.Height, page.Name);
+				page.Dispose();
+			}
+		}
+	}
 }
