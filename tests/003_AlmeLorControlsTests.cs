@@ -228,6 +228,55 @@ namespace AlmeLor.Client.Controls.Tests
 		}
 	}
 
+	[Collection("011 Context")]
+	public class NoPhotosViewTests
+	{
+		/// <summary>
+		/// The view for a user with no photos draws its centred text (under Mono a centred link
+		/// label drew nothing).
+		/// </summary>
+		[Fact]
+		public void DrawsItsText()
+		{
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
+			settings.BaseCachePath = folder;
+			settings.SourceDownloadPath = folder;
+			AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(new AlmeLor.PhotoSharing.Tests.InlineInvoke(), System.IO.Path.Combine(folder, "almelor.odb"), settings);
+			try
+			{
+				context.OpenSession(AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid()));
+				using (Form form = new Form())
+				using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(300, 300))
+				{
+					// In a shown form, as in the main window, so the link label has its handle.
+					AlmeLor.Client.Controls.Pages.NoPhotosView view = new AlmeLor.Client.Controls.Pages.NoPhotosView();
+					view.Dock = DockStyle.Fill;
+					form.ClientSize = shot.Size;
+					form.Controls.Add(view);
+					form.Show();
+					view.Controls["link"].DrawToBitmap(shot, new System.Drawing.Rectangle(System.Drawing.Point.Empty, shot.Size));
+					// The text gives some 600 dark pixels; the focus box of the link alone under 100.
+					int dark = 0;
+					for (int y = 0; y < shot.Height; y++)
+						for (int x = 0; x < shot.Width; x++)
+							if (shot.GetPixel(x, y).A == 255 && shot.GetPixel(x, y).GetBrightness() < 0.5f)
+								dark++;
+					Assert.True(dark > 300, dark.ToString());
+				}
+			}
+			finally
+			{
+				if (context.Session != null)
+					context.CloseSession();
+				context.Close();
+				try { System.IO.Directory.Delete(folder, true); } catch { }
+			}
+		}
+	}
+
 	public class InvitationViewTests
 	{
 		/// <summary>

@@ -14,7 +14,7 @@ namespace AlmeLor.Client.Controls.Pages
 	/// </summary>
 	public class NoPhotosView : System.Windows.Forms.Panel
 	{
-		private System.Windows.Forms.LinkLabel link;
+		private Gardatra.Windows.Forms.AlignedLinkLabel link;
 		private IAuthor author;
 
 		private System.ComponentModel.Container components = null;
@@ -105,7 +105,7 @@ namespace AlmeLor.Client.Controls.Pages
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.link = new System.Windows.Forms.LinkLabel();
+			this.link = new Gardatra.Windows.Forms.AlignedLinkLabel();
 			this.SuspendLayout();
 			// 
 			// link
