@@ -132,4 +132,83 @@ namespace AlmeLor.Client.Controls.Tests
 			}
 		}
 	}
+
+	[Collection("011 Context")]
+	public class EditableSubmissionPropertySheetTests
+	{
+		/// <summary>
+		/// Of an event's three sources, two moved to another folder: a repair pointed at that
+		/// folder finds them, and the sheet's balloon says that all the sources were found.
+		/// </summary>
+		[Fact]
+		public void RepairThatFindsTheMovedSourcesSaysAllWereFound()
+		{
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+			string moved = System.IO.Path.Combine(folder, "moved");
+			System.IO.Directory.CreateDirectory(moved);
+			FieldInfo mainField = typeof(EntryPoint).GetField("mainForm", BindingFlags.NonPublic | BindingFlags.Static);
+			MainForm main = new MainForm(false);
+			IntPtr handle = main.Handle;
+			mainField.SetValue(null, main);
+			try
+			{
+				AlmeLor.PhotoSharing.Data.Context.Current.Close();
+				AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
+				settings.BaseCachePath = folder;
+				AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(main, System.IO.Path.Combine(folder, "almelor.odb"), settings);
+				AlmeLor.PhotoSharing.Data.AccountInfo account = AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid());
+				context.OpenSession(account);
+				DateTime day = new DateTime(2005, 7, 14);
+				EditableSubmission submission = AlmeLor.PhotoSharing.Data.Helpers.SubmissionHelper.CreateEditableSubmission(Guid.NewGuid(), Guid.NewGuid(), "Lake",
+					new Gardatra.TimeRange(day, day.AddDays(1)), account.UserId, day, day, true, (Gardatra.AlmeLor.SubmissionFlags)0, true, false);
+				Color[] colors = { Color.Red, Color.Green, Color.Blue };
+				object[] infos = new object[colors.Length];
+				for (int i = 0; i < colors.Length; i++)
+				{
+					string file = System.IO.Path.Combine(folder, i + ".jpg");
+					using (Bitmap bitmap = new Bitmap(64, 48))
+					{
+						using (Graphics g = Graphics.FromImage(bitmap))
+							g.Clear(colors[i]);
+						bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
+					}
+					AlmeLor.PhotoSharing.Data.EditablePhotoInfo info = new AlmeLor.PhotoSharing.Data.EditablePhotoInfo(file, false, false, false);
+					info.PhotoId = Guid.NewGuid();
+					infos[i] = info;
+				}
+				AlmeLor.PhotoSharing.Data.Helpers.SubmissionHelper.AddPhotos(submission, infos);
+				System.IO.File.Move(System.IO.Path.Combine(folder, "1.jpg"), System.IO.Path.Combine(moved, "1.jpg"));
+				System.IO.File.Move(System.IO.Path.Combine(folder, "2.jpg"), System.IO.Path.Combine(moved, "2.jpg"));
+
+				using (Form form = new Form())
+				using (AlmeLor.Client.Controls.PropertySheets.EditableSubmissionPropertySheet sheet = new AlmeLor.Client.Controls.PropertySheets.EditableSubmissionPropertySheet())
+				{
+					form.Controls.Add(sheet);
+					form.Show();
+					Assert.True(sheet.Initialize(submission));
+					// What the Repair button does with the folder the user picks.
+					typeof(AlmeLor.Client.Controls.PropertySheets.EditableSubmissionPropertySheet).GetMethod("Repair", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sheet, new object[] { moved });
+					Form balloon = null;
+					for (int i = 0; i < 200 && balloon == null; i++)
+					{
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(20);
+						balloon = Application.OpenForms["BalloonTipForm"];
+					}
+					Assert.NotNull(balloon);
+					Assert.Equal("All the source files were found.", balloon.Controls.Find("descriptionLabel", true)[0].Text);
+				}
+			}
+			finally
+			{
+				if (AlmeLor.PhotoSharing.Data.Context.Current.Session != null)
+					AlmeLor.PhotoSharing.Data.Context.Current.CloseSession();
+				AlmeLor.PhotoSharing.Data.Context.Current.Close();
+				mainField.SetValue(null, null);
+				main.Dispose();
+				try { System.IO.Directory.Delete(folder, true); } catch { }
+			}
+		}
+	}
 }

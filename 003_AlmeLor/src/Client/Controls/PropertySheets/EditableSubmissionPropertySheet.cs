@@ -490,7 +490,7 @@ namespace AlmeLor.Client.Controls.PropertySheets
         private void FinalizeRepair()
         {
             int newValidPhotoCount;
-            GetValidPhotoCount(repairPhotos, out newValidPhotoCount);
+            int validPhotoCount = GetValidPhotoCount(repairPhotos, out newValidPhotoCount);
             // This branch cannot be taken, because GetValidPhotoCount only increments its count.
             if (newValidPhotoCount < 0)
                 return;
@@ -512,11 +512,11 @@ namespace AlmeLor.Client.Controls.PropertySheets
                 // inline because the caller is already on the UI thread.
                 LoadSubmission();
 
-                if (newValidPhotoCount != repairPhotos.Count)
+                if (validPhotoCount != repairPhotos.Count)
                     balloonTip.Show(repairButton,
                         String.Format(
                         Messages.Message[ResEditableSubmissionProperties.SomeSourcesNotFound],
-                        repairPhotos.Count - newValidPhotoCount),
+                        repairPhotos.Count - validPhotoCount),
                         Messages.Message[ResEditableSubmissionProperties.RepairSuccess],
                         SystemIcons.Warning,
                         ContentAlignment.TopLeft);
