@@ -392,6 +392,24 @@ namespace Gardatra.Windows.Forms.Tests
 		}
 	}
 
+	public class BalloonFormTests
+	{
+		/// <summary>
+		/// A balloon's Region has an area, so its body, outline and close box paint.
+		/// </summary>
+		[Fact]
+		public void TheRegionCoversTheBody()
+		{
+			TestDisplay.Ensure();
+			using (BalloonForm balloon = new BalloonForm())
+			{
+				balloon.Size = new Size(240, 120);
+				using (Graphics graphics = balloon.CreateGraphics())
+					Assert.False(balloon.Region.IsEmpty(graphics));
+			}
+		}
+	}
+
 	public class FirewallConfigurationPanelTests
 	{
 		private static Control Panel(FirewallConfigurationPanel panel, string name)

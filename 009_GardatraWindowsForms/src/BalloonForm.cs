@@ -828,9 +828,9 @@ namespace Gardatra.Windows.Forms {
         balloonPath.AddLines(stemPts);
 
       // Flatten turns the arcs into straight segments, so the Region and the drawn outline come
-      // from the same polygon.
-      balloonPath.CloseFigure();
+      // from the same polygon, closed after it (libgdiplus's Flatten drops a figure's close).
       balloonPath.Flatten();
+      balloonPath.CloseFigure();
 
       return balloonPath;
     }
