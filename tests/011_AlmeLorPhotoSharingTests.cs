@@ -500,11 +500,11 @@ namespace AlmeLor.PhotoSharing.Tests
 		}
 
 		/// <summary>
-		/// An event shared from 16:00 to 17:00, read back from the service by a sign-in on a fresh
-		/// database, covers its own day only.
+		/// An event shared from 10 Sep 14:00 to 12 Sep 10:00, read back from the service by a sign-in
+		/// on a fresh database, covers its calendar days, 10 to 12 September.
 		/// </summary>
 		[Fact]
-		public void EventReadBackFromTheServiceCoversItsDayOnly()
+		public void EventReadBackFromTheServiceCoversItsCalendarDays()
 		{
 			Context context = this.CreateConnectedContext();
 			AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionController controller = context.Session.User.CreateSubmission((AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionOptions)0);
@@ -512,8 +512,8 @@ namespace AlmeLor.PhotoSharing.Tests
 			foreach (EditablePhotoInfo photo in controller.Photos)
 				photo.Selected = true;
 			controller.DestinationName = "Garden Party";
-			DateTime day = new DateTime(2005, 8, 1);
-			controller.DestinationDate = new TimeRange(day.AddHours(16), day.AddHours(17));
+			DateTime day = new DateTime(2005, 9, 10);
+			controller.DestinationDate = new TimeRange(day.AddHours(14), day.AddDays(2).AddHours(10));
 			Guid eventId = controller.Apply().Event.EventId;
 			context.CloseSession();
 			context.Close();
@@ -526,7 +526,7 @@ namespace AlmeLor.PhotoSharing.Tests
 
 			session.EndConnect(session.BeginConnect("secret", true, null, null));
 
-			Assert.Equal(new TimeRange(day, day.AddDays(1).AddSeconds(-1)), session.Events[eventId].Date);
+			Assert.Equal(new TimeRange(day, day.AddDays(3).AddSeconds(-1)), session.Events[eventId].Date);
 		}
 
 		private delegate void TwoClients(P2PClient[] clients, Guid[] users, int[] listenPorts);

@@ -741,7 +741,7 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
             eventId = editableSubmission.Event.EventId;
             name = editableSubmission.Name;
             MsgModifySubmission message;
-            message = new MsgModifySubmission(submissionId, eventId, name, editableSubmission.Date.Begin, editableSubmission.Date.Length.Days, editableSubmission.LastChange, editableSubmission.LastAccessRightsChange, editableSubmission.Flags);
+            message = new MsgModifySubmission(submissionId, eventId, name, editableSubmission.Date.Begin, (editableSubmission.Date.End.Date - editableSubmission.Date.Begin.Date).Days, editableSubmission.LastChange, editableSubmission.LastAccessRightsChange, editableSubmission.Flags);
 
             MsgModifySubmission messageNew;
             messageNew = null;
@@ -801,7 +801,7 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
                                 editableSubmission.Event.EventId,
                                 editableSubmission.Name,
                                 editableSubmission.Date.Begin,
-                                editableSubmission.Date.Length.Days,
+                                (editableSubmission.Date.End.Date - editableSubmission.Date.Begin.Date).Days,
                                 editableSubmission.LastChange, editableSubmission.LastAccessRightsChange, editableSubmission.Flags);
 
                             foreach(Photo photoInfo in editableSubmission.GetPhotos())

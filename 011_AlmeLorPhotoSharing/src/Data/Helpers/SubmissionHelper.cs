@@ -874,8 +874,8 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 			result.EventName = evt.Name;
 			result.EventId = evt.EventId;
 			result.EventDate = evt.Date.Begin;
-			// Only whole days of the event length are sent.
-			result.EventLength = evt.Date.Length.Days;
+			// The calendar days after the begin's day are sent.
+			result.EventLength = (evt.Date.End.Date - evt.Date.Begin.Date).Days;
 			result.LastChange = submission.LastChange;
 			result.SubmissionId = submission.SubmissionId;
 			result.LastAccessRightsChange = submission.LastAccessRightsChange;

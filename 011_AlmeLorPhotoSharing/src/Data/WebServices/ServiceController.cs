@@ -1954,7 +1954,7 @@ namespace AlmeLor.PhotoSharing.Data.WebServices
           
           SetRequestStream(request, stream);
           
-          date = new DateTime(request.AddSubmission(submissionId, isNewEvent, ref eventId, name, range.Begin.Ticks, range.Length.Days + 1));
+          date = new DateTime(request.AddSubmission(submissionId, isNewEvent, ref eventId, name, range.Begin.Ticks, (range.End.Date - range.Begin.Date).Days + 1));
           
           request.RequestSoapContext.Attachments.Clear();
         }
@@ -2204,7 +2204,7 @@ namespace AlmeLor.PhotoSharing.Data.WebServices
 
         using (AlmeLorService request = CreateService())
         {
-          date = new DateTime(request.MoveSubmissionAndAddEvent(submissionInfo.SubmissionId, submissionInfo.EventId, submissionInfo.EventName, range.Begin.Ticks, range.Length.Days + 1, out accessRightsTicks));
+          date = new DateTime(request.MoveSubmissionAndAddEvent(submissionInfo.SubmissionId, submissionInfo.EventId, submissionInfo.EventName, range.Begin.Ticks, (range.End.Date - range.Begin.Date).Days + 1, out accessRightsTicks));
         }
 
         accessRightsChange = new DateTime(accessRightsTicks);
