@@ -177,6 +177,34 @@ namespace AlmeLor.Client.Controls.Tests
 		}
 	}
 
+	internal static class ContextTests
+	{
+		/// <summary>Runs the job in a session of a new user "ann", in a context of its own folder.</summary>
+		internal static void WithAnnSession(Action<AlmeLor.PhotoSharing.Data.Context, AlmeLor.PhotoSharing.Data.AccountInfo> job)
+		{
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
+			settings.BaseCachePath = folder;
+			settings.SourceDownloadPath = folder;
+			AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(new AlmeLor.PhotoSharing.Tests.InlineInvoke(), System.IO.Path.Combine(folder, "almelor.odb"), settings);
+			try
+			{
+				AlmeLor.PhotoSharing.Data.AccountInfo account = AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid());
+				context.OpenSession(account);
+				job(context, account);
+			}
+			finally
+			{
+				if (context.Session != null)
+					context.CloseSession();
+				context.Close();
+				try { System.IO.Directory.Delete(folder, true); } catch { }
+			}
+		}
+	}
+
 	[Collection("011 Context")]
 	public class HomePageTests
 	{
@@ -192,17 +220,8 @@ namespace AlmeLor.Client.Controls.Tests
 		[Fact]
 		public void StatisticsCountTheShownEvents()
 		{
-			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
-			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
-			System.IO.Directory.CreateDirectory(folder);
-			AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
-			settings.BaseCachePath = folder;
-			settings.SourceDownloadPath = folder;
-			AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(new AlmeLor.PhotoSharing.Tests.InlineInvoke(), System.IO.Path.Combine(folder, "almelor.odb"), settings);
-			try
+			ContextTests.WithAnnSession(delegate(AlmeLor.PhotoSharing.Data.Context context, AlmeLor.PhotoSharing.Data.AccountInfo account)
 			{
-				AlmeLor.PhotoSharing.Data.AccountInfo account = AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid());
-				context.OpenSession(account);
 				DateTime day = new DateTime(2005, 7, 14);
 				AlmeLor.PhotoSharing.Data.Submission submission = null;
 				for (int i = 0; i < 3; i++)
@@ -218,13 +237,7 @@ namespace AlmeLor.Client.Controls.Tests
 					Assert.Equal("You share 0 photos in 2 events.", Text(page, "labelStatsMe"));
 					Assert.EndsWith(", 2 of them shown.", Text(page, "labelStatsEvents"));
 				}
-			}
-			finally
-			{
-				if (context.Session != null)
-					context.CloseSession();
-				context.Close();
-			}
+			});
 		}
 	}
 
@@ -238,16 +251,8 @@ namespace AlmeLor.Client.Controls.Tests
 		[Fact]
 		public void DrawsItsText()
 		{
-			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
-			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
-			System.IO.Directory.CreateDirectory(folder);
-			AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
-			settings.BaseCachePath = folder;
-			settings.SourceDownloadPath = folder;
-			AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(new AlmeLor.PhotoSharing.Tests.InlineInvoke(), System.IO.Path.Combine(folder, "almelor.odb"), settings);
-			try
+			ContextTests.WithAnnSession(delegate(AlmeLor.PhotoSharing.Data.Context context, AlmeLor.PhotoSharing.Data.AccountInfo account)
 			{
-				context.OpenSession(AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid()));
 				using (Form form = new Form())
 				using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(300, 300))
 				{
@@ -266,14 +271,38 @@ namespace AlmeLor.Client.Controls.Tests
 								dark++;
 					Assert.True(dark > 300, dark.ToString());
 				}
-			}
-			finally
+			});
+		}
+	}
+
+	[Collection("011 Context")]
+	public class SubmissionTreeViewTests
+	{
+		/// <summary>
+		/// The user's first event takes the place of the "(No photos)" node under the user (under
+		/// Mono the placeholder stayed above the event).
+		/// </summary>
+		[Fact]
+		public void FirstEventReplacesTheNoPhotosNode()
+		{
+			ContextTests.WithAnnSession(delegate(AlmeLor.PhotoSharing.Data.Context context, AlmeLor.PhotoSharing.Data.AccountInfo account)
 			{
-				if (context.Session != null)
-					context.CloseSession();
-				context.Close();
-				try { System.IO.Directory.Delete(folder, true); } catch { }
-			}
+				using (Form form = new Form())
+				{
+					SubmissionTreeView tree = new SubmissionTreeView();
+					form.Controls.Add(tree);
+					form.Show();
+					tree.Rebuild();
+					TreeNode userNode = tree.Nodes[0];
+					Assert.Null(userNode.Nodes[0].Tag);
+					DateTime day = new DateTime(2026, 1, 7);
+					AlmeLor.PhotoSharing.Data.Submission submission = AlmeLor.PhotoSharing.Data.Helpers.SubmissionHelper.CreateEditableSubmission(Guid.NewGuid(), Guid.NewGuid(), "Holiday",
+						new Gardatra.TimeRange(day, day.AddDays(1)), account.UserId, day, day, true, (Gardatra.AlmeLor.SubmissionFlags)0, true, false);
+					tree.AddSubmission(submission);
+					Assert.Equal(1, userNode.Nodes.Count);
+					Assert.Same(submission, userNode.Nodes[0].Tag);
+				}
+			});
 		}
 	}
 

@@ -1815,7 +1815,7 @@ namespace AlmeLor.Client.Controls {
 						// also covers an author node with no children.
 						if (authorNode.Nodes[0].Tag == null) {
 							if (submission.Visible || this.showHiddenNodes) {
-								this.Nodes.Remove(authorNode.Nodes[0]);
+								authorNode.Nodes[0].Remove();
 							}
 						}
 					}
