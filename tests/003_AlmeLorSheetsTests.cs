@@ -16,8 +16,9 @@ namespace AlmeLor.Client.Controls.Tests
 		private class Dialog : IConfigurationDialog
 		{
 			public Type Navigated;
+			public ArrayList Asked = new ArrayList();
 
-			public IConfigurationSheet GetSheet(Type type) { return null; }
+			public IConfigurationSheet GetSheet(Type type) { Asked.Add(type); return type == typeof(WebProxyConfigurationSheet) ? new WebProxyConfigurationSheet() : null; }
 			public void Navigate(Type type) { Navigated = type; }
 			public void ShowHelp() { }
 		}
@@ -100,6 +101,41 @@ namespace AlmeLor.Client.Controls.Tests
 				Assert.Same(box, ((Control)sheet).Parent);
 				typeof(SharingSectionSheet).GetMethod("wizardLink_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sheet, new object[] { null, null });
 				Assert.Equal(typeof(AddPhotosConfigurationSheet), dialog.Navigated);
+			}
+		}
+
+		/// <summary>
+		/// Check borrows the HTTP proxy page for HTTP CONNECT with "Use the HTTP proxy settings"
+		/// ticked, and not for SOCKS 5, whose own fields it checks while that box, hidden, stays
+		/// ticked. The check's server name need not resolve.
+		/// </summary>
+		[Fact]
+		public void P2PProxyCheckBorrowsTheHttpProxyForHttpConnectOnly()
+		{
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			Settings settings = Settings.Handler;
+			int old = settings.GetInt32Value("P2PProxyMode", false);
+			try
+			{
+				settings.SetInt32Value("P2PProxyMode", 1);
+				Dialog dialog = new Dialog();
+				using (Panel box = new Panel())
+				using (P2PProxyConfigurationSheet sheet = new P2PProxyConfigurationSheet())
+				{
+					sheet.Attach(dialog, box, new Point(0, 0));
+					sheet.LoadSettings();
+					MethodInfo check = typeof(P2PProxyConfigurationSheet).GetMethod("buttonCheckP2PProxy_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+					check.Invoke(sheet, new object[] { null, EventArgs.Empty });
+					Assert.Equal(typeof(WebProxyConfigurationSheet), Assert.Single(dialog.Asked));
+					ComboBox type = (ComboBox)typeof(P2PProxyConfigurationSheet).GetField("listSocksType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sheet);
+					type.SelectedIndex = type.FindStringExact("SOCKS 5");
+					check.Invoke(sheet, new object[] { null, EventArgs.Empty });
+					Assert.Single(dialog.Asked);
+				}
+			}
+			finally
+			{
+				settings.SetInt32Value("P2PProxyMode", old);
 			}
 		}
 

@@ -76,7 +76,7 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 
 		public override void LoadSettings()
 		{
-			// P2PProxyMode value 1 stands for "SOCKS5 through the web proxy settings"; it is
+			// P2PProxyMode value 1 stands for "HTTP CONNECT through the web proxy settings"; it is
 			// unfolded here into mode 5 plus the checkbox, and SaveSettings folds it back.
 			int socksMode = Settings.GetInt32Value("P2PProxyMode", false);
 			if(socksMode == 1)
@@ -293,9 +293,9 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 			else
 			{
 				socksType = (P2PProxyMode)proxy.Index;
-				// With mode 5 and the checkbox set, the address and login come from the web proxy
+				// With HTTP CONNECT (mode 5) and the checkbox set, address and login come from the web proxy
 				// sheet, and the fields on this page are ignored.
-				if(socksType == P2PProxyMode.Socks5 && checkUseHttpProxy.Checked)
+				if(socksType == P2PProxyMode.HttpConnect && checkUseHttpProxy.Checked)
 				{
 					WebProxyConfigurationSheet httpSheet = (WebProxyConfigurationSheet)GetSheet(typeof(WebProxyConfigurationSheet));
 					WebProxyMode httpType;
