@@ -136,6 +136,9 @@ namespace AlmeLor.Client.Controls.Tests
 			finally
 			{
 				settings.SetInt32Value("P2PProxyMode", old);
+				// The check's balloon has no form to close with: left open, a later test would find it.
+				Form balloon = Application.OpenForms["BalloonTipForm"];
+				if (balloon != null) balloon.Close();
 			}
 		}
 
