@@ -326,6 +326,9 @@ namespace AlmeLor.Client.Forms.Tests
 				{
 					restore.ShowRestore(null);
 				}
+				// The page's balloon outlives the wizard here: left open, a later test would find it.
+				Form balloon = Application.OpenForms["BalloonTipForm"];
+				if (balloon != null) balloon.Close();
 				Assert.Same(fileStep, stepAfterNext);
 			}
 		}
