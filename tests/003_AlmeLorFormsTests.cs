@@ -437,6 +437,32 @@ namespace AlmeLor.Client.Forms.Tests
 		}
 	}
 
+	public class ImportAuthorizeFormTests
+	{
+		/// <summary>
+		/// The address-book question shown under an e-mail box leaves the box the focus, so the
+		/// keys typed after the first still reach it.
+		/// </summary>
+		[Fact]
+		public void TheBoxKeepsTheFocus()
+		{
+			TestDisplay.Ensure();
+			using (Form form = new Form())
+			using (ImportAuthorizeForm question = new ImportAuthorizeForm())
+			{
+				TextBox box = new TextBox();
+				form.Controls.Add(box);
+				form.Show();
+				box.Focus();
+				Application.DoEvents();
+				question.Show(box);
+				Application.DoEvents();
+				Assert.True(question.Visible);
+				Assert.True(box.Focused);
+			}
+		}
+	}
+
 	public class NotifyFormTests
 	{
 		/// <summary>

@@ -26,6 +26,11 @@ namespace AlmeLor.Client.Forms
 			get { return this.result; }
 		}
 
+		protected override bool ShowWithoutActivation
+		{
+			get { return true; }
+		}
+
 		/// <summary>Shows the window under the given control, owned by the control's form.</summary>
 		public void Show(Control control)
 		{
@@ -33,6 +38,9 @@ namespace AlmeLor.Client.Forms
 			Form owner = control.FindForm();
 			if (owner != null) this.Owner = owner;
 			this.Show();
+			// Mono's Show focuses the question's Yes button whatever ShowWithoutActivation says: the
+			// focus goes back to the box, which keeps the keys typed after the first.
+			control.Focus();
 		}
 
 		private void yesButton_Click(object sender, EventArgs e)
