@@ -396,7 +396,7 @@ namespace AlmeLor.PhotoSharing.Data
 	 		IResourceNeed need = needs.GetResourceNeed(resourceId);
 			MsgBoostData message = new MsgBoostData(need.ClientCookie);
 
-			GuidCollection servants = Context.Current.DataStorage.SubmissionAvailabilitiesTable.GetServants(resourceId);
+			GuidCollection servants = Context.Current.DataStorage.SubmissionAvailabilitiesTable.GetServants(need.Submission.SubmissionId);
 
 			foreach(Guid servantCookie in servants)
 			{
