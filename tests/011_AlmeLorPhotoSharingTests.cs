@@ -35,6 +35,17 @@ namespace AlmeLor.PhotoSharing.Tests
 	}
 
 	/// <summary>
+	/// Runs what the context hands to the UI thread on the calling thread, one call at a time: the
+	/// thread running one stands for the client's single UI thread meanwhile.
+	/// </summary>
+	internal class SerialInlineInvoke : InlineInvoke, ISynchronizeInvoke
+	{
+		public new bool InvokeRequired { get { return !Monitor.IsEntered(this); } }
+		public new IAsyncResult BeginInvoke(Delegate method, object[] args) { lock (this) return base.BeginInvoke(method, args); }
+		public new object Invoke(Delegate method, object[] args) { lock (this) return base.Invoke(method, args); }
+	}
+
+	/// <summary>
 	/// One client in an application domain of its own, as the client's Context and P2PContext
 	/// are one per process: it creates its account on the stand-in and connects.
 	/// </summary>
@@ -57,7 +68,9 @@ namespace AlmeLor.PhotoSharing.Tests
 			settings.ExternalPort = listenPort;
 			// The client names itself in every link's version message.
 			settings.ApplicationDescription = "AlmeLor";
-			this.context = Context.Create(new InlineInvoke(), Path.Combine(folder, "almelor.odb"), settings);
+			// The client's default share of the drive for its cache.
+			settings.CacheLimit = 25;
+			this.context = Context.Create(new SerialInlineInvoke(), Path.Combine(folder, "almelor.odb"), settings);
 			this.context.InstantMessage += delegate(object sender, InstantMessageEventArgs e) { this.received = e.Text; };
 			AlmeLor.PhotoSharing.Data.Controllers.CreateAccountController create = this.context.CreateAccount();
 			create.Email = email;
@@ -133,6 +146,50 @@ namespace AlmeLor.PhotoSharing.Tests
 			for (int i = 0; i < 100 && this.received == null; i++)
 				Thread.Sleep(100);
 			return this.received;
+		}
+
+		/// <summary>Shares two photos as an event and gives their ids.</summary>
+		public Guid[] Share(string folder)
+		{
+			System.Collections.Generic.List<Guid> photoIds = new System.Collections.Generic.List<Guid>();
+			foreach (Photo photo in PhotoSharingTests.Share(this.context, PhotoSharingTests.CreatePhotos(this.context, folder)).GetPhotos())
+				photoIds.Add(photo.PhotoId);
+			return photoIds.ToArray();
+		}
+
+		/// <summary>Whether the contact's event holding the photo is here, once it is.</summary>
+		public bool HasEvent(Guid photoId)
+		{
+			Func<bool> here = delegate() { Photo photo = this.context.Session.GetPhoto(photoId); return photo != null && (photo.Submission.LoadState & LoadState.LoadStateMask) == LoadState.Loaded; };
+			for (int i = 0; i < 300 && !(bool)this.context.Invoke(here); i++)
+				Thread.Sleep(100);
+			return (bool)this.context.Invoke(here);
+		}
+
+		/// <summary>Sends at most limit bytes a second to the client's contacts.</summary>
+		public void LimitUploads(int limit)
+		{
+			Gardatra.AlmeLor.P2P.PeerConnection.UploadLimit = limit;
+		}
+
+		/// <summary>Asks for the original of the photo on the client's UI thread, as Photos > Request the originals does.</summary>
+		public void RequestOriginal(Guid photoId)
+		{
+			this.context.Invoke(new ThreadStart(delegate() { this.context.Session.GetPhoto(photoId).Need(false); }));
+		}
+
+		/// <summary>
+		/// The cookies of the contact's requests for originals, in the order the client's upload
+		/// queue holds them: it offers the last one first.
+		/// </summary>
+		public Guid[] SourceRequests(Guid userId)
+		{
+			System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			object requests = typeof(AlmeLor.PhotoSharing.P2P.FileTransfer.ServantUploadManager).GetField("requests", field).GetValue(AlmeLor.PhotoSharing.P2P.P2PContext.Current.PeerManager.GetServant(userId).UploadManager);
+			object list = ((Array)requests.GetType().GetField("lists", field).GetValue(requests)).GetValue((int)AlmeLor.PhotoSharing.P2P.FileTransfer.ResourceType.Source);
+			System.Collections.ArrayList queue = (System.Collections.ArrayList)list.GetType().GetField("uploadRequestList", field).GetValue(list);
+			lock (queue.SyncRoot)
+				return Array.ConvertAll((AlmeLor.PhotoSharing.P2P.FileTransfer.UploadRequest[])queue.ToArray(typeof(AlmeLor.PhotoSharing.P2P.FileTransfer.UploadRequest)), delegate(AlmeLor.PhotoSharing.P2P.FileTransfer.UploadRequest request) { return request.ClientCookie; });
 		}
 
 		public void Close()
@@ -406,7 +463,7 @@ namespace AlmeLor.PhotoSharing.Tests
 		}
 
 		/// <summary>Shares the photos of a folder whose path has capitals, as the add-event wizard does.</summary>
-		private Submission Share(Context context, string photos)
+		internal static Submission Share(Context context, string photos)
 		{
 			AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionController controller = context.Session.User.CreateSubmission((AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionOptions)0);
 			controller.SelectFolder(photos, false);
@@ -416,10 +473,10 @@ namespace AlmeLor.PhotoSharing.Tests
 			return controller.Apply();
 		}
 
-		private string CreatePhotos(Context context)
+		internal static string CreatePhotos(Context context, string folder)
 		{
 			context.Settings.DisplayImageSize = new System.Drawing.Size(800, 600);
-			string photos = Path.Combine(this.folder, "My Photos");
+			string photos = Path.Combine(folder, "My Photos");
 			Directory.CreateDirectory(photos);
 			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(640, 480))
 			{
@@ -437,7 +494,7 @@ namespace AlmeLor.PhotoSharing.Tests
 		{
 			Context context = this.CreateConnectedContext();
 
-			Submission submission = this.Share(context, this.CreatePhotos(context));
+			Submission submission = Share(context, CreatePhotos(context, this.folder));
 
 			Assert.Equal(2, submission.PhotoCount);
 			Assert.Equal(2, Directory.GetFiles(submission.DisplayFolderPath, "*.jpg").Length);
@@ -449,7 +506,7 @@ namespace AlmeLor.PhotoSharing.Tests
 		{
 			Context context = this.CreateConnectedContext();
 
-			Submission submission = this.Share(context, this.CreatePhotos(context));
+			Submission submission = Share(context, CreatePhotos(context, this.folder));
 
 			Assert.False(new SubmissionNeed(submission).IsNeeded);
 		}
@@ -463,7 +520,7 @@ namespace AlmeLor.PhotoSharing.Tests
 		public void TransferOfAnOriginalNamesItsPhoto()
 		{
 			Context context = this.CreateConnectedContext();
-			Submission submission = this.Share(context, this.CreatePhotos(context));
+			Submission submission = Share(context, CreatePhotos(context, this.folder));
 			Guid photoId = Guid.Empty;
 			foreach (Photo photo in submission.GetPhotos())
 				photoId = photo.PhotoId;
@@ -481,8 +538,8 @@ namespace AlmeLor.PhotoSharing.Tests
 		public void EditedEventLosesAPhotoAndGainsAnother()
 		{
 			Context context = this.CreateConnectedContext();
-			string photos = this.CreatePhotos(context);
-			EditableSubmission submission = (EditableSubmission)this.Share(context, photos);
+			string photos = CreatePhotos(context, this.folder);
+			EditableSubmission submission = (EditableSubmission)Share(context, photos);
 			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(480, 640))
 			{
 				bitmap.Save(Path.Combine(photos, "c.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
@@ -508,7 +565,7 @@ namespace AlmeLor.PhotoSharing.Tests
 		{
 			Context context = this.CreateConnectedContext();
 			AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionController controller = context.Session.User.CreateSubmission((AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionOptions)0);
-			controller.SelectFolder(this.CreatePhotos(context), false);
+			controller.SelectFolder(CreatePhotos(context, this.folder), false);
 			foreach (EditablePhotoInfo photo in controller.Photos)
 				photo.Selected = true;
 			controller.DestinationName = "Garden Party";
@@ -603,6 +660,38 @@ namespace AlmeLor.PhotoSharing.Tests
 				clients[0].CancelInvitation(users[1]);
 
 				Assert.True(clients[1].HasIncomingInvitations(0));
+			});
+		}
+
+		/// <summary>
+		/// An original asked for again while its sender holds it in its upload queue is boosted
+		/// there: the sender moves that request to the end of the queue, where it takes the next
+		/// upload from.
+		/// </summary>
+		[Fact]
+		public void OriginalAskedForAgainIsBoostedAtItsSender()
+		{
+			this.WithTwoClients(delegate(P2PClient[] clients, Guid[] users, int[] listenPorts)
+			{
+				clients[0].Invite("user1@example.org", users[1]);
+				Assert.True(clients[1].AcceptPushedInvitation());
+				Guid[] photos = clients[0].Share(Path.Combine(this.folder, "photos"));
+				Assert.True(clients[1].HasEvent(photos[0]));
+				// No original is sent whole while the test runs, so both requests stay queued.
+				clients[0].LimitUploads(1);
+				clients[1].RequestOriginal(photos[0]);
+				clients[1].RequestOriginal(photos[1]);
+				Guid[] queue = new Guid[0];
+				for (int i = 0; i < 100 && (queue = clients[0].SourceRequests(users[1])).Length < 2; i++)
+					Thread.Sleep(100);
+				Assert.Equal(2, queue.Length);
+
+				clients[1].RequestOriginal(photos[0]);
+
+				Guid[] boosted = queue;
+				for (int i = 0; i < 100 && (boosted = clients[0].SourceRequests(users[1]))[1] != queue[0]; i++)
+					Thread.Sleep(100);
+				Assert.Equal(new Guid[] { queue[1], queue[0] }, boosted);
 			});
 		}
 
