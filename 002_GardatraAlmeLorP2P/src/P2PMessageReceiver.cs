@@ -219,6 +219,7 @@ namespace Gardatra.AlmeLor.P2P
 						this.stream.Position = 0;
 						P2PMessage message = P2PMessage.FromId(this.id);
 						message.Deserialize(new MessageReader(this.stream), this.peerConnection.Version);
+						this.stream.SetLength(0);
 
 						P2PMessageEventArgs e = new P2PMessageEventArgs(message);
 						bool saveMessage = this.peerConnection.NotifyMessageReceived(e);
@@ -229,7 +230,6 @@ namespace Gardatra.AlmeLor.P2P
 
 						if (this.peerConnection.ConnectionState == P2PConnectionState.Connected && !saveMessage)
 						{
-							this.stream.SetLength(0);
 							if (e.AutoReceiveMessages)
 							{
 								this.ReceiveMessages();
