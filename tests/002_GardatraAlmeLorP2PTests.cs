@@ -89,6 +89,55 @@ namespace Gardatra.AlmeLor.P2P.Tests
 			received.Set();
 		}
 
+		[Fact]
+		public void NextMessageReceivedInsideTheHandlerArrivesIntact()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			IPEndPoint endPoint = (IPEndPoint)probe.LocalEndpoint;
+			probe.Stop();
+
+			// Like PeerManager's queue, the first message's handler starts the next receive itself
+			// and returns only once the next message, already sent, has come in.
+			ManualResetEvent secondArrived = new ManualResetEvent(false);
+			MsgKeepConnected second = null;
+			PeerConnection accepted = null;
+			int count = 0;
+			Listener listener = new Listener();
+			listener.Accept += delegate (object s, AcceptConnectionEventArgs a)
+			{
+				accepted = a.Connection;
+				a.Connection.MessageReceived += delegate (object sender, P2PMessageEventArgs e)
+				{
+					if (Interlocked.Increment(ref count) > 1)
+					{
+						second = (MsgKeepConnected)e.Message;
+						secondArrived.Set();
+						return;
+					}
+					e.AutoReceiveMessages = false;
+					((PeerConnection)sender).ReceiveMessages();
+					secondArrived.WaitOne(5000);
+				};
+			};
+			listener.Listen(endPoint, 5);
+			PeerConnection client = new PeerConnection();
+			try
+			{
+				client.Connect(endPoint, null, true);
+				client.SendMessage(new MsgKeepConnected(KeepConnectedReason.Firewall));
+				client.SendMessage(new MsgKeepConnected(KeepConnectedReason.KeepAlive));
+				Assert.True(secondArrived.WaitOne(10000));
+				Assert.Equal(KeepConnectedReason.KeepAlive, second.Reason);
+				Assert.Equal(P2PConnectionState.Connected, accepted.ConnectionState);
+			}
+			finally
+			{
+				client.Close();
+				listener.Close();
+			}
+		}
+
 		/// <summary>
 		/// Builds a value of the type with every field set: the widest constructor, then every
 		/// settable property, and one item added to every collection property. Byte arrays are
