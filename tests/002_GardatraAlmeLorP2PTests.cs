@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -54,10 +53,7 @@ namespace Gardatra.AlmeLor.P2P.Tests
 		[Fact]
 		public void ListenerAcceptsLoopbackConnection()
 		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			IPEndPoint endPoint = (IPEndPoint)probe.LocalEndpoint;
-			probe.Stop();
+			IPEndPoint endPoint = new IPEndPoint(IPAddress.Loopback, global::AlmeLor.PhotoSharing.Tests.PhotoSharingTests.FreePort());
 
 			Listener listener = new Listener();
 			listener.Accept += new AcceptConnectionEventHandler(Listener_Accept);
@@ -92,10 +88,7 @@ namespace Gardatra.AlmeLor.P2P.Tests
 		[Fact]
 		public void NextMessageReceivedInsideTheHandlerArrivesIntact()
 		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			IPEndPoint endPoint = (IPEndPoint)probe.LocalEndpoint;
-			probe.Stop();
+			IPEndPoint endPoint = new IPEndPoint(IPAddress.Loopback, global::AlmeLor.PhotoSharing.Tests.PhotoSharingTests.FreePort());
 
 			// Like PeerManager's queue, the first message's handler starts the next receive itself
 			// and returns only once the next message, already sent, has come in.

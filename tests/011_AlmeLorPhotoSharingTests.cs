@@ -695,7 +695,7 @@ namespace AlmeLor.PhotoSharing.Tests
 			});
 		}
 
-		private static int FreePort()
+		internal static int FreePort()
 		{
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
