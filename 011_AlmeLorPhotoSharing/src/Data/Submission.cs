@@ -400,11 +400,11 @@ namespace AlmeLor.PhotoSharing.Data
 		{
 			if (value != this.loadState)
 			{
-				// The local creation date is reset on every load-state change and passed to the
-				// helper before the new state is stored.
+				// The local creation date is reset on every load-state change; the new state is
+				// stored before the helper is told, so its change handlers read the new state.
 				localCreationDate = DateTime.Now;
-				SubmissionHelper.SetLoaded(this, (value & LoadState.LoadStateMask) == LoadState.Loaded, localCreationDate, notify);
 				this.loadState = value;
+				SubmissionHelper.SetLoaded(this, (value & LoadState.LoadStateMask) == LoadState.Loaded, localCreationDate, notify);
 			}
 		}
 
