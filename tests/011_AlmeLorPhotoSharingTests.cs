@@ -271,6 +271,32 @@ namespace AlmeLor.PhotoSharing.Tests
 			Assert.Same(session.ContactList.User, submission.Author);
 		}
 
+		/// <summary>
+		/// The last resource of a contact's event to arrive marks it loaded and tells of the
+		/// change: the tree's handler must read the loaded state then, to show the event loaded.
+		/// </summary>
+		[Fact]
+		public void EventWhoseLastResourceArrivesIsLoadedWhenItsChangeIsTold()
+		{
+			Context context = this.CreateContext(null);
+			context.OpenSession(CreateAccount());
+			Contact bob = ContactHelper.CreateContact(Guid.NewGuid(), "bob", "Bob", "Ray", new System.Globalization.RegionInfo("US"), 8, 0);
+			DateTime day = new DateTime(2005, 7, 14);
+			Submission submission = SubmissionHelper.CreateSubmission(Guid.NewGuid(), Guid.NewGuid(), "Lake", new TimeRange(day, day.AddDays(1)),
+				bob.UserId, day, day, false, -1, (SubmissionFlags)0);
+			SubmissionNeed need = new SubmissionNeed(submission);
+			// The event holds no photos, so its thumbnails are the one resource the request counts.
+			Assert.NotNull(need.RequestMessage);
+			IResourceDownloadState thumbnails;
+			need.QueryAccept(submission.SubmissionId, out thumbnails);
+			LoadState told = LoadState.None;
+			context.SubmissionChanged += delegate(object sender, SubmissionEventArgs e) { told = e.Submission.LoadState; };
+
+			need.SetResponseTerminated(thumbnails, new Gardatra.Binary.HashCode(), DateTime.UtcNow);
+
+			Assert.Equal(LoadState.Online, told & LoadState.StateMask);
+		}
+
 		[Fact]
 		public void GroupGrantReachesItsMembersAndEveryoneReachesAll()
 		{
