@@ -551,9 +551,9 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 				{
 					// This steps past stored photos with the same date whose hints are already
 					// taken, so the new photo gets the next free number.
-					while (databasePhoto.ConflictHint == conflictHint && (index < photoArray.Length - 1 && PhotoHelper.PhotoDateComparer.AreEqual(databasePhoto.Date, photo.Date)))
+					while (index < photoArray.Length && photoArray[index].ConflictHint == conflictHint && PhotoHelper.PhotoDateComparer.AreEqual(photoArray[index].Date, photo.Date))
 					{
-						databasePhoto = photoArray[index++];
+						index++;
 						conflictHint++;
 					}
 				}
