@@ -297,6 +297,36 @@ namespace AlmeLor.PhotoSharing.Tests
 			Assert.Equal(LoadState.Online, told & LoadState.StateMask);
 		}
 
+		/// <summary>
+		/// Photos added to an event in the same second as its latest stored photo take the next free
+		/// conflict hints, so their display file names differ (issue 74).
+		/// </summary>
+		[Fact]
+		public void AddedPhotosInTheSecondOfTheEventsLatestPhotoTakeTheNextConflictHints()
+		{
+			Context context = this.CreateContext(null);
+			AccountInfo account = CreateAccount();
+			context.OpenSession(account);
+			DateTime day = new DateTime(2005, 6, 12);
+			DateTime taken = day.AddHours(22).AddMinutes(33).AddSeconds(9);
+			Submission submission = SubmissionHelper.CreateSubmission(Guid.NewGuid(), Guid.NewGuid(), "Lake Days", new TimeRange(day, day.AddDays(1)),
+				account.UserId, day, day, true, -1, (SubmissionFlags)0);
+			PhotoInfo stored = new PhotoInfo();
+			stored.PhotoId = Guid.NewGuid();
+			stored.Date = taken;
+			SubmissionHelper.SetPhotos(submission, new PhotoInfoCollection(new object[] { stored }));
+
+			for (int hint = 2; hint <= 3; hint++)
+			{
+				PhotoInfo added = new PhotoInfo();
+				added.PhotoId = Guid.NewGuid();
+				added.Date = taken.AddMilliseconds(100 * hint);
+				SubmissionHelper.UpdatePhotos(submission, null, new object[] { added }, null);
+
+				Assert.Equal(hint, SubmissionHelper.GetSubmissionPhotos(submission)[added.PhotoId].ConflictHint);
+			}
+		}
+
 		[Fact]
 		public void GroupGrantReachesItsMembersAndEveryoneReachesAll()
 		{
