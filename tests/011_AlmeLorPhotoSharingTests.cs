@@ -299,7 +299,7 @@ namespace AlmeLor.PhotoSharing.Tests
 
 		/// <summary>
 		/// Photos added to an event in the same second as its latest stored photo take the next free
-		/// conflict hints, so their display file names differ (issue 74).
+		/// conflict hints, so their display file names differ.
 		/// </summary>
 		[Fact]
 		public void AddedPhotosInTheSecondOfTheEventsLatestPhotoTakeTheNextConflictHints()
