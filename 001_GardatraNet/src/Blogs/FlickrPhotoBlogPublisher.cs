@@ -460,6 +460,7 @@ namespace Gardatra.Net.Blogs
 			postParameters.Add("perm_comment", ((int) commentsEditRights).ToString());
 
 			postParameters.Add("photo_id", identifier);
+			postParameters.Add("method", "flickr.photos.setPerms");
 
 			string[] parameterNames = postParameters.AllKeys;
 			Array.Sort(parameterNames);
@@ -468,13 +469,16 @@ namespace Gardatra.Net.Blogs
 			{
 				string parameterValue = postParameters[parameterName];
 
-				apiRequest.AddParameter(parameterName, parameterValue);
+				if (parameterName != "method")
+				{
+					apiRequest.AddParameter(parameterName, parameterValue);
+				}
+
 				hashedParameterString += parameterName + parameterValue;
 			}
 
-			// The method name is appended to the signed string after the sorted pairs, not added
+			// The method name is signed in sorted order with the other pairs, but not added
 			// as a parameter here.
-			hashedParameterString += "methodflickr.photos.setPerms";
 			apiRequest.AddParameter("api_sig", ((FlickrPhotoBlogSession) Session).GetMD5Hash(hashedParameterString));
 
 			// Throws FlickrPhotoBlogException when the service reports failure.
