@@ -185,7 +185,7 @@ namespace Gardatra.Net.Blogs
 				string title = atomEntryNode.Attributes["title"].Value;
 				// The blog's public address is the alternate link with the same title; it stays
 				// null if there is none.
-				string xpathAlternateLink = String.Format("/atom:feed/atom:link[@rel='alternate' and @title='{0}']/@href", title);
+				string xpathAlternateLink = String.Format("/atom:feed/atom:link[@rel='alternate' and @title={0}]/@href", XPathLiteral(title));
 				XmlAttribute alternateUriNode = (XmlAttribute) document.SelectSingleNode(xpathAlternateLink, response.XmlNamespaceManager);
 				Uri alternateUri;
 				if (alternateUriNode != null)
@@ -193,7 +193,7 @@ namespace Gardatra.Net.Blogs
 				else alternateUri = null;
 				Blogs.Add(new PhotoBlogInfo(this, postUri, title, alternateUri));
 			}
-			if (Blogs.Count != 0)
+			if (Blogs.Count != 0 && Blogs[0].Url != null)
 			{
 				// we use the blog url to obtain the account's one
 				Uri blogUrl = Blogs[0].Url;
@@ -202,6 +202,15 @@ namespace Gardatra.Net.Blogs
 				SetName(blogUrl.Host);
 			}
 			else SetName(Login);
+		}
+
+		private static string XPathLiteral(string value)
+		{
+			if (value.IndexOf('\'') < 0)
+				return "'" + value + "'";
+			if (value.IndexOf('"') < 0)
+				return "\"" + value + "\"";
+			return "concat('" + value.Replace("'", "',\"'\",'") + "')";
 		}
 	}
 }
