@@ -63,9 +63,8 @@ namespace Gardatra.Net.Protocols
 			// constructed response holds a params result.
 			if(faultNode != null)
 			{
-				// The fault code is read only from an int element; an i4 code gives null here and
-				// the next line fails on it.
-				XmlText faultCodeText	= (XmlText)faultNode.SelectSingleNode("member[name/text()='faultCode']/value/int/text()");
+				// The fault code is read from either an int or an i4 element.
+				XmlText faultCodeText	= (XmlText)faultNode.SelectSingleNode("member[name/text()='faultCode']/value/*[self::int or self::i4]/text()");
 				int faultCode			= XmlConvert.ToInt32(faultCodeText.Value);
 				XmlNode faultNameNode	= faultNode.SelectSingleNode("member[name/text()='faultString']/value");
 				throw new XmlRpcException(faultCode, faultNameNode.InnerText);
