@@ -140,6 +140,23 @@ namespace Gardatra.AlmeLor.P2P
                 this.UpdateState( ListenerState.Closed );
                 this.terminateEvent.Set();
             }
+            catch ( SocketException )
+            {
+                try
+                {
+                    this.socket.BeginAccept( new AsyncCallback( this.Socket_Accept ), null );
+                }
+                catch ( ObjectDisposedException )
+                {
+                    this.UpdateState( ListenerState.Closed );
+                    this.terminateEvent.Set();
+                }
+                catch
+                {
+                    this.UpdateState( ListenerState.Error );
+                    this.terminateEvent.Set();
+                }
+            }
             catch
             {
                 this.UpdateState( ListenerState.Error );
