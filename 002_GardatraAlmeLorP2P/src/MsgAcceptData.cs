@@ -98,7 +98,7 @@ namespace Gardatra.AlmeLor.P2P
 
         public override int GetMessageSize( ProtocolVersion version )
         {
-            return 16 + 2 + ( ( version >= ProtocolVersion.Version3 && blocks != null ) ? 2 + ( 2 * blocks.Length ) : 0 );
+            return 16 + 2 + ( ( reason == AcceptReason.Ok && version >= ProtocolVersion.Version3 ) ? 2 + ( blocks != null ? 2 * blocks.Length : 0 ) : 0 );
         }
     }
 }
