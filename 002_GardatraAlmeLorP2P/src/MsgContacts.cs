@@ -77,7 +77,7 @@ namespace Gardatra.AlmeLor.P2P
 
         public override int GetMessageSize(ProtocolVersion version)
 		{
-			return (sizeof(Int32))+(contacts.Count*23); // total contacts * size of contact description
+			return (sizeof(Int32)*2)+((contacts.Count+otherPeers.Count)*23); // total contacts * size of contact description
 		}
 	}
 }
