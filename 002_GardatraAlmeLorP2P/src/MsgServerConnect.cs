@@ -62,7 +62,7 @@ namespace Gardatra.AlmeLor.P2P
 
 		public override int GetMessageSize(ProtocolVersion version)
 		{
-			return 24;
+			return version >= ProtocolVersion.Version3 ? 24 : 20;
 		}
 	}
 }
