@@ -120,7 +120,7 @@ namespace Gardatra.AlmeLor.P2P
             // Compute and write message length
             long line = writer.BaseStream.Position;
             writer.BaseStream.Seek( startingPos + 2, SeekOrigin.Begin );
-            long payloadLength = writer.BaseStream.Length - P2PMessage.HeaderSize;
+            long payloadLength = line - startingPos - P2PMessage.HeaderSize;
             writer.Write( ( uint )payloadLength );
             writer.Flush();
 
