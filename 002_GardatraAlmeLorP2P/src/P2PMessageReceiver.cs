@@ -162,7 +162,14 @@ namespace Gardatra.AlmeLor.P2P
 
 							this.length = BitConverter.ToInt32(this.buffer, 2);
 
-							this.DoReceiveMessage();
+							if (this.length == 0)
+							{
+								this.Socket_ReceiveMessage(null);
+							}
+							else
+							{
+								this.DoReceiveMessage();
+							}
 						}
 					}
 				}
@@ -195,8 +202,8 @@ namespace Gardatra.AlmeLor.P2P
 			{
 				if (this.Socket.Connected)
 				{
-					int n = this.Socket.EndReceive(result);
-					if (n == 0)
+					int n = result == null ? 0 : this.Socket.EndReceive(result);
+					if (n == 0 && result != null)
 					{
 						this.peerConnection.NotifyConnectionClosed();
 						return;
