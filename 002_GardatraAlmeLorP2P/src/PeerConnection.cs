@@ -649,6 +649,14 @@ namespace Gardatra.AlmeLor.P2P
 				catch
 				{
 				}
+				try
+				{
+					if (socket != null)
+						socket.Close();
+				}
+				catch
+				{
+				}
 			}
 		}
 		/// <summary>
