@@ -82,9 +82,9 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 
 		private void linkResetAddPhotos_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			// Defaults are assigned to the boxes without the inversion LoadSettings applies, and
+			// Defaults are assigned to the boxes with the same inversion LoadSettings applies, and
 			// nothing is written to Settings until SaveSettings runs.
-			checkSmartEndDate.Checked = Settings.GetBoolDefaultValue("KeepSubmissionEndDate");
+			checkSmartEndDate.Checked = !Settings.GetBoolDefaultValue("KeepSubmissionEndDate");
 			checkAutoRotate.Checked = Settings.GetBoolDefaultValue("AutoRotate");
 			checkIncludeSubFolders.Checked = Settings.GetBoolDefaultValue("IncludeSubFolders");
 
