@@ -50,10 +50,10 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 		///
 		public override void LoadSettings()
 		{
-			// The stored ratio becomes a whole percentage and the cast truncates: 1.5 shows as
-			// "150", while 1.255 shows as "125" (the product is about 125.5), so a fractional
-			// percentage is lost after a load and save.
-			textMaximumStretch.Text      = ((int)(Settings.GetDoubleValue("MaximumStretchRatio", false) * 100)).ToString(System.Globalization.CultureInfo.CurrentUICulture);
+			// The stored ratio becomes the nearest whole percentage: 1.5 shows as "150", while a
+			// ratio such as 1.255 shows a rounded whole number, so a fractional percentage is
+			// lost after a load and save.
+			textMaximumStretch.Text      = ((int)Math.Round(Settings.GetDoubleValue("MaximumStretchRatio", false) * 100)).ToString(System.Globalization.CultureInfo.CurrentUICulture);
 			checkOptimizeThumbnails.Checked = Settings.GetBoolValue("OptimizeThumbnails", false);
 			base.LoadSettings();
 		}
@@ -105,7 +105,7 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 		{
 			// Same ratio-to-percentage conversion as LoadSettings. Only the controls change here,
 			// so the defaults are stored only when the page is saved.
-			textMaximumStretch.Text      = ((int)(Settings.GetDoubleDefaultValue("MaximumStretchRatio") * 100)).ToString(System.Globalization.CultureInfo.CurrentUICulture);
+			textMaximumStretch.Text      = ((int)Math.Round(Settings.GetDoubleDefaultValue("MaximumStretchRatio") * 100)).ToString(System.Globalization.CultureInfo.CurrentUICulture);
 			checkOptimizeThumbnails.Checked = Settings.GetBoolDefaultValue("OptimizeThumbnails");
 			// Marking the link visited is the only feedback that the reset took effect.
 			linkResetImageQuality.LinkVisited = true;
