@@ -324,9 +324,17 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 					}
 					if(strAddress != null && strAddress.Length != 0)
 					{
-						// This Uri constructor sits outside the try block, so a malformed address
-						// or port throws straight out of the click handler.
-						address = new Uri(strAddress);
+						// A malformed address or port is reported in the balloon tip and the
+						// check stops there.
+						try
+						{
+							address = new Uri(strAddress);
+						}
+						catch(UriFormatException ex)
+						{
+							balloonTip.Show(buttonCheckP2PProxy, string.Format(CultureInfo.CurrentUICulture, Messages.Message[ResPreferences.P2PProxyFailure], ex.Message), Messages.Message[ResPreferences.CheckResult], SystemIcons.Error, ContentAlignment.TopRight);
+							return;
+						}
 					}
 					if(checkSocksNeedAuthentication.Checked)
 					{
