@@ -86,11 +86,11 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 			qualityList.SelectedIndex = Settings.GetInt32Value("RawQuality", false) + 1;
 			whiteBalanceList.SelectedIndex = Settings.GetInt32Value("RawWhiteBalance", false);
 			gammaText.Text = string.Format(CultureInfo.CurrentUICulture, "{0:#0.00}", Settings.GetDoubleValue("RawGamma", false));
-			// Multipliers are stored as fractions and shown as whole percentages, truncated toward
-			// zero: 1.257 shows as 125.
-			redText.Text = ((int)(Settings.GetDoubleValue("RawRedMultiplier", false) * 100)).ToString();
-			blueText.Text = ((int)(Settings.GetDoubleValue("RawBlueMultiplier", false) * 100)).ToString();
-			brightnessText.Text = ((int)(Settings.GetDoubleValue("RawBrightnessMultiplier", false) * 100)).ToString();
+			// Multipliers are stored as fractions and shown as whole percentages, rounded to the
+			// nearest whole number: 1.257 shows as 126.
+			redText.Text = ((int)Math.Round(Settings.GetDoubleValue("RawRedMultiplier", false) * 100)).ToString();
+			blueText.Text = ((int)Math.Round(Settings.GetDoubleValue("RawBlueMultiplier", false) * 100)).ToString();
+			brightnessText.Text = ((int)Math.Round(Settings.GetDoubleValue("RawBrightnessMultiplier", false) * 100)).ToString();
 			clipColorCheck.Checked = Settings.GetBoolValue("RawClipColors", false);
 			convertColorCheck.Checked = Settings.GetBoolValue("RawConvertColors", false);
 			interpolateRggbCheck.Checked = Settings.GetBoolValue("RawInterpolateRggb", false);
