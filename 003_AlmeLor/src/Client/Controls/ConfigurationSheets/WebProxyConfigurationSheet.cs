@@ -227,7 +227,15 @@ private void buttonCheckHTTPProxy_Click(object sender,EventArgs e)
 WebProxyMode mode;
 Uri address;
 string userName, password;
+try
+{
 GetHttpProxySettings(out mode, out address, out userName,out password);
+}
+catch(UriFormatException)
+{
+balloonTip.Show(buttonCheckHTTPProxy,Messages.Message[ResPreferences.HTTPProxyConnectFailure],Messages.Message[ResPreferences.CheckResult],SystemIcons.Error,ContentAlignment.TopRight);
+return;
+}
 
 //1. Check connection
 HttpStatusCode statusCode=HttpUtility.GetStatusCode(Constants.ServerInformationUrl,AlmeLor.PhotoSharing.Configuration.WebProxy.GetProxy(Constants.ServerInformationUrl,mode,address,userName,password));
