@@ -835,10 +835,10 @@ namespace AlmeLor.Client.Controls.Menus
                     if (photo.IsDisplayAvailable)
                     {
                         // In a multi-photo selection, a request is possible for a displayable
-                        // photo whose public source is neither present nor downloading, and which
-                        // is not locally shared.
+                        // photo whose source is neither present nor downloading, and which
+                        // is public or locally shared.
                         if (!photo.IsSourceAvailable && !photo.IsSourceDownloading &&
-                            !photo.IsLocallyShared && (photo.Submission.Flags & SubmissionFlags.PrivateSource) != SubmissionFlags.PrivateSource)
+                            (photo.IsLocallyShared || (photo.Submission.Flags & SubmissionFlags.PrivateSource) != SubmissionFlags.PrivateSource))
                             anyRequest = true;
                     }
                     else
