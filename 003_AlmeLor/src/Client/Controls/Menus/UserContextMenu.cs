@@ -116,7 +116,7 @@ namespace AlmeLor.Client.Controls.Menus
 			MainForm mainForm = EntryPoint.MainForm;
 			PhotoSharing.Data.User currentuser = mainForm.SelectedTree.SelectedUser;
 
-			if(currentuser == null && mainForm.SelectedTree.SelectedNode != null)
+			if(currentuser == null && mainForm.SelectedTree.SelectedNode != null && mainForm.SelectedTree.SelectedNode.Parent != null)
 			{
 				// When a child node is selected and has no user of its own, the user is read from
 				// the Tag of its parent node.
