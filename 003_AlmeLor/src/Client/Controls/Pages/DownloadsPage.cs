@@ -618,7 +618,8 @@ namespace AlmeLor.Client.Controls.Pages {
 				if ((request != null) && ((request.State & SourceRequestState.Completed) == 0)) {
 					Photo photo = Context.Current.Session.GetPhoto(request.PhotoId);
 					// Requests the photo again with the same printing flag as the pending request.
-					photo.Need(request.ForPrinting);
+					if (photo != null)
+						photo.Need(request.ForPrinting);
 				}
 			}
 		}
