@@ -317,9 +317,12 @@ namespace AlmeLor.Client.Controls.Pages
 				SubmissionDownloadInfo submissionInfo = (SubmissionDownloadInfo)downloads[info.Submission.SubmissionId];
 
 				if (submissionInfo != null){
-					// A true result means the last person left, so the header row goes too. Any
-					// other person's row for the submission stays in the list and in its map.
+					// A true result means that person left. The header row goes too once no
+					// person remains for the submission.
 					if (submissionInfo.RemoveInfo(info)){
+						if (submissionInfo.Servants.Count > 0){
+							return;
+						}
 						submissionInfo.Item.Remove();
 						downloads.Remove(submissionInfo);		
 					}else{
@@ -740,11 +743,16 @@ namespace AlmeLor.Client.Controls.Pages
 				return;
 			}
 					
-			// When AddInfo creates a new person, that person has no row yet. Item is then null,
-			// and the next line throws.
+			// When AddInfo creates a new person, that person has no row yet, so one is inserted
+			// after the submission's last person row.
 			submissionInfo.AddInfo(info);
 
 			ServantDownloadInfo servantInfo2 = submissionInfo.GetServantDownloadInfo(info.ServantId);
+
+			if (servantInfo2.Item == null){
+				servantInfo2.Item = new ListViewItem(new string[]{"", servantInfo2.CurrentInfo.ServantName, "", ""});
+				downloadList.Items.Insert(submissionInfo.Item.Index + submissionInfo.Servants.Count, servantInfo2.Item);
+			}
 
 			servantInfo2.Item.Text = GetDescription(servantInfo2.CurrentInfo);
 			servantInfo2.Item.SubItems[3].Text = GetSizeString(servantInfo2.CurrentInfo.Progress.Total);
@@ -780,6 +788,9 @@ namespace AlmeLor.Client.Controls.Pages
 
 				if (submissionInfo != null){
 					if (submissionInfo.RemoveInfo(info)){
+						if (submissionInfo.Servants.Count > 0){
+							return;
+						}
 						submissionInfo.Item.Remove();
 						uploads.Remove(submissionInfo);		
 					}else{
@@ -835,6 +846,11 @@ namespace AlmeLor.Client.Controls.Pages
 			submissionInfo.AddInfo(info);
 
 			ServantUploadInfo servantInfo2 = submissionInfo.GetServantUploadInfo(info.ServantId);
+
+			if (servantInfo2.Item == null){
+				servantInfo2.Item = new ListViewItem(new string[]{"", servantInfo2.CurrentInfo.ServantName, "", ""});
+				uploadList.Items.Insert(submissionInfo.Item.Index + submissionInfo.Servants.Count, servantInfo2.Item);
+			}
 
 			servantInfo2.Item.Text = GetDescription(servantInfo2.CurrentInfo);
 		}
