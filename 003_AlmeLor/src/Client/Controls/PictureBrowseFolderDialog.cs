@@ -36,12 +36,13 @@ namespace AlmeLor.Client.Controls
 		#region Thread
 
 			/// <summary>
-			/// quitThread is the only stop signal the worker sees, and it polls it between steps.
-			/// threadLock serializes starting and cancelling.
+			/// quitThread is polled by the worker between steps, and cancelSignal ends its waits
+			/// on the UI thread. threadLock serializes starting and cancelling.
 			/// </summary>
 			private Thread thread = null;
 			private bool quitThread = false;
 			private object threadLock = new object();
+			private ManualResetEvent cancelSignal = new ManualResetEvent(false);
 
 		#endregion
 
@@ -151,6 +152,7 @@ namespace AlmeLor.Client.Controls
 				{
 					this.Cancel();
 					this.quitThread = false;
+					this.cancelSignal.Reset();
 					thread = new Thread(new ThreadStart(InternalUpdateFolderDialog));
 					thread.Name = "UpdateFolderDialog";
 					thread.Start();
@@ -166,6 +168,7 @@ namespace AlmeLor.Client.Controls
 						try
 						{
 							this.quitThread = true;
+							this.cancelSignal.Set();
 							// Waits at most three seconds. The reference is cleared whether or not
 							// the worker ended.
 							thread.Join(TimeSpan.FromSeconds(3));
@@ -325,10 +328,12 @@ namespace AlmeLor.Client.Controls
 							for (int item = 0; item < storages.Count; item++)
 							{
 								String aFile = (String) storages[item];
-								if (this.quitThread)
+								if (this.quitThread || Thread.CurrentThread != this.thread)
 								{
 									return;
 								}
+								try
+								{
 								using (ImageStorage storage = ImageStorage.FromFile(aFile))
 								{									
 									DigitalNegativeImageStorage raw = storage as DigitalNegativeImageStorage;
@@ -361,6 +366,10 @@ namespace AlmeLor.Client.Controls
 									{
 										return;
 									}
+								}
+								}
+								catch
+								{
 								}
 							}
 						}
@@ -401,7 +410,24 @@ namespace AlmeLor.Client.Controls
 				{
 					this.bottomControl.CreateControl();
 				}
-				return synchronized.Invoke(invokeDelegate, args);
+				IAsyncResult result = synchronized.BeginInvoke(new InvokeForWorkerDelegate(this.InvokeForWorker), new Object[] { Thread.CurrentThread, invokeDelegate, args });
+				if (WaitHandle.WaitAny(new WaitHandle[] { result.AsyncWaitHandle, this.cancelSignal }) != 0)
+				{
+					return null;
+				}
+				return synchronized.EndInvoke(result);
+			}
+
+			private delegate Object InvokeForWorkerDelegate(Thread worker, Delegate invokeDelegate, Object[] args);
+
+			private Object InvokeForWorker(Thread worker, Delegate invokeDelegate, Object[] args)
+			{
+				// Runs on the UI thread. Calls from a worker that is no longer current are dropped.
+				if (worker != this.thread)
+				{
+					return null;
+				}
+				return invokeDelegate.DynamicInvoke(args);
 			}
 			
 			private delegate void SetItemImageDelegate(int item, Image image);
