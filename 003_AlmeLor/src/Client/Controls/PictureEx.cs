@@ -142,9 +142,9 @@ namespace AlmeLor.Client.Controls
 				int width  = this.ClientRectangle.Width  - (2 * this.borderSize);
 				int height = this.ClientRectangle.Height - (2 * this.borderSize);
 				Image currentImage = this.currentImage;
-				// This branch is taken when there is a caption, or when the image is larger than
+				// This branch is taken when there is a caption, no image, or an image larger than
 				// the inner area. Otherwise the image is drawn, enlarged within the stretch ratio.
-				if ((this.description != null && this.description.Length != 0) || (currentImage != null && (width < currentImage.Width || height < currentImage.Height)))
+				if (currentImage == null || (this.description != null && this.description.Length != 0) || (width < currentImage.Width || height < currentImage.Height))
 				{
 					// If the border leaves no room, nothing but the rounded frame is drawn.
 					if (width > 0 && height > 0)
@@ -168,7 +168,10 @@ namespace AlmeLor.Client.Controls
 							}
 							// The default image is the backdrop whenever a caption is shown or
 							// there is no image.
-							e.Graphics.DrawImage(this.defaultImage, rect);
+							if (this.defaultImage != null)
+							{
+								e.Graphics.DrawImage(this.defaultImage, rect);
+							}
 							if (currentImage != null)
 							{
 								FitData fitData = ImageUtility.FitIn(currentImage.Size, rect, ContentAlignment.MiddleCenter);
