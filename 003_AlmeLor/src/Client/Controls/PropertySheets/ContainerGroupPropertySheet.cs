@@ -166,10 +166,9 @@ namespace AlmeLor.Client.Controls.PropertySheets
 						// throws, which the catch below turns into a false return.
 						foreach (AlmeLor.PhotoSharing.Data.IPhotoContainer sCon in cGroup)
 						{
-							// This switch compares the raw LoadState without the mask, so a nested
-							// container is counted only when its value equals one of the three
-							// states exactly.
-							switch (sCon.LoadState)
+							// This switch masks the LoadState as the top-level path does, so extra
+							// flags on a nested container do not stop it matching.
+							switch (sCon.LoadState & PhotoSharing.Data.LoadState.Mask)
 							{
 								case PhotoSharing.Data.LoadState.None:
                                     notdownloaded++;
