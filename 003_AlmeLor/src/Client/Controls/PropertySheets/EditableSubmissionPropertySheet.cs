@@ -173,10 +173,11 @@ namespace AlmeLor.Client.Controls.PropertySheets
                         if (sourcePath != null)
                         {
                             string folderPath = Path.GetDirectoryName(sourcePath).ToLower();
-                            // This assumes every photo's folder appears in SourceFolders. A null
-                            // result would throw on the increment below, and the outer catch would
-                            // abandon the whole load.
+                            // A photo whose folder is not in SourceFolders is skipped here; it is
+                            // counted in the missing folder row by UpdateFoldersList.
                             SourceFolder sourceFolder = (SourceFolder)sourceFolders[folderPath];
+                            if (sourceFolder == null)
+                                continue;
                             sourceFolder.PhotoCount++;
                             // If a single file fails to open or hash, that photo is still counted
                             // in PhotoCount, but it is not counted as valid.
