@@ -420,10 +420,23 @@ namespace AlmeLor.Client.Controls {
 			base.OnSystemColorsChanged(e);
 			// Dropping the cache makes the next read pick up the current base font. The bold
 			// variant is rebuilt to match it.
+			Font oldBaseFont = this.baseFont;
+			Font oldBoldFont = this.boldFont;
 			this.baseFont = null;
-			if (this.boldFont != null)
-				this.boldFont.Dispose ();
 			this.boldFont = new Font(Font.FontFamily, Font.SizeInPoints, Font.Style | FontStyle.Bold);
+			ReplaceNodeFonts(this.Nodes, oldBaseFont, oldBoldFont);
+			if (oldBoldFont != null)
+				oldBoldFont.Dispose ();
+		}
+
+		private void ReplaceNodeFonts(TreeNodeCollection nodes, Font oldBaseFont, Font oldBoldFont) {
+			foreach (TreeNode node in nodes) {
+				if (oldBoldFont != null && node.NodeFont == oldBoldFont)
+					node.NodeFont = this.boldFont;
+				else if (oldBaseFont != null && node.NodeFont == oldBaseFont)
+					node.NodeFont = this.Font;
+				ReplaceNodeFonts(node.Nodes, oldBaseFont, oldBoldFont);
+			}
 		}
 
 		/// <summary>
