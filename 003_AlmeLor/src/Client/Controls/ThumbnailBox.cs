@@ -65,6 +65,7 @@ namespace AlmeLor.Client.Controls
 			{
 				this.image = value;
 				this.UpdateCache();
+				this.Invalidate();
 			}
 		}
 
@@ -134,7 +135,7 @@ namespace AlmeLor.Client.Controls
 			if (this.cachedImage != null)
 				this.cachedImage.Dispose();
 
-			this.cachedImage = UIHelper.GetBorderedImage(this.image, this.ClientRectangle, this.margin, this.borderSize, Color.Silver);
+			this.cachedImage = UIHelper.GetBorderedImage(this.image, this.ClientRectangle, this.margin, this.borderSize, this.borderColor);
 		}
 
 		private void InitializeComponent()
