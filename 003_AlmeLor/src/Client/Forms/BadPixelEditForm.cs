@@ -81,10 +81,26 @@ namespace AlmeLor.Client.Forms
 		/// </summary>
 		private void okButton_Click(object sender, System.EventArgs e)
 		{
-			// int.Parse throws on an empty box or a value past int.MaxValue; if Row fails, Column
-			// is already written.
-			badPixel.Column		= int.Parse(columnText.Text);
-			badPixel.Row		= int.Parse(rowText.Text);
+			// int.Parse throws on an empty box or a value past int.MaxValue; both values are
+			// parsed before either is written, and the form stays open on bad input.
+			int column, row;
+			try
+			{
+				column	= int.Parse(columnText.Text);
+				row		= int.Parse(rowText.Text);
+			}
+			catch (FormatException)
+			{
+				this.DialogResult = DialogResult.None;
+				return;
+			}
+			catch (OverflowException)
+			{
+				this.DialogResult = DialogResult.None;
+				return;
+			}
+			badPixel.Column		= column;
+			badPixel.Row		= row;
 			// .Date stores midnight, dropping the picker's time of day.
 			badPixel.DeathDate	= datePicker.Value.Date;
 		}
