@@ -58,6 +58,10 @@ namespace AlmeLor.Client.Forms {
         private LogReportFlags flags;
         private DateTime endDate;
         private BoolDelegate sendDelegate;
+        private string manualTextValue;
+        private string detailsTextValue;
+        private bool neverChecked;
+        private bool sendChecked;
         #endregion
 
         #region Constructors/Finalizer
@@ -813,6 +817,7 @@ namespace AlmeLor.Client.Forms {
 
             this.waitingPanel.Visible = true;
 
+            this.CaptureInput();
             this.sendDelegate = new BoolDelegate(this.FinalizeReport);
             // Sending runs on a thread-pool thread so the dialog stays responsive; the buttons are
             // disabled first so it cannot start twice.
@@ -822,15 +827,25 @@ namespace AlmeLor.Client.Forms {
         private void cancelButton_Click(object sender, EventArgs e) {
             // Cancel finalizes on the UI thread before closing; with the "ask" choice this never
             // sends.
+            this.CaptureInput();
             this.FinalizeReport(false);
             this.Close();
         }
 
+        private void CaptureInput() {
+            this.manualTextValue = this.manualText.Text;
+            this.detailsTextValue = this.detailsText.Text;
+            this.neverChecked = this.neverRadio.Checked;
+            this.sendChecked = this.sendRadio.Checked;
+        }
+
         private void FinalizeCallback(IAsyncResult ar) {
             // EndInvoke is called on the worker thread and rethrows any exception from
-            // FinalizeReport there, so FinishReporting is then skipped and the waiting panel stays
-            // up.
-            this.sendDelegate.EndInvoke(ar);
+            // FinalizeReport there; it is caught so FinishReporting still runs.
+            try {
+                this.sendDelegate.EndInvoke(ar);
+            } catch {
+            }
 
             // The callback runs off the UI thread, so the panel switch is marshalled back with
             // BeginInvoke.
@@ -849,7 +864,7 @@ namespace AlmeLor.Client.Forms {
         /// <summary>
         /// Decides whether the report is completed, creates one for a manual report, and saves the
         /// chosen reporting mode. Runs on a worker thread from the send button and on the UI thread
-        /// from cancel, and reads control values in both cases.
+        /// from cancel, and reads the control values captured on the UI thread.
         /// </summary>
         private void FinalizeReport(bool userWantSend) {
             // Determine if we should send the bug report
@@ -880,24 +895,24 @@ namespace AlmeLor.Client.Forms {
                 );
 
                 LogUtility.WriteState(this.bugReport);
-                this.bugReport.WriteMessage("UserError", this.manualText.Text);
+                this.bugReport.WriteMessage("UserError", this.manualTextValue);
             }
             
             // Complete the report only when it should be finalized
             if(shouldFinalizeReport) {
 
                 // Add the user comments
-                if(this.detailsText.Text.Length != 0) {
-                    this.bugReport.WriteMessage("UserComment", this.detailsText.Text);
+                if(this.detailsTextValue.Length != 0) {
+                    this.bugReport.WriteMessage("UserComment", this.detailsTextValue);
                 }
 
                 LogReportFlags actualFlags;
                 bool finalUserWantSend;
-                if(this.neverRadio.Checked) {
+                if(this.neverChecked) {
                     actualFlags = LogReportFlags.None;
                     finalUserWantSend = false;
                 } else {
-                    if(this.sendRadio.Checked) {
+                    if(this.sendChecked) {
                         actualFlags = LogReportFlags.AlwaysSend;
                         finalUserWantSend = true;
                     } else {
