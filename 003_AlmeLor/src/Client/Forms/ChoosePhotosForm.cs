@@ -860,7 +860,7 @@ namespace AlmeLor.Client.Forms
 
 					// The same description, now with the real number of photos that could not be
 					// read.
-					viewHeader.Description = string.Format(CultureInfo.CurrentUICulture, Messages.Message[ResChoosePhotos.FolderDetails], editablePhotos.Count, fail);
+					SetHeaderDescription(string.Format(CultureInfo.CurrentUICulture, Messages.Message[ResChoosePhotos.FolderDetails], editablePhotos.Count, fail));
 
 					UpdateToolbar();
 
@@ -884,6 +884,20 @@ namespace AlmeLor.Client.Forms
 			// the form is alive.
 			if (IsDisposed == false)
 				BeginInvoke(new VoidDelegate(FinalizeLoadThumbnails));
+		}
+
+		private delegate void SetHeaderDescriptionDelegate(string description);
+
+		private void SetHeaderDescription(string description)
+		{
+			// Called from the loading thread, so marshal to the UI thread.
+			if (InvokeRequired)
+			{
+				BeginInvoke(new SetHeaderDescriptionDelegate(SetHeaderDescription), new object[] { description });
+				return;
+			}
+
+			viewHeader.Description = description;
 		}
 
 		[System.Runtime.Remoting.Messaging.OneWay]
