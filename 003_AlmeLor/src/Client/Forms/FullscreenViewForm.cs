@@ -170,7 +170,7 @@ namespace AlmeLor.Client.Forms
 			if (this.reverseWheelDirection) delta *= -1;
 			// A negative result from % lands below zero and the setter turns it into the last
 			// photo.
-			if (delta != 0) this.CurrentPhotoIndex = (this.CurrentPhotoIndex + delta) % this.photos.Count;
+			if (delta != 0 && this.photos.Count > 0) this.CurrentPhotoIndex = (this.CurrentPhotoIndex + delta) % this.photos.Count;
 			base.OnMouseWheel(e);
 		}
 
@@ -194,7 +194,7 @@ namespace AlmeLor.Client.Forms
 			else if (e.KeyCode == Keys.Left)
 			{
 				this.timer.Stop();
-				--this.CurrentPhotoIndex;
+				this.SetPhotoIndex(this.currentPhotoIndex - 1, -1);
 				if (playing) this.timer.Start();
 				e.Handled = true;
 			}
@@ -262,12 +262,12 @@ namespace AlmeLor.Client.Forms
 				// drawing anything.
 				for (int offset = 0; offset != direction * this.photos.Count; offset += direction)
 				{
-					Photo p = this.photos[(this.currentPhotoIndex + offset) % this.photos.Count];
+					Photo p = this.photos[(this.currentPhotoIndex + offset + this.photos.Count) % this.photos.Count];
 					if (showHidden || p.Visible == true)
 					{
 						if (p.IsDisplayAvailable || p.IsSourceAvailable)
 						{
-							this.currentPhotoIndex = (this.currentPhotoIndex + offset) % this.photos.Count;
+							this.currentPhotoIndex = (this.currentPhotoIndex + offset + this.photos.Count) % this.photos.Count;
 							flag = true;
 							break;
 						}
@@ -624,7 +624,7 @@ namespace AlmeLor.Client.Forms
 		{
 			bool playing = this.timer.Enabled;
 			this.timer.Stop();
-			--this.CurrentPhotoIndex;
+			this.SetPhotoIndex(this.currentPhotoIndex - 1, -1);
 			if (playing)
 				this.timer.Start();
 		}
