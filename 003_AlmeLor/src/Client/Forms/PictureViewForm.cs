@@ -259,7 +259,7 @@ namespace AlmeLor.Client.Forms {
         this.CurrentPhotoIndex = 0;
         e.Handled = true;
       } else if(e.KeyCode == Keys.End) {
-        this.CurrentPhotoIndex = photos.Count - 1;
+        this.CurrentPhotoIndex = -1;
         e.Handled = true;
       }
 
@@ -441,6 +441,7 @@ namespace AlmeLor.Client.Forms {
       if(fileAssociationContextMenu == null || string.Compare(fileAssociationContextMenu.FileName, fileName, true) != 0) {
         if(fileAssociationContextMenu != null) {
           fileAssociationContextMenu.Dispose();
+          fileAssociationContextMenu = null;
         }
         FileAssociationCollection associations = ImageFileAssociations.FromFile(fileName);
 
@@ -707,7 +708,7 @@ namespace AlmeLor.Client.Forms {
       bool showHidden = Settings.Handler.GetBoolValue("ShowHiddenNodes");
 
       lock(this) {
-        if(photos.Count == 0) {
+        if(photos == null || photos.Count == 0) {
           return;
         }
 
@@ -727,10 +728,9 @@ namespace AlmeLor.Client.Forms {
           // direction. It stops at the first photo that is visible (or hidden photos are shown)
           // and that has a display or source image.
           for(int i = 0; i != direction * photos.Count; i += direction) {
-            int position = (currentPhotoIndex + i) % photos.Count;
+            int position = ((currentPhotoIndex + i) % photos.Count + photos.Count) % photos.Count;
 
-            // A backward scan yields negative positions once it passes index 0, and those are
-            // skipped here.
+            // A backward scan wraps to the end of the list once it passes index 0.
             if(position < 0 || position >= photos.Count) {
               continue;
             }
@@ -742,7 +742,7 @@ namespace AlmeLor.Client.Forms {
             }
 
             if(photo.IsDisplayAvailable || photo.IsSourceAvailable) {
-              currentPhotoIndex = (currentPhotoIndex + i) % photos.Count;
+              currentPhotoIndex = position;
               found = true;
               break;
             }
