@@ -314,6 +314,10 @@ namespace AlmeLor.Client.Forms
 					{
 						node = node.Parent.NextNode;
 					}
+					else
+					{
+						node = null;
+					}
 				}
 
 				if( node != null )
@@ -359,9 +363,9 @@ namespace AlmeLor.Client.Forms
 		#region Event handlers
 		void buttonOk_Click( object sender, EventArgs e )
 		{
-			DialogResult = DialogResult.OK;
 			if( this.SaveSettings() == true )
 			{
+				DialogResult = DialogResult.OK;
 				Close();
 			}
 		}
