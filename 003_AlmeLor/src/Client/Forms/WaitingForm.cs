@@ -200,7 +200,7 @@ namespace AlmeLor.Client.Forms
 				}
 				this.DialogResult = DialogResult.Cancel;
 			}
-            new VoidDelegate(this.Close).BeginInvoke(null, null);
+            this.BeginInvoke(new VoidDelegate(this.Close));
 		}
 		
 		#endregion
