@@ -629,14 +629,17 @@ namespace AlmeLor.Client.Helpers
 			if( fileAssociationContextMenu == null || bitmapMenuExtender != fileAssociationMenuExtender || string.Compare(fileAssociationContextMenu.FileName, fileName, true) != 0 )
 			{
 				if( fileAssociationContextMenu != null )
+				{
 					fileAssociationContextMenu.Dispose();
+					fileAssociationContextMenu = null;
+				}
 				
 				fileAssociationMenuExtender = bitmapMenuExtender;
 
 				FileAssociationCollection fileAssociations = ImageFileAssociations.FromFile(fileName);
 
-				// If no associations are found, the old menu has already been disposed but the
-				// field still refers to it. Callers then get that disposed menu.
+				// If no associations are found, the old menu has already been disposed and the
+				// field cleared. Callers then get null.
 				if( fileAssociations != null )
 				{
 					fileAssociationContextMenu = new FileAssociationContextMenu(fileName, fileAssociations, bitmapMenuExtender);
