@@ -206,7 +206,7 @@ namespace AlmeLor.Client
 			else
 			{
 				// With no usable files the command line only brings the main window forward.
-				form.Restore();
+				form.BeginInvoke(new VoidDelegate(form.Restore));
 			}
 		}
 		
@@ -857,6 +857,12 @@ namespace AlmeLor.Client
 			lock (shareWizardLock)
 			{
 				shareThread = null;
+				if (shareQueue.Count != 0)
+				{
+					shareThread = new Thread(AddFilesThread);
+					shareThread.Name = "AddFilesToShare";
+					shareThread.Start();
+				}
 			}
 		}
 		#endregion
