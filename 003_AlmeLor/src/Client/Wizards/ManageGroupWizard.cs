@@ -477,6 +477,7 @@ namespace AlmeLor.Client.Wizards
 			// With only one choice there is nothing to pick, so the welcome step is skipped.
 			if(wcChoiceWelcome.Choices == 1)
 			{
+				wcManageGroup.Action = ManageGroupsAction.Create;
 				wizardManageGroup.CurrentStep = wsMGWelcome.Next; 
 			}
 		}
