@@ -119,7 +119,8 @@ namespace AlmeLor.Client.Wizards
 
             // BeginInvoke needs a window handle, and the handle may not exist yet when the page is
             // updated before it is shown.
-            this.CreateHandle();
+            if (!this.IsHandleCreated)
+                this.CreateHandle();
             // Deferred so the wizard's own button setup for this step runs first and is then
             // overridden by UpdateVisibility.
             this.BeginInvoke(new BoolDelegate(UpdateVisibility), new object[] { isSent });
