@@ -330,6 +330,10 @@ namespace AlmeLor.Client.Wizards {
             // aborts this thread or sees null, never both.
             lock (this.threadLock) {
                 temporary = this.thread;
+                // A worker still running may have been started after this call was queued and
+                // may be waiting on the UI thread, so it is left in place.
+                if (temporary != null && temporary.IsAlive)
+                    return;
                 this.thread = null;
             }
 
