@@ -208,7 +208,10 @@ namespace AlmeLor.Client.Wizards
 			{
 				locked = false;
 			}
-			includeSubFolders = !locked;
+			if (locked)
+			{
+				includeSubFolders = false;
+			}
 			
 			panelChooseFolder.Visible = !locked;
 			panelLockedSubmission.Visible = (locked) && (editing);
