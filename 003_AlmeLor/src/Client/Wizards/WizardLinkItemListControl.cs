@@ -174,9 +174,9 @@ namespace AlmeLor.Client.Wizards
 				subItem.Font = subItemFont;
 
 				itemList.Items.Add(li);
-				// With no stored selection, the first item enumerated gets selected. Because the
-				// list sorts ascending, that item may not be the top row.
-				if (selectedItem == null)
+				// With no stored selection and NeedSelection set, the first item enumerated gets
+				// selected. Because the list sorts ascending, that item may not be the top row.
+				if (needSelection && selectedItem == null)
 				{
 					selectedItem = item;
 				}
