@@ -818,8 +818,8 @@ namespace AlmeLor.Client.Wizards
 			// اطلاعات برای جستجو
 			e.StateBag["Email"] = textEmail.Text.Trim();
 			string number = textNumber.Text.Trim();
-			// Nothing is written for Number when the box is empty.
-			if (number.Length > 0) e.StateBag["Number"] = int.Parse(number, CultureInfo.CurrentUICulture);
+			// Nothing is written for Number when the box is empty or the value does not fit an int.
+			if (number.Length > 0 && IsNumberInRange(number)) e.StateBag["Number"] = int.Parse(number, CultureInfo.CurrentUICulture);
 			e.StateBag["FirstName"] = textFirstName.Text.Trim();
 			e.StateBag["LastName"] = textLastName.Text.Trim();
 			e.StateBag["Nickname"] = textNickname.Text.Trim();
@@ -870,7 +870,20 @@ namespace AlmeLor.Client.Wizards
 		{
 			// Each validator passes when its mode is not selected, so only the active mode can
 			// block Next.
-			e.IsValid = !radioByNumber.Checked || textNumber.Text.Trim().Length > 0;
+			e.IsValid = !radioByNumber.Checked || (textNumber.Text.Trim().Length > 0 && IsNumberInRange(textNumber.Text.Trim()));
+		}
+
+		private bool IsNumberInRange(string number)
+		{
+			try
+			{
+				int.Parse(number, CultureInfo.CurrentUICulture);
+				return true;
+			}
+			catch (OverflowException)
+			{
+				return false;
+			}
 		}
 
 		private void nicknameValidator_Validating(object sender, ValidationEventArgs e)
