@@ -152,8 +152,7 @@ namespace AlmeLor.Client.Wizards {
 		private void UpdateAllPhotos() {
 			string title = titleText.Text;
 			string description = descriptionText.Text;
-			// Copies the current control values to every photo, including PublishSource, which has
-			// no handler of its own.
+			// Copies the current control values to every photo, including PublishSource.
 			foreach(PhotoBlogPublishSettings settings in publishSettings) {
 				settings.Title = title;
 				settings.Description = description;
@@ -169,6 +168,11 @@ namespace AlmeLor.Client.Wizards {
 		private void descriptionText_TextChanged(object sender, System.EventArgs e) {
 			if(sameTitleCheck.Checked) UpdateAllPhotos();
 			else CurrentPhoto.Description = descriptionText.Text;
+		}
+
+		private void publishSourceCheck_CheckedChanged(object sender, System.EventArgs e) {
+			if(sameTitleCheck.Checked) UpdateAllPhotos();
+			else CurrentPhoto.PublishSource = publishSourceCheck.Checked;
 		}
 
 		private void thumbnailPicture_Paint(object sender, System.Windows.Forms.PaintEventArgs e) {
@@ -425,6 +429,7 @@ namespace AlmeLor.Client.Wizards {
 			this.publishSourceCheck.Text = resources.GetString("publishSourceCheck.Text");
 			this.publishSourceCheck.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("publishSourceCheck.TextAlign")));
 			this.publishSourceCheck.Visible = ((bool)(resources.GetObject("publishSourceCheck.Visible")));
+			this.publishSourceCheck.CheckedChanged += new System.EventHandler(this.publishSourceCheck_CheckedChanged);
 			this.sameTitleCheck.AccessibleDescription = resources.GetString("sameTitleCheck.AccessibleDescription");
 			this.sameTitleCheck.AccessibleName = resources.GetString("sameTitleCheck.AccessibleName");
 			this.sameTitleCheck.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("sameTitleCheck.Anchor")));
