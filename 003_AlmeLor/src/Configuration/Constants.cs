@@ -275,7 +275,10 @@ namespace AlmeLor.Configuration
 				Assembly assembly			= Assembly.GetExecutingAssembly();
 				using( Stream stream = assembly.GetManifestResourceStream(prefix+"default_thumbnail.wmf") )
 				{
-					return Bitmap.FromStream(stream);
+					MemoryStream memory = new MemoryStream();
+					stream.CopyTo(memory);
+					memory.Position = 0;
+					return Bitmap.FromStream(memory);
 				}
 			}
 			catch
