@@ -623,7 +623,8 @@ namespace AlmeLor.Configuration
 				}
 				else
 				{
-					sameService = node.HasAttribute("url") && node.GetAttribute("url")==blogAccount.Service.ServiceUrl.AbsoluteUri;
+					XmlNode urlNode = node.SelectSingleNode("configuration/value[@name='ServiceUrl']/text()");
+					sameService = (urlNode!=null && urlNode.Value==blogAccount.Service.Settings["ServiceUrl"]) || (node.HasAttribute("url") && node.GetAttribute("url")==blogAccount.Service.ServiceUrl.AbsoluteUri);
 				}
 
 				if (sameService && node.HasAttribute("login") && node.GetAttribute("login")==login && node.HasAttribute("blog") && node.GetAttribute("blog")==blog)
