@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using Gardatra;
@@ -75,7 +76,7 @@ namespace AlmeLor.Data
 					// Each entry is a header such as <User:2005/03/14 09.30.05:Success> followed
 					// by the message; dots stand in for colons in the time because colons separate
 					// the header fields.
-					historyFile.WriteLine(string.Format("<{0}:{1:yyyy/MM/dd HH.mm.ss}:{2}>",
+					historyFile.WriteLine(string.Format(CultureInfo.InvariantCulture, "<{0}:{1:yyyy/MM/dd HH.mm.ss}:{2}>",
 						item.Author.IsCurrentUser ? "User" : "Contact",
 						item.Date,
 						item.Success ? "Success" : "Error"));
@@ -142,9 +143,9 @@ namespace AlmeLor.Data
 				else
 					author = contact;
 
-				// Restores the colons in the time so DateTime.Parse can read it with the current
+				// Restores the colons in the time so DateTime.Parse can read it with the invariant
 				// culture.
-				DateTime date = DateTime.Parse(split[1].Replace('.', ':'));
+				DateTime date = DateTime.Parse(split[1].Replace('.', ':'), CultureInfo.InvariantCulture);
 				bool isFailure = string.Compare(split[2], "Error", true) == 0;
 
 				int nextItemMetaStart = fileData.IndexOf('<', itemMetaEnd);
