@@ -318,8 +318,9 @@ namespace AlmeLor.Data {
                     containerList.Add(inner);
                 }
                 else if (photoContainerGroup != null) {
-                    foreach (IPhotoContainer photoGroupContainer in photoContainerGroup) {
-                        containerList.Add(photoGroupContainer);
+                    foreach (object photoGroupInner in photoContainerGroup) {
+                        IPhotoContainer photoGroupContainer = photoGroupInner as IPhotoContainer;
+                        if (photoGroupContainer != null) containerList.Add(photoGroupContainer);
                     }
                 }
             }
@@ -350,7 +351,7 @@ namespace AlmeLor.Data {
         }
 
         public void CopyTo(PhotoContainerTree[] array, int index) {
-            CopyTo((Array)array, index);
+            containers.Values.CopyTo(array, index);
         }
 
         public object SyncRoot {
