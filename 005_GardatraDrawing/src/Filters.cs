@@ -504,7 +504,7 @@ namespace Gardatra.Drawing
 					// last columns
 					for (int x = 0; x < diameter - center; x++)
 					{
-						int size = diameter - center - x;
+						int size = diameter - x;
 						byte* s = src++;
 						short* coef = pCoefs;
 
@@ -580,7 +580,7 @@ namespace Gardatra.Drawing
 					// last rows
 					for (int y = 0; y < diameter - center; y++)
 					{
-						int size = diameter - center - y;
+						int size = diameter - y;
 						byte* s = src;
 						src += pStride;
 						short* coef = pCoefs;
@@ -690,7 +690,7 @@ namespace Gardatra.Drawing
 					// last columns
 					for (int x = 0; x < backBlank; x++)
 					{
-						int width = backBlank - x;
+						int width = diameter - 2 - x;
 						byte* s = src;
 						src += 3;
 
@@ -943,7 +943,7 @@ namespace Gardatra.Drawing
 					// last columns
 					for (int x = 0; x < backBlank; x++)
 					{
-						int width = backBlank - x;
+						int width = diameter - 2 - x;
 						byte* s = src;
 						src += 4;
 
@@ -1077,7 +1077,7 @@ namespace Gardatra.Drawing
 					// last rows
 					for (int y = 0; y < diameter - center - 1; y++)
 					{
-						int height = backBlank - y;
+						int height = diameter - 2 - y;
 
 						byte* s = src; src += pStride;
 						short* coef = pCoefs;
