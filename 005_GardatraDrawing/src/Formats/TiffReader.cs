@@ -364,9 +364,9 @@ namespace Gardatra.Drawing.Formats
 
 								if(thumbTag != IfdPropertyTag.Unknown)
 								{
-									// Add throws if the thumbnail tag is already present, for
-									// example from a second reduced-resolution IFD.
-									properties.Add(thumbTag, MetadataUtility.Create(thumbTag, type, buffer));
+									// A thumbnail tag already present, for example from a
+									// second reduced-resolution IFD, is replaced.
+									properties[thumbTag] = MetadataUtility.Create(thumbTag, type, buffer);
 								}
 							}
 
