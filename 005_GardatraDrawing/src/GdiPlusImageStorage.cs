@@ -76,7 +76,12 @@ namespace Gardatra.Drawing {
       public ImageStream(Stream stream) {
         // The whole stream is copied into memory, so its length must fit in an int.
         streamData = new byte[stream.Length];
-        stream.Read(streamData, 0, (int)stream.Length);
+        stream.Position = 0;
+        int total = 0, read;
+        while (total < streamData.Length &&
+          (read = stream.Read(streamData, total, streamData.Length - total)) > 0) {
+          total += read;
+        }
         position = 0;
       }
 
@@ -130,11 +135,11 @@ namespace Gardatra.Drawing {
             position += dlibMove;
             break;
           case 2: // STREAM_SEEK_END
-            if (dlibMove < 0 || dlibMove > streamData.Length) {
+            if (dlibMove > 0 || dlibMove < -streamData.Length) {
               throw new COMException(String.Empty, S_FALSE);
             }
 
-            position = streamData.Length - dlibMove;
+            position = streamData.Length + dlibMove;
             break;
           default:
             throw new COMException(String.Empty, S_FALSE);
