@@ -141,6 +141,11 @@ namespace Gardatra.Drawing {
 				format = GdiPlusImageFormat.FromFile(fileName);
 				if (format == ImageFormat.Unknown)
 					format = DigitalNegativeImageFormat.FromFile(fileName);
+				else if (format == Tiff) {
+					format = DigitalNegativeImageFormat.FromFile(fileName);
+					if (format == ImageFormat.Unknown)
+						format = Tiff;
+				}
 			}
 			else {
 				format = DigitalNegativeImageFormat.FromFile(fileName);
