@@ -281,9 +281,9 @@ namespace Gardatra.Drawing
             FitData result = new FitData();
 
             Size size;
-            // The crop keeps the image's shorter side and takes the other side from the box's
+            // The crop keeps the image's limiting side and takes the other side from the box's
             // aspect ratio. For example, 600x800 into 300x200 gives a 600x400 source.
-            if (proposedSize.Width <= proposedSize.Height)
+            if (proposedSize.Width * maxSize.Height <= proposedSize.Height * maxSize.Width)
                 size = new Size(proposedSize.Width, proposedSize.Width * maxSize.Height / maxSize.Width);
             else
                 size = new Size(proposedSize.Height * maxSize.Width / maxSize.Height, proposedSize.Height);
