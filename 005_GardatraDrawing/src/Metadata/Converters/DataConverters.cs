@@ -58,10 +58,10 @@ namespace Gardatra.Drawing.Metadata.Converters
 						{
 							// fully defined area (rectangle)
 
-							int width = ushorts[2] / 2;
-							// Width and height are halved before use, so (100, 80, 40, 20) gives a
-							// rectangle at (90, 75) of size 20 by 10.
-							int height = ushorts[3] / 2;
+							int width = ushorts[2];
+							// Width and height are used as recorded, so (100, 80, 40, 20) gives a
+							// rectangle at (80, 70) of size 40 by 20.
+							int height = ushorts[3];
 							return new Rectangle(ushorts[0] - width / 2, ushorts[1] - height / 2, width, height);
 						}
 					}
