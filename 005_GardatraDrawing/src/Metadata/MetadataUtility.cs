@@ -82,11 +82,10 @@ namespace Gardatra.Drawing.Metadata
 			IfdPropertyType type = property.Type;
 			object value = property.NativeValue;
 
-			// A single byte is widened to short and stored as one 16-bit value using the
-			// property's type, not written as a byte.
+			// A single byte is wrapped in a one-element array and stored with the property's type.
 			if( value is byte )
 			{
-				return Create( tag, type, new short[] { (byte)value } );
+				return Create( tag, type, new byte[] { (byte)value } );
 			}
 			else if( value is byte[] )
 			{
