@@ -21,8 +21,8 @@ namespace Gardatra.Drawing.Metadata
 		public override object ConvertTo( ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType )
 		{
 			// Make sure we have valid property descriptor and are converting to string:
-			IfdProperty prop = context.PropertyDescriptor as IfdProperty;
-			// A null context throws before this check is reached.
+			IfdProperty prop = context == null ? null : context.PropertyDescriptor as IfdProperty;
+			// A null context has no descriptor and so goes to the inner converter.
 			if( destinationType != typeof( string ) || prop == null )
 			{
 				// Non-string targets, and descriptors that are not IfdProperty, go straight to the
