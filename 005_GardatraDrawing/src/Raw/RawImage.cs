@@ -30,9 +30,15 @@ namespace Gardatra.Drawing.Raw
 					
 					// read all the bytes
 					byte[] buffer = new byte[this.length];
-					// A single Read is trusted to fill the buffer; fewer bytes read leave the rest
-					// zeroed.
-					stream.Read(buffer, 0, this.length);
+					// Read repeats until the buffer is full or the stream ends.
+					int offset = 0;
+					while(offset < this.length)
+					{
+						int read = stream.Read(buffer, offset, this.length - offset);
+						if(read <= 0)
+							break;
+						offset += read;
+					}
 					
 					// write them to unmanaged memory
 					this.source = Marshal.AllocHGlobal(this.length);
