@@ -414,10 +414,12 @@ namespace Gardatra.Binary
 
 		public static float ReadSingle(byte[] source, int offset, ByteOrder byteOrder)
 		{
-			// The whole array is reversed in 4-byte groups, so its length must be a multiple of 4
-			// and offset should fall on a group boundary.
+			// For big endian, only the four bytes at offset are copied and reversed before reading.
 			if (byteOrder != ByteOrder.LittleEndian) 
-				source = ReverseByteOrder(source, 4); // 4 bytes in a float
+			{
+				source = ReverseByteOrder(ReadByteArray(source, offset, 4), 4); // 4 bytes in a float
+				offset = 0;
+			}
 
 			using (MemoryStream stream = new MemoryStream(source))
 			{
@@ -431,9 +433,12 @@ namespace Gardatra.Binary
 
 		public static double ReadDouble(byte[] source, int offset, ByteOrder byteOrder)
 		{
-			// Same as ReadSingle but with 8-byte groups: the array length must be a multiple of 8.
+			// Same as ReadSingle but with the eight bytes of a double.
 			if (byteOrder != ByteOrder.LittleEndian) 
-				source = ReverseByteOrder(source, 8); // 8 bytes in a Double
+			{
+				source = ReverseByteOrder(ReadByteArray(source, offset, 8), 8); // 8 bytes in a Double
+				offset = 0;
+			}
 
 			using (MemoryStream stream = new MemoryStream(source))
 			{
