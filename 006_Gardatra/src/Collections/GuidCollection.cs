@@ -284,9 +284,8 @@ namespace Gardatra.Collections
 			if (count + x.Count >= items.Length)
 				EnsureCapacity(count + x.Count);
 
-			// Copies the source's backing array directly, so x must be a plain collection with its
-			// own items, not a wrapper.
-			Array.Copy(x.items, 0, items, this.count, x.Count);
+			// Copies through the source's CopyTo, so x may be a plain collection or a wrapper.
+			x.CopyTo(items, this.count);
 			count += x.Count;
 			++version;
 
@@ -421,10 +420,9 @@ namespace Gardatra.Collections
 		private class SyncGuidCollection : GuidCollection, IDeserializationCallback
 		{
 			/// <summary>
-			/// A zero timeout means a busy lock is not waited for: the acquire throws
-			/// ApplicationException at once.
+			/// An infinite timeout means a busy lock is waited for until it is released.
 			/// </summary>
-			private const Int32 timeout = 0;
+			private const Int32 timeout = Timeout.Infinite;
 			private GuidCollection collection;
 			/// <summary>
 			/// ReaderWriterLock is not serializable, so it is rebuilt in OnDeserialization.
