@@ -477,7 +477,7 @@ namespace Gardatra.Configuration
 
 				// downloading file state...
 				string loadDirectory = Gardatra.IO.Folder.CreateTemporaryFolder(tempFolderPrefix);
-				string installFileName = Path.Combine(loadDirectory, Filename);
+				string installFileName = Path.Combine(loadDirectory, Path.GetFileName(Filename));
 
 				DownloadState state = new DownloadState(loadDirectory, installFileName, Size, request);
 				request.BeginGetResponse(new AsyncCallback(Install_GetResponse), state);
