@@ -357,7 +357,7 @@ namespace Gardatra.Configuration
 						OnDeleteItem(new FileItemInstallerEventArgs(item, FileItemType.Directory));
 
 						// Delete directory and its content
-						Directory.Delete(item);
+						Directory.Delete(item, true);
 					}
 					else if (Gardatra.IO.File.Exists(item))
 					{
@@ -435,13 +435,18 @@ namespace Gardatra.Configuration
 					string[] pendingFileRenameOperations = (string[])sessionManager.GetValue("PendingFileRenameOperations", new string[0]);
 
 					ArrayList newPendingFileRenameOperations = new ArrayList();
-					foreach (string operation in pendingFileRenameOperations)
+					for (int i = 0; i < pendingFileRenameOperations.Length; i += 2)
 					{
+						string operation = pendingFileRenameOperations[i];
 						// Compares whole strings only, so a path written with different case or
 						// form is kept.
 						if (operation != string.Format(CultureInfo.InvariantCulture, "\\??\\{0}", file))
 						{
 							newPendingFileRenameOperations.Add(operation);
+							if (i + 1 < pendingFileRenameOperations.Length)
+							{
+								newPendingFileRenameOperations.Add(pendingFileRenameOperations[i + 1]);
+							}
 						}
 					}
 
