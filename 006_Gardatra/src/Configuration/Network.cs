@@ -237,6 +237,9 @@ namespace Gardatra.Configuration
 					if (monitorThreadRunning.WaitOne(0, true))
 					{
 						monitorThread = null;
+						IntPtr lookup = Interlocked.Exchange(ref monitorLookup, IntPtr.Zero);
+						if (lookup != IntPtr.Zero)
+							WSALookupServiceEnd(lookup);
 						monitorThreadRunning.Reset();
 					}
 				}
@@ -293,15 +296,19 @@ namespace Gardatra.Configuration
 						filter.dwNameSpace = 0;
 						int flags = 0x0FF0; // LUP_RETURN_ALL
 
-						WSALookupServiceBegin(ref filter, flags, ref monitorLookup);
+						IntPtr lookup = IntPtr.Zero;
+						WSALookupServiceBegin(ref filter, flags, ref lookup);
+						Interlocked.Exchange(ref monitorLookup, lookup);
 						int bytesReturned = 0;
 						// A zero result from this control code means a change was reported and the
 						// snapshot should be refreshed.
 						uint notificationEvent = 0x88000019;
-						int result = WSANSPIoctl(monitorLookup, notificationEvent, IntPtr.Zero, 0, IntPtr.Zero, 0, ref bytesReturned, IntPtr.Zero);
-						WSALookupServiceEnd(monitorLookup);
-						monitorLookup = IntPtr.Zero;
-						return (result == 0 ? true : false);
+						int result = -1;
+						if (monitorThread == Thread.CurrentThread)
+							result = WSANSPIoctl(lookup, notificationEvent, IntPtr.Zero, 0, IntPtr.Zero, 0, ref bytesReturned, IntPtr.Zero);
+						if (Interlocked.CompareExchange(ref monitorLookup, IntPtr.Zero, lookup) == lookup)
+							WSALookupServiceEnd(lookup);
+						return (result == 0 && monitorThread == Thread.CurrentThread);
 					}
 					else if (method == Method.Polling)
 					{
