@@ -94,6 +94,9 @@ namespace Gardatra.Configuration
 			{
 				// Delegate.Remove returns null once the last handler is removed, and that null is
 				// what the next check depends on.
+				if (handler == null)
+					return;
+
 				handler = (UserSessionEventHandler)Delegate.Remove(handler, value);
 
 				// Unregister the event notifications if there are no more handlers.
@@ -244,10 +247,9 @@ namespace Gardatra.Configuration
 				try
 				{
 					WindowsIdentity identity = WindowsIdentity.GetCurrent();
-					// The account name is appended directly to the registry path, with no
-					// separator in between.
+					// The account name is appended to the registry path as a subkey.
 					using (RegistryKey key = Registry.LocalMachine.OpenSubKey(
-						@"SOFTWARE\Microsoft\Windows\CurrentVersion\Hints" + identity.Name))
+						@"SOFTWARE\Microsoft\Windows\CurrentVersion\Hints\" + identity.Name))
 					{
 						return key.GetValue("PictureSource", null) as string;
 					}
