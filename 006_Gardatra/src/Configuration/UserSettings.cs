@@ -86,7 +86,7 @@ namespace Gardatra.Configuration
 			string folder = Path.GetDirectoryName(fileName);
 
 			// A bare file name gives an empty folder, and CreateDirectory throws on an empty path.
-			if (!Directory.Exists(folder))
+			if (folder != null && folder.Length != 0 && !Directory.Exists(folder))
 				Directory.CreateDirectory(folder);
 
 			xml = new XmlDocument();
