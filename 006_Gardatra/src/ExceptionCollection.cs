@@ -115,8 +115,8 @@ namespace Gardatra
 		/// <summary>Returns first exception's base exception.</summary>
 		public override Exception GetBaseException()
 		{
-			// These members throw InvalidOperationException on an empty collection instead of
-			// returning a default.
+			// GetBaseException and HelpLink throw InvalidOperationException on an empty collection
+			// instead of returning a default.
 			if (exceptions.Count==0) throw new InvalidOperationException();
 			else return this[0].GetBaseException ();
 		}
@@ -179,7 +179,7 @@ namespace Gardatra
 			get
 			{
 				if (exceptions.Count==0)
-					throw new InvalidOperationException();
+					return base.StackTrace;
 				else
 					return this[0].StackTrace;
 			}
@@ -190,7 +190,7 @@ namespace Gardatra
 		{
 			get
 			{
-				if (exceptions.Count==0) throw new InvalidOperationException();
+				if (exceptions.Count==0) return base.Source;
 				else return this[0].Source;
 			}
 			set
