@@ -244,6 +244,7 @@ namespace Gardatra.IO
 				{
 					int hr = Marshal.GetHRForLastWin32Error();
 					NativeMethods.CloseHandle(hFile);
+					hFile = IntPtr.Zero;
 					throw new IOException(Messages.Message[ResIO.CannotOpenFileMapping], hr);
 				}
 			}
