@@ -409,7 +409,7 @@ namespace Gardatra.IO
 
 				// This is a case-insensitive prefix match on the folder path. The trailing
 				// backslash added by callers keeps "C:\a\" from matching "C:\ab".
-				if( string.Compare( folderPath, 0, path, 0, folderPath.Length, true, CultureInfo.InvariantCulture ) == 0 ) {
+				if( path.Length > folderPath.Length && string.Compare( folderPath, 0, path, 0, folderPath.Length, true, CultureInfo.InvariantCulture ) == 0 ) {
 					updatedItems.Add( path );
 
 					//find the item in the binary log and invalidate it
@@ -440,6 +440,9 @@ namespace Gardatra.IO
 						Directory.Move( logFolderPath, newLogPath );
 				}
 			}
+
+			foreach( string updatedPath in updatedItems )
+				loggedItems.Remove( updatedPath );
 		}
 
 		/// <summary>
@@ -449,7 +452,7 @@ namespace Gardatra.IO
 		private bool Contains( string path )
 		{
 			while( path != null ) {
-				if( loggedItems.Contains( path ) )
+				if( loggedItems.Contains( path ) || loggedItems.Contains( path + "\\" ) )
 					return true;
 
 				path = Path.GetDirectoryName( path );
