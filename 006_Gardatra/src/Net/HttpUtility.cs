@@ -59,9 +59,11 @@ namespace Gardatra.Net
             {
 	            // HTTP error replies arrive as WebException; their real status code is returned
 	            // instead of being treated as a failure.
-	            HttpWebResponse res = e.Response as HttpWebResponse;
-	            if (e.Status == WebExceptionStatus.ProtocolError && res != null)
-		           return res.StatusCode;
+	            using (HttpWebResponse res = e.Response as HttpWebResponse)
+	            {
+	                if (e.Status == WebExceptionStatus.ProtocolError && res != null)
+		               return res.StatusCode;
+	            }
             }
             catch
             {
