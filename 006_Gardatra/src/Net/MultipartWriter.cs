@@ -80,6 +80,8 @@ namespace Gardatra.Net
             asciiWriter.Flush();
             
             StreamUtility.Copy(stream, value);
+            asciiWriter.WriteLine();
+            asciiWriter.Flush();
 
             // don't close the stream or subsequent parts are lost!
             stream.Flush();
@@ -116,7 +118,7 @@ namespace Gardatra.Net
 	                // The UTF-8 writer is created lazily and shares the stream; each writer is
 	                // flushed before the other one writes.
 	                if (utf8Writer == null)
-	                	utf8Writer = new StreamWriter(stream, Encoding.UTF8);
+	                	utf8Writer = new StreamWriter(stream, new UTF8Encoding(false));
 	                utf8Writer.WriteLine(value);
 	                utf8Writer.Flush();
             	}
