@@ -33,7 +33,15 @@ namespace Gardatra.Net
 			int received = 0;			
 			// Loops because Receive may return fewer than the two reply bytes.
 			while (received != 2)
-				received += server.Receive(buffer, received, 2 - received, SocketFlags.None);
+			{
+				int count = server.Receive(buffer, received, 2 - received, SocketFlags.None);
+				if (count == 0)
+				{
+					server.Close();
+					throw new TcpProxyException(TcpProxyExceptionType.ReceiveFailed);
+				}
+				received += count;
+			}
 			
 			// Any status other than zero in the second byte means the proxy refused the
 			// credentials.
@@ -97,7 +105,10 @@ namespace Gardatra.Net
 			{
 				// The reply can arrive in pieces; the running count gathers both bytes before the
 				// status is read.
-				received += server.EndReceive(ar);
+				int count = server.EndReceive(ar);
+				if (count == 0)
+					throw new TcpProxyException(TcpProxyExceptionType.ReceiveFailed);
+				received += count;
 				if (received == buffer.Length)
 				{
 					if (buffer[1] != 0x00)
