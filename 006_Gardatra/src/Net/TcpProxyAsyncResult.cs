@@ -20,7 +20,7 @@ namespace Gardatra.Net
 		/// <summary>
 		/// Is completed operation.
 		/// </summary>
-		private bool completed = true;
+		private bool completed = false;
 
 		/// <summary>
 		/// A wait event.
