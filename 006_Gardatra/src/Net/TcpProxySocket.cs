@@ -321,6 +321,13 @@ namespace Gardatra.Net
 			if (result == null)
 				throw new ArgumentNullException("asyncResult");
 
+			// A direct connect is ended by the base implementation.
+			if (!(result is TcpProxyAsyncResult))
+			{
+				base.EndConnect(result);
+				return;
+			}
+
 			// Check if the result is completed.
 			if (result.IsCompleted == false)
 				throw new InvalidOperationException(Messages.Message[ResNet.IncompleteOperation]);
