@@ -145,7 +145,7 @@ namespace Gardatra
 
       // The result always has a non-negative denominator. A zero numerator or denominator stops
       // the loop at once, so 0/5 stays 0/5 and 5/0 stays 5/0.
-      return new Rational(n * Math.Sign(numerator) * Math.Sign(denominator), d);
+      return new Rational(n * Sign, d);
     }
 
     /// <summary>
