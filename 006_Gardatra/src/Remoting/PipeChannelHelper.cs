@@ -109,6 +109,10 @@ namespace Gardatra.Remoting
                     responseStream.Write(buffer, 0, size);
                     length -= size;
                 }
+                else
+                {
+                    throw new EndOfStreamException();
+                }
                 if (length == 0)
                 {
                     length = reader.ReadInt32();
