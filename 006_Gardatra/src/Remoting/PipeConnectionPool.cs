@@ -33,8 +33,13 @@ namespace Gardatra.Remoting
                     if (pipe.IsConnectionStale) 
                     {
                         // Index is not advanced after removal, because the next item moves into
-                        // this slot. Stale pipes are only dropped from the list here, not closed.
+                        // this slot. Stale pipes are dropped from the list and disposed.
                         list.RemoveAt(count);
+                        IDisposable disposable = ((object)pipe) as IDisposable;
+                        if (disposable != null)
+                        {
+                            disposable.Dispose();
+                        }
                     } 
                     else 
                     {
