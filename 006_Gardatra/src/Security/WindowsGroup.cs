@@ -48,7 +48,7 @@ namespace Gardatra.Security
 			SidTypeComputer
 		}
 
-		[DllImport("Netapi32.dll")]
+		[DllImport("Netapi32.dll", CharSet=CharSet.Unicode)]
 		private static extern CredUIReturnCodes NetLocalGroupEnum(string servername, int level, out IntPtr bufptr, int prefmaxlen, out int entriesread, out int totalentries, ref IntPtr resumehandle);
 		[DllImport("Netapi32.dll", CharSet=CharSet.Unicode)]
 		private static extern CredUIReturnCodes NetLocalGroupGetMembers(string servername, string localgroupname, int level, out IntPtr bufptr, int prefmaxlen, out int entriesread, out int totalentries, ref IntPtr resumehandle);
@@ -101,10 +101,10 @@ namespace Gardatra.Security
 			CredUIReturnCodes rc;
 			do
 			{
-				// The enumeration always targets the local machine, while the account lookups
-				// below use systemName. The preferred size of 512 bytes makes results arrive in
-				// pages; the resume handle carries the position between calls.
-				rc = NetLocalGroupEnum(null, 0, out bufptr, 512, out entriesread, out totalentries, ref resume_handle);
+				// The enumeration and the account lookups below both target systemName. The
+				// preferred size of 512 bytes makes results arrive in pages; the resume handle
+				// carries the position between calls.
+				rc = NetLocalGroupEnum(systemName, 0, out bufptr, 512, out entriesread, out totalentries, ref resume_handle);
 				for (int i = 0; i < entriesread; i++)
 				{
 					// Read a LOCALGROUP_INFO_0 structure
