@@ -145,7 +145,7 @@ namespace Gardatra.Data.LightweightDatabase
         /// is null.
         /// </summary>
         internal DataColumn(DataTable table, string name, DataType dataType, int size, Index index, bool ignoreCase, System.Globalization.CultureInfo culture, int offset)
-            : this(name, dataType, size, index == null ? IndexType.None : index.Type)
+            : this(name, size, dataType, index == null ? IndexType.None : index.Type, 64)
         {
             this.table = table;
             this.index = index;
