@@ -59,9 +59,9 @@ namespace Gardatra.Data.LightweightDatabase
         /// </summary>
         public new IEnumerator GetEnumerator()
         {
-            // Walks the name table, so the order follows hashing and not the position order of the
+            // Walks the inner list, so the order follows the position order of the
             // int indexer.
-            return innerHashtable.Values.GetEnumerator();
+            return base.InnerList.GetEnumerator();
         }
     }
 }
