@@ -37,13 +37,9 @@ namespace Gardatra.Data.LightweightDatabase
 
         public override unsafe int GetKeyHashCode(IntPtr x)
         {
-            // Hashes the stored decimal as four 32-bit words; scaling words 2 to 4 by 7 makes
-            // their order affect the hash.
-            int* pd = (int*)x.ToPointer();
-            int hashcode = *pd++;
-            hashcode ^= (*pd++) * 7;
-            hashcode ^= (*pd++) * 7;
-            return hashcode ^ (*pd) * 7;
+            // Hashes the stored decimal by its numeric value, so equal values with a different
+            // scale produce the same hash.
+            return (*(decimal*)x.ToPointer()).GetHashCode();
         }
     }
 }
