@@ -422,11 +422,14 @@ namespace Gardatra.Data.LightweightDatabase
 
 					itemPage.WriteInt32(0, 0); // Last page does not point to further pages
 					// The free run starts after bucket 0, which is handed out at offset 8.
-					itemPage.WriteUInt16(4, (ushort)(HeaderSize + bucketSize)); // Update pointer to next free block
+					itemPage.WriteUInt16(4, (ushort)(entry.FreeBlocks == 0 ? 0 : HeaderSize + bucketSize)); // Update pointer to next free block
 					itemPage.WriteUInt16(6, (ushort)entry.FreeBlocks);
 
-					itemPage.WriteUInt16(HeaderSize + bucketSize, 0); // Next block = null
-					itemPage.WriteUInt16(HeaderSize + bucketSize + 2, (ushort)entry.FreeBlocks); // Blocks in page
+					if (entry.FreeBlocks > 0)
+					{
+						itemPage.WriteUInt16(HeaderSize + bucketSize, 0); // Next block = null
+						itemPage.WriteUInt16(HeaderSize + bucketSize + 2, (ushort)entry.FreeBlocks); // Blocks in page
+					}
 
 					// Return upper block
 					address = new Address(itemPage.Index, HeaderSize);
