@@ -153,7 +153,7 @@ namespace Gardatra.Windows.Forms
 
 				// The highlight font is rebuilt as bold only while it is still automatic; a
 				// highlight font set explicitly by the host is left untouched.
-				if (autoHighlightFont && !ShouldSerializeFont())
+				if (autoHighlightFont && !ShouldSerializeHighlightFont())
 				{
 					if (highlightFont != null)
 					{
