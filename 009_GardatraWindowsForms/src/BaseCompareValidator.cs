@@ -91,9 +91,9 @@ namespace Gardatra.Windows.Forms {
           // Invariant culture: "1,234.50" and "(5)" parse as 1234.50 and -5.
           case ValidationDataType.Currency: value = Decimal.Parse(text, NumberStyles.Currency, CultureInfo.InvariantCulture); break;
           case ValidationDataType.Date: value = DateTime.Parse(text, CultureInfo.InvariantCulture); break;
-          // Allows only surrounding whitespace and a decimal point: " 2.5 " passes, but "-1.5",
-          // "1,000" and "1e3" fail.
-          case ValidationDataType.Double: value = Double.Parse(text, NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture); break;
+          // Float style: surrounding whitespace, a leading sign, a decimal point and an exponent:
+          // " 2.5 ", "-1.5" and "1e3" pass, but "1,000" fails.
+          case ValidationDataType.Double: value = Double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture); break;
           // Integer style: surrounding whitespace and a leading sign are allowed, and values
           // outside Int32 fail with overflow.
           case ValidationDataType.Integer: value = Int32.Parse(text, CultureInfo.InvariantCulture); break;
