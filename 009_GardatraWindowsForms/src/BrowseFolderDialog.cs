@@ -111,7 +111,7 @@ namespace Gardatra.Windows.Forms
 			openFileNameStructure.lpstrDefExt = NoFileScheme;
 			openFileNameStructure.lpstrFileTitle = fileTitleBuffer;
 			openFileNameStructure.nMaxFileTitle = NativeGdi.MAX_PATH;
-			openFileNameStructure.lpstrFilter = "Folders\0" + NoFileScheme;
+			openFileNameStructure.lpstrFilter = "Folders\0" + NoFileScheme + "\0";
 			// explorer style, hook, template handle, sizing, hide read only
 			openFileNameStructure.Flags = 0x008800A4;
 			openFileNameStructure.hInstance = dialogTemplate;
@@ -197,14 +197,18 @@ namespace Gardatra.Windows.Forms
 				// is.
 				if (value.Length != 0 && Directory.Exists(value))
 				{
-					value = Path.Combine(value, NoFileScheme);
+					string withScheme = Path.Combine(value, NoFileScheme);
+					if (withScheme.Length < NativeGdi.MAX_PATH)
+					{
+						value = withScheme;
+					}
 				}
 				// write file path
 				byte[] fileName = System.Text.Encoding.Unicode.GetBytes(value);
 				Marshal.Copy(fileName, 0, fileNameBuffer, fileName.Length);
-				// Writes four zero bytes, which is two UTF-16 nulls, so the string ends right
+				// Writes two zero bytes, which is one UTF-16 null, so the string ends right
 				// after the new value even if a longer path was stored before.
-				Marshal.WriteInt32(fileNameBuffer, fileName.Length, '\0');
+				Marshal.WriteInt16(fileNameBuffer, fileName.Length, 0);
 			}
 		}
 
@@ -606,7 +610,11 @@ namespace Gardatra.Windows.Forms
 				if (path.Length > 0 && Directory.Exists(path)) {
 					// The "no subfolder" label is shown only for an existing folder with no
 					// subdirectories. It is hidden for an empty or missing path.
-					noFolderControl.Visible = Directory.GetDirectories(path).Length == 0;
+					try {
+						noFolderControl.Visible = Directory.GetDirectories(path).Length == 0;
+					} catch (UnauthorizedAccessException) {
+						noFolderControl.Visible = false;
+					}
 				} else {
 					noFolderControl.Visible = false;
 				}
