@@ -41,12 +41,19 @@ namespace Gardatra.Windows.Forms
 		{
 			// Each channel is scaled by the ratio of the target brightness to the current one, for
 			// example target 0.6 over current 0.3 doubles R, G and B; alpha is kept.
-			float c = brightness / color.GetBrightness();
+			float current = color.GetBrightness();
+			if (current == 0f)
+			{
+				// Black has no hue to keep, so it becomes a gray of the target brightness.
+				byte gray = (byte)Math.Min(255f, brightness * 255);
+				return System.Drawing.Color.FromArgb(color.A, gray, gray, gray);
+			}
+			float c = brightness / current;
 			return System.Drawing.Color.FromArgb(
 				color.A,
-				(byte)(color.R * c),
-				(byte)(color.G * c),
-				(byte)(color.B * c)
+				(byte)Math.Min(255f, color.R * c),
+				(byte)Math.Min(255f, color.G * c),
+				(byte)Math.Min(255f, color.B * c)
 				);
 		}
 
