@@ -43,7 +43,7 @@ namespace Gardatra.Windows.Forms
             ExpectConfirmation = 0x020000,
             GenericCredentials = 0x040000,
             UsernameTargetCredentials = 0x080000,
-            KeepUsername = 0x10000,
+            KeepUsername = 0x100000,
         }
         
         /// <summary>
