@@ -298,6 +298,7 @@ namespace Gardatra.Windows.Forms
 			this.dropLink.Text = "u";
 			this.dropLink.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			this.dropLink.UseMnemonic = false;
+			this.dropLink.Visible = false;
 			this.dropLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.link_LinkClicked);
 			// 
 			// DropLinkLabel
