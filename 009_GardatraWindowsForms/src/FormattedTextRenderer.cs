@@ -20,7 +20,7 @@ namespace Gardatra.Windows.Forms
 		{
 			this.nativeGraphics = nativeGraphics;
 			// The field is assigned before the check, so the finalizer of an instance rejected
-			// here still calls GdipDeleteGraphics with a zero handle.
+			// here sees a zero handle and deletes nothing.
 			if (nativeGraphics == IntPtr.Zero)
 			{
 				throw new ArgumentNullException("nativeGraphics");
@@ -41,7 +41,11 @@ namespace Gardatra.Windows.Forms
 
 		protected virtual void Dispose(bool disposing)
 		{
-			GdiPlus.GdipDeleteGraphics(new HandleRef(this, nativeGraphics));
+			if (nativeGraphics != IntPtr.Zero)
+			{
+				GdiPlus.GdipDeleteGraphics(new HandleRef(this, nativeGraphics));
+				nativeGraphics = IntPtr.Zero;
+			}
 		}
 
 		/// <summary>
