@@ -153,8 +153,8 @@ namespace Gardatra.Windows.Forms.Gdi
 		/// <param name="disposing">True if the object is being disposed by code; false if called by destructor</param>
 		protected virtual void Dispose (bool disposing)
 		{
-			// Restore runs before each subclass releases its handle, because subclasses call
-			// base.Dispose last and the handle is still valid here.
+			// Restore runs before the handle is released, because a subclass that can hold a
+			// saved state calls base.Dispose first and the handle is still valid here.
 			if (state != null)
 			{
 				Restore (state);
@@ -333,13 +333,14 @@ namespace Gardatra.Windows.Forms.Gdi
 
 			protected override void Dispose (bool disposing)
 			{
-				if (disposing && Handle != IntPtr.Zero)
+				IntPtr handle = Handle;
+				base.Dispose (disposing);
+				if (disposing && handle != IntPtr.Zero)
 				{
 					// Only on explicit dispose: releasing the HDC from a finalizer would touch a
 					// Graphics that may already be finalized.
-					graphics.ReleaseHdc (Handle);
+					graphics.ReleaseHdc (handle);
 				}
-				base.Dispose (disposing);
 			}
 		}
 
