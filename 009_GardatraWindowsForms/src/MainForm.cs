@@ -16,8 +16,8 @@ namespace Gardatra.Windows.Forms
 		private bool minimizeToSystray;
 		private Rectangle normalSizeBounds = Rectangle.Empty;
 		/// <summary>
-		/// Applied to Bounds on handle creation even when never set, so a form left at a default
-		/// start position still receives this value.
+		/// Applied to Bounds on handle creation only when set, so a form left at a default
+		/// start position keeps its own bounds.
 		/// </summary>
 		private Rectangle startupBounds;
 
@@ -317,9 +317,10 @@ namespace Gardatra.Windows.Forms
 						{
 							e.Cancel = true;
 							WindowState = FormWindowState.Minimized;
+							break;
 						}
 
-						break;
+						goto default;
 					default:
 						// Starts uncancelled, so with no handlers attached the close proceeds.
 						CancelEventArgs args = new CancelEventArgs(false);
