@@ -116,10 +116,10 @@ namespace Gardatra.Windows.Forms
 		}
 
 		/// <summary>
-		/// CollectionBase empties InnerList before calling OnClearComplete, so the detach loop
-		/// finds no items to visit.
+		/// CollectionBase empties InnerList before calling OnClearComplete, so items are detached
+		/// in OnClear while they are still present.
 		/// </summary>
-		protected override void OnClearComplete()
+		protected override void OnClear()
 		{
 			if (manageItems)
 			{
@@ -128,6 +128,10 @@ namespace Gardatra.Windows.Forms
 					item.SetList(null);
 				}
 			}
+		}
+
+		protected override void OnClearComplete()
+		{
 			list.InternalUpdate();
 		}
 
