@@ -1000,9 +1000,8 @@ namespace Gardatra.Windows.Forms {
 		private void timer_Tick(object sender, EventArgs e) {
 			// Scroll the page while we're doing a multi-select
 			OnMouseMove(new MouseEventArgs(Control.MouseButtons, 0, this.MousePosition.X, this.MousePosition.Y, 0));
-			// Re-enable after the synthetic move, which may have turned the timer off when the
-			// cursor is back inside. This keeps ticking only while OnMouseMove asks for it.
-			timer.Enabled = true;
+			// The synthetic move turns the timer off when the cursor is back inside, so it keeps
+			// ticking only while OnMouseMove asks for it.
 		}
 
 		internal void InternalUpdate() {
@@ -1345,10 +1344,9 @@ namespace Gardatra.Windows.Forms {
 								if ((ModifierKeys & Keys.Control) == 0) {
 									this.selectedItems.Clear();
 								}
-								int step					= Math.Sign(c - f);
+								int step					= (c >= f) ? 1 : -1;
 								// The loop walks in either direction and includes both ends. When
-								// the clicked item equals the first, step is 0 and the loop runs
-								// zero times.
+								// the clicked item equals the first, the loop selects just that item.
 								for (int i = f; i != c + step; i += step) {
 									this.items[i].Selected	= true;
 								}
