@@ -28,6 +28,11 @@ namespace Gardatra.Windows.Forms {
 
 		protected override void OnClear() {
 			base.OnClear();
+			if (manageItems) {
+				foreach (PictureViewItem item in this.InnerList) {
+					item.Dispose();
+				}
+			}
 		}
 
 		#endregion
@@ -170,7 +175,7 @@ namespace Gardatra.Windows.Forms {
 		protected override void OnClearComplete() {
 			if (manageItems) {
 				// OnClearComplete runs after CollectionBase has emptied InnerList, so this loop
-				// visits no items.
+				// visits no items; OnClear has released them.
 				foreach (PictureViewItem item in this.InnerList) {
 					item.SetPictureView(null);
 					item.Dispose();
