@@ -80,9 +80,12 @@ namespace Gardatra.Windows.Forms {
 			AssemblyName[] listName = assembly.GetReferencedAssemblies();
 			// Adds all references before recursing, so sibling assemblies are not scanned twice
 			// through each other.
+			StringCollection added = new StringCollection();
 			foreach (AssemblyName name in listName)
-				if(omitAssemblies.Contains(name.FullName) == false)
+				if(omitAssemblies.Contains(name.FullName) == false) {
 					omitAssemblies.Add(name.FullName); 
+					added.Add(name.FullName);
+				}
 
 			foreach (AssemblyName name in listName) {
 				if (name.Name != "System") {
@@ -90,7 +93,7 @@ namespace Gardatra.Windows.Forms {
 
 						Assembly temp = Assembly.Load(name);
 						
-						if (omitAssemblies.Contains(temp.FullName) == false)
+						if (added.Contains(name.FullName))
 							if (temp.Location.ToLower().StartsWith(path) == false)
 								foreach (DictionaryEntry entry in GetSubClasses(baseType, temp, omitAssemblies))
 									list.Add(entry.Key, entry.Value);
