@@ -156,10 +156,10 @@ namespace Gardatra.Windows.Forms.Themes {
 					case ContentAlignment.TopRight:
 						y = rect.Top;
 
-						// TopCenter adds half the spare width again to an x already centred, so
-						// with adjust on the image lands at the right edge.
+						// With margin adjust on, a top-center image is moved down by the same gap
+						// it has on its left and right, mirroring middle-left.
 						if (ImageAlign == ContentAlignment.TopCenter && adjustImageMargins) {
-							x += (rect.Width - Image.Width) / 2;
+							y += (rect.Width - Image.Width) / 2;
 						}
 						break;
 
@@ -173,10 +173,10 @@ namespace Gardatra.Windows.Forms.Themes {
 					case ContentAlignment.BottomCenter:
 					case ContentAlignment.BottomRight:
 						y = rect.Bottom - Image.Height;
-						// BottomCenter subtracts the same amount, so with adjust on the image
-						// lands at the left edge.
+						// BottomCenter mirrors top-center by moving the image up by the same
+						// amount.
 						if (ImageAlign == ContentAlignment.BottomCenter && adjustImageMargins) {
-							x -= (rect.Width - Image.Width) / 2;
+							y -= (rect.Width - Image.Width) / 2;
 						}
 						break;
 
