@@ -30,12 +30,12 @@ namespace Gardatra.Windows.Forms.Themes {
 		[DefaultValue(typeof(FlatStyle), "System")]
 		public new FlatStyle FlatStyle {
 			get { return flatStyle; }
-			// Leaving System always sets the base to Standard rather than the new value; from any
-			// other style the new value passes through.
+			// Choosing System sets the base to Standard rather than the new value; any other style
+			// passes through.
 			set {
 				if (flatStyle != value) {
-					if (flatStyle == FlatStyle.System) {
-						// changing from system to something else
+					if (value == FlatStyle.System) {
+						// changing to system from something else
 						base.FlatStyle = FlatStyle.Standard;
 					}
 					else {
