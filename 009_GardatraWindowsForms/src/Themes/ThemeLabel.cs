@@ -67,7 +67,10 @@ namespace Gardatra.Windows.Forms.Themes
         public ToolTip Tooltip
         {
             get { return this.tooltip; }
-            set { this.tooltip = value; }
+            set { 
+                this.tooltip = value;
+                UpdateTooltip();
+            }
         }
 
         /// <summary>
