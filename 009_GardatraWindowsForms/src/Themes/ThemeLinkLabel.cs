@@ -144,7 +144,7 @@ namespace Gardatra.Windows.Forms.Themes
         public ToolTip Tooltip
         {
             get { return this.tooltip; }
-            set { this.tooltip = value; }
+            set { this.tooltip = value; UpdateText(); }
         }
 
         /// <summary>
