@@ -79,8 +79,17 @@ namespace Gardatra.Windows.Forms
 
     public void Stop()
     {
-      // Passes None with no timer flag, which stops any flashing in progress.
-      Flash(FlashOperation.None);
+      // Passes None with no timer or part flags, which stops any flashing in progress.
+      FlashParts savedParts=parts;
+      parts=FlashParts.None;
+      try
+      {
+        Flash(FlashOperation.None);
+      }
+      finally
+      {
+        parts=savedParts;
+      }
     }
 
     private void Flash(FlashOperation operation)
