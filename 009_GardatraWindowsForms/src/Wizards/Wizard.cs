@@ -364,7 +364,9 @@ namespace Gardatra.Windows.Forms.Wizards {
 		private void wizardForm_Cancel(object sender, EventArgs e) {
 			// This call is outside the try, so an exception from the content's Canceled handlers
 			// escapes and the dialog is not closed.
-			currentStep.Content.Cancel();
+			if (currentStep != null && currentStep.Content != null) {
+				currentStep.Content.Cancel();
+			}
 			try {
 				OnCancel(new WizardEventArgs(this, currentStep, wizardForm.StateBag));
 			} catch {
