@@ -145,6 +145,13 @@ namespace Gardatra.Windows.Forms.Wizards
 			{
 				try
 				{
+					if ((t.ThreadState & (System.Threading.ThreadState.Suspended | System.Threading.ThreadState.SuspendRequested)) != 0)
+						t.Resume();
+				}
+				catch{}
+
+				try
+				{
 					// Join waits until the aborted worker has run its finally block, and the step
 					// does not continue before then.
 					t.Abort();
