@@ -198,6 +198,15 @@ namespace Gardatra.Windows.Forms.Wizards
 			{
 				try
 				{
+					if ((t.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested)) != 0)
+					{
+						t.Resume();
+					}
+				}
+				catch{}
+
+				try
+				{
 					t.Abort();
 					t.Join();
 				}
