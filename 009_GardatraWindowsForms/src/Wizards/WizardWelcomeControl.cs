@@ -167,7 +167,7 @@ namespace Gardatra.Windows.Forms.Wizards
 					// Expects "resource name, assembly name", for example "App.Images.Welcome.png,
 					// App". Each part is trimmed.
 					string[] fragments = value.Split(',');
-					Assembly assembly = Assembly.Load(fragments[1].Trim());
+					Assembly assembly = fragments.Length > 1 ? Assembly.Load(fragments[1].Trim()) : GetType().Assembly;
 					// The decoded image is copied into a new Bitmap. An image from
 					// Image.FromStream needs its stream kept open, and the using blocks close both
 					// the stream and the first image.
