@@ -158,7 +158,7 @@ namespace AlmeLor.PhotoSharing.Configuration
 						TcpProxySettings proxySettings =
 							GetP2PProxy( hostName, port, context.P2PProxyMode, webAddress, context.P2PProxyUserName, context.P2PProxyPassword );
 
-						if ( proxySettings.Type != TcpProxyType.None )
+						if ( (proxySettings.Type != TcpProxyType.None) && (hashKey.Length != 0) )
 						{
 							try 
 							{
