@@ -193,7 +193,7 @@ namespace AlmeLor.PhotoSharing.Data
 				{
 					// in case there is a context then invoke in the gui thread
 					// otherwise invoke here
-					if (Context.Current.InvokeRequired)
+					if (Context.Current!=null && Context.Current.InvokeRequired)
 						Context.Current.Invoke(SyncMethodCallback, new object[]{this});
 					else
 						SyncMethodCallback(this);
