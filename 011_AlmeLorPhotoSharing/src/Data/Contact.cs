@@ -506,6 +506,14 @@ namespace AlmeLor.PhotoSharing.Data
 			// fetched from the service and newPhotos is replaced.
 			if (receivedFromVersion98)
 			{
+				// The local submission's flags and access-rights time serve as defaults; values
+				// read below replace them.
+				if (submission != null)
+				{
+					submissionInfo.SetAccessRightsChange(submission.LastAccessRightsChange);
+					submissionInfo.SetFlags(submission.Flags);
+				}
+
 				SubmissionInfoCollection query = new SubmissionInfoCollection();
 				query.Add(submissionInfo);
 
@@ -553,11 +561,6 @@ namespace AlmeLor.PhotoSharing.Data
 
 					reader.ReadEndElement();
 				}
-
-				// The flags and access-rights time read above are overwritten here with the local
-				// submission's values.
-				submissionInfo.SetAccessRightsChange(submission.LastAccessRightsChange);
-				submissionInfo.SetFlags(submission.Flags);
 			}
 
 			// The controller steps run in this order: prepare photos, set the change time, apply
