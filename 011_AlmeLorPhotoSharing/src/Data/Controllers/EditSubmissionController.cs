@@ -1852,7 +1852,18 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 					Directory.Move(submissionPath, backupPath);
 				}
 
-				Directory.Move(submissionTemporaryPath, submissionPath);
+				try
+				{
+					Directory.Move(submissionTemporaryPath, submissionPath);
+				}
+				catch
+				{
+					if (Folder.Exists(backupPath) && !Folder.Exists(submissionPath))
+					{
+						Directory.Move(backupPath, submissionPath);
+					}
+					throw;
+				}
 				try
 				{
 					Folder.DeleteRecursive(backupPath);
@@ -2080,8 +2091,8 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 			}
 			else
 			{
-				sourceId = this.GetHashCode(photoInfo.PhotoId, this.documentIdSuffix).Base64Value;
-				documentId = photoInfo.PhotoId.ToString("N");
+				sourceId = photoInfo.PhotoId.ToString("N");
+				documentId = this.GetHashCode(photoInfo.PhotoId, this.documentIdSuffix).Base64Value;
 			}
 
 			ILicense license;
