@@ -235,6 +235,10 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
                 }
                 catch
                 {
+                    if (System.IO.File.Exists(oldFilePath) && !System.IO.File.Exists(thumbnailsPath))
+                    {
+                        System.IO.File.Move(oldFilePath, thumbnailsPath);
+                    }
                     File.Delete(oldFilePath, true);
                     File.Delete(tempFilePath, true);    
                 }
