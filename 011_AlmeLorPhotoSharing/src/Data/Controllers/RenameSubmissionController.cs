@@ -110,11 +110,12 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
             {
                 if (this.DestinationEvent != null)
                 {
-                    return (object)this.DestinationEvent != (object)this.EditedSubmission.Event;
+                    return (object)this.DestinationEvent != (object)this.EditedEvent;
                 }
                 else
                 {
-                    return (this.DestinationName != this.EditedSubmission.Name) ||
+                    return (this.EditedSubmission == null) ||
+                        (this.DestinationName != this.EditedSubmission.Name) ||
                         (this.DestinationDate.Begin != this.EditedSubmission.Date.Begin) ||
                         (this.DestinationDate.Length != this.EditedSubmission.Date.Length);
                 }
@@ -340,8 +341,11 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
                     // already at that path has been removed.
                     Directory.Move(submissionTemporaryPath, finalSubmission.DisplayFolderPath);
                     
-                    new FolderInfo(sourceSubmissionPath + ".old").Reset();
-                    SafeDeleteFolder(sourceSubmissionPath + ".old");
+                    if(sourceSubmissionPath!=null)
+                    {
+                        new FolderInfo(sourceSubmissionPath + ".old").Reset();
+                        SafeDeleteFolder(sourceSubmissionPath + ".old");
+                    }
 
                     if(destinationSubmissionPath!=null)
                     {
