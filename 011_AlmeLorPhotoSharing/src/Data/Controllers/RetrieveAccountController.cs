@@ -209,13 +209,12 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 			{
 				string emailAddress = UrlUtility.GetEmailAddress(email);
 
-				string firstName, lastName, nickname, country;
-				int userNumber;
-				Guid contactListId;
+				string country;
 
-				Guid userId = context.ServiceController.RetrieveAccount(
+				userId = context.ServiceController.RetrieveAccount(
 					emailAddress, password, out firstName, out lastName,
 					out nickname, out country, out userNumber, out contactListId, out flags);
+				this.country = new RegionInfo(country);
 
 				DataStorage storage = Context.Current.DataStorage;
 				using (Transaction transaction = new Transaction(storage))
