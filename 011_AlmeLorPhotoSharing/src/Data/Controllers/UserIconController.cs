@@ -282,7 +282,7 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 			{
 				Servant servant = P2PContext.Current.PeerManager.GetServant( contact.UserId );
 
-				if ( servant != null)
+				if ( servant != null && File.Exists( UserIconHelper.GetUserIconPath( Context.Current.Session.User.UserId ) ) )
 				{
 					// Each message gets its own file stream opened for read and share. Sending
 					// requires the icon file to exist.
