@@ -137,8 +137,7 @@ namespace AlmeLor.PhotoSharing.Data.DataAccess
 
         /// <summary>
         /// Builds submission objects from every row. Rows whose event or author is no longer in the
-        /// given collections are skipped and their photos and access rights are deleted. Their own
-        /// rows stay in this table.
+        /// given collections are skipped and their photos, access rights and own rows are deleted.
         /// </summary>
         public SubmissionCollection GetSubmissions(EventCollection events, AuthorCollection authors, UserStorage storage)
         {
@@ -215,6 +214,7 @@ namespace AlmeLor.PhotoSharing.Data.DataAccess
                             sourcePhotos.RemovePhoto(photoId);
                         }
                         accessRights.RemoveSubmission(submissionId);
+                        table.Delete(SubmissionIdColumnName, submissionId);
                     }
 
                     // Without Complete the transaction is disposed uncompleted and the removals
