@@ -135,9 +135,9 @@ namespace AlmeLor.PhotoSharing.Data.DataAccess
 				photosById.Add((IIded)modifiedPhotos[index]);
 			}
 
-			// The whole submission object is passed as the key here, while the other lookups on
-			// this column pass its SubmissionId.
-			table.Update(SubmissionColumnName, submission, new UpdateCallback(UpdatePhotosCallback), photosById);
+			// The submission's SubmissionId is passed as the key, as in the other lookups on this
+			// column.
+			table.Update(SubmissionColumnName, submission.SubmissionId, new UpdateCallback(UpdatePhotosCallback), photosById);
 		}
 		
 		private void UpdatePhotosCallback(DataRow row, object state)
