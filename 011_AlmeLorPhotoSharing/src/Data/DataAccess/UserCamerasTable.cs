@@ -83,8 +83,8 @@ namespace AlmeLor.PhotoSharing.Data.DataAccess
         {
             Guid camera = ((Guid[]) state)[1];
             int res = GuidUtility.Compare((Guid) key, camera);
-            continueLeft = (res < 0);
-            continueRight = (res > 0);
+            continueLeft = (res > 0);
+            continueRight = (res < 0);
             return (res == 0);
         }
 
