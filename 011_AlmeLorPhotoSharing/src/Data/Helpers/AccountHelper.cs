@@ -99,6 +99,8 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 			string oldDisplayFolderName = null;
 			ContactInfo oldContactInfo = null;
 			UserFlags oldFlags = 0;
+			int oldAccountConflictHint = accountInfo.AccountConflictHint;
+			int oldAuthorConflictHint = accountInfo.AuthorConflictHint;
 
 			if (accountInfo.Nickname != userInfo.Nickname)
 			{
@@ -215,6 +217,9 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 							{
 								// Undoes the first move so the base folder keeps matching the
 								// account's stored state.
+								accountInfo.Update(oldContactInfo, oldFlags);
+								accountInfo.SetAccountConflictHint(oldAccountConflictHint);
+								accountInfo.SetAuthorConflictHint(oldAuthorConflictHint);
 								Directory.Move(newBaseDisplayFolderPath, oldBaseDisplayFolderPath);
 								throw;
 							}
