@@ -20,7 +20,7 @@ namespace AlmeLor.PhotoSharing.Data.Helpers {
 			reader = new XmlTextReader(path);
 			// With no resolver, external DTDs and entities are never fetched.
 			reader.XmlResolver = null;
-			reader.MoveToElement();
+			reader.MoveToContent();
 		}
 
 		public override void Dispose() {
