@@ -20,7 +20,7 @@ namespace AlmeLor.PhotoSharing.Data
 
 			if(submission != null)
 			{
-				submission.SetLoadState(submission.LoadState & LoadState.Locked, false);
+				submission.SetLoadState(submission.LoadState | LoadState.Locked, false);
 
 				submission.NotifyInvalidateStorage(EventArgs.Empty);
 
