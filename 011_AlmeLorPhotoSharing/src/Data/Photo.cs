@@ -433,6 +433,7 @@ namespace AlmeLor.PhotoSharing.Data
 			if ((partsToLoad & PhotoInformationParts.Source) != 0)
 			{
 				Helpers.PhotoHelper.GetSourceInfo(this, out sourceFilePath, out sourceFileReferenced, out sourceFileAvailable);
+				sourceHash = default(HashCode);
 
 				if (Author.IsCurrentUser)
 				{
