@@ -268,6 +268,7 @@ namespace AlmeLor.PhotoSharing.Data
 
 			bool cleanUp = (newRatio < ratio);
 			ratio = newRatio;
+			uptodate = false;
 			if (cleanUp)
 			{
 				this.RequestCacheSpace(null);
@@ -318,7 +319,7 @@ namespace AlmeLor.PhotoSharing.Data
 		}
 
 		/// <summary>
-		/// Recomputes under the lock only while uptodate is false. Nothing shown clears uptodate
+		/// Recomputes under the lock only while uptodate is false. SetRatio clears uptodate
 		/// after it is first set.
 		/// </summary>
 		internal Downloadability RequestDownloadability()
@@ -482,6 +483,7 @@ namespace AlmeLor.PhotoSharing.Data
 				Context.Current.BeginInvoke(new CleanSubmissionDelegate(this.CleanSubmission), new object[] { minSubmissionInfo.Submission });
 				deletableSubmissions.RemoveAt(0);
 				currentSizeOnDisk -= minSubmissionSizeOnDisk;
+				totalDiskFreeSpace += minSubmissionSizeOnDisk;
 
 				// The limit keeps the old drive total, because the free space is not re-read after
 				// each removal.
@@ -493,7 +495,8 @@ namespace AlmeLor.PhotoSharing.Data
 
 			// Submissions left deletable means the limit was met with room to spare; none left
 			// means everything went, and the quota may still be exceeded.
-			if (deletableSubmissions.Count != 0)
+			bool quotaMet = currentSizeOnDisk < (currentSizeOnDisk + totalDiskFreeSpace) * this.ratio;
+			if (deletableSubmissions.Count != 0 || quotaMet)
 			{
 				downloadability = Downloadability.Restricted;
 			}
@@ -504,7 +507,7 @@ namespace AlmeLor.PhotoSharing.Data
 
 			uptodate = true;
 
-			if (deletableSubmissions.Count == 0)
+			if (deletableSubmissions.Count == 0 && !quotaMet)
 			{
 				Context.Current.BeginInvoke(new QuotaExceededDelegate(this.QuotaExceeded), new object[] {});
 			}
