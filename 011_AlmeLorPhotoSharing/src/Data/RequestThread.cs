@@ -64,7 +64,7 @@ namespace AlmeLor.PhotoSharing.Data
 				}
 
 				// Wait until we got something to do.
-				RequestInfo info = pendingRequestQueue.Pop();
+				RequestInfo info = savedRequestQueue.Pop();
 				if (info == null)
 				{
 					break;
@@ -103,8 +103,15 @@ namespace AlmeLor.PhotoSharing.Data
 			{
 				RequestInfo info = null;
 
+				// A queue that Stop has disposed meanwhile has nothing more to give.
+				ManualResetEvent notEmptyEvent = this.notEmptyEvent;
+				if (notEmptyEvent == null)
+				{
+					return null;
+				}
+
 				// Wait for a packet.
-				this.notEmptyEvent.WaitOne();
+				notEmptyEvent.WaitOne();
 
 				lock (this.queue.SyncRoot)
 				{
