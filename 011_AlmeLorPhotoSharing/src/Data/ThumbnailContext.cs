@@ -236,9 +236,17 @@ namespace AlmeLor.PhotoSharing.Data
 
 			// The null result is cached as well, so a submission without storage is not probed
 			// again until it raises InvalidateStorage.
-			submission.InvalidateStorage += new EventHandler(this.Submission_InvalidateStorage);
 			lock (this.thumbnailStorages.SyncRoot)
 			{
+				if (this.thumbnailStorages.Contains(submission))
+				{
+					if (storage != null)
+					{
+						storage.Dispose();
+					}
+					return (ThumbnailStorage)this.thumbnailStorages[submission];
+				}
+				submission.InvalidateStorage += new EventHandler(this.Submission_InvalidateStorage);
 				this.thumbnailStorages.Add(submission, storage);
 			}
 
