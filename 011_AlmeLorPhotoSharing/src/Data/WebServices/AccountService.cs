@@ -42,6 +42,7 @@ namespace AlmeLor.PhotoSharing.Data.WebServices
                     if (remainingRedirections > 0)
                     {
                         Uri location = new Uri(new Uri(Url), e.Response.Headers["Location"]);
+                        e.Response.Close();
                         HttpWebRequest redirectRequest = (HttpWebRequest)GetWebRequest(location);
                         redirectRequest.MaximumAutomaticRedirections = remainingRedirections;
                         return GetWebResponse(redirectRequest);
@@ -74,6 +75,7 @@ namespace AlmeLor.PhotoSharing.Data.WebServices
                     if (remainingRedirections > 0)
                     {
                         Uri location = new Uri(new Uri(Url), e.Response.Headers["Location"]);
+                        e.Response.Close();
                         HttpWebRequest redirectRequest = (HttpWebRequest)GetWebRequest(location);
                         redirectRequest.MaximumAutomaticRedirections = remainingRedirections;
                         return GetWebResponse(redirectRequest);
