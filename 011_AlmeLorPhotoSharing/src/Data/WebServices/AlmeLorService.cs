@@ -67,7 +67,9 @@ namespace AlmeLor.PhotoSharing.Data.WebServices
 
                         // The recursive call follows any further redirects with the smaller
                         // budget.
-                        return GetWebResponse(redirectedRequest);
+                        WebResponse redirectedResponse = GetWebResponse(redirectedRequest);
+                        ex.Response.Close();
+                        return redirectedResponse;
                     }
                 }
                 catch
@@ -107,7 +109,9 @@ namespace AlmeLor.PhotoSharing.Data.WebServices
 
                         redirectedRequest.MaximumAutomaticRedirections = maxRedirections;
 
-                        return GetWebResponse(redirectedRequest);
+                        WebResponse redirectedResponse = GetWebResponse(redirectedRequest);
+                        ex.Response.Close();
+                        return redirectedResponse;
                     }
                 }
                 catch
