@@ -222,6 +222,7 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer
             
             size = fileSize;
             downloaded = 0;
+            receivedBlockCount = 0;
             InitializeBlocks();
             
             int length = (fileSize + 3 & ~3) + blocks.Length * 4 + 4;
