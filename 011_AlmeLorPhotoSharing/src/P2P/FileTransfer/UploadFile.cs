@@ -154,6 +154,11 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer {
 		public DataBuffer Read(out int blockIndex, out int offset) {
 			DataBuffer buffer = null;
 			FileBlock block = this.GetBlockToSend();
+			if (block == null) {
+				blockIndex = 0;
+				offset = 0;
+				return null;
+			}
 			
 			bool hasData = false;
 			int dataSize = 0;
