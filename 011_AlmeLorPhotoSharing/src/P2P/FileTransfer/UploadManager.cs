@@ -79,7 +79,11 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer
             {
                 // Re-arming in finally keeps the one-minute cycle going even if GetServants or
                 // message creation throws.
-                timer.Change((int)TimeSpan.FromMinutes(1).TotalMilliseconds, Timeout.Infinite);
+                lock (threadLock)
+                {
+                    if (timer != null)
+                        timer.Change((int)TimeSpan.FromMinutes(1).TotalMilliseconds, Timeout.Infinite);
+                }
             }
         }
         
@@ -299,16 +303,22 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer
         {
             // The event is set only on the 0→1 change; later acceptances find it already
             // signalled.
-            if (Interlocked.Increment(ref uploadCount) == 1)
-                uploadsAvailableEvent.Set();
+            lock (uploadsAvailableEvent)
+            {
+                if (Interlocked.Increment(ref uploadCount) == 1)
+                    uploadsAvailableEvent.Set();
+            }
         }
         
         private void StopUpload()
         {
             // On reaching 0 the event is reset, so the send thread blocks in WaitOne instead of
             // looping with nothing to send.
-            if (Interlocked.Decrement(ref uploadCount) == 0)
-                uploadsAvailableEvent.Reset();
+            lock (uploadsAvailableEvent)
+            {
+                if (Interlocked.Decrement(ref uploadCount) == 0)
+                    uploadsAvailableEvent.Reset();
+            }
                 
         }
         #endregion
