@@ -95,7 +95,7 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer
         {
             lock(stopLock)
             {
-                if (stopLock.IsStopped)
+                if (stopLock.IsStopped || uploadFile == null)
                     return false;
                     
                 // The queued notice carrying size, hash and format is sent once, before the first
