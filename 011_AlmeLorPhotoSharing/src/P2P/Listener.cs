@@ -256,11 +256,15 @@ namespace AlmeLor.PhotoSharing.P2P
 
             try
             {
-               // Old mappings under this name are cleared first; failures are ignored so mapping
-               // still goes on.
+               // This host's old mappings under this name are cleared first; failures are ignored
+               // so mapping still goes on.
+               IPAddress ownAddress = Gardatra.Net.Dns.GetHostAddress();
                foreach (NatTraversalPortMapping other in portMappings.FromDescription(description))
                {
-                  portMappings.Remove(other);
+                  if (other.InternalHostAddress.Equals(ownAddress))
+                  {
+                     portMappings.Remove(other);
+                  }
                }
             }
             catch
