@@ -151,7 +151,7 @@ namespace AlmeLor.PhotoSharing.P2P
 			Context context = Context.Current;
 			if(context != null && context.InvokeRequired)
 				context.Invoke(new ThreadStart(this.SyncStop));
-			else
+			else if(context != null)
 				this.SyncStop();
 
 			// Waits at most one second. If the thread is stuck in a handler, shutdown continues
