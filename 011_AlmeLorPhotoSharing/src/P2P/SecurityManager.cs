@@ -40,6 +40,9 @@ namespace AlmeLor.PhotoSharing.P2P
 		{
 			if(this.connectionMessage == null)
 			{
+				IAsyncResult createSaltResult = this.createSaltResult;
+				if(createSaltResult != null)
+					createSaltResult.AsyncWaitHandle.WaitOne();
 				if(!Context.Current.InvokeRequired)
 					this.connectionMessage = this.InternalCreateConnectionMessage();
 				else
