@@ -438,18 +438,25 @@ namespace AlmeLor.PhotoSharing.P2P
 		/// </summary>
 		internal bool OnConnectionLost(ServantConnection connection)
 		{
-			// The initiator cast indexes the slots, so 1 minus it selects the opposite connection.
-			ServantConnection otherConnection = this.connections[1 - (int)connection.Connection.Initiator];
-			if(otherConnection == null || otherConnection.IsClosed)
+			bool cleanState;
+			lock(this.connectionLock)
+			{
+				// A connection whose slot holds another was already replaced.
+				ServantConnection slotConnection = this.connections[(int)connection.Connection.Initiator];
+				if(slotConnection != null && !object.ReferenceEquals(slotConnection, connection))
+					return false;
+				// The initiator cast indexes the slots, so 1 minus it selects the opposite connection.
+				ServantConnection otherConnection = this.connections[1 - (int)connection.Connection.Initiator];
+				cleanState = otherConnection == null || otherConnection.IsClosed;
+				if(!cleanState)
+					this.connections[(int)connection.Connection.Initiator] = null;
+			}
+			if(cleanState)
 			{
 				this.CleanState(Servant.CleanOptions.All);
 				return true;
 			}
-			else
-			{
-				this.connections[(int)connection.Connection.Initiator] = null;
-				return false;
-			}
+			return false;
 		}
 
 		internal void OnConnectionRequestFailed(ConnectionRequest request)
