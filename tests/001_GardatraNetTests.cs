@@ -149,7 +149,7 @@ namespace Gardatra.Net.Tests
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "typepad-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(folder, "typepad"));
-			File.WriteAllText(Path.Combine(folder, "typepad/accounts.txt"), "bee s3cret\n");
+			File.WriteAllText(Path.Combine(folder, "typepad/accounts.txt"), "bee s3cret\ncat pw Cat's\n");
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint) probe.LocalEndpoint).Port;
@@ -175,6 +175,9 @@ namespace Gardatra.Net.Tests
 
 				Assert.Equal("http://bee.typepad.com/photos/1/", publisher.Url.AbsoluteUri);
 				Assert.Equal("http://bee.typepad.com/photos/1/thumbnail.jpg", publisher.ThumbnailImageUrl.AbsoluteUri);
+
+				// An album whose title holds an apostrophe still gives the account its name.
+				Assert.Equal("cat.typepad.com", typePad.OpenSession("cat", "pw", new NameValueCollection(), proxy).Name);
 			}
 			finally
 			{
