@@ -92,7 +92,10 @@ namespace Gardatra.Net.Tests
 			Server server = new Server(
 				"<rsp stat=\"ok\"><user nsid=\"12@N01\"><username>bee</username></user></rsp>",
 				"<rsp stat=\"ok\"><user nsid=\"12@N01\" url=\"http://www.flickr.com/photos/bee/\" /></rsp>",
-				"<rsp stat=\"ok\"><auth><token>t-1</token><perms>write</perms><user nsid=\"12@N01\" /></auth></rsp>");
+				"<rsp stat=\"ok\"><auth><token>t-1</token><perms>write</perms><user nsid=\"12@N01\" /></auth></rsp>",
+				"<rsp stat=\"ok\"><photoid>7</photoid></rsp>",
+				"<rsp stat=\"ok\"><photoid>7</photoid></rsp>",
+				"<rsp stat=\"ok\"><sizes /></rsp>");
 			NameValueCollection settings = new NameValueCollection();
 			settings.Add(FlickrPhotoBlogSession.FrobSettingsName, "frob-1");
 
@@ -106,6 +109,30 @@ namespace Gardatra.Net.Tests
 			string secret = (string) typeof(FlickrPhotoBlogSession).GetField("FlickrSharedSecret", flags).GetValue(null);
 			byte[] hash = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(secret + "api_key" + key + "frobfrob-1methodflickr.auth.getToken"));
 			Assert.Contains("api_sig=" + BitConverter.ToString(hash).Replace("-", "").ToLower(), (string) server.Requests[2]);
+
+			// A photo's rights (setPerms) are signed over every pair sent, the method among them, in name order.
+			string photo = Path.Combine(Path.GetTempPath(), "flickr-" + Guid.NewGuid().ToString("N") + ".jpg");
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(64, 48))
+				bitmap.Save(photo, System.Drawing.Imaging.ImageFormat.Jpeg);
+			try
+			{
+				session.Blogs[0].Open().GetPublisher(photo).Publish();
+			}
+			finally
+			{
+				File.Delete(photo);
+			}
+			string request = (string) server.Requests[4];
+			SortedList form = new SortedList(StringComparer.Ordinal);
+			foreach (string pair in request.Substring(request.IndexOf("\r\n\r\n") + 4).Split('&'))
+				form[Uri.UnescapeDataString(pair.Split('=')[0])] = Uri.UnescapeDataString(pair.Split('=')[1]);
+			Assert.Equal("flickr.photos.setPerms", form["method"]);
+			string signed = secret;
+			foreach (DictionaryEntry pair in form)
+				if ((string) pair.Key != "api_sig")
+					signed += pair.Key + (string) pair.Value;
+			hash = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(signed));
+			Assert.Equal(BitConverter.ToString(hash).Replace("-", "").ToLower(), form["api_sig"]);
 		}
 
 		[Fact]
