@@ -109,6 +109,54 @@ namespace AlmeLor.Client.Tests
 		}
 	}
 
+	[Collection("011 Context")]
+	public class ChatHistoryTests
+	{
+		/// <summary>
+		/// A chat held under a culture whose dates use dots (German) is there again when the chat
+		/// opens next, after the lines a US culture wrote before it.
+		/// </summary>
+		[Fact]
+		public void HistoryIsReadBackWhateverTheCulture()
+		{
+			string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "003-" + Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(folder);
+			AlmeLor.PhotoSharing.Configuration.Settings settings = new AlmeLor.PhotoSharing.Configuration.Settings();
+			settings.BaseCachePath = folder;
+			AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Create(new AlmeLor.PhotoSharing.Tests.InlineInvoke(), System.IO.Path.Combine(folder, "almelor.odb"), settings);
+			System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			string chatFile = null;
+			try
+			{
+				context.OpenSession(AlmeLor.PhotoSharing.Data.Helpers.AccountHelper.CreateAccount(Guid.NewGuid(), "ann@example.org", "secret", "ann", "Ann", "Lee", "US", 7, Gardatra.AlmeLor.UserFlags.PublicProfile, Guid.NewGuid()));
+				AlmeLor.PhotoSharing.Data.Contact bob = AlmeLor.PhotoSharing.Data.Helpers.ContactHelper.CreateContact(Guid.NewGuid(), "bob", "Bob", "Ray", new System.Globalization.RegionInfo("US"), 8, 0);
+				string userFolder = AlmeLor.Configuration.Constants.GetPath(AlmeLor.Configuration.SpecialPath.UserApplicationSettings);
+				System.IO.Directory.CreateDirectory(userFolder);
+				chatFile = System.IO.Path.Combine(userFolder, bob.UserId + "_chat.txt");
+				System.IO.File.WriteAllText(chatFile, "<Contact:2005/07/14 09.30.05:Success>\r\nHi\r\n", System.Text.Encoding.Unicode);
+
+				Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+				new AlmeLor.Data.ChatHistory(bob).Add(new AlmeLor.Data.ChatHistoryItem(bob, new DateTime(2005, 7, 14, 9, 31, 0), true, "Hallo"));
+				AlmeLor.Data.ChatHistory reopened = new AlmeLor.Data.ChatHistory(bob, 4096);
+
+				Assert.Equal(2, reopened.Items.Count);
+				Assert.Equal(new DateTime(2005, 7, 14, 9, 30, 5), reopened.Items[0].Date);
+				Assert.Equal(new DateTime(2005, 7, 14, 9, 31, 0), reopened.Items[1].Date);
+				Assert.Equal("Hallo", reopened.Items[1].Message.Trim());
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+				if (chatFile != null)
+					System.IO.File.Delete(chatFile);
+				if (context.Session != null)
+					context.CloseSession();
+				context.Close();
+				try { System.IO.Directory.Delete(folder, true); } catch { }
+			}
+		}
+	}
+
 	public class RecordingHandler : AlmeLor.Remoting.RemotingHandler
 	{
 		public static string[] Received;
