@@ -74,6 +74,27 @@ namespace AlmeLor.Client.Forms.Tests
 				File.Delete(path);
 			}
 		}
+
+		/// <summary>
+		/// OK on the pixel dialog with its row box emptied keeps the dialog open and leaves the
+		/// pixel as it was, instead of failing with the column already written.
+		/// </summary>
+		[Fact]
+		public void OkWithAnEmptyBoxKeepsTheDialogAndThePixel()
+		{
+			TestDisplay.Ensure();
+			Gardatra.Drawing.Raw.BadPixel pixel = new Gardatra.Drawing.Raw.BadPixel(10, 20, new DateTime(2005, 7, 14));
+			using (BadPixelEditForm form = new BadPixelEditForm(pixel))
+			{
+				form.Show();
+				form.Controls.Find("columnText", true)[0].Text = "5";
+				form.Controls.Find("rowText", true)[0].Text = "";
+				Click(form, "okButton");
+				Assert.Equal(DialogResult.None, form.DialogResult);
+				Assert.Equal(10, pixel.Column);
+				Assert.Equal(20, pixel.Row);
+			}
+		}
 	}
 
 	[Collection("Modal dialogs")]
