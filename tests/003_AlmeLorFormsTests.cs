@@ -190,6 +190,39 @@ namespace AlmeLor.Client.Forms.Tests
 				Application.DoEvents();
 			}
 		}
+
+		/// <summary>
+		/// By member number, Next goes on with a number that the box holds as a number, and a
+		/// longer one is refused on the page instead of failing the wizard when the page is left.
+		/// </summary>
+		[Fact]
+		public void LookupPageRefusesAMemberNumberTooLargeToHold()
+		{
+			TestDisplay.Ensure();
+			using (Form form = new Form())
+			{
+				AlmeLor.Client.Wizards.WizardLookupUserControl page = new AlmeLor.Client.Wizards.WizardLookupUserControl();
+				form.Controls.Add(page);
+				IntPtr handle = form.Handle;
+				Gardatra.Windows.Forms.FormValidator validator = (Gardatra.Windows.Forms.FormValidator)typeof(AlmeLor.Client.Wizards.WizardLookupUserControl).GetField("validator", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+				((RadioButton)page.Controls.Find("radioByNumber", true)[0]).Checked = true;
+				Control number = page.Controls.Find("textNumber", true)[0];
+				Gardatra.Windows.Forms.Wizards.WizardStateBag bag = new Gardatra.Windows.Forms.Wizards.WizardStateBag();
+
+				number.Text = "1234";
+				Assert.True(validator.Validate());
+				page.SaveStateBag(bag);
+				Assert.Equal(1234, bag["Number"]);
+
+				bag = new Gardatra.Windows.Forms.Wizards.WizardStateBag();
+				number.Text = "99999999999";
+				Assert.False(validator.Validate());
+				page.SaveStateBag(bag);
+				Assert.Null(bag["Number"]);
+				// The error display is posted to the form: it runs before the form goes.
+				Application.DoEvents();
+			}
+		}
 	}
 
 	public class ReplyRequestWizardTests
