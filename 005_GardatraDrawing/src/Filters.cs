@@ -817,7 +817,7 @@ namespace Gardatra.Drawing
 					// last rows
 					for (int y = 0; y < backBlank; y++)
 					{
-						int height = backBlank - y;
+						int height = diameter - 2 - y;
 
 						byte* s = src; src += pStride;
 						short* coef = pCoefs;
