@@ -133,10 +133,13 @@ namespace Gardatra.Drawing {
               byte[] sm = gdiPlusImageFormat.SignatureMasks[i];
               byte[] buffer = new byte[sp.Length];
               
-              // Every probe reads from the start, so the stream must be seekable. A short read
-              // leaves the tail of the buffer zero before masking.
+              // Every probe reads from the start, so the stream must be seekable. Reads repeat
+              // until the pattern's length is read; a shorter stream leaves the tail zero.
               stream.Position = 0;
-              stream.Read(buffer, 0, sp.Length);
+              int total = 0, read;
+              while (total < sp.Length && (read = stream.Read(buffer, total, sp.Length - total)) > 0) {
+                total += read;
+              }
               buffer = Gardatra.Binary.BinaryUtility.MaskBuffer(buffer, sm);
 
               if (Gardatra.Binary.BinaryUtility.BufferEquals(sp, buffer)) {
