@@ -63,6 +63,20 @@ namespace Gardatra.Data.LightweightDatabase.Tests
 		}
 
 		[Fact]
+		public void ReopenedTableRefusesAStringLongerThanItsColumnAsANewOneDoes()
+		{
+			this.CreateWithRows(1).Dispose();
+
+			using (Database database = Database.Open(this.file))
+			{
+				DataTable table = database.Tables["People"];
+				// Seventeen characters would run over the 16-character Name into the Note beside it.
+				Assert.Throws<ArgumentOutOfRangeException>(delegate { table.UpdateSingleRow("Id", 0, "Name", new string('n', 17)); });
+				Assert.Equal("note 0", table.SelectSingleRow("Id", 0).GetString("Note"));
+			}
+		}
+
+		[Fact]
 		public void RolledBackTransactionLeavesTheFileAsItWas()
 		{
 			this.CreateWithRows(50).Dispose();
