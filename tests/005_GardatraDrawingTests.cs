@@ -139,6 +139,26 @@ namespace Gardatra.Drawing.Tests
 		}
 
 		[Fact]
+		public void ReadsTiffWhoseChainHoldsTwoReducedResolutionIfds()
+		{
+			// IFD0 at 8 (a 160-wide thumbnail) links IFD1 at 38 (an 80-wide one), as in a pyramid.
+			MemoryStream tiff = new MemoryStream();
+			BinaryWriter w = new BinaryWriter(tiff);
+			w.Write(Encoding.ASCII.GetBytes("II")); w.Write((ushort)42); w.Write((uint)8);
+			WriteIfd(w, new object[][] {
+				Entry(0xFE, 4, 1, BitConverter.GetBytes(1)),
+				Entry(0x100, 3, 1, BitConverter.GetBytes((ushort)160)) }, 38);
+			WriteIfd(w, new object[][] {
+				Entry(0xFE, 4, 1, BitConverter.GetBytes(1)),
+				Entry(0x100, 3, 1, BitConverter.GetBytes((ushort)80)) }, 0);
+
+			tiff.Position = 0;
+			PropertyItem[] items = Gardatra.Drawing.Formats.TiffReader.FromStream(tiff);
+
+			Assert.Contains(items, delegate(PropertyItem item) { return item.Id == (int)IfdPropertyTag.ThumbnailImageWidth; });
+		}
+
+		[Fact]
 		public void ConvertsPropertyItemsBothWays()
 		{
 			DateTime taken = new DateTime(2006, 3, 15, 14, 5, 9);
