@@ -157,6 +157,21 @@ namespace AlmeLor.PhotoSharing.Tests
 			return photoIds.ToArray();
 		}
 
+		/// <summary>
+		/// Gives the user a square icon of the size, or none for 0, as the profile's picture does,
+		/// and tells whether the user has an icon then.
+		/// </summary>
+		public bool SetIcon(int size)
+		{
+			using (AlmeLor.PhotoSharing.Data.Controllers.UserIconController controller = this.context.Session.User.EditUserIcon())
+			using (System.Drawing.Bitmap icon = size == 0 ? null : new System.Drawing.Bitmap(size, size))
+			{
+				controller.SetUserIcon(icon);
+				controller.Apply();
+			}
+			return this.context.Session.User.GetUserIcon() != null;
+		}
+
 		/// <summary>Whether the contact's event holding the photo is here, once it is.</summary>
 		public bool HasEvent(Guid photoId)
 		{
@@ -748,6 +763,40 @@ namespace AlmeLor.PhotoSharing.Tests
 				for (int i = 0; i < 100 && (boosted = clients[0].SourceRequests(users[1]))[1] != queue[0]; i++)
 					Thread.Sleep(100);
 				Assert.Equal(new Guid[] { queue[1], queue[0] }, boosted);
+			});
+		}
+
+		/// <summary>An event of the user's that loses one of its photos stays loaded, with the other.</summary>
+		[Fact]
+		public void EventThatLosesAPhotoStaysLoaded()
+		{
+			Context context = this.CreateConnectedContext();
+			EditableSubmission submission = (EditableSubmission)Share(context, CreatePhotos(context, this.folder));
+			AlmeLor.PhotoSharing.Data.Controllers.RemovePhotoSubmissionController remove = submission.RemovePhotos();
+			foreach (Photo photo in submission.GetPhotos())
+			{
+				remove.Select(photo);
+				break;
+			}
+
+			remove.Apply();
+
+			Assert.Equal(1, submission.PhotoCount);
+			Assert.Equal(LoadState.Loaded, submission.LoadState & LoadState.LoadStateMask);
+		}
+
+		/// <summary>The user takes the icon away while a contact is online: the icon is gone.</summary>
+		[Fact]
+		public void IconTakenAwayWhileAContactIsOnlineIsGone()
+		{
+			this.WithTwoClients(delegate(P2PClient[] clients, Guid[] users, int[] listenPorts)
+			{
+				clients[0].Invite("user1@example.org", users[1]);
+				Assert.True(clients[1].AcceptPushedInvitation());
+				Assert.NotEqual(0, clients[0].ContactPort(users[1]));
+				Assert.True(clients[0].SetIcon(64));
+
+				Assert.False(clients[0].SetIcon(0));
 			});
 		}
 
