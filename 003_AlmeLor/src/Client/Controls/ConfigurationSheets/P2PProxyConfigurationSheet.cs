@@ -299,7 +299,15 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 				{
 					WebProxyConfigurationSheet httpSheet = (WebProxyConfigurationSheet)GetSheet(typeof(WebProxyConfigurationSheet));
 					WebProxyMode httpType;
-					httpSheet.GetHttpProxySettings(out httpType, out address, out userName, out password);
+					try
+					{
+						httpSheet.GetHttpProxySettings(out httpType, out address, out userName, out password);
+					}
+					catch(UriFormatException ex)
+					{
+						balloonTip.Show(buttonCheckP2PProxy, string.Format(CultureInfo.CurrentUICulture, Messages.Message[ResPreferences.P2PProxyFailure], ex.Message), Messages.Message[ResPreferences.CheckResult], SystemIcons.Error, ContentAlignment.TopRight);
+						return;
+					}
 				}
 				else
 				{
