@@ -306,6 +306,51 @@ namespace AlmeLor.Client.Controls.Tests
 		}
 	}
 
+	[Collection("011 Context")]
+	public class NetworkActivityPageTests
+	{
+		/// <summary>
+		/// Two people take one event of the user's: each has a row under the event's, and the
+		/// event's row stays until the last of them is done.
+		/// </summary>
+		[Fact]
+		public void EachRecipientHasARowUntilTheLastIsDone()
+		{
+			ContextTests.WithAnnSession(delegate(AlmeLor.PhotoSharing.Data.Context context, AlmeLor.PhotoSharing.Data.AccountInfo account)
+			{
+				DateTime day = new DateTime(2005, 7, 14);
+				AlmeLor.PhotoSharing.Data.Submission submission = AlmeLor.PhotoSharing.Data.Helpers.SubmissionHelper.CreateEditableSubmission(Guid.NewGuid(), Guid.NewGuid(), "Lake",
+					new Gardatra.TimeRange(day, day.AddDays(1)), account.UserId, day, day, true, (Gardatra.AlmeLor.SubmissionFlags)0, true, false);
+				using (AlmeLor.Client.Controls.Pages.NetworkActivityPage page = new AlmeLor.Client.Controls.Pages.NetworkActivityPage())
+				{
+					ListView list = (ListView)typeof(AlmeLor.Client.Controls.Pages.NetworkActivityPage).GetField("uploadList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+					AlmeLor.PhotoSharing.Data.UploadInfo[] uploads = new AlmeLor.PhotoSharing.Data.UploadInfo[2];
+					string[] names = { "Bob", "Cy" };
+					for (int i = 0; i < uploads.Length; i++)
+					{
+						AlmeLor.PhotoSharing.P2P.Servant servant = new AlmeLor.PhotoSharing.P2P.Servant(Guid.NewGuid());
+						servant.SetFriendlyName(names[i]);
+						uploads[i] = new AlmeLor.PhotoSharing.Data.UploadInfo(Guid.NewGuid(), servant, submission, null, AlmeLor.PhotoSharing.P2P.FileTransfer.ResourceType.Thumbnails, 1);
+						page.ProcessUploadInfoChanged(new AlmeLor.PhotoSharing.Data.UploadInfoEventArgs(uploads[i], AlmeLor.PhotoSharing.Data.ItemAction.Inserted));
+					}
+					Assert.Equal(new string[] { "Lake/", "Uploading Lake thumbnails/Bob", "Uploading Lake thumbnails/Cy" }, Rows(list));
+					page.ProcessUploadInfoChanged(new AlmeLor.PhotoSharing.Data.UploadInfoEventArgs(uploads[0], AlmeLor.PhotoSharing.Data.ItemAction.Deleted));
+					Assert.Equal(new string[] { "Lake/", "Uploading Lake thumbnails/Cy" }, Rows(list));
+					page.ProcessUploadInfoChanged(new AlmeLor.PhotoSharing.Data.UploadInfoEventArgs(uploads[1], AlmeLor.PhotoSharing.Data.ItemAction.Deleted));
+					Assert.Empty(Rows(list));
+				}
+			});
+		}
+
+		private static string[] Rows(ListView list)
+		{
+			string[] rows = new string[list.Items.Count];
+			for (int i = 0; i < rows.Length; i++)
+				rows[i] = list.Items[i].Text + "/" + list.Items[i].SubItems[1].Text;
+			return rows;
+		}
+	}
+
 	public class InvitationViewTests
 	{
 		/// <summary>
