@@ -17,8 +17,9 @@ namespace AlmeLor.Client.Controls.Tests
 		{
 			public Type Navigated;
 			public ArrayList Asked = new ArrayList();
+			public WebProxyConfigurationSheet Web = null;
 
-			public IConfigurationSheet GetSheet(Type type) { Asked.Add(type); return type == typeof(WebProxyConfigurationSheet) ? new WebProxyConfigurationSheet() : null; }
+			public IConfigurationSheet GetSheet(Type type) { Asked.Add(type); return type == typeof(WebProxyConfigurationSheet) ? (Web != null ? Web : new WebProxyConfigurationSheet()) : null; }
 			public void Navigate(Type type) { Navigated = type; }
 			public void ShowHelp() { }
 		}
@@ -139,6 +140,108 @@ namespace AlmeLor.Client.Controls.Tests
 				// The check's balloon has no form to close with: left open, a later test would find it.
 				Form balloon = Application.OpenForms["BalloonTipForm"];
 				if (balloon != null) balloon.Close();
+			}
+		}
+
+		private static void SetField(object sheet, string name, object value)
+		{
+			object control = sheet.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sheet);
+			control.GetType().GetProperty(control is TextBox ? "Text" : "Checked").SetValue(control, value, null);
+		}
+
+		/// <summary>
+		/// The balloon the check shows, closed: its text.
+		/// </summary>
+		private static string CloseBalloon()
+		{
+			Form balloon = Application.OpenForms["BalloonTipForm"];
+			Assert.NotNull(balloon);
+			string text = balloon.Controls.Find("descriptionLabel", true)[0].Text;
+			balloon.Close();
+			return text;
+		}
+
+		/// <summary>
+		/// A proxy host that is no host name ("a b") fails its check with a balloon: on the HTTP
+		/// proxy page, and on the peer-to-peer page for HTTP CONNECT, which borrows the HTTP proxy
+		/// page's host, and for SOCKS 5.
+		/// </summary>
+		[Fact]
+		public void ProxyChecksReportAHostUriRefuses()
+		{
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			Dialog dialog = new Dialog();
+			using (Panel box = new Panel())
+			using (WebProxyConfigurationSheet web = new WebProxyConfigurationSheet())
+			using (P2PProxyConfigurationSheet sheet = new P2PProxyConfigurationSheet())
+			{
+				try
+				{
+					dialog.Web = web;
+					web.Attach(dialog, box, new Point(0, 0));
+					SetField(web, "radioProxyCustom", true);
+					SetField(web, "textProxyName", "a b");
+					SetField(web, "textProxyPort", "8080");
+					typeof(WebProxyConfigurationSheet).GetMethod("buttonCheckHTTPProxy_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(web, new object[] { null, EventArgs.Empty });
+					Assert.Equal("Cannot connect to the HTTP proxy.", CloseBalloon());
+
+					sheet.Attach(dialog, box, new Point(0, 0));
+					sheet.LoadSettings();
+					SetField(sheet, "radioSocksCustom", true);
+					ComboBox type = (ComboBox)typeof(P2PProxyConfigurationSheet).GetField("listSocksType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sheet);
+					foreach (string proxy in new string[] { "HTTP CONNECT", "SOCKS 5" })
+					{
+						type.SelectedIndex = type.FindStringExact(proxy);
+						SetField(sheet, "checkUseHttpProxy", true);
+						SetField(sheet, "textSocksName", "a b");
+						SetField(sheet, "textSocksPort", "1080");
+						typeof(P2PProxyConfigurationSheet).GetMethod("buttonCheckP2PProxy_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sheet, new object[] { null, EventArgs.Empty });
+						Assert.StartsWith("The peer-to-peer proxy check failed: Invalid URI", CloseBalloon());
+					}
+					Assert.Single(dialog.Asked);
+				}
+				finally
+				{
+					Form balloon = Application.OpenForms["BalloonTipForm"];
+					if (balloon != null) balloon.Close();
+				}
+			}
+		}
+
+		/// <summary>
+		/// A page saved as it was loaded, or reset, stores what it shows: a ratio of 1.15 stays
+		/// 1.15 on the image quality and RAW pages, and the add photos page's reset stores the
+		/// default.
+		/// </summary>
+		[Fact]
+		public void SavedPagesStoreWhatTheyShow()
+		{
+			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			Settings settings = Settings.Handler;
+			double stretch = settings.GetDoubleValue("MaximumStretchRatio", false), red = settings.GetDoubleValue("RawRedMultiplier", false);
+			bool keep = settings.GetBoolValue("KeepSubmissionEndDate", false);
+			try
+			{
+				settings.SetDoubleValue("MaximumStretchRatio", 1.15);
+				settings.SetDoubleValue("RawRedMultiplier", 1.15);
+				settings.SetBoolValue("KeepSubmissionEndDate", !settings.GetBoolDefaultValue("KeepSubmissionEndDate"));
+				foreach (ConfigurationSheetBase sheet in new ConfigurationSheetBase[] { new ImageQualityConfigurationSheet(), new RawConfigurationSheet(), new AddPhotosConfigurationSheet() })
+				{
+					sheet.LoadSettings();
+					if (sheet is AddPhotosConfigurationSheet)
+						typeof(AddPhotosConfigurationSheet).GetMethod("linkResetAddPhotos_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sheet, new object[] { null, null });
+					sheet.SaveSettings();
+					sheet.Dispose();
+				}
+				Assert.Equal(1.15, settings.GetDoubleValue("MaximumStretchRatio", false));
+				Assert.Equal(1.15, settings.GetDoubleValue("RawRedMultiplier", false));
+				Assert.Equal(settings.GetBoolDefaultValue("KeepSubmissionEndDate"), settings.GetBoolValue("KeepSubmissionEndDate", false));
+			}
+			finally
+			{
+				settings.SetDoubleValue("MaximumStretchRatio", stretch);
+				settings.SetDoubleValue("RawRedMultiplier", red);
+				settings.SetBoolValue("KeepSubmissionEndDate", keep);
 			}
 		}
 
