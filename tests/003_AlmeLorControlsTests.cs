@@ -351,6 +351,34 @@ namespace AlmeLor.Client.Controls.Tests
 		}
 	}
 
+	[Collection("011 Context")]
+	public class DownloadsPageTests
+	{
+		/// <summary>
+		/// Boost on a waiting request whose photo this session does not hold (its row reads
+		/// "N/A") leaves the page as it was.
+		/// </summary>
+		[Fact]
+		public void BoostOfARequestWithoutItsPhotoDoesNothing()
+		{
+			ContextTests.WithAnnSession(delegate(AlmeLor.PhotoSharing.Data.Context context, AlmeLor.PhotoSharing.Data.AccountInfo account)
+			{
+				using (AlmeLor.Client.Controls.Pages.DownloadsPage page = new AlmeLor.Client.Controls.Pages.DownloadsPage())
+				{
+					AlmeLor.PhotoSharing.Data.SourceRequest request = new AlmeLor.PhotoSharing.Data.SourceRequest(null, Guid.NewGuid(), DateTime.Now, AlmeLor.PhotoSharing.Data.SourceRequestState.Waiting);
+					typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetMethod("AddRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { request });
+					ListView list = (ListView)typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetField("listDownloads", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+					list.Items[0].Selected = true;
+					ToolBarButton boost = (ToolBarButton)typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetField("buttonBoost", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+					Assert.True(boost.Enabled);
+					typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetMethod("toolBar_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, new ToolBarButtonClickEventArgs(boost) });
+					Assert.Equal(1, list.Items.Count);
+					Assert.Same(request, list.Items[0].Tag);
+				}
+			});
+		}
+	}
+
 	public class InvitationViewTests
 	{
 		/// <summary>
