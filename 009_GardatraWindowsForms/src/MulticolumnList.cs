@@ -855,10 +855,9 @@ namespace Gardatra.Windows.Forms
 								selectedItems.Clear();
 							}
 							// Selects every item from the first selected item up to the clicked
-							// one, going in either direction. If they are the same item, sign is 0
-							// and the loop ends right away, because the end value idx + 0 equals
-							// the start.
-							int sign = Math.Sign(idx - firstSelIdx);
+							// one, going in either direction. If they are the same item, the loop
+							// selects just that item.
+							int sign = (idx >= firstSelIdx) ? 1 : -1;
 
 							for (int i = firstSelIdx;i != idx + sign;i += sign)
 							{
