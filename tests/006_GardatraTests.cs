@@ -5,6 +5,7 @@ using System.Xml;
 using Gardatra.Collections;
 using Gardatra.Configuration;
 using Gardatra.IO;
+using Gardatra.Net;
 using Gardatra.Security.Cryptography;
 using Gardatra.Security.Licensing;
 using Xunit;
@@ -349,6 +350,45 @@ namespace Gardatra.Tests
 			{
 				sites.Stop();
 				Folder.DeleteRecursive(folder);
+			}
+		}
+	}
+
+	public class TcpProxySocketTests
+	{
+		/// <summary>
+		/// A SOCKS5 proxy that hangs up instead of answering the user name and password ends the
+		/// connect (which the P2P proxy check waits for) with ReceiveFailed.
+		/// </summary>
+		[Fact]
+		public void Socks5ProxyThatHangsUpAtTheLogonFailsTheConnect()
+		{
+			System.Net.Sockets.TcpListener proxy = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			proxy.Start();
+			new System.Threading.Thread(delegate()
+			{
+				using (System.Net.Sockets.Socket client = proxy.AcceptSocket())
+				{
+					byte[] buffer = new byte[64];
+					client.Receive(buffer);
+					client.Send(new byte[] { 0x05, 0x02 });
+					client.Receive(buffer);
+				}
+			}) { IsBackground = true }.Start();
+			try
+			{
+				TcpProxySettings settings = TcpProxySettings.FromSocks5((System.Net.IPEndPoint)proxy.LocalEndpoint, "ann", "secret");
+				using (TcpProxySocket socket = new TcpProxySocket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp, settings))
+				{
+					IAsyncResult result = socket.BeginConnect(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 1), null, null);
+					Assert.True(result.AsyncWaitHandle.WaitOne(10000, false));
+					TcpProxyException error = Assert.Throws<TcpProxyException>(delegate { socket.EndConnect(result); });
+					Assert.Equal(TcpProxyExceptionType.ReceiveFailed, error.ProxyError);
+				}
+			}
+			finally
+			{
+				proxy.Stop();
 			}
 		}
 	}
