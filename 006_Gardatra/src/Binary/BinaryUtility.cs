@@ -75,9 +75,10 @@ namespace Gardatra.Binary
 			// Offset is relative to the current position, not to the start, and the stream is left
 			// advanced past the bytes read.
 			stream.Position += offset;
-			// The return value of Read is ignored, so a short read leaves the tail of the block as
-			// zeros.
-			stream.Read(buff, 0, length);
+			// Reads repeat until the block is full; a shorter stream leaves the tail as zeros.
+			int total = 0, read;
+			while (total < length && (read = stream.Read(buff, total, length - total)) > 0)
+				total += read;
 			IntPtr ptr = Marshal.AllocHGlobal(length);
 			Marshal.Copy(buff, 0, ptr, length);
 			return ptr;
