@@ -69,8 +69,8 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer {
 		private FileMappingView view;
 		private FileBlock[] blocks;
 		/// <summary>
-		/// Counted once per block, either when its last chunk is read or when an update marks it
-		/// done.
+		/// Counted once per block: when the receiver already holds it, when its last chunk is read
+		/// or when an update marks it done.
 		/// </summary>
 		private int completedBlocs;
 		
@@ -233,6 +233,13 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer {
 			}
 
 			this.blocks[blockCount-1] = new FileBlock(blockCount-1, lastBlockSize, UploadFile.ClampSent(sent[blockCount-1], lastBlockSize));
+
+			// Blocks the receiver already holds count as completed, as they are never sent.
+			for (i = 0; i < blockCount; i++) {
+				if (this.blocks[i].Completed) {
+					this.completedBlocs++;
+				}
+			}
 
 			int[] random = new int [this.blocks.Length];
 
