@@ -605,6 +605,48 @@ namespace AlmeLor.PhotoSharing.Tests
 			Assert.Equal(photoId, context.Session.Uploads[upload].Photo.PhotoId);
 		}
 
+		/// <summary>
+		/// A download resumed from its loading file, whose sender now offers the original at another
+		/// size, starts over and ends with the last block of the new file, holding all of it.
+		/// </summary>
+		[Fact]
+		public void ResumedDownloadOfAnotherSizeEndsWithTheLastBlockOfTheNewFile()
+		{
+			string path = Path.Combine(this.folder, "a.jpg");
+			AlmeLor.PhotoSharing.P2P.FileTransfer.DownloadFile interrupted = new AlmeLor.PhotoSharing.P2P.FileTransfer.DownloadFile(path, AlmeLor.PhotoSharing.P2P.FileTransfer.ResourceType.Source);
+			interrupted.CreateFileMapping(100000, new Gardatra.Binary.HashCode());
+			WriteBlocks(interrupted, new byte[100000], 2);
+			interrupted.Close();
+			byte[] data = new byte[70000];
+			new Random(7).NextBytes(data);
+			System.IO.File.WriteAllBytes(path + ".new", data);
+			AlmeLor.PhotoSharing.P2P.FileTransfer.DownloadFile resumed = new AlmeLor.PhotoSharing.P2P.FileTransfer.DownloadFile(path, AlmeLor.PhotoSharing.P2P.FileTransfer.ResourceType.Source);
+			resumed.Open();
+			int completions = 0;
+			resumed.FileCompleted += delegate(object sender, AlmeLor.PhotoSharing.P2P.FileTransfer.FileCompletionEventArgs e) { if (e.Completed) completions++; };
+			resumed.CreateFileMapping(data.Length, Gardatra.Binary.HashCode.FromFile(path + ".new"));
+
+			WriteBlocks(resumed, data, 3);
+
+			Assert.Equal(1, completions);
+			Assert.Equal(data, System.IO.File.ReadAllBytes(path + ".loading"));
+		}
+
+		/// <summary>Writes the first count 32 KB blocks of data, as they arrive from the sender.</summary>
+		private static void WriteBlocks(AlmeLor.PhotoSharing.P2P.FileTransfer.DownloadFile file, byte[] data, int count)
+		{
+			System.Runtime.InteropServices.GCHandle pinned = System.Runtime.InteropServices.GCHandle.Alloc(data, System.Runtime.InteropServices.GCHandleType.Pinned);
+			try
+			{
+				for (int block = 0; block < count; block++)
+					file.Write(block, 0, new Gardatra.AlmeLor.P2P.DataBuffer(new IntPtr(pinned.AddrOfPinnedObject().ToInt64() + block * 32768), Math.Min(32768, data.Length - block * 32768)));
+			}
+			finally
+			{
+				pinned.Free();
+			}
+		}
+
 		[Fact]
 		public void EditedEventLosesAPhotoAndGainsAnother()
 		{
