@@ -647,6 +647,35 @@ namespace AlmeLor.PhotoSharing.Tests
 			}
 		}
 
+		/// <summary>
+		/// An upload of a 70000-byte original, whose receiver holds some or all of its three blocks
+		/// from an earlier try, sends the rest and completes, read as UploadResponse.Send does.
+		/// </summary>
+		[Theory]
+		[InlineData(32768, 0, 0)]
+		[InlineData(32768, 32768, 4464)]
+		public void UploadWhoseReceiverHoldsBlocksCompletesWithTheRest(int first, int second, int third)
+		{
+			string path = Path.Combine(this.folder, "a.jpg");
+			System.IO.File.WriteAllBytes(path, new byte[70000]);
+			AlmeLor.PhotoSharing.P2P.FileTransfer.UploadFile upload = new AlmeLor.PhotoSharing.P2P.FileTransfer.UploadFile(path, new int[] { first, second, third });
+			int sent = 0;
+			int reads = 0;
+
+			do
+			{
+				int block, offset;
+				Gardatra.AlmeLor.P2P.DataBuffer buffer = upload.Read(out block, out offset);
+				if (buffer != null)
+					sent += buffer.Length;
+			}
+			while (!upload.Completed && ++reads < 20);
+			upload.Close();
+
+			Assert.True(upload.Completed);
+			Assert.Equal(70000 - first - second - third, sent);
+		}
+
 		[Fact]
 		public void EditedEventLosesAPhotoAndGainsAnother()
 		{
