@@ -361,21 +361,36 @@ namespace AlmeLor.Client.Controls.Tests
 		[Fact]
 		public void BoostOfARequestWithoutItsPhotoDoesNothing()
 		{
-			ContextTests.WithAnnSession(delegate(AlmeLor.PhotoSharing.Data.Context context, AlmeLor.PhotoSharing.Data.AccountInfo account)
+			// The Edit button names the JPEG "open" verb, which Windows always has (here the registry
+			// stand-in of the README writes it).
+			bool addVerb = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(".jpg") == null;
+			if (addVerb)
+				Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(".jpg\\shell\\open\\command").SetValue("", "true \"%1\"");
+			AlmeLor.Configuration.ImageFileAssociations.Clear();
+			try
 			{
-				using (AlmeLor.Client.Controls.Pages.DownloadsPage page = new AlmeLor.Client.Controls.Pages.DownloadsPage())
+				ContextTests.WithAnnSession(delegate(AlmeLor.PhotoSharing.Data.Context context, AlmeLor.PhotoSharing.Data.AccountInfo account)
 				{
-					AlmeLor.PhotoSharing.Data.SourceRequest request = new AlmeLor.PhotoSharing.Data.SourceRequest(null, Guid.NewGuid(), DateTime.Now, AlmeLor.PhotoSharing.Data.SourceRequestState.Waiting);
-					typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetMethod("AddRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { request });
-					ListView list = (ListView)typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetField("listDownloads", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-					list.Items[0].Selected = true;
-					ToolBarButton boost = (ToolBarButton)typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetField("buttonBoost", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-					Assert.True(boost.Enabled);
-					typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetMethod("toolBar_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, new ToolBarButtonClickEventArgs(boost) });
-					Assert.Equal(1, list.Items.Count);
-					Assert.Same(request, list.Items[0].Tag);
-				}
-			});
+					using (AlmeLor.Client.Controls.Pages.DownloadsPage page = new AlmeLor.Client.Controls.Pages.DownloadsPage())
+					{
+						AlmeLor.PhotoSharing.Data.SourceRequest request = new AlmeLor.PhotoSharing.Data.SourceRequest(null, Guid.NewGuid(), DateTime.Now, AlmeLor.PhotoSharing.Data.SourceRequestState.Waiting);
+						typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetMethod("AddRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { request });
+						ListView list = (ListView)typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetField("listDownloads", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+						list.Items[0].Selected = true;
+						ToolBarButton boost = (ToolBarButton)typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetField("buttonBoost", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+						Assert.True(boost.Enabled);
+						typeof(AlmeLor.Client.Controls.Pages.DownloadsPage).GetMethod("toolBar_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, new ToolBarButtonClickEventArgs(boost) });
+						Assert.Equal(1, list.Items.Count);
+						Assert.Same(request, list.Items[0].Tag);
+					}
+				});
+			}
+			finally
+			{
+				if (addVerb)
+					Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(".jpg");
+				AlmeLor.Configuration.ImageFileAssociations.Clear();
+			}
 		}
 	}
 

@@ -170,6 +170,9 @@ namespace AlmeLor.Client.Controls.Tests
 		public void ProxyChecksReportAHostUriRefuses()
 		{
 			Gardatra.Windows.Forms.Tests.TestDisplay.Ensure();
+			// A balloon an earlier test left open would be read before the check's own.
+			foreach (Form open in new ArrayList(Application.OpenForms))
+				if (open.Name == "BalloonTipForm") open.Close();
 			Dialog dialog = new Dialog();
 			using (Panel box = new Panel())
 			using (WebProxyConfigurationSheet web = new WebProxyConfigurationSheet())
