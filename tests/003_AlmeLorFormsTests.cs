@@ -74,6 +74,27 @@ namespace AlmeLor.Client.Forms.Tests
 				File.Delete(path);
 			}
 		}
+
+		/// <summary>
+		/// OK on the pixel dialog with its row box emptied keeps the dialog open and leaves the
+		/// pixel as it was, instead of failing with the column already written.
+		/// </summary>
+		[Fact]
+		public void OkWithAnEmptyBoxKeepsTheDialogAndThePixel()
+		{
+			TestDisplay.Ensure();
+			Gardatra.Drawing.Raw.BadPixel pixel = new Gardatra.Drawing.Raw.BadPixel(10, 20, new DateTime(2005, 7, 14));
+			using (BadPixelEditForm form = new BadPixelEditForm(pixel))
+			{
+				form.Show();
+				form.Controls.Find("columnText", true)[0].Text = "5";
+				form.Controls.Find("rowText", true)[0].Text = "";
+				Click(form, "okButton");
+				Assert.Equal(DialogResult.None, form.DialogResult);
+				Assert.Equal(10, pixel.Column);
+				Assert.Equal(20, pixel.Row);
+			}
+		}
 	}
 
 	[Collection("Modal dialogs")]
@@ -165,6 +186,39 @@ namespace AlmeLor.Client.Forms.Tests
 				Assert.Equal(AlmeLor.Client.Messages.Message[AlmeLor.Client.ResWizardLookupUser.InvalidEmailAddress], emailValidator.Text);
 				email.Text = "bob@example.com";
 				Assert.True(validator.Validate());
+				// The error display is posted to the form: it runs before the form goes.
+				Application.DoEvents();
+			}
+		}
+
+		/// <summary>
+		/// By member number, Next goes on with a number that the box holds as a number, and a
+		/// longer one is refused on the page instead of failing the wizard when the page is left.
+		/// </summary>
+		[Fact]
+		public void LookupPageRefusesAMemberNumberTooLargeToHold()
+		{
+			TestDisplay.Ensure();
+			using (Form form = new Form())
+			{
+				AlmeLor.Client.Wizards.WizardLookupUserControl page = new AlmeLor.Client.Wizards.WizardLookupUserControl();
+				form.Controls.Add(page);
+				IntPtr handle = form.Handle;
+				Gardatra.Windows.Forms.FormValidator validator = (Gardatra.Windows.Forms.FormValidator)typeof(AlmeLor.Client.Wizards.WizardLookupUserControl).GetField("validator", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+				((RadioButton)page.Controls.Find("radioByNumber", true)[0]).Checked = true;
+				Control number = page.Controls.Find("textNumber", true)[0];
+				Gardatra.Windows.Forms.Wizards.WizardStateBag bag = new Gardatra.Windows.Forms.Wizards.WizardStateBag();
+
+				number.Text = "1234";
+				Assert.True(validator.Validate());
+				page.SaveStateBag(bag);
+				Assert.Equal(1234, bag["Number"]);
+
+				bag = new Gardatra.Windows.Forms.Wizards.WizardStateBag();
+				number.Text = "99999999999";
+				Assert.False(validator.Validate());
+				page.SaveStateBag(bag);
+				Assert.Null(bag["Number"]);
 				// The error display is posted to the form: it runs before the form goes.
 				Application.DoEvents();
 			}

@@ -157,6 +157,21 @@ namespace AlmeLor.PhotoSharing.Tests
 			return photoIds.ToArray();
 		}
 
+		/// <summary>
+		/// Gives the user a square icon of the size, or none for 0, as the profile's picture does,
+		/// and tells whether the user has an icon then.
+		/// </summary>
+		public bool SetIcon(int size)
+		{
+			using (AlmeLor.PhotoSharing.Data.Controllers.UserIconController controller = this.context.Session.User.EditUserIcon())
+			using (System.Drawing.Bitmap icon = size == 0 ? null : new System.Drawing.Bitmap(size, size))
+			{
+				controller.SetUserIcon(icon);
+				controller.Apply();
+			}
+			return this.context.Session.User.GetUserIcon() != null;
+		}
+
 		/// <summary>Whether the contact's event holding the photo is here, once it is.</summary>
 		public bool HasEvent(Guid photoId)
 		{
@@ -590,6 +605,77 @@ namespace AlmeLor.PhotoSharing.Tests
 			Assert.Equal(photoId, context.Session.Uploads[upload].Photo.PhotoId);
 		}
 
+		/// <summary>
+		/// A download resumed from its loading file, whose sender now offers the original at another
+		/// size, starts over and ends with the last block of the new file, holding all of it.
+		/// </summary>
+		[Fact]
+		public void ResumedDownloadOfAnotherSizeEndsWithTheLastBlockOfTheNewFile()
+		{
+			string path = Path.Combine(this.folder, "a.jpg");
+			AlmeLor.PhotoSharing.P2P.FileTransfer.DownloadFile interrupted = new AlmeLor.PhotoSharing.P2P.FileTransfer.DownloadFile(path, AlmeLor.PhotoSharing.P2P.FileTransfer.ResourceType.Source);
+			interrupted.CreateFileMapping(100000, new Gardatra.Binary.HashCode());
+			WriteBlocks(interrupted, new byte[100000], 2);
+			interrupted.Close();
+			byte[] data = new byte[70000];
+			new Random(7).NextBytes(data);
+			System.IO.File.WriteAllBytes(path + ".new", data);
+			AlmeLor.PhotoSharing.P2P.FileTransfer.DownloadFile resumed = new AlmeLor.PhotoSharing.P2P.FileTransfer.DownloadFile(path, AlmeLor.PhotoSharing.P2P.FileTransfer.ResourceType.Source);
+			resumed.Open();
+			int completions = 0;
+			resumed.FileCompleted += delegate(object sender, AlmeLor.PhotoSharing.P2P.FileTransfer.FileCompletionEventArgs e) { if (e.Completed) completions++; };
+			resumed.CreateFileMapping(data.Length, Gardatra.Binary.HashCode.FromFile(path + ".new"));
+
+			WriteBlocks(resumed, data, 3);
+
+			Assert.Equal(1, completions);
+			Assert.Equal(data, System.IO.File.ReadAllBytes(path + ".loading"));
+		}
+
+		/// <summary>Writes the first count 32 KB blocks of data, as they arrive from the sender.</summary>
+		private static void WriteBlocks(AlmeLor.PhotoSharing.P2P.FileTransfer.DownloadFile file, byte[] data, int count)
+		{
+			System.Runtime.InteropServices.GCHandle pinned = System.Runtime.InteropServices.GCHandle.Alloc(data, System.Runtime.InteropServices.GCHandleType.Pinned);
+			try
+			{
+				for (int block = 0; block < count; block++)
+					file.Write(block, 0, new Gardatra.AlmeLor.P2P.DataBuffer(new IntPtr(pinned.AddrOfPinnedObject().ToInt64() + block * 32768), Math.Min(32768, data.Length - block * 32768)));
+			}
+			finally
+			{
+				pinned.Free();
+			}
+		}
+
+		/// <summary>
+		/// An upload of a 70000-byte original, whose receiver holds some or all of its three blocks
+		/// from an earlier try, sends the rest and completes, read as UploadResponse.Send does.
+		/// </summary>
+		[Theory]
+		[InlineData(32768, 0, 0)]
+		[InlineData(32768, 32768, 4464)]
+		public void UploadWhoseReceiverHoldsBlocksCompletesWithTheRest(int first, int second, int third)
+		{
+			string path = Path.Combine(this.folder, "a.jpg");
+			System.IO.File.WriteAllBytes(path, new byte[70000]);
+			AlmeLor.PhotoSharing.P2P.FileTransfer.UploadFile upload = new AlmeLor.PhotoSharing.P2P.FileTransfer.UploadFile(path, new int[] { first, second, third });
+			int sent = 0;
+			int reads = 0;
+
+			do
+			{
+				int block, offset;
+				Gardatra.AlmeLor.P2P.DataBuffer buffer = upload.Read(out block, out offset);
+				if (buffer != null)
+					sent += buffer.Length;
+			}
+			while (!upload.Completed && ++reads < 20);
+			upload.Close();
+
+			Assert.True(upload.Completed);
+			Assert.Equal(70000 - first - second - third, sent);
+		}
+
 		[Fact]
 		public void EditedEventLosesAPhotoAndGainsAnother()
 		{
@@ -748,6 +834,40 @@ namespace AlmeLor.PhotoSharing.Tests
 				for (int i = 0; i < 100 && (boosted = clients[0].SourceRequests(users[1]))[1] != queue[0]; i++)
 					Thread.Sleep(100);
 				Assert.Equal(new Guid[] { queue[1], queue[0] }, boosted);
+			});
+		}
+
+		/// <summary>An event of the user's that loses one of its photos stays loaded, with the other.</summary>
+		[Fact]
+		public void EventThatLosesAPhotoStaysLoaded()
+		{
+			Context context = this.CreateConnectedContext();
+			EditableSubmission submission = (EditableSubmission)Share(context, CreatePhotos(context, this.folder));
+			AlmeLor.PhotoSharing.Data.Controllers.RemovePhotoSubmissionController remove = submission.RemovePhotos();
+			foreach (Photo photo in submission.GetPhotos())
+			{
+				remove.Select(photo);
+				break;
+			}
+
+			remove.Apply();
+
+			Assert.Equal(1, submission.PhotoCount);
+			Assert.Equal(LoadState.Loaded, submission.LoadState & LoadState.LoadStateMask);
+		}
+
+		/// <summary>The user takes the icon away while a contact is online: the icon is gone.</summary>
+		[Fact]
+		public void IconTakenAwayWhileAContactIsOnlineIsGone()
+		{
+			this.WithTwoClients(delegate(P2PClient[] clients, Guid[] users, int[] listenPorts)
+			{
+				clients[0].Invite("user1@example.org", users[1]);
+				Assert.True(clients[1].AcceptPushedInvitation());
+				Assert.NotEqual(0, clients[0].ContactPort(users[1]));
+				Assert.True(clients[0].SetIcon(64));
+
+				Assert.False(clients[0].SetIcon(0));
 			});
 		}
 

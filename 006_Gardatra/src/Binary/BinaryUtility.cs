@@ -75,9 +75,10 @@ namespace Gardatra.Binary
 			// Offset is relative to the current position, not to the start, and the stream is left
 			// advanced past the bytes read.
 			stream.Position += offset;
-			// The return value of Read is ignored, so a short read leaves the tail of the block as
-			// zeros.
-			stream.Read(buff, 0, length);
+			// Reads repeat until the block is full; a shorter stream leaves the tail as zeros.
+			int total = 0, read;
+			while (total < length && (read = stream.Read(buff, total, length - total)) > 0)
+				total += read;
 			IntPtr ptr = Marshal.AllocHGlobal(length);
 			Marshal.Copy(buff, 0, ptr, length);
 			return ptr;
@@ -414,10 +415,12 @@ namespace Gardatra.Binary
 
 		public static float ReadSingle(byte[] source, int offset, ByteOrder byteOrder)
 		{
-			// The whole array is reversed in 4-byte groups, so its length must be a multiple of 4
-			// and offset should fall on a group boundary.
+			// For big endian, only the four bytes at offset are copied and reversed before reading.
 			if (byteOrder != ByteOrder.LittleEndian) 
-				source = ReverseByteOrder(source, 4); // 4 bytes in a float
+			{
+				source = ReverseByteOrder(ReadByteArray(source, offset, 4), 4); // 4 bytes in a float
+				offset = 0;
+			}
 
 			using (MemoryStream stream = new MemoryStream(source))
 			{
@@ -431,9 +434,12 @@ namespace Gardatra.Binary
 
 		public static double ReadDouble(byte[] source, int offset, ByteOrder byteOrder)
 		{
-			// Same as ReadSingle but with 8-byte groups: the array length must be a multiple of 8.
+			// Same as ReadSingle but with the eight bytes of a double.
 			if (byteOrder != ByteOrder.LittleEndian) 
-				source = ReverseByteOrder(source, 8); // 8 bytes in a Double
+			{
+				source = ReverseByteOrder(ReadByteArray(source, offset, 8), 8); // 8 bytes in a Double
+				offset = 0;
+			}
 
 			using (MemoryStream stream = new MemoryStream(source))
 			{
