@@ -119,7 +119,7 @@ namespace Gardatra.AlmeLor.P2P
 
             // Compute and write message length
             long line = writer.BaseStream.Position;
-            writer.BaseStream.Seek( startingPos + 2, SeekOrigin.Begin );
+            writer.BaseStream.Seek( startingPos + P2PMessage.IdSize, SeekOrigin.Begin );
             long payloadLength = line - startingPos - P2PMessage.HeaderSize;
             writer.Write( ( uint )payloadLength );
             writer.Flush();

@@ -69,7 +69,7 @@ namespace Gardatra.AlmeLor.P2P
 
 		private void DoReceiveHeader()
 		{
-			int bufferLimit = this.GetBufferSizeLimit(6);
+			int bufferLimit = this.GetBufferSizeLimit(P2PMessage.HeaderSize);
 			if (bufferLimit == 0)
 			{
 				return;
@@ -80,7 +80,7 @@ namespace Gardatra.AlmeLor.P2P
 				return;
 			}
 
-			this.Socket.BeginReceive(this.buffer, this.receivedHeader, Math.Min(6 - this.receivedHeader, bufferLimit), SocketFlags.None, new AsyncCallback(this.Socket_ReceiveHeader), null);
+			this.Socket.BeginReceive(this.buffer, this.receivedHeader, Math.Min(P2PMessage.HeaderSize - this.receivedHeader, bufferLimit), SocketFlags.None, new AsyncCallback(this.Socket_ReceiveHeader), null);
 		}
 
 		private void DoReceiveMessage()
@@ -136,7 +136,7 @@ namespace Gardatra.AlmeLor.P2P
 						history.AddData(n);
 					}
 
-					if (this.receivedHeader < 6)
+					if (this.receivedHeader < P2PMessage.HeaderSize)
 					{
 						this.DoReceiveHeader();
 					}
@@ -147,7 +147,7 @@ namespace Gardatra.AlmeLor.P2P
 						{
 							this.peerConnection.SetClientMode(P2PClientMode.Http);
 
-							this.stream.Write(this.buffer, 0, 6);
+							this.stream.Write(this.buffer, 0, P2PMessage.HeaderSize);
 							this.stream.Seek(-3, SeekOrigin.Current);
 							this.stream.Read(this.buffer, 0, 3);
 
@@ -160,7 +160,7 @@ namespace Gardatra.AlmeLor.P2P
 								throw new InvalidOperationException(Messages.Message[Errors.UnknownMessage]);
 							}
 
-							this.length = BitConverter.ToInt32(this.buffer, 2);
+							this.length = BitConverter.ToInt32(this.buffer, P2PMessage.IdSize);
 
 							if (this.length == 0)
 							{
@@ -361,7 +361,7 @@ namespace Gardatra.AlmeLor.P2P
 			Thread.CurrentThread.Priority = PeerConnection.Priority;
 			try
 			{
-				if (this.receivedHeader < 6)
+				if (this.receivedHeader < P2PMessage.HeaderSize)
 				{
 					this.DoReceiveHeader();
 				}

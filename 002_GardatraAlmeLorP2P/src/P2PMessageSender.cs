@@ -143,7 +143,7 @@ namespace Gardatra.AlmeLor.P2P
                 if (size >= 0)
                 {
                     // size the buffer for the serialized message
-                    messageStream.Capacity = size + 6;
+                    messageStream.Capacity = size + P2PMessage.HeaderSize;
                 }
 
                 // Messages that hold resources are disposed right after serialization, since only
