@@ -61,12 +61,12 @@ namespace Gardatra.AlmeLor.P2P
             {
                 if (size == array.Length)
                 {
-                    int num1 = (array.Length * growFactor) / 100;
-                    if (num1 < (array.Length + 4))
+                    int newCapacity = (array.Length * growFactor) / 100;
+                    if (newCapacity < (array.Length + 4))
                     {
-                        num1 = array.Length + 4;
+                        newCapacity = array.Length + 4;
                     }
-                    SetCapacity(num1);
+                    SetCapacity(newCapacity);
                 }
                 array[tail].tickCount = tickCount;	
                 array[tail].byteCount = byteCount;

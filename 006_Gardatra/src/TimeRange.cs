@@ -147,24 +147,24 @@ namespace Gardatra
     /// <summary>
     /// Overloads the == operator
     /// </summary>
-    /// <param name="int1">One time range</param>
-    /// <param name="int2">Other time range</param>
+    /// <param name="range1">One time range</param>
+    /// <param name="range2">Other time range</param>
     /// <returns>True if the two time ranges are the same</returns>
-    public static bool operator ==(TimeRange int1, TimeRange int2)
+    public static bool operator ==(TimeRange range1, TimeRange range2)
     {
       // Two ranges are equal only when all four fields match; ranges covering the same instants
       // but with different open flags are not equal.
-      return int1.begin == int2.begin && int1.end == int2.end && int1.beginOpened == int2.beginOpened && int1.endOpened == int2.endOpened;
+      return range1.begin == range2.begin && range1.end == range2.end && range1.beginOpened == range2.beginOpened && range1.endOpened == range2.endOpened;
     }
     /// <summary>
     /// Overloads the != operator
     /// </summary>
-    /// <param name="int1">One time range</param>
-    /// <param name="int2">Other time range</param>
+    /// <param name="range1">One time range</param>
+    /// <param name="range2">Other time range</param>
     /// <returns>True if the two time ranges are different</returns>
-    public static bool operator !=(TimeRange int1, TimeRange int2)
+    public static bool operator !=(TimeRange range1, TimeRange range2)
     {
-      return int1.begin != int2.begin || int1.end != int2.end || int1.beginOpened != int2.beginOpened || int1.endOpened != int2.endOpened;
+      return range1.begin != range2.begin || range1.end != range2.end || range1.beginOpened != range2.beginOpened || range1.endOpened != range2.endOpened;
     }
 
     /// <summary>

@@ -327,8 +327,8 @@ namespace Gardatra.Collections {
             if ((candidate & 1) == 0) {
                 return (candidate == 2);
             }
-            int num = (int)Math.Sqrt((double)candidate);
-            for (int i = 3; i < num; i += 2) {
+            int limit = (int)Math.Sqrt((double)candidate);
+            for (int i = 3; i < limit; i += 2) {
                 if ((candidate % i) == 0) {
                     return false;
                 }
