@@ -216,8 +216,7 @@ namespace Gardatra.AlmeLor.P2P
                 }
                 else
                 {
-                    MemoryStream stream = new MemoryStream( reader.ReadBytes( iconLength ) );
-                    userIconStream = stream;
+                    userIconStream = new MemoryStream( reader.ReadBytes( iconLength ) );
                 }
             }
             

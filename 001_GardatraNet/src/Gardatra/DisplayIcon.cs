@@ -71,8 +71,7 @@ namespace Gardatra
 		{
 			// A leading dot is always added, so pass the extension without one. The result is
 			// scaled to 16 by 16 pixels whatever the source size.
-			Bitmap bmp = new Bitmap(Win32.SystemIcon.GetIconByExtension('.' + fileExtension, true).ToBitmap(), 16, 16);
-			return (bmp);
+			return new Bitmap(Win32.SystemIcon.GetIconByExtension('.' + fileExtension, true).ToBitmap(), 16, 16);
 		}
 	}
 }

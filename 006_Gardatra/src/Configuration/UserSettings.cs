@@ -193,17 +193,13 @@ namespace Gardatra.Configuration
 				list.Add(new Guid(id), node);
 			}
 
-			XmlNode node2;
-
 			// Removing nodes from the XML does not change the Hashtable, so it is safe to iterate
 			// the table while removing.
 			foreach (DictionaryEntry entry in list)
 			{
 				if (callback((Guid)entry.Key))
 				{
-					node2 = (XmlNode)entry.Value;
-
-					root.RemoveChild(node2);
+					root.RemoveChild((XmlNode)entry.Value);
 				}
 			}
 		}
