@@ -87,7 +87,7 @@ namespace Gardatra.IO
 			get
 			{
 				NativeMethods.WIN32_FIND_DATAA findData;
-				StringBuilder buffer = new StringBuilder(260);
+				StringBuilder buffer = new StringBuilder(PathUtility.MaximumPathLength);
 				// SLGP_UNCPRIORITY asks for the UNC form of the target path where one exists.
 				shellLink.GetPath(buffer, buffer.Capacity, out findData, NativeMethods.SLGP_FLAGS.SLGP_UNCPRIORITY);
 				return buffer.ToString();
@@ -105,7 +105,7 @@ namespace Gardatra.IO
 		public override string WorkingDirectory 
 		{
 			get {
-				StringBuilder buffer = new StringBuilder(260);
+				StringBuilder buffer = new StringBuilder(PathUtility.MaximumPathLength);
 				shellLink.GetWorkingDirectory(buffer, buffer.Capacity);
 				return buffer.ToString();
 			}
@@ -121,7 +121,7 @@ namespace Gardatra.IO
 		{
 			get 
 			{
-				StringBuilder buffer = new StringBuilder(260);
+				StringBuilder buffer = new StringBuilder(PathUtility.MaximumPathLength);
 				int iIcon;
 				shellLink.GetIconLocation(buffer, buffer.Capacity, out iIcon);
 				return buffer.ToString();
@@ -158,7 +158,7 @@ namespace Gardatra.IO
 		{
 			get 
 			{
-				StringBuilder buffer = new StringBuilder(260);
+				StringBuilder buffer = new StringBuilder(PathUtility.MaximumPathLength);
 				int iIcon;
 				shellLink.GetIconLocation(buffer, buffer.Capacity, out iIcon);
 				return iIcon;
