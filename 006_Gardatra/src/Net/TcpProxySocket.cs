@@ -16,7 +16,7 @@ namespace Gardatra.Net
 		/// <summary>
 		/// The proxy settings.
 		/// </summary>
-		private TcpProxySettings proxyProxySettings;
+		private TcpProxySettings proxySettings;
 
 		/// <summary>
 		/// The async connect callback delegate.
@@ -63,13 +63,13 @@ namespace Gardatra.Net
 		/// <param name="protocolType">
 		/// The protocol type (Tcp for example).
 		/// </param>
-		/// <param name="proxyProxySettings">
+		/// <param name="proxySettings">
 		/// The proxy settings used to connect.
 		/// </param>
-		public TcpProxySocket(AddressFamily addressFamily, SocketType socketType, ProtocolType protocolType, TcpProxySettings proxyProxySettings) : base(addressFamily, socketType, protocolType)
+		public TcpProxySocket(AddressFamily addressFamily, SocketType socketType, ProtocolType protocolType, TcpProxySettings proxySettings) : base(addressFamily, socketType, protocolType)
 		{
 			// Settings may be null; every connect path then connects directly without a proxy.
-			this.proxyProxySettings = proxyProxySettings;
+			this.proxySettings = proxySettings;
 		}
 
 		#endregion
@@ -98,8 +98,8 @@ namespace Gardatra.Net
 
 			// If use a custom proxy.
 			if (this.ProtocolType == ProtocolType.Tcp
-				&& this.proxyProxySettings != null
-				&& this.proxyProxySettings.Type != TcpProxyType.None
+				&& this.proxySettings != null
+				&& this.proxySettings.Type != TcpProxyType.None
 				&&  endPoint != null)
 			{
 				// Not supported.
@@ -129,20 +129,20 @@ namespace Gardatra.Net
 
 			// If use a custom proxy.
 			if (this.ProtocolType == ProtocolType.Tcp
-				&& this.proxyProxySettings != null
-				&& this.proxyProxySettings.Type != TcpProxyType.None
+				&& this.proxySettings != null
+				&& this.proxySettings.Type != TcpProxyType.None
 				&&  endPoint != null)
 			{
 				// Settings with a proxy type but no server endpoint fail here, before any socket
 				// connect.
-				if (this.proxyProxySettings.EndPoint == null)
+				if (this.proxySettings.EndPoint == null)
 					throw new TcpProxyException(TcpProxyExceptionType.ConnectionFailed);
 
 				// Connect to the proxy server.
-				base.Connect(this.proxyProxySettings.EndPoint);
+				base.Connect(this.proxySettings.EndPoint);
 				
 				// Negotiate with the server.
-				TcpProxyHandler proxyHandler = this.proxyProxySettings.CreateHandler(this);
+				TcpProxyHandler proxyHandler = this.proxySettings.CreateHandler(this);
 				// The handler runs only after this socket is connected to the proxy server, so the
 				// negotiation goes over that connection.
 				proxyHandler.Negotiate(endPoint);
@@ -176,17 +176,17 @@ namespace Gardatra.Net
 
 			// If use a custom proxy.
 			if (this.ProtocolType == ProtocolType.Tcp
-				&& this.proxyProxySettings != null
-				&& this.proxyProxySettings.Type != TcpProxyType.None)
+				&& this.proxySettings != null
+				&& this.proxySettings.Type != TcpProxyType.None)
 			{
-				if (this.proxyProxySettings.EndPoint == null)
+				if (this.proxySettings.EndPoint == null)
 					throw new TcpProxyException(TcpProxyExceptionType.ConnectionFailed);
 
 				// Connect to the proxy server.
-				base.Connect(this.proxyProxySettings.EndPoint);
+				base.Connect(this.proxySettings.EndPoint);
 				
 				// Negotiate with the server.
-				TcpProxyHandler proxyHandler = this.proxyProxySettings.CreateHandler(this);
+				TcpProxyHandler proxyHandler = this.proxySettings.CreateHandler(this);
 				// The host name is passed to the handler as a string. No local DNS lookup happens
 				// on this path.
 				proxyHandler.Negotiate(host, port);				
@@ -222,23 +222,23 @@ namespace Gardatra.Net
 
 			// If use a custom proxy.
 			if (this.ProtocolType == ProtocolType.Tcp
-				&& this.proxyProxySettings != null
-				&& this.proxyProxySettings.Type != TcpProxyType.None
+				&& this.proxySettings != null
+				&& this.proxySettings.Type != TcpProxyType.None
 				&& endPoint != null)
 			{
-				if (this.proxyProxySettings.EndPoint == null)
+				if (this.proxySettings.EndPoint == null)
 					throw new TcpProxyException(TcpProxyExceptionType.ConnectionFailed);
 			
 				// The callback and result are held per socket, so only one asynchronous connect
 				// can be in flight. A second BeginConnect replaces what OnHandshake uses.
 				this.callBack = callback;
-				TcpProxyHandler proxyHandler = this.proxyProxySettings.CreateHandler(this);
+				TcpProxyHandler proxyHandler = this.proxySettings.CreateHandler(this);
 				// BeginNegotiate also receives the proxy endpoint, so no base connect is made
 				// here, unlike the synchronous path. The result is kept so OnHandshake can signal
 				// it.
 				this.asyncResult = proxyHandler.BeginNegotiate(
 					endPoint,
-					this.proxyProxySettings.EndPoint,
+					this.proxySettings.EndPoint,
 					new TcpProxyHandshakeCallback(this.OnHandshake),
 					state);
 
@@ -284,19 +284,19 @@ namespace Gardatra.Net
 
 			// If use a custom proxy.
 			if (this.ProtocolType == ProtocolType.Tcp
-				&& this.proxyProxySettings != null
-				&& this.proxyProxySettings.Type != TcpProxyType.None)
+				&& this.proxySettings != null
+				&& this.proxySettings.Type != TcpProxyType.None)
 			{
-				if (this.proxyProxySettings.EndPoint == null)
+				if (this.proxySettings.EndPoint == null)
 					throw new TcpProxyException(TcpProxyExceptionType.ConnectionFailed);
 			
 				this.callBack = callback;
-				TcpProxyHandler proxyHandler = this.proxyProxySettings.CreateHandler(this);
+				TcpProxyHandler proxyHandler = this.proxySettings.CreateHandler(this);
 				// Same handshake flow as the endpoint overload, with the locally resolved address
 				// as the target.
 				this.asyncResult = proxyHandler.BeginNegotiate(
 					endPoint,
-					this.proxyProxySettings.EndPoint,
+					this.proxySettings.EndPoint,
 					new TcpProxyHandshakeCallback(this.OnHandshake),
 					state);
 
