@@ -302,7 +302,7 @@ namespace Gardatra
     {
       // A one-day margin at each end of the DateTime range, so adding or subtracting a day from a
       // valid date cannot overflow.
-      return date >= (DateTime.MinValue + TimeSpan.FromDays(1)) && date <= (DateTime.MaxValue - TimeSpan.FromDays(1));
+      return date >= (DateTime.MinValue + OneDay) && date <= (DateTime.MaxValue - OneDay);
     }
   }
 }

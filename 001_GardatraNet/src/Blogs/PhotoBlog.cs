@@ -93,7 +93,7 @@ namespace Gardatra.Net.Blogs
 				throw new ArgumentNullException("password");
 			// Settings must carry ServiceUrl exactly when the service is customizable: a
 			// customizable service without it, or a fixed one with it, is rejected.
-			if (urlCustomizable != (settings != null && settings["ServiceUrl"] != null))
+			if (urlCustomizable != (settings != null && settings[PhotoBlogSessionBase.ServiceUrlSettingsName] != null))
 				throw new ArgumentOutOfRangeException("serviceUrl");
 
 			// Every service type needs a public (string, string, NameValueCollection, IWebProxy)

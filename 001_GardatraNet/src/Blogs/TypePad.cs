@@ -67,7 +67,7 @@ namespace Gardatra.Net.Blogs
 				request.Proxy = Session.Proxy;
 			XmlWriter writer = request.GetRequestWriter();
 			writer.WriteStartDocument();
-			writer.WriteStartElement("entry", "http://purl.org/atom/ns#");
+			writer.WriteStartElement("entry", AtomRequest.AtomNamespace);
 			writer.WriteStartElement("title");
 			writer.WriteString(Title);
 			writer.WriteEndElement();
