@@ -356,7 +356,7 @@ namespace AlmeLor.SetupWizard
 		void WriteFileAssociationKey(RegistryKey key) {
 
 			// Directory association
-			string myActionKeyName = "shell\\almelor.share";
+			string myActionKeyName = "shell\\" + Constants.AlmeLorShareAction;
 			// Deleting the existing action tree first means stale values under it are dropped
 			// rather than merged with the new ones.
 			if (RegistryKeyExists(key, myActionKeyName))
@@ -727,13 +727,13 @@ namespace AlmeLor.SetupWizard
 			}
 
 			// The internal and external ports both default to 3737.
-			newInternalPort = 3737;
+			newInternalPort = Constants.DefaultPort;
 			setupLog.WriteMessage("Settings", String.Format(CultureInfo.InvariantCulture, "Default internal port : {0}", newInternalPort));
 
-			newExternalPort = 3737;
+			newExternalPort = Constants.DefaultPort;
 			setupLog.WriteMessage("Settings", String.Format(CultureInfo.InvariantCulture, "Default external port : {0}", newExternalPort));
 
-			newAutostartAtLogon = true;
+			newAutostartAtLogon = Constants.DefaultAutostartAtLogon;
 			setupLog.WriteMessage("Settings", String.Format(CultureInfo.InvariantCulture, "Default autostart at logon : {0}", newAutostartAtLogon));
 
 
@@ -761,7 +761,7 @@ namespace AlmeLor.SetupWizard
 			// The settings file is read from the existing installation's folder; ProgramFolder
 			// still holds the default target here, because the caller assigns the returned folder
 			// only after this method returns.
-			string file = System.IO.Path.Combine(installFolder, "settings.xml");
+			string file = System.IO.Path.Combine(installFolder, Constants.ApplicationSettingsFile);
 			bool exists = System.IO.File.Exists(file);
 
 			setupLog.WriteMessage("Settings", String.Format(CultureInfo.InvariantCulture, "Application settings file exists : {0}", exists));
@@ -823,7 +823,7 @@ namespace AlmeLor.SetupWizard
 		public void UpdateApplicationSettings() {
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;
-			string file = System.IO.Path.Combine(ProgramFolder, "settings.xml");
+			string file = System.IO.Path.Combine(ProgramFolder, Constants.ApplicationSettingsFile);
 
 			setupLog.WriteMessage("Settings", "Searching Application settings file");
 
@@ -914,7 +914,7 @@ namespace AlmeLor.SetupWizard
 						// 39 is written as the special folder id for My Pictures.
 						// LoadApplicationSettings casts this id back to SpecialFolder, so both
 						// methods must agree on the number.
-						photosFolderNode.SetAttribute("id", 39.ToString(CultureInfo.InvariantCulture));
+						photosFolderNode.SetAttribute("id", ((int) SpecialFolder.MyPictures).ToString(CultureInfo.InvariantCulture));
 
 						// Relative path ?
 						if (subPath != ".")
@@ -953,7 +953,7 @@ namespace AlmeLor.SetupWizard
 					XmlElement photosFolderNode = doc.CreateElement("special");
 					// 5 is written as the special folder id for My Documents. It is read back as a
 					// SpecialFolder cast in LoadApplicationSettings.
-					photosFolderNode.SetAttribute("id", 5.ToString(CultureInfo.InvariantCulture));
+					photosFolderNode.SetAttribute("id", ((int) SpecialFolder.Personal).ToString(CultureInfo.InvariantCulture));
 
 					// Relative path ?
 					if (subPath != ".")

@@ -166,14 +166,14 @@ namespace AlmeLor.SetupWizard
 		/// Both ports start at 3737 and are reset to it on every page entry, so a stale value from
 		/// an earlier visit never leaks into the defaults.
 		/// </summary>
-		private int internalPort = 3737;
-		private int externalPort = 3737;
+		private int internalPort = Constants.DefaultPort;
+		private int externalPort = Constants.DefaultPort;
 		protected override void OnUpdateControls(WizardStateBagEventArgs e)
 		{
 			base.OnUpdateControls(e);
 			Gardatra.Net.Configuration.FirewallConfiguration fc = (Gardatra.Net.Configuration.FirewallConfiguration)e.StateBag["FirewallConfiguration"];
-			internalPort = 3737;
-			externalPort = 3737;
+			internalPort = Constants.DefaultPort;
+			externalPort = Constants.DefaultPort;
 			// A null port in the state bag means automatic configuration was chosen, so the 3737
 			// default is kept rather than cast from null.
 			if (e.StateBag["ExternalPort"] != null)
