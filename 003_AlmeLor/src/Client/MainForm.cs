@@ -192,7 +192,7 @@ namespace AlmeLor.Client
 
 			AlmeLor.PhotoSharing.Data.Context context = AlmeLor.PhotoSharing.Data.Context.Current;
 
-			this.timerUpdateStatus.Interval = 2000;
+			this.timerUpdateStatus.Interval = Constants.UpdateStatusInterval;
 
 			this.timerUpdateStatus.Tick += new EventHandler(TimerUpdateStatus_OnTick);
 			context.AccountConversionStep += new ConversionStepEventHandler(Context_AccountConversionStep);
@@ -381,7 +381,7 @@ namespace AlmeLor.Client
 			base.NormalBounds = base.StartupBounds;
 
 			// clean the cache
-			Folder.DeleteRecursive(Path.Combine(AlmeLor.Configuration.Constants.GetPath(SpecialPath.LocalApplicationSettings), "Cache"));
+			Folder.DeleteRecursive(Path.Combine(AlmeLor.Configuration.Constants.GetPath(SpecialPath.LocalApplicationSettings), AlmeLor.Configuration.Constants.CacheFolder));
 
 			// process command-line
 			if (this.firstRun && CommandLine.Parse("/", "=", true).UnnamedArguments.Count != 0)

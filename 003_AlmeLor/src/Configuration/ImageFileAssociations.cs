@@ -29,7 +29,7 @@ namespace AlmeLor.Configuration
 			get
 			{
 				FileAssociationCollection associations = FromFormat(ImageFormat.Jpeg);
-				FileAssociation jpegAssociation = associations["open"];
+				FileAssociation jpegAssociation = associations[Constants.DefaultImageVerb];
 				// Prefers the JPEG "open" verb and otherwise uses the first association.
 				return (jpegAssociation != null) ? jpegAssociation : associations[0];
 			}

@@ -306,8 +306,8 @@ namespace AlmeLor.Configuration
 			// created.
 			AddDefaultValue(Language, CultureInfo.CurrentCulture.Name);
 			AddDefaultValue(SplitterPosition, XmlConvert.ToString(-1));
-			AddDefaultValue(HeaderSize, XmlConvert.ToString(48));
-			AddDefaultValue(BrowserHeaderSize, XmlConvert.ToString(48));
+			AddDefaultValue(HeaderSize, XmlConvert.ToString(Constants.MediumHeaderSize));
+			AddDefaultValue(BrowserHeaderSize, XmlConvert.ToString(Constants.MediumHeaderSize));
 			AddDefaultValue(MaximumStretchRatio, XmlConvert.ToString(2.5f));
 			AddDefaultValue(ShowTipInfo, XmlConvert.ToString(true));
 
@@ -850,7 +850,7 @@ namespace AlmeLor.Configuration
 			}
 			else
 			{
-				return "open";
+				return Constants.DefaultImageVerb;
 			}
 		}
 
@@ -862,7 +862,7 @@ namespace AlmeLor.Configuration
 			{
 				// "open" is what GetImageVerb returns when nothing is stored. Setting it therefore
 				// never creates a verbs element, and it deletes any existing entry.
-				if (currentVerb=="open")
+				if (currentVerb==Constants.DefaultImageVerb)
 				{
 					return;
 				}
@@ -873,7 +873,7 @@ namespace AlmeLor.Configuration
 			}
 
 			XmlElement verbNode = (XmlElement) document.SelectSingleNode(String.Format(CultureInfo.CurrentUICulture, "/settings/verbs/verb[@mimetype='{0}']", mimeType));
-			if (currentVerb=="open")
+			if (currentVerb==Constants.DefaultImageVerb)
 			{
 				if (verbNode!=null)
 				{
@@ -1125,8 +1125,8 @@ namespace AlmeLor.Configuration
 
 			settings.ServerAddress = this[ServerAddress];
 			settings.ServiceName = this[ServiceName];
-			settings.AccountServiceEntry = "account3.asmx";
-			settings.AlmeLorServiceEntry = "almelor3.asmx";
+			settings.AccountServiceEntry = Constants.AccountServiceEntry;
+			settings.AlmeLorServiceEntry = Constants.AlmeLorServiceEntry;
 
 			settings.SourceImageRotationType = (SourceImageRotationType) GetInt32Value(SourceRotationMode);
 
@@ -1134,7 +1134,7 @@ namespace AlmeLor.Configuration
 			settings.SourceDownloadPath = Constants.GetPath(SpecialPath.SourceDownloadFolder);
 
 			settings.DisplayImageSize = Constants.DisplayJpegSize;
-			settings.DisplayImageQuality = 80;
+			settings.DisplayImageQuality = Constants.DisplayJpegQuality;
 
 			settings.AllowedMetadataCategories = Constants.AllowedMetadataCategories;
 			settings.ExcludedMetadataTags = Constants.ExcludedMetadataTags;

@@ -582,7 +582,7 @@ namespace AlmeLor.Client.Forms {
       if(association == null) {
         buttonEdit.Tag = buttonEdit.Text = ImageFileAssociations.Default.Name;
       } else {
-        buttonEdit.Tag = buttonEdit.Text = LightweightShell.GetShortenedString(association.Name, 15);
+        buttonEdit.Tag = buttonEdit.Text = LightweightShell.GetShortenedString(association.Name, Constants.MaxImageVerbLength);
       }
     }
 

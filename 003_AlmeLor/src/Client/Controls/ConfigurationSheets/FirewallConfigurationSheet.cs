@@ -117,7 +117,7 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 			firewallConfigurationPanel.DefaultPublicPort = Settings.GetInt32DefaultValue("ExternalPort");
 			firewallConfigurationPanel.DefaultPublicPortValue = Constants.DefaultExternalPort;
 			firewallConfigurationPanel.IsDefaultDynamicPort = Constants.IsDefaultDynamicPort;
-			firewallConfigurationPanel.DefaultFixedPort = 3737;
+			firewallConfigurationPanel.DefaultFixedPort = Constants.DefaultFixedPort;
 			firewallConfigurationPanel.LoadSettings(firewall);
 			// The configuration is stored only after the panel has loaded it, and firewallReady is
 			// set last, so SaveSettings never writes from a half-filled panel.

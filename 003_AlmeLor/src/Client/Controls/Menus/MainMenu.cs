@@ -1501,17 +1501,17 @@ namespace AlmeLor.Client.Controls.Menus
       // Changing any one value elsewhere makes the result Unknown.
       ToolBarViewMode viewMode;
       if (tabMode == ToolBarMode.AllTextOnRight && barMode == ToolBarMode.AllTextOnRight
-        && tabBarMode == ToolBarMode.AllTextOnRight && headerSize == 96)
+        && tabBarMode == ToolBarMode.AllTextOnRight && headerSize == Constants.LargeHeaderSize)
       {
         viewMode = ToolBarViewMode.Large;
       }
       else if (tabMode == ToolBarMode.IconMask && barMode == ToolBarMode.AllTextOnRight
-        && tabBarMode == ToolBarMode.AllTextOnRight && headerSize == 48)
+        && tabBarMode == ToolBarMode.AllTextOnRight && headerSize == Constants.MediumHeaderSize)
       {
         viewMode = ToolBarViewMode.Medium;
       }
       else if (tabMode == ToolBarMode.SmallIconsWithSomeText && barMode == ToolBarMode.SmallIconsWithSomeText
-        && tabBarMode == ToolBarMode.SmallIconsWithSomeText && headerSize == 32)
+        && tabBarMode == ToolBarMode.SmallIconsWithSomeText && headerSize == Constants.SmallHeaderSize)
       {
         viewMode = ToolBarViewMode.Small;
       }
@@ -1530,7 +1530,7 @@ namespace AlmeLor.Client.Controls.Menus
       #region Preconditions
       #endregion Preconditions
 
-      SetViewMode(ToolBarMode.SmallIconsWithSomeText, ToolBarMode.SmallIconsWithSomeText, 32);
+      SetViewMode(ToolBarMode.SmallIconsWithSomeText, ToolBarMode.SmallIconsWithSomeText, Constants.SmallHeaderSize);
     }
 
     private void mediumToolbarViewMenu_Click(object sender, EventArgs e)
@@ -1538,7 +1538,7 @@ namespace AlmeLor.Client.Controls.Menus
       #region Preconditions
       #endregion Preconditions
 
-      SetViewMode(ToolBarMode.AllTextOnRight, ToolBarMode.IconMask, 48);
+      SetViewMode(ToolBarMode.AllTextOnRight, ToolBarMode.IconMask, Constants.MediumHeaderSize);
     }
 
     private void largeToolbarViewMenu_Click(object sender, EventArgs e)
@@ -1546,7 +1546,7 @@ namespace AlmeLor.Client.Controls.Menus
       #region Preconditions
       #endregion Preconditions
 
-      SetViewMode(ToolBarMode.AllTextOnRight, ToolBarMode.AllTextOnRight, 96);
+      SetViewMode(ToolBarMode.AllTextOnRight, ToolBarMode.AllTextOnRight, Constants.LargeHeaderSize);
     }
 
     /// <summary>

@@ -266,7 +266,7 @@ namespace AlmeLor.Client.Controls.Pages {
 			}
 			// The association name is shortened to 15 characters. Without a default for this file,
 			// the global default name is shown.
-			this.buttonEdit.Text = association!=null ? LightweightShell.GetShortenedString(association.Name, 15) : ImageFileAssociations.Default.Name;
+			this.buttonEdit.Text = association!=null ? LightweightShell.GetShortenedString(association.Name, Constants.MaxImageVerbLength) : ImageFileAssociations.Default.Name;
 		}
 
 		//Carrega os itens da sessão atual.
