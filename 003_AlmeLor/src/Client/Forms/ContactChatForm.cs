@@ -90,7 +90,7 @@ namespace AlmeLor.Client.Forms
       {
         // When the contact has no picture of its own, the main form's generic contact header image
         // is used.
-        this.header.Image = (Image) EntryPoint.MainForm.GetHeaderImage(HeaderImage.Contact);
+        this.header.Image = EntryPoint.MainForm.GetHeaderImage(HeaderImage.Contact);
       }
 
       // Set header fields

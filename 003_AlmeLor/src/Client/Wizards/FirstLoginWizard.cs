@@ -421,7 +421,7 @@ namespace AlmeLor.Client.Wizards
 				}
 				catch(Exception ex)
 				{
-					ReportError(e.StateBag, (Exception) ex);
+					ReportError(e.StateBag, ex);
 					e.NewStep = wsEndError;
 				}
 				catch
@@ -452,7 +452,7 @@ namespace AlmeLor.Client.Wizards
 				}
 				catch (Exception ex)
 				{
-					ReportError(e.StateBag, (Exception)ex);
+					ReportError(e.StateBag, ex);
 					e.NewStep = wsEndError;
 				}
 				catch

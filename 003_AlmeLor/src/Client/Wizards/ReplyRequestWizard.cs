@@ -116,29 +116,29 @@ namespace AlmeLor.Client.Wizards
 			
 			// Update the UI
 			
-			wcChoiceWelcome.Title = Messages.Message[(Enum)ResWizardMain.ReplyRequestWelcomeTitle];
-			wcChoiceWelcome.Description = Messages.Message[(Enum)ResWizardMain.ReplyRequestWelcomeDescription];
+			wcChoiceWelcome.Title = Messages.Message[ResWizardMain.ReplyRequestWelcomeTitle];
+			wcChoiceWelcome.Description = Messages.Message[ResWizardMain.ReplyRequestWelcomeDescription];
 			// Two choices, now or later. Choice 2 ("later") is what the Next handler checks to
 			// close the wizard.
 			wcChoiceWelcome.Choices = 2;
 			wcChoiceWelcome.DefaultChoice = 1;
-			wcChoiceWelcome.Choice1 = Messages.Message[(Enum)ResWizardMain.ReplyRequestWelcomeNow];
-			wcChoiceWelcome.Choice2 = Messages.Message[(Enum)ResWizardMain.ReplyRequestWelcomeLater];
+			wcChoiceWelcome.Choice1 = Messages.Message[ResWizardMain.ReplyRequestWelcomeNow];
+			wcChoiceWelcome.Choice2 = Messages.Message[ResWizardMain.ReplyRequestWelcomeLater];
 			
-			wizardReplyRequest.Title = Messages.Message[(Enum)ResWizardMain.ReplyRequestWizard];
+			wizardReplyRequest.Title = Messages.Message[ResWizardMain.ReplyRequestWizard];
 			
 			// The invite page allows at most 12 selected users.
 			wcAddContacts.MaximumSelectionLength = 12;		
 
-			wcChooseGroups.EmptyListDescription = Messages.Message[(Enum)ResWizardMain.AddContactGroupsEmpty];
-			wcChooseGroups.ListTitle = Messages.Message[(Enum)ResWizardMain.AddContactGroupsList];
+			wcChooseGroups.EmptyListDescription = Messages.Message[ResWizardMain.AddContactGroupsEmpty];
+			wcChooseGroups.ListTitle = Messages.Message[ResWizardMain.AddContactGroupsList];
 			this.UpdateGroupStep();
 
-			wcCompleteNotOK.Title = Messages.Message[(Enum)ResWizardMain.ReplyRequestNotOkTitle];
+			wcCompleteNotOK.Title = Messages.Message[ResWizardMain.ReplyRequestNotOkTitle];
 			wcCompleteNotOK.Description = string.Empty;
 			
-			wcCompleteError.Title = Messages.Message[(Enum)ResWizardMain.ReplyRequestErrorTitle];
-			wcCompleteError.Description = Messages.Message[(Enum)ResWizardMain.ReplyRequestErrorDescription];
+			wcCompleteError.Title = Messages.Message[ResWizardMain.ReplyRequestErrorTitle];
+			wcCompleteError.Description = Messages.Message[ResWizardMain.ReplyRequestErrorDescription];
 
 			if (!showWelcome)
 			{
@@ -170,7 +170,7 @@ namespace AlmeLor.Client.Wizards
 			if (ii != null)
 			{
 				wcChooseGroups.ListDescription = string.Format(CultureInfo.CurrentUICulture, 
-					Messages.Message[(Enum)ResWizardMain.ReplyRequestGroupsDescription], 
+					Messages.Message[ResWizardMain.ReplyRequestGroupsDescription], 
 					ii.Nickname, ii.FirstName, ii.LastName);
 				wcChooseGroups.NextStepDescription = string.Empty;
 			}
@@ -403,7 +403,7 @@ namespace AlmeLor.Client.Wizards
 				catch (TooManyRequestsException)
 				{
 					// append a warning
-					wcCompleteNotOK.Description = Messages.Message[(Enum)ResWizardMain.ReplyRequestWarningDescriptionTooManyRequests];
+					wcCompleteNotOK.Description = Messages.Message[ResWizardMain.ReplyRequestWarningDescriptionTooManyRequests];
 					// This step has no Next, so the wizard ends here and any requests still left
 					// are not shown.
 					e.NewStep = this.wsRRCompleteNotOK;
@@ -431,16 +431,16 @@ namespace AlmeLor.Client.Wizards
 			switch (reason)
 			{
 				case 0: // Later
-						wcCompleteOK.Title = Messages.Message[(Enum)ResWizardMain.ReplyRequestOkLaterTitle];
-						wcCompleteOK.Description = Messages.Message[(Enum)ResWizardMain.ReplyRequestOkLaterDescription];
+						wcCompleteOK.Title = Messages.Message[ResWizardMain.ReplyRequestOkLaterTitle];
+						wcCompleteOK.Description = Messages.Message[ResWizardMain.ReplyRequestOkLaterDescription];
 					break;
 				case 1: // Friend
-					wcCompleteOK.Title = Messages.Message[(Enum)ResWizardMain.ReplyRequestOkAcceptTitle];
-					wcCompleteOK.Description = Messages.Message[(Enum)ResWizardMain.ReplyRequestOkAcceptDescription];
+					wcCompleteOK.Title = Messages.Message[ResWizardMain.ReplyRequestOkAcceptTitle];
+					wcCompleteOK.Description = Messages.Message[ResWizardMain.ReplyRequestOkAcceptDescription];
 					break;
 				case 2: // Refuse
-					wcCompleteOK.Title = Messages.Message[(Enum)ResWizardMain.ReplyRequestOkRefuseTitle];
-					wcCompleteOK.Description = Messages.Message[(Enum)ResWizardMain.ReplyRequestOkRefuseDescription];
+					wcCompleteOK.Title = Messages.Message[ResWizardMain.ReplyRequestOkRefuseTitle];
+					wcCompleteOK.Description = Messages.Message[ResWizardMain.ReplyRequestOkRefuseDescription];
 					break;
 			} 
 			

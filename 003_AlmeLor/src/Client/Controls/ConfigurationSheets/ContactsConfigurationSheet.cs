@@ -467,7 +467,7 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 						// An empty format means the date is not shown at all.
 						if(value.Length == 0)
 						{
-							return (string)Messages.Message[ResPreferences.DateTimeNotDisplayed];
+							return Messages.Message[ResPreferences.DateTimeNotDisplayed];
 						}
 						return DateTime.Now.ToString(value, CultureInfo.CurrentUICulture);
 					}
@@ -475,7 +475,7 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 					{
 						// ToString throws on an invalid custom format; the raw string is then
 						// shown inside the unknown-format message.
-						return string.Format(CultureInfo.CurrentUICulture, (string)Messages.Message[ResPreferences.UnknownDateTime], value);
+						return string.Format(CultureInfo.CurrentUICulture, Messages.Message[ResPreferences.UnknownDateTime], value);
 					}
 				}
 			}
@@ -516,7 +516,7 @@ namespace AlmeLor.Client.Controls.ConfigurationSheets
 			//ComboBox
 			string chatDateTimeFormat = this.Settings["ContactChatDateFormat", false];
 			//Date Formats
-			string[] dateTimeFormats = ((string)Messages.Message[ResPreferences.ChatDateTimeFormats]).Split('|');
+			string[] dateTimeFormats = Messages.Message[ResPreferences.ChatDateTimeFormats].Split('|');
 			ArrayList dateFormats = new ArrayList();
 			bool found = false;
 			foreach(string format in dateTimeFormats)

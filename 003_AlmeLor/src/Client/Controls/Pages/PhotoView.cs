@@ -237,7 +237,7 @@ namespace AlmeLor.Client.Controls.Pages
 				if (item.Available)
 					brushText=SystemBrushes.WindowText;
 				else
-					brushText=((PictureViewPaintBag)bag).GetBrush("UnavailableTextBrush");
+					brushText=bag.GetBrush("UnavailableTextBrush");
 					
 				// The index and the date are centred together as one run. The offset is clamped to
 				// 0 so that a run too wide to fit starts at the left edge.
