@@ -257,7 +257,7 @@ namespace AlmeLor.Client.Forms
 			// keep track of whether shift is pressed, since it disables auto scrolling.
 			if ((ModifierKeys & Keys.Shift) == 0)
 			{
-				bool flag = false;
+				bool found = false;
 				// With an empty collection this loop never runs and the method returns without
 				// drawing anything.
 				for (int offset = 0; offset != direction * this.photos.Count; offset += direction)
@@ -268,14 +268,14 @@ namespace AlmeLor.Client.Forms
 						if (p.IsDisplayAvailable || p.IsSourceAvailable)
 						{
 							this.currentPhotoIndex = (this.currentPhotoIndex + offset + this.photos.Count) % this.photos.Count;
-							flag = true;
+							found = true;
 							break;
 						}
 					}
 				}
 				// When no photo qualifies, the index has still moved but the old image stays on
 				// screen.
-				if (flag == false)
+				if (found == false)
 				{
 					return;
 				}

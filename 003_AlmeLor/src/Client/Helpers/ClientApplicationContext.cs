@@ -19,7 +19,7 @@ namespace AlmeLor.Client.Helpers {
 		private string backupDatabaseFilePath;
 		private string backupDatabaseLogFilePath;
 
-		private ImportTableProgressEventHandler t;
+		private ImportTableProgressEventHandler importTableProgress;
 
 		public RestoreController(string backupFilePath) {
 			this.Initialize(backupFilePath);
@@ -63,7 +63,7 @@ namespace AlmeLor.Client.Helpers {
 		}
 
 		private void Controller_ImportTableProgress(Object sender, ImportTableProgressEventArgs e) {
-			if (t != null) t(this, e);
+			if (importTableProgress != null) importTableProgress(this, e);
 		}
 
 		public void Cancel() {
@@ -85,9 +85,9 @@ namespace AlmeLor.Client.Helpers {
 		/// </summary>
 		public event ImportTableProgressEventHandler ImportTableProgress {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add { t += value; }
+			add { importTableProgress += value; }
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove { t -= value; }
+			remove { importTableProgress -= value; }
 		}
 
 		private void Initialize(String backupFilePath) {
