@@ -397,7 +397,7 @@ namespace AlmeLor.Uninstaller
 		/// </summary>
 		public string GetResource(string name)
 		{
-			return Messages.Message["ResInstallXml." + name];
+			return Messages.Message[Constants.InstallXml + "." + name];
 		}
 		#endregion
 	}

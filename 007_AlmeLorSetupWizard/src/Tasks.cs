@@ -1025,7 +1025,7 @@ namespace AlmeLor.SetupWizard
 		}
 
 		string IResourceResolver.GetResource(string name) {
-			return Messages.Message["ResInstallXml." + name];
+			return Messages.Message[Constants.InstallXml + "." + name];
 		}
 
 		~Tasks() {
