@@ -28,10 +28,10 @@ namespace AlmeLor.Configuration
 		private const string DefaultBackupFolderName		= "AlmeLor - Backups";
 
 		public static readonly string DefaultWatermarkFilePath;
-		public static readonly int AuthorFolderIconName;
-		public static readonly int UserFolderIconName;
-		public static readonly int SourceFolderIconName;
-		public static readonly int DisplayFolderIconName;
+		public static readonly int AuthorFolderIconIndex;
+		public static readonly int UserFolderIconIndex;
+		public static readonly int SourceFolderIconIndex;
+		public static readonly int DisplayFolderIconIndex;
 		public const string CacheFolder						= "Cache";
 		private const string DownloadsFolder				= "AlmeLor - Downloads";
 		public static readonly string[] IgnoreFileList;
@@ -101,10 +101,10 @@ namespace AlmeLor.Configuration
 			ApplicationPath				= Path.GetDirectoryName(Application.ExecutablePath);
 			userStorageFolder			= string.Empty;
 			DefaultWatermarkFilePath	= Path.Combine(ApplicationSettingsFolder,DefaultWatermarkFileName);
-			AuthorFolderIconName		= GetIconName();
-			UserFolderIconName			= GetIconName();
-			SourceFolderIconName		= GetIconName();
-			DisplayFolderIconName		= GetIconName();
+			AuthorFolderIconIndex		= GetIconIndex();
+			UserFolderIconIndex			= GetIconIndex();
+			SourceFolderIconIndex		= GetIconIndex();
+			DisplayFolderIconIndex		= GetIconIndex();
 			RequiredNatServices			= new string[] { "SSDPSRV", "upnphost" };
 			UserAgent					= ApplicationName + "/" + Version.ToString();
 			ServerInformationMinInterval = TimeSpan.FromMinutes(30);
@@ -123,7 +123,7 @@ namespace AlmeLor.Configuration
 			Win2kIcon					= LoadWin2kIcon();
 		}
 
-		static private int GetIconName()
+		static private int GetIconIndex()
 		{
 			// Returns 1 from Windows version 5.1 onward and 2 on anything older.
 			return (Environment.OSVersion.Version >= new Version(5,1)) ? 1 : 2;

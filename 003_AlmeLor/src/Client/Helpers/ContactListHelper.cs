@@ -566,7 +566,7 @@ namespace AlmeLor.Client.Helpers
 
 	internal static void SetAuthorFolderStatus(IAuthor author, bool shared)
 	{
-	  UIHelper.SetFolderView(author.AuthorDisplayFolderPath, shared, Constants.AuthorFolderIconName, Messages.Message[ResFolderTip.AuthorFolder]);
+	  UIHelper.SetFolderView(author.AuthorDisplayFolderPath, shared, Constants.AuthorFolderIconIndex, Messages.Message[ResFolderTip.AuthorFolder]);
 	}
 
 	/// <summary>

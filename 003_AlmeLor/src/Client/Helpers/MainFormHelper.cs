@@ -439,7 +439,7 @@ namespace AlmeLor.Client.Helpers
 				if( Folder.GetAccessRights( fld ) == (AccessRights.Create | AccessRights.Delete) )
 					inaccessibleFolders.Remove( fld );
 				else
-					UIHelper.SetFolderView( fld, true, Constants.UserFolderIconName, Messages.Message[ ResFolderTip.UserFolder ] );
+					UIHelper.SetFolderView( fld, true, Constants.UserFolderIconIndex, Messages.Message[ ResFolderTip.UserFolder ] );
 			}
 			catch {}
 
@@ -454,7 +454,7 @@ namespace AlmeLor.Client.Helpers
 				if( Folder.GetAccessRights( fld ) == (AccessRights.Create | AccessRights.Delete) )
 					inaccessibleFolders.Remove( fld );
 				else
-					UIHelper.SetFolderView( fld, true, Constants.SourceFolderIconName, Messages.Message[ ResFolderTip.DownloadFolder ] );
+					UIHelper.SetFolderView( fld, true, Constants.SourceFolderIconIndex, Messages.Message[ ResFolderTip.DownloadFolder ] );
 			}
 			catch {}
 

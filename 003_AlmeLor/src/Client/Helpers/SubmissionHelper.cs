@@ -231,12 +231,12 @@ namespace AlmeLor.Client.Helpers {
 
 			if (editableSubmission != null) {
 				foreach (string sourceFolder in editableSubmission.SourceFolders) {
-					UIHelper.SetFolderView(sourceFolder, shared, Constants.SourceFolderIconName,
+					UIHelper.SetFolderView(sourceFolder, shared, Constants.SourceFolderIconIndex,
 						Messages.Message[ResFolderTip.SharedFolder]);
 				}
 			}
 
-			UIHelper.SetFolderView(submission.DisplayFolderPath, shared, Constants.DisplayFolderIconName,
+			UIHelper.SetFolderView(submission.DisplayFolderPath, shared, Constants.DisplayFolderIconIndex,
 				Messages.Message[ResFolderTip.DisplayFolder]);
 
 			// The author folder is marked shared whenever sharing, but unmarked only when this is
