@@ -2786,7 +2786,7 @@ namespace AlmeLor.Client.Controls {
 			// Keys.Shift is the 0x10000 bit of Control.ModifierKeys. With Shift held, collapsing a
 			// node also collapses every child and each child's direct children, so the subtree
 			// reopens folded the next time.
-			if (0x10000 == (((int) Control.ModifierKeys) & 0x10000)) {
+			if ((int) Keys.Shift == (((int) Control.ModifierKeys) & (int) Keys.Shift)) {
 				// Shift pressed
 				foreach (TreeNode node in e.Node.Nodes) {
 					CollapseAll(node);
@@ -2797,7 +2797,7 @@ namespace AlmeLor.Client.Controls {
 		protected override void OnAfterExpand(TreeViewEventArgs e) {
 			// Shift-expand is handled after the expand so the node's children exist. Each child is
 			// then fully expanded with ExpandAll.
-			if (0x10000 == (((int) Control.ModifierKeys) & 0x10000)) {
+			if ((int) Keys.Shift == (((int) Control.ModifierKeys) & (int) Keys.Shift)) {
 				// Shift pressed
 				foreach (TreeNode node in e.Node.Nodes) {
 					node.ExpandAll();
