@@ -15,7 +15,7 @@ namespace Gardatra.Drawing {
     /// </summary>
     private class ImageStream : NativeMethods.IStream {
       private const int STG_E_INVALIDPOINTER = unchecked((int)0x80030009L);
-      private const int S_FALSE = unchecked((int)1);
+      private const int S_FALSE = 1;
 
       private byte[] streamData;
       private long position;

@@ -231,7 +231,7 @@ namespace Gardatra.Data.LightweightDatabase {
               pointer = AllocateMatchBucket(free_match_subpage);
               free_match_subpage.WriteUInt16(old_index, (ushort)pointer);
               free_match_subpage.WriteAddress(old_index + 2, newItemAddress);
-              free_match_subpage.WriteUInt16(pointer, (ushort)ushort.MaxValue);
+              free_match_subpage.WriteUInt16(pointer, ushort.MaxValue);
               free_match_subpage.WriteAddress(pointer + 2, page.ReadAddress(nodeOffset + this.matchAddressOffset));
               using (ISubPage subpage = pager.GetWriteSubPage(page)) {
                 subpage.WriteAddress(nodeOffset + this.matchAddressOffset, free_match_subpage.Address + old_index);

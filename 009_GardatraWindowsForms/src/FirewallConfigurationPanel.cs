@@ -328,7 +328,7 @@ namespace Gardatra.Windows.Forms
 					{
 						if(fp.Enabled && fp.ApplicationName!=PermissionName)
 						{
-							applicationNames.Add(new String(' ',3)+((string)fp.ApplicationName));
+							applicationNames.Add(new String(' ',3)+fp.ApplicationName);
 						}
 					}
 					if(applicationNames.Count>0)

@@ -1569,8 +1569,8 @@ namespace Gardatra.Windows.Forms {
 		protected override bool IsInputKey(Keys keyData) {
 			// The low 16 bits hold the key code and the rest the modifiers. Only Ctrl+A, not
 			// Ctrl+Shift+A, is claimed here, while arrows are claimed with any modifier.
-			WinFormsKeys key 	= (WinFormsKeys)(keyData & (Keys)0xFFFF);
-			WinFormsKeys mod	= (WinFormsKeys)(keyData & (Keys)~0xFFFF);
+			WinFormsKeys key 	= keyData & (Keys)0xFFFF;
+			WinFormsKeys mod	= keyData & (Keys)~0xFFFF;
 			if (mod == WinFormsKeys.Control && key == WinFormsKeys.A) {
 				return true;
 			} else {

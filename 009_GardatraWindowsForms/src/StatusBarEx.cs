@@ -93,7 +93,7 @@ namespace Gardatra.Windows.Forms
 			{
 				// SB_GETBORDERS fills three ints in order: horizontal border, vertical border,
 				// spacing between panels.
-				Win32.SendMessage(Handle, (int)Win32.SB_GETBORDERS, IntPtr.Zero, value);
+				Win32.SendMessage(Handle, Win32.SB_GETBORDERS, IntPtr.Zero, value);
 	
 				horizontal	= System.Runtime.InteropServices.Marshal.ReadInt32(value, 0);
 				vertical	= System.Runtime.InteropServices.Marshal.ReadInt32(value, iSize);

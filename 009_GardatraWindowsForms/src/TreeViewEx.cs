@@ -183,7 +183,7 @@ namespace Gardatra.Windows.Forms
             // Skips drawing while the handle is gone or the control is disposing, and for nodes of
             // another tree.
             if ((IsHandleCreated) && (!IsDisposed) && (node==null || node.TreeView==this))
-              m.Result=(IntPtr)((int)m.Result|OnCustomDraw(g, clipRectangle, (int)nmc.dwDrawStage, node));
+              m.Result=(IntPtr)((int)m.Result|OnCustomDraw(g, clipRectangle, nmc.dwDrawStage, node));
           }
         }
         catch

@@ -163,7 +163,7 @@ namespace AlmeLor.PhotoSharing.Data
 			// groups and contacts are passed by reference, so changes made before the background
 			// call reads them are included.
 			InviteUserAsyncResult ar = new InviteUserAsyncResult(untrustedIdentity, text, groups, contacts, asyncMethod, new AsyncCallback(InviteUserCallback), callback, state);
-			return (IAsyncResult)ar.BeginInvoke();
+			return ar.BeginInvoke();
 		}
 
 		/// <summary>
@@ -220,7 +220,7 @@ namespace AlmeLor.PhotoSharing.Data
 			// create the async method
 			AsyncCallback asyncMethod = new AsyncCallback(AsyncInviteUserByMail);
 			InviteUserByMailAsyncResult ar = new InviteUserByMailAsyncResult(email, text, resend, groups, contacts, asyncMethod, new AsyncCallback(InviteUserByMailCallback), callback, state);
-			return (IAsyncResult)ar.BeginInvoke();
+			return ar.BeginInvoke();
 		}
 
 		/// <summary>

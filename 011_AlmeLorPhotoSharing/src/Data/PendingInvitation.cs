@@ -352,7 +352,7 @@ namespace AlmeLor.PhotoSharing.Data
 			P2P.P2PContext.Current.PeerManager.Connect(new System.Net.IPEndPoint(message.Address, message.Port), contact, (Gardatra.AlmeLor.P2P.ServantStatus) message.Status);
 			
 			foreach(Gardatra.AlmeLor.P2P.ServantDescription servant in message.Servants)
-				P2P.P2PContext.Current.PeerManager.Connect(new System.Net.IPEndPoint(servant.Address, servant.Port), servant.ServantId, (Gardatra.AlmeLor.P2P.ServantStatus) servant.Status);
+				P2P.P2PContext.Current.PeerManager.Connect(new System.Net.IPEndPoint(servant.Address, servant.Port), servant.ServantId, servant.Status);
 			
 			return contact;
 		}

@@ -69,7 +69,7 @@ namespace Gardatra.Drawing.Metadata.MakerNotes
 
 			// The entry count is a 16-bit value stored right after the vendor header; entries
 			// start two bytes later and each one is 12 bytes.
-			count = (ushort)BinaryUtility.ReadUInt16(buffer, headerSize, byteOrder);
+			count = BinaryUtility.ReadUInt16(buffer, headerSize, byteOrder);
 			index = 2 + headerSize;
 			// Longs keep a large count from overflowing before it is compared with the buffer
 			// length, e.g. 0xFFFF entries need 786420 bytes.
@@ -87,7 +87,7 @@ namespace Gardatra.Drawing.Metadata.MakerNotes
 				// Entry layout: tag at +0, type at +2, component count at +4 and the value or
 				// offset at +8.
 				item.Id = Enum.ToObject(this.tagType, BinaryUtility.ReadUInt16(buffer, index + (x * 12) + 0, byteOrder)) as Enum;
-				item.Type = (IfdPropertyType)(ushort)BinaryUtility.ReadUInt16(buffer, index + (x * 12) + 2, byteOrder);
+				item.Type = (IfdPropertyType)BinaryUtility.ReadUInt16(buffer, index + (x * 12) + 2, byteOrder);
 				rest = (int)BinaryUtility.ReadUInt32(buffer, index + (x * 12) + 4, byteOrder);
 
 				switch (item.Type)

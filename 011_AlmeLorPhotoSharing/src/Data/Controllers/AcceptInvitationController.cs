@@ -172,7 +172,7 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 			}
 			foreach (ServantDescription servantDescription in servants)
 			{
-				AlmeLor.PhotoSharing.P2P.P2PContext.Current.PeerManager.Connect(new IPEndPoint(servantDescription.Address, servantDescription.Port), servantDescription.ServantId, (ServantStatus)servantDescription.Status);
+				AlmeLor.PhotoSharing.P2P.P2PContext.Current.PeerManager.Connect(new IPEndPoint(servantDescription.Address, servantDescription.Port), servantDescription.ServantId, servantDescription.Status);
 			}
 		}
 

@@ -1023,7 +1023,7 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 				}
 				// Submissions are ordered by begin date, then by conflict hint.
 				// ResolveSubmissionConflictHint depends on this order.
-				return (Int32)sx.ConflictHint - sy.ConflictHint;
+				return sx.ConflictHint - sy.ConflictHint;
 			}
 
 			#endregion Methods
@@ -1043,7 +1043,7 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 				{
 					// Photos with the same date are ordered by conflict hint, which AddPhotos
 					// needs when it walks runs of photos that share a date.
-					diff = Math.Sign((Int32)px.ConflictHint - py.ConflictHint);
+					diff = Math.Sign(px.ConflictHint - py.ConflictHint);
 				}
 				return diff;
 			}
