@@ -183,8 +183,7 @@ namespace Gardatra.Data.LightweightDatabase
 
 		public String ReadString(int offset)
 		{
-			String result = page.ReadString(offset + address.Offset);
-			return result;
+			return page.ReadString(offset + address.Offset);
 		}
 
 		public void WriteString(int offset, String value)
@@ -194,8 +193,7 @@ namespace Gardatra.Data.LightweightDatabase
 
 		public byte[] ReadBinary(int offset)
 		{
-			byte[] result = page.ReadBinary(offset + address.Offset);
-			return result;
+			return page.ReadBinary(offset + address.Offset);
 		}
 
 		public void WriteBinary(int offset, byte[] value)
