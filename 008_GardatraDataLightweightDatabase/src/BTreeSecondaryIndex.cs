@@ -1201,7 +1201,7 @@ namespace Gardatra.Data.LightweightDatabase {
         index++;
       }
       levelSubPageSize = (SubPageSize)index;
-      nodesPerSubPage = (actual_sub_page_size - 8) / nodeSize;
+      nodesPerSubPage = (actual_sub_page_size - LevelHeaderSize) / nodeSize;
       // Node indexes are 1-based and share a byte with the overflow bit, so only 7 bits (1..127)
       // are available for an index.
       if (nodesPerSubPage > 127)
@@ -1213,7 +1213,7 @@ namespace Gardatra.Data.LightweightDatabase {
     /// to offset 8 and index 0 must never be passed in.
     /// </summary>
     private int GetOffset(int index) {
-      return 8 + ((index & ~OverflowMatchMask) - 1) * nodeSize;
+      return LevelHeaderSize + ((index & ~OverflowMatchMask) - 1) * nodeSize;
     } //GetOffset
 
     private TransactionLog TransactionLog {

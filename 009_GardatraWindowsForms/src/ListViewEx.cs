@@ -676,7 +676,7 @@ namespace Gardatra.Windows.Forms
 			// SWP_NOMOVE | SWP_NOZORDER | SWP_NOACTIVATE | SWP_NOOWNERZORDER
 			windowPos.flags = 0x0002 | 0x0004 | 0x0010 | 0x0200;
 			// WM_WINDOWPOSCHANGED
-			Message m = Message.Create(Handle, 0x0047, IntPtr.Zero, new IntPtr(&windowPos));
+			Message m = Message.Create(Handle, WM_WINDOWPOSCHANGED, IntPtr.Zero, new IntPtr(&windowPos));
 			DefWndProc(ref m);
 		}
 
