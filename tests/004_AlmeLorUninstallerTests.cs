@@ -32,7 +32,7 @@ namespace AlmeLor.Uninstaller.Tests
 		}
 
 		[Fact]
-		public void U1_UninstallRemovesAutostartAndControlPanelEntry()
+		public void UninstallRemovesAutostartAndControlPanelEntry()
 		{
 			using (RegistryKey run = Registry.Users.CreateSubKey(UserKey("Run")))
 				run.SetValue("AlmeLor", @"C:\AlmeLor\AlmeLor.exe");
@@ -54,7 +54,7 @@ namespace AlmeLor.Uninstaller.Tests
 		/// still finds the running program install.xml names, in this session, and ends it.
 		/// </summary>
 		[Fact]
-		public void U1_UninstallEndsTheRunningMonoProgram()
+		public void UninstallEndsTheRunningMonoProgram()
 		{
 			string name = "AlmeLorTest" + Guid.NewGuid().ToString("N");
 			Directory.CreateDirectory(folder);
@@ -79,7 +79,7 @@ namespace AlmeLor.Uninstaller.Tests
 		}
 
 		[Fact]
-		public void U1_UninstallRemovesTheShortcutsAndTheirProgramMenuFolder()
+		public void UninstallRemovesTheShortcutsAndTheirProgramMenuFolder()
 		{
 			string menu = Path.Combine(Gardatra.IO.Folder.GetBestSpecialFolderPath(Gardatra.IO.SpecialFolder.CommonProgramsGroup, Gardatra.IO.SpecialFolder.ProgramsGroup), "AlmeLorTest-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(menu);
@@ -93,7 +93,7 @@ namespace AlmeLor.Uninstaller.Tests
 		}
 
 		[Fact]
-		public void U2_RemoveAllDeletesEachUsersApplicationData()
+		public void RemoveAllDeletesEachUsersApplicationData()
 		{
 			string local = Path.Combine(folder, "Local");
 			Directory.CreateDirectory(Path.Combine(local, @"AlmeLor/Photos"));

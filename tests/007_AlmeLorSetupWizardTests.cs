@@ -46,7 +46,7 @@ namespace AlmeLor.SetupWizard.Tests
 		}
 
 		[Fact]
-		public void S1_InstallCopiesTheFilesAndRegistersTheUninstallerAndShortcut()
+		public void InstallCopiesTheFilesAndRegistersTheUninstallerAndShortcut()
 		{
 			string target = Path.Combine(folder, "Program");
 			using (Tasks tasks = new Tasks(installFile))
@@ -78,7 +78,7 @@ namespace AlmeLor.SetupWizard.Tests
 		}
 
 		[Fact]
-		public void S2_UpdateKeepsTheInstalledFolderAndSettings()
+		public void UpdateKeepsTheInstalledFolderAndSettings()
 		{
 			string target = Path.Combine(folder, "Program");
 			using (Tasks tasks = new Tasks(installFile))
@@ -105,7 +105,7 @@ namespace AlmeLor.SetupWizard.Tests
 			Assert.Equal(Path.Combine(folder, "Photos"), settings.SelectSingleNode("/settings/storage/custom/@folder").Value);
 		}
 		[Fact]
-		public void S3_FoldersGetTheShareWithAlmeLorCommand()
+		public void FoldersGetTheShareWithAlmeLorCommand()
 		{
 			RegistryKey directory = Registry.ClassesRoot.OpenSubKey("Directory");
 			bool created = directory == null;
@@ -138,7 +138,7 @@ namespace AlmeLor.SetupWizard.Tests
 		}
 
 		[Fact]
-		public void S4_TheSetupsBuildFolderHoldsEveryFileThatInstallXmlLists()
+		public void TheSetupsBuildFolderHoldsEveryFileThatInstallXmlLists()
 		{
 			// tests/bin/<Configuration>/net48 -> 007_AlmeLorSetupWizard/bin/<Configuration>/net48
 			DirectoryInfo own = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
