@@ -273,8 +273,8 @@ namespace Gardatra.Windows.Forms
 		{      
 			// For the callback message, lParam carries the mouse message that happened over the
 			// icon; this is why it is switched on here.
-			IntPtr wParam =  m.LParam;
-			switch (wParam.ToInt32()) 
+			IntPtr lParam =  m.LParam;
+			switch (lParam.ToInt32()) 
 			{
 				case 0x200: // WM_MOUSEMOVE
 					WmMouseMove();
