@@ -92,7 +92,7 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 
 			name = name.Trim();
 
-			if (name.Length == 0 || name.Length > 25)
+			if (name.Length == 0 || name.Length > ServiceConstants.MaximumGroupNameLength)
 			{
 				throw new ArgumentOutOfRangeException(name);
 			}

@@ -108,14 +108,14 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 		private void CheckValues()
 		{
 			// Addresses longer than 80 characters are rejected even when well formed.
-			if (!Gardatra.UrlUtility.IsEmailValid(email) || email.Length > 80)
+			if (!Gardatra.UrlUtility.IsEmailValid(email) || email.Length > ServiceConstants.MaximumEmailLength)
 			{
 				throw new Gardatra.AlmeLor.InvalidEmailException();
 			}
 
 			// The password must be 5 to 10 characters and match the locally stored one before the
 			// service is called.
-			if (password.Length < 5 || password.Length > 10)
+			if (password.Length < ServiceConstants.MinimumPasswordLength || password.Length > ServiceConstants.MaximumPasswordLength)
 			{
 				throw new ArgumentOutOfRangeException("Password");
 			}

@@ -119,12 +119,12 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 		/// </summary>
 		private void CheckValues()
 		{
-			if (oldPassword.Length < 5 || oldPassword.Length > 10)
+			if (oldPassword.Length < ServiceConstants.MinimumPasswordLength || oldPassword.Length > ServiceConstants.MaximumPasswordLength)
 			{
 				throw new ArgumentOutOfRangeException("OldPassword");
 			}
 
-			if (newPassword.Length < 5 || newPassword.Length > 10)
+			if (newPassword.Length < ServiceConstants.MinimumPasswordLength || newPassword.Length > ServiceConstants.MaximumPasswordLength)
 			{
 				throw new ArgumentOutOfRangeException("NewPassword");
 			}

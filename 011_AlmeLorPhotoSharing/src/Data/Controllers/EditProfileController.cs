@@ -301,15 +301,15 @@ namespace AlmeLor.PhotoSharing.Data.Controllers
 		/// </summary>
 		private void CheckValues()
 		{
-			if (nickname.Length > 16)
+			if (nickname.Length > ServiceConstants.MaximumNicknameLength)
 			{
 				throw new ArgumentOutOfRangeException("Nickname");
 			}
-			if (firstName.Length > 32)
+			if (firstName.Length > ServiceConstants.MaximumFirstNameLength)
 			{
 				throw new ArgumentOutOfRangeException("FirstName");
 			}
-			if (lastName.Length > 32)
+			if (lastName.Length > ServiceConstants.MaximumLastNameLength)
 			{
 				throw new ArgumentOutOfRangeException("LastName");
 			}
