@@ -275,10 +275,7 @@ namespace AlmeLor.Configuration
 				Assembly assembly			= Assembly.GetExecutingAssembly();
 				using( Stream stream = assembly.GetManifestResourceStream(prefix+"default_thumbnail.wmf") )
 				{
-					MemoryStream memory = new MemoryStream();
-					stream.CopyTo(memory);
-					memory.Position = 0;
-					return Bitmap.FromStream(memory);
+					return Bitmap.FromStream(StreamUtility.Clone(stream));
 				}
 			}
 			catch

@@ -886,14 +886,12 @@ namespace AlmeLor.Client.Forms
 				BeginInvoke(new VoidDelegate(FinalizeLoadThumbnails));
 		}
 
-		private delegate void SetHeaderDescriptionDelegate(string description);
-
 		private void SetHeaderDescription(string description)
 		{
 			// Called from the loading thread, so marshal to the UI thread.
 			if (InvokeRequired)
 			{
-				BeginInvoke(new SetHeaderDescriptionDelegate(SetHeaderDescription), new object[] { description });
+				BeginInvoke(new StringDelegate(SetHeaderDescription), new object[] { description });
 				return;
 			}
 
