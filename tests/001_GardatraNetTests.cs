@@ -55,7 +55,7 @@ namespace Gardatra.Net.Tests
 		}
 
 		[Fact]
-		public void XmlRpcCallReadsStructAndFault()
+		public void XmlRpcCallReadsStructArrayAndFault()
 		{
 			Server server = new Server(
 				"\uFEFF<?xml version=\"1.0\"?><methodResponse><params><param><value><struct>" +
@@ -64,7 +64,10 @@ namespace Gardatra.Net.Tests
 				"<member><name>admin</name><value><boolean>1</boolean></value></member>" +
 				"</struct></value></param></params></methodResponse>",
 				"<methodResponse><fault><value><struct><member><name>faultCode</name><value><int>801</int></value></member>" +
-				"<member><name>faultString</name><value>Login denied</value></member></struct></value></fault></methodResponse>");
+				"<member><name>faultString</name><value>Login denied</value></member></struct></value></fault></methodResponse>",
+				"<methodResponse><params><param><value><array><data><value><double>2.5</double></value>" +
+				"<value><dateTime.iso8601>19980717T14:08:55</dateTime.iso8601></value>" +
+				"<value><array><data><value><i4>7</i4></value></data></array></value><value>last</value></data></array></value></param></params></methodResponse>");
 			Uri url = new Uri("http://127.0.0.1:" + server.Port + "/xmlrpc");
 
 			XmlRpcRequest request = (XmlRpcRequest) XmlRpcRequest.Create(url);
@@ -84,6 +87,13 @@ namespace Gardatra.Net.Tests
 			XmlRpcException fault = Assert.Throws<XmlRpcException>(delegate { request.GetResponse(); });
 			Assert.Equal(801, fault.FaultCode);
 			Assert.Equal("Login denied", fault.Message);
+
+			// Every item of an array is returned in its place: doubles, dates and nested arrays too.
+			request = (XmlRpcRequest) XmlRpcRequest.Create(url);
+			request.StartMethodCall("blogger.getUsersBlogs");
+			request.EndMethodCall();
+			ArrayList items = new ArrayList(((XmlRpcResponse) request.GetResponse()).GetArrayValue());
+			Assert.Equal(new object[] {2.5, new DateTime(1998, 7, 17, 14, 8, 55), 7, "last"}, new object[] {items[0], items[1], ((IList) items[2])[0], items[3]});
 		}
 
 		[Fact]

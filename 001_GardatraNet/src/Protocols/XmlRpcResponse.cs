@@ -139,6 +139,11 @@ namespace Gardatra.Net.Protocols
 		public ICollection GetArrayValue()
 		{
 			XmlNode returnNode = SelectReturnValueNode();
+			return GetArrayValue(returnNode);
+		}
+
+		private ICollection GetArrayValue(XmlNode returnNode)
+		{
 			// SelectNodes gives an empty list rather than null when nothing matches, so a
 			// non-array value returns an empty collection.
 			XmlNodeList data = returnNode.SelectNodes("array/data/value");
@@ -148,7 +153,7 @@ namespace Gardatra.Net.Protocols
 			ArrayList values = new ArrayList();
 			foreach(XmlNode valueNode in data)
 			{
-				// Double, DateTime, Array and None items are skipped without a placeholder, so the
+				// None items, of a type not known here, are skipped without a placeholder, so the
 				// result may be shorter than the array and indexes can shift.
 				switch(GetValueType(valueNode))
 				{
@@ -170,6 +175,18 @@ namespace Gardatra.Net.Protocols
 
 					case XmlRpcValueType.Struct:
 						values.Add(GetStructValue(valueNode));
+						break;
+
+					case XmlRpcValueType.Double:
+						values.Add(XmlConvert.ToDouble(valueNode.SelectSingleNode("double").InnerText));
+						break;
+
+					case XmlRpcValueType.DateTime:
+						values.Add(XmlConvert.ToDateTime(valueNode.SelectSingleNode("dateTime.iso8601").InnerText, "yyyyMMdd'T'HH:mm:ss"));
+						break;
+
+					case XmlRpcValueType.Array:
+						values.Add(GetArrayValue(valueNode));
 						break;
 				}
 			}
