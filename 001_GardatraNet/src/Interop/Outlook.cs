@@ -30,11 +30,10 @@ namespace Gardatra.Net.Interop
 		}
 
 		/// <summary>
-		/// Class is typed object here but int on MAPIFolder and Items; callers must unbox it
-		/// themselves.
+		/// Class is the object's class, a 4-byte enumeration, typed int as on MAPIFolder and Items.
 		/// </summary>
 		[DispId(61450)]
-		object Class
+		int Class
 		{
 			[MethodImpl(MethodImplOptions.InternalCall)]
 			[DispId(61450)]

@@ -25,7 +25,7 @@ namespace Gardatra.Net.Interop
 		}
 
 		public OutlookApplication OutlookApplication { get { return Application.OutlookApplication; } }
-		public object Class { get { return Application.Class; } }
+		public int Class { get { return Application.Class; } }
 		public NameSpace Session { get { return Application.Session; } }
 		public object Parent { get { return Application.Parent; } }
 		public object Assistant { get { return Application.Assistant; } }
