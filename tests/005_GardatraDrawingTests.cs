@@ -182,5 +182,16 @@ namespace Gardatra.Drawing.Tests
 			Assert.Equal(items[0].Value, back.Value);
 			Assert.Equal(items[0].Type, back.Type);
 		}
+
+		[Fact]
+		public void DoublesKeepTheirTypeAndCount()
+		{
+			PropertyItem item = MetadataUtility.Create(IfdPropertyTag.Gamma, 1.5, 2.5);
+			ExifProperty property = ExifPropertyCollection.FromPropertyItems(new PropertyItem[] { item })[IfdPropertyTag.Gamma];
+
+			Assert.Equal(IfdPropertyType.Double, property.Type);
+			Assert.Equal(new double[] { 1.5, 2.5 }, property.NativeValue);
+			Assert.Equal(item.Type, MetadataUtility.Convert(property).Type);
+		}
 	}
 }

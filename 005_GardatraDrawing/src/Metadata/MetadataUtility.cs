@@ -495,9 +495,8 @@ namespace Gardatra.Drawing.Metadata
 					}
 					ms.Position = 0;
 
-					// Doubles are written as 8 bytes each but are also tagged Float, so readers of
-					// the item see the Float type.
-					propertyItem = Create( tag, IfdPropertyType.Float, ms );
+					// Doubles are written as 8-byte values and tagged Double.
+					propertyItem = Create( tag, IfdPropertyType.Double, ms );
 				}
 			}
 
