@@ -457,5 +457,44 @@ namespace Gardatra.Windows.Forms.Tests
 				Directory.Delete(folder, true);
 			}
 		}
+
+		/// <summary>
+		/// A new port saved over a translated mapping of the older firewall (8000 to 5000) is the
+		/// port the mapping forwards to, so the page shows the permission again on reload.
+		/// </summary>
+		[Fact]
+		public void ANewPortIsWhereATranslatedMappingForwards()
+		{
+			TestDisplay.Ensure();
+			string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(Path.Combine(folder, "ComHosts"));
+			byte[] hash = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()[0].Name));
+			string connection = new Guid(hash).ToString("B");
+			File.WriteAllText(Path.Combine(folder, "ComHosts/sharing.txt"), "firewall\t" + connection + "\nmap\t" + connection + "\tGardatraTest\t6\t8000\t5000\tTrue\n");
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+			try
+			{
+				using (Form form = new Form())
+				{
+					FirewallConfigurationPanel panel = new FirewallConfigurationPanel();
+					panel.PermissionName = "GardatraTest";
+					panel.ListenPort = panel.PublicPort = 5000;
+					form.Controls.Add(panel);
+					form.Show();
+
+					panel.LoadSettings(Gardatra.Net.Configuration.FirewallConfiguration.FromType(Gardatra.Net.Configuration.FirewallType.InternetConnectionFirewall));
+					Panel(panel, "textFirewallICF1InternalPort").Text = "6000";
+					panel.SaveSettings(Gardatra.Net.Configuration.FirewallConfiguration.FromType(Gardatra.Net.Configuration.FirewallType.InternetConnectionFirewall));
+					panel.LoadSettings(Gardatra.Net.Configuration.FirewallConfiguration.FromType(Gardatra.Net.Configuration.FirewallType.InternetConnectionFirewall));
+					Assert.True(((CheckBox)Panel(panel, "checkFirewallICF1")).Checked);
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+				Directory.Delete(folder, true);
+			}
+		}
 	}
 }

@@ -507,16 +507,12 @@ namespace Gardatra.Windows.Forms
 								FirewallEndPointPermission
 									newFep;
 
-								// The external port always follows the new value, but the internal
-								// port follows it only when the old mapping was untranslated. For
-								// example, 5000->5000 with a new port of 6000 becomes 6000->6000,
-								// while 8000->5000 becomes 6000->5000.
+								// Both ports follow the new value, so traffic is forwarded to the
+								// port the application now listens on. For example, 5000->5000 and
+								// 8000->5000 with a new port of 6000 both become 6000->6000.
 								newFep=new FirewallEndPointPermission(fep);
 								newFep.ExternalPort=internalPort;
-								if(fep.InternalPort==fep.ExternalPort)
-								{
-									newFep.InternalPort=internalPort;
-								}
+								newFep.InternalPort=internalPort;
 								newFep.Enabled=checkFirewallICF1.Checked;
 								newConfigurations.Add(newFep);
 							}
