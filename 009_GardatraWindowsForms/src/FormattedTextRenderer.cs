@@ -104,19 +104,16 @@ namespace Gardatra.Windows.Forms
 									}
 								}
 
-								// The baseline sits one line height, in design units, below pt.Y;
-								// multiplying by Size / EmHeight converts it to font units. For
-								// example, spacing 2355 plus descent 434 at size 10 with em height
-								// 2048 gives about 13.6.
-								float lineHeight = 
-									font.FontFamily.GetLineSpacing(
-									font.Style) 
-									+ 
-									font.FontFamily.GetCellDescent(
+								// The glyph origins lie on the baseline, one cell ascent, in design
+								// units, below pt.Y; multiplying by Size / EmHeight converts it to
+								// font units. For example, ascent 1854 at size 10 with em height
+								// 2048 gives about 9.1.
+								float ascent = 
+									font.FontFamily.GetCellAscent(
 									font.Style);          
 
 								float y = pt.Y + 
-									lineHeight * 
+									ascent * 
 									font.Size / 
 									font.FontFamily.GetEmHeight(
 									font.Style);
