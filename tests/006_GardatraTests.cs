@@ -243,6 +243,28 @@ namespace Gardatra.Tests
 				Folder.DeleteRecursive(folder);
 			}
 		}
+
+		[Fact]
+		public void FileMappingViewStreamSeeksBackFromItsEnd()
+		{
+			string folder = Folder.CreateTemporaryFolder("GardatraTests");
+			try
+			{
+				string path = Path.Combine(folder, "view.bin");
+				System.IO.File.WriteAllBytes(path, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 });
+				using (FileMapping mapping = FileMapping.OpenRead(path))
+				using (FileMappingView view = mapping.CreateView(0, 8, FileMappingViewAccess.Read))
+				{
+					Stream stream = view.GetStream();
+					Assert.Equal(5, stream.Seek(-3, SeekOrigin.End));
+					Assert.Equal(6, stream.ReadByte());
+				}
+			}
+			finally
+			{
+				Folder.DeleteRecursive(folder);
+			}
+		}
 	}
 	public class WebBrowserTests
 	{

@@ -218,7 +218,7 @@ namespace Gardatra.IO
 						this.position += (int) offset;
 						break;
 					case SeekOrigin.End:
-						this.position = this.view.length - (int) offset;
+						this.position = this.view.length + (int) offset;
 						break;
 				}
 
