@@ -174,7 +174,7 @@ namespace AlmeLor.PhotoSharing.P2P.FileTransfer {
 					if (dataSize > UploadFile.SendSize) {
 						dataSize = UploadFile.SendSize;
 					}
-					// Pointer math uses int, so the address is treated as a 32-bit value.
+					// Pointer math uses long, so the whole 64-bit address is kept.
 					dataAddress = (IntPtr)((long)this.view.BaseAddress + block.Offset);
 					// The offset handed back is relative to the block start, not the file.
 					offset = block.Sent;
