@@ -27,12 +27,9 @@ namespace AlmeLor.PhotoSharing.Data.Collections
 				InnerList.Add( accountInfo );
 		}
 
-		/// <summary>
-		/// Takes a Contact, so only a Contact that is also in the list is removed.
-		/// </summary>
-		public void Remove( Contact contact )
+		public void Remove( AccountInfo accountInfo )
 		{
-			InnerList.Remove( contact );
+			InnerList.Remove( accountInfo );
 		}
 
 		public bool Contains( AccountInfo accountInfo )
