@@ -286,6 +286,23 @@ namespace AlmeLor.PhotoSharing.Tests
 			Assert.Same(session.ContactList.User, submission.Author);
 		}
 
+		/// <summary>A measured size with a new write time keeps that time, as it is stored.</summary>
+		[Fact]
+		public void CheckedSizeOnDiskKeepsItsNewWriteTime()
+		{
+			Context context = this.CreateContext(null);
+			AccountInfo account = CreateAccount();
+			context.OpenSession(account);
+			DateTime day = new DateTime(2005, 7, 14);
+			Submission submission = SubmissionHelper.CreateSubmission(Guid.NewGuid(), Guid.NewGuid(), "Lake", new TimeRange(day, day.AddDays(1)),
+				account.UserId, day, day, true, -1, (SubmissionFlags)0);
+			DateTime written = new DateTime(2005, 7, 15, 8, 0, 0, DateTimeKind.Utc);
+
+			submission.UpdateSizeOnDisk(SizeState.Checked, 4096, written);
+
+			Assert.Equal(written, submission.LastWriteTime);
+		}
+
 		/// <summary>
 		/// The last resource of a contact's event to arrive marks it loaded and tells of the
 		/// change: the tree's handler must read the loaded state then, to show the event loaded.

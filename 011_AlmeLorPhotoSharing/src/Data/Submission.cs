@@ -460,12 +460,12 @@ namespace AlmeLor.PhotoSharing.Data
 			if (sizeState != SizeState.Checked && sizeState != SizeState.Partial)
 				return;
 			
-			// Unchanged size and write time skip the store write; note that lastWriteTime is not
-			// updated here.
+			// Unchanged size and write time skip the store write.
 			if (newSizeOnDisk == sizeOnDisk && newLastWriteTime == lastWriteTime)
 				return;
 		
 			this.sizeOnDisk = newSizeOnDisk;
+			this.lastWriteTime = newLastWriteTime;
 
 			SubmissionHelper.SetSubmissionSizeOnDisk(submissionId, newSizeOnDisk, newLastWriteTime);
 		}
