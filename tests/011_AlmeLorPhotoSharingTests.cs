@@ -873,6 +873,24 @@ namespace AlmeLor.PhotoSharing.Tests
 			Assert.Equal(LoadState.Loaded, submission.LoadState & LoadState.LoadStateMask);
 		}
 
+		/// <summary>
+		/// Source access to an event taken away elsewhere, with its photos unchanged, reaches the
+		/// event at the next sign-in.
+		/// </summary>
+		[Fact]
+		public void SourceAccessChangedElsewhereReachesTheEventAtTheNextSignIn()
+		{
+			Context context = this.CreateConnectedContext();
+			Submission submission = Share(context, CreatePhotos(context, this.folder));
+			context.ServiceController.SetAccessRights(submission.SubmissionId, new TrustedEntityCollection(), new TrustedEntityCollection(), SubmissionFlags.NoSourceAccess);
+			Session session = context.Session;
+			session.Disconnect();
+
+			session.EndConnect(session.BeginConnect("secret", true, null, null));
+
+			Assert.Equal(SubmissionFlags.NoSourceAccess, submission.Flags);
+		}
+
 		/// <summary>The user takes the icon away while a contact is online: the icon is gone.</summary>
 		[Fact]
 		public void IconTakenAwayWhileAContactIsOnlineIsGone()

@@ -2051,17 +2051,16 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 					{
 						exs.Add(ex);
 					}
-	
-				if (newAccessRights != null)
-					try
-					{
-						UpdateAccessRights(newAccessRights);
-					}
-					catch (Exception ex)
-					{
-						exs.Add(ex);
-					}
 			}
+			if (newAccessRights != null)
+				try
+				{
+					UpdateAccessRights(newAccessRights);
+				}
+				catch (Exception ex)
+				{
+					exs.Add(ex);
+				}
 			// This must run after all submissions exist locally, because it deletes old files that
 			// no conversion claimed.
 			this.RemoveNotConvertedSubmissions();
