@@ -337,12 +337,12 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 			finally
 			{
 				synchronizer.ConvertLogEndElement();
-			}
 
-			// Reported outside the log element of this submission because the report belongs to
-			// the previous one.
-			if (convertReport!=null)
-				ReportPreviousSubmission(convertReport);
+				// Reported outside the log element of this submission because the report belongs
+				// to the previous one, also when this submission's file errors are thrown.
+				if (convertReport!=null)
+					ReportPreviousSubmission(convertReport);
+			}
 		}
 
 		private void ReportPreviousSubmission(SyncConvertSubmissionReport previousSubmissionReport)
