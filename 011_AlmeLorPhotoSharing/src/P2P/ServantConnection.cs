@@ -643,7 +643,7 @@ namespace AlmeLor.PhotoSharing.P2P
 			if ((Context.Current == null) || (Context.Current.Session == null)) return;
 
 			Submission submission = Context.Current.Session.Submissions[submissionId];
-			if (submission != null)
+			if ((submission != null) && (submission.Author.Id == this.servant.UserId))
 			{
 				submission.RemoveByRemoteUser();
 			}
