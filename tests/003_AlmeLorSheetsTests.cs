@@ -356,4 +356,27 @@ namespace AlmeLor.Client.Controls.Tests
 			}
 		}
 	}
+
+	public class CameraPropertySheetTests
+	{
+		/// <summary>
+		/// A click on a camera column's header sorts by what the column shows: the first by the
+		/// model, the second by the manufacturer.
+		/// </summary>
+		[Fact]
+		public void EachColumnSortsByWhatItShows()
+		{
+			Type comparer = typeof(AlmeLor.Client.Controls.PropertySheets.CameraPropertySheet).GetNestedType("ListViewItemComparer", BindingFlags.NonPublic);
+			// Rows as the sheet fills them: the model, then the manufacturer.
+			ListViewItem canon = new ListViewItem(new string[] { "EOS 10D", "Canon" });
+			canon.Tag = new Camera("Canon", "EOS 10D");
+			ListViewItem nikon = new ListViewItem(new string[] { "D70", "Nikon" });
+			nikon.Tag = new Camera("Nikon", "D70");
+			for (int column = 0; column < 2; column++)
+			{
+				IComparer ascending = (IComparer)Activator.CreateInstance(comparer, column, true);
+				Assert.Equal(Math.Sign(string.Compare(canon.SubItems[column].Text, nikon.SubItems[column].Text)), Math.Sign(ascending.Compare(canon, nikon)));
+			}
+		}
+	}
 }

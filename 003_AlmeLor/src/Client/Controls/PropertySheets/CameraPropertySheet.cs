@@ -26,7 +26,7 @@ namespace AlmeLor.Client.Controls.PropertySheets
 
         /// <summary>
         /// Orders items by the Camera in each Tag, not the displayed text, so friendly names do not
-        /// affect order. Column 0 compares Manufacturer and any other index compares Model.
+        /// affect order. Column 0 compares Model and any other index compares Manufacturer.
         /// </summary>
         private class ListViewItemComparer : IComparer
         {
@@ -58,10 +58,10 @@ namespace AlmeLor.Client.Controls.PropertySheets
                 switch (col)
                 {
                     case 0:
-                        return camera.Manufacturer;
+                        return camera.Model;
 
                     default:
-                        return camera.Model;
+                        return camera.Manufacturer;
                 }
             }
         }
