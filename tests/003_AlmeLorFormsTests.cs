@@ -346,6 +346,53 @@ namespace AlmeLor.Client.Forms.Tests
 			Assert.Equal("wcSubmissionFolder", shown);
 			Assert.NotNull(controller);
 		}
+
+		/// <summary>
+		/// With two requests pending at the first login, Next on the first one's reply page shows
+		/// the second one on that page.
+		/// </summary>
+		[Fact]
+		public void NextOnTheFirstOfTwoRequestsShowsTheSecond()
+		{
+			string shown = null, request = null;
+			AlmeLor.Client.Controls.Tests.ContextTests.WithAnnSession(delegate(AlmeLor.PhotoSharing.Data.Context context, AlmeLor.PhotoSharing.Data.AccountInfo account)
+			{
+				foreach (string nickname in new string[] { "bob", "carol" })
+				{
+					AlmeLor.PhotoSharing.Data.Helpers.IncomingInvitationInfo info = new AlmeLor.PhotoSharing.Data.Helpers.IncomingInvitationInfo();
+					info.UserId = Guid.NewGuid();
+					info.MessageId = Guid.NewGuid();
+					info.Nickname = nickname;
+					info.FirstName = nickname;
+					info.LastName = "Ray";
+					info.Country = new System.Globalization.RegionInfo("US");
+					info.Text = "";
+					context.Session.ContactList.AddIncomingInvitationFromServer(info);
+				}
+				using (AlmeLor.Client.Wizards.FirstLoginWizard wizard = new AlmeLor.Client.Wizards.FirstLoginWizard())
+				using (System.Windows.Forms.Timer timer = TestDisplay.Drive(
+					// Answer later, which sends nothing.
+					delegate(Form form)
+					{
+						((RadioButton)form.Controls.Find("laterRadio", true)[0]).Checked = true;
+						TestDisplay.FindButton(form, "Next").PerformClick();
+					},
+					delegate(Form form)
+					{
+						Control page = form.Controls.Find("contentPanel", true)[0].Controls[0];
+						shown = page.Name;
+						request = page.Controls.Find("requestLabel", true).Length != 0 ? page.Controls.Find("requestLabel", true)[0].Text : null;
+						form.BeginInvoke(new MethodInvoker(TestDisplay.FindButton(form, "Cancel").PerformClick));
+					},
+					delegate(Form form) { TestDisplay.FindButton(form, "Yes").PerformClick(); }))
+				{
+					wizard.ShowFirstLogin(null, true);
+				}
+			});
+
+			Assert.Equal("wcReplyRequest", shown);
+			Assert.StartsWith("carol", request);
+		}
 	}
 
 	[Collection("Modal dialogs")]

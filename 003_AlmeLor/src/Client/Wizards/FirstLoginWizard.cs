@@ -388,7 +388,7 @@ namespace AlmeLor.Client.Wizards
 					if (incomingInvitations.Count != 0)
 					{
 						e.StateBag["RequestingContact"] = incomingInvitations[0];
-						wizardFirstLogin.CurrentStep = wsReplyRequests;
+						e.NewStep = wsReplyRequests;
 					}
 					else
 					{
