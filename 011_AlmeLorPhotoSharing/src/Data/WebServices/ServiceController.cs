@@ -2762,6 +2762,10 @@ namespace AlmeLor.PhotoSharing.Data.WebServices
 
         lock(keepAliveLock)
         {
+          // A session begun again, as a logon after the account was retrieved, replaces the
+          // timer of the one before.
+          if(keepAlive != null)
+            keepAlive.Dispose();
           keepAlive		 						= new Timer(new TimerCallback(KeepAlive_Elapsed), null, keepAliveInterval, keepAliveInterval);
         }
       }
