@@ -420,7 +420,8 @@ namespace Gardatra.Windows.Forms.Tests
 		/// <summary>
 		/// The Windows Firewall manager's firewall (SP2) takes program permissions and gets the
 		/// application panel; the older sharing firewall takes port mappings and gets the endpoint
-		/// panel.
+		/// panel, where a new port saved over a translated mapping (8000 to 5000) is the port the
+		/// mapping forwards to, so the permission shows again on reload.
 		/// </summary>
 		[Fact]
 		public void EachFirewallGetsThePanelOfItsPermissions()
@@ -430,45 +431,6 @@ namespace Gardatra.Windows.Forms.Tests
 			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 			Directory.CreateDirectory(Path.Combine(folder, "ComHosts"));
 			// The sharing stand-in names a connection after the MD5 of its interface's name.
-			byte[] hash = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()[0].Name));
-			File.WriteAllText(Path.Combine(folder, "ComHosts/sharing.txt"), "firewall\t" + new Guid(hash).ToString("B") + "\n");
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
-			try
-			{
-				using (Form form = new Form())
-				{
-					FirewallConfigurationPanel panel = new FirewallConfigurationPanel();
-					panel.PermissionName = "GardatraTest";
-					form.Controls.Add(panel);
-					form.Show();
-
-					panel.LoadSettings(Gardatra.Net.Configuration.FirewallConfiguration.FromType(Gardatra.Net.Configuration.FirewallType.InternetConnectionFirewallSP2));
-					Assert.True(Panel(panel, "panelFirewallICF2").Visible);
-					Assert.False(Panel(panel, "panelFirewallICF1").Visible);
-
-					panel.LoadSettings(Gardatra.Net.Configuration.FirewallConfiguration.FromType(Gardatra.Net.Configuration.FirewallType.InternetConnectionFirewall));
-					Assert.True(Panel(panel, "panelFirewallICF1").Visible);
-					Assert.False(Panel(panel, "panelFirewallICF2").Visible);
-				}
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
-				Directory.Delete(folder, true);
-			}
-		}
-
-		/// <summary>
-		/// A new port saved over a translated mapping of the older firewall (8000 to 5000) is the
-		/// port the mapping forwards to, so the page shows the permission again on reload.
-		/// </summary>
-		[Fact]
-		public void ANewPortIsWhereATranslatedMappingForwards()
-		{
-			TestDisplay.Ensure();
-			string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-			Directory.CreateDirectory(Path.Combine(folder, "ComHosts"));
 			byte[] hash = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()[0].Name));
 			string connection = new Guid(hash).ToString("B");
 			File.WriteAllText(Path.Combine(folder, "ComHosts/sharing.txt"), "firewall\t" + connection + "\nmap\t" + connection + "\tGardatraTest\t6\t8000\t5000\tTrue\n");
@@ -483,7 +445,14 @@ namespace Gardatra.Windows.Forms.Tests
 					form.Controls.Add(panel);
 					form.Show();
 
+					panel.LoadSettings(Gardatra.Net.Configuration.FirewallConfiguration.FromType(Gardatra.Net.Configuration.FirewallType.InternetConnectionFirewallSP2));
+					Assert.True(Panel(panel, "panelFirewallICF2").Visible);
+					Assert.False(Panel(panel, "panelFirewallICF1").Visible);
+
 					panel.LoadSettings(Gardatra.Net.Configuration.FirewallConfiguration.FromType(Gardatra.Net.Configuration.FirewallType.InternetConnectionFirewall));
+					Assert.True(Panel(panel, "panelFirewallICF1").Visible);
+					Assert.False(Panel(panel, "panelFirewallICF2").Visible);
+
 					Panel(panel, "textFirewallICF1InternalPort").Text = "6000";
 					panel.SaveSettings(Gardatra.Net.Configuration.FirewallConfiguration.FromType(Gardatra.Net.Configuration.FirewallType.InternetConnectionFirewall));
 					panel.LoadSettings(Gardatra.Net.Configuration.FirewallConfiguration.FromType(Gardatra.Net.Configuration.FirewallType.InternetConnectionFirewall));
