@@ -408,6 +408,33 @@ namespace Gardatra.Windows.Forms.Tests
 					Assert.False(balloon.Region.IsEmpty(graphics));
 			}
 		}
+
+		/// <summary>
+		/// Shows a balloon with the stem direction at the target and tells whether the screen point,
+		/// which lies outside the balloon's body, is inside its stem.
+		/// </summary>
+		private static bool StemCovers(StemDirection direction, Rectangle target, Point point)
+		{
+			TestDisplay.Ensure();
+			using (BalloonForm balloon = new BalloonForm())
+			{
+				balloon.Size = new Size(240, 120);
+				balloon.StemDirection = direction;
+				balloon.Show(target);
+				Assert.Equal(direction, balloon.StemDirection);
+				return balloon.Region.IsVisible(point.X - balloon.Left, point.Y - balloon.Top);
+			}
+		}
+
+		/// <summary>
+		/// A top-centre stem points at the middle of the target's bottom edge.
+		/// </summary>
+		[Fact]
+		public void ATopCenterStemPointsAtTheMiddleOfTheTarget()
+		{
+			Rectangle target = new Rectangle(400, 300, 100, 40);
+			Assert.True(StemCovers(StemDirection.TopCenterLeft, target, new Point(450 - 2, 340 + 5)));
+		}
 	}
 
 	public class FirewallConfigurationPanelTests

@@ -305,7 +305,7 @@ namespace Gardatra.Windows.Forms {
         case StemDirection.TopCenterLeft:
         case StemDirection.TopCenterRight:
           point = new Point(rect.Left + (rect.Width - this.Width) / 2, rect.Bottom);
-          balloonRect.Location = new Point(point.X - width, point.Y - 1);
+          balloonRect.Location = new Point(point.X, point.Y - 1);
           break;
         case StemDirection.TopRight:
           point = new Point(rect.Right - offset, rect.Bottom);
@@ -318,7 +318,7 @@ namespace Gardatra.Windows.Forms {
         case StemDirection.BottomCenterRight:
         case StemDirection.BottomCenterLeft:
           point = new Point(rect.Left + (rect.Width - this.Width) / 2, rect.Top);
-          balloonRect.Location = new Point(point.X - width, point.Y - this.Height);
+          balloonRect.Location = new Point(point.X, point.Y - this.Height);
           break;
         case StemDirection.BottomRight:
           point = new Point(rect.Right - offset, rect.Top);
@@ -331,7 +331,7 @@ namespace Gardatra.Windows.Forms {
         case StemDirection.LeftCenterTop:
         case StemDirection.LeftCenterBottom:
           point = new Point(rect.Right, rect.Top + (rect.Height - this.Height) / 2);
-          balloonRect.Location = new Point(point.X - 1, point.Y - width);
+          balloonRect.Location = new Point(point.X - 1, point.Y);
           break;
         case StemDirection.LeftBottom:
           point = new Point(rect.Right, rect.Bottom - offset);
@@ -344,7 +344,7 @@ namespace Gardatra.Windows.Forms {
         case StemDirection.RightCenterTop:
         case StemDirection.RightCenterBottom:
           point = new Point(rect.Left, rect.Top + (rect.Height - this.Height) / 2);
-          balloonRect.Location = new Point(point.X - this.Width, point.Y - width);
+          balloonRect.Location = new Point(point.X - this.Width, point.Y);
           break;
         case StemDirection.RightBottom:
           point = new Point(rect.Left, rect.Bottom - offset);
