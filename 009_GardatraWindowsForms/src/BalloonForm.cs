@@ -335,7 +335,7 @@ namespace Gardatra.Windows.Forms {
           break;
         case StemDirection.LeftBottom:
           point = new Point(rect.Right, rect.Bottom - offset);
-          balloonRect.Location = new Point(point.X - 1, point.Y - width);
+          balloonRect.Location = new Point(point.X - 1, point.Y + width - this.Height);
           break;
         case StemDirection.RightTop:
           point = new Point(rect.Left, rect.Top + offset);
@@ -348,7 +348,7 @@ namespace Gardatra.Windows.Forms {
           break;
         case StemDirection.RightBottom:
           point = new Point(rect.Left, rect.Bottom - offset);
-          balloonRect.Location = new Point(point.X - this.Width, point.Y - width);
+          balloonRect.Location = new Point(point.X - this.Width, point.Y + width - this.Height);
           break;
       }
 
