@@ -40,9 +40,8 @@ namespace Gardatra.Windows.Forms.Themes
         /// <param name="e">Paint event arguments</param>
         protected override void OnPaint(PaintEventArgs e)
         {
-            // With themes, base painting is skipped.
-            if (!ThemePaint.IsThemeAvailable)
-                base.OnPaint(e);
+            // With or without themes, base painting raises the Paint event.
+            base.OnPaint(e);
         }
     }
 }
