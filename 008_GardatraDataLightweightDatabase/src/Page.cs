@@ -77,9 +77,9 @@ namespace Gardatra.Data.LightweightDatabase
             if (this.view == null)
             {
                 // The view covers exactly one page, starting at index * PageSize, so page 3 with a
-                // 4096-byte page size starts at byte 12288. The multiplication is done in int, so
-                // large indexes overflow.
-                this.view = this.pager.FileMapping.CreateView(this.index * Pager.PageSize, Pager.PageSize, FileMappingViewAccess.Read | FileMappingViewAccess.Write);
+                // 4096-byte page size starts at byte 12288. The multiplication is done in long, so
+                // pages past 2 GB get their right offset.
+                this.view = this.pager.FileMapping.CreateView((long)this.index * Pager.PageSize, Pager.PageSize, FileMappingViewAccess.Read | FileMappingViewAccess.Write);
             }
         }
 
