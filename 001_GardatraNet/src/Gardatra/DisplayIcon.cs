@@ -20,6 +20,8 @@ namespace Gardatra
 			}
 			catch { return null; }
 
+			if (otherIcon != IntPtr.Zero) DestroyIcon(otherIcon);
+
 			// A zero handle means no large icon exists at resIndex; Icon.FromHandle would fail on
 			// it.
 			if (fillIconBig == IntPtr.Zero) return null;
@@ -61,6 +63,9 @@ namespace Gardatra
 		[DllImport("Shell32.dll", EntryPoint = "ExtractIconEx")]
         public static extern int ExtractIconEx_Arrays([MarshalAs(UnmanagedType.LPTStr)]string szFileName, int nIconIndex,
 		out IntPtr phiconLarge, out IntPtr phiconSmall, uint nIcons);
+
+		[DllImport("User32.dll")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
 
 		/// <summary>
 		/// Finds the icon associated with a file extension from the registry
