@@ -48,6 +48,7 @@ namespace Gardatra
 			}
 			catch { return IntPtr.Zero; }
 			
+			if (otherIcon != IntPtr.Zero) DestroyIcon(otherIcon);
 			return fillIconBig;
 		}
 
