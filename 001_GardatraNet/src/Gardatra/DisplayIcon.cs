@@ -27,9 +27,11 @@ namespace Gardatra
 			if (fillIconBig == IntPtr.Zero) return null;
 
 			// The returned Icon does not own the native handle, so the handle is not destroyed
-			// when the Icon is disposed.
+			// when the Icon is disposed; it is destroyed here once the bitmap is copied from it.
 			Icon i = Icon.FromHandle(fillIconBig);
-			return i.ToBitmap();
+			Bitmap bitmap = i.ToBitmap();
+			DestroyIcon(fillIconBig);
+			return bitmap;
 		}
 
 		/// <summary>
