@@ -244,8 +244,12 @@ namespace Gardatra.Tests
 			}
 		}
 
+		/// <summary>
+		/// A view's stream seeks back from its end; a copy-on-write view's stream reads and writes,
+		/// and the writes stay out of the file.
+		/// </summary>
 		[Fact]
-		public void FileMappingViewStreamSeeksBackFromItsEnd()
+		public void FileMappingViewStreamSeeksBackFromItsEndAndWritesACopyOnWriteView()
 		{
 			string folder = Folder.CreateTemporaryFolder("GardatraTests");
 			try
@@ -259,6 +263,15 @@ namespace Gardatra.Tests
 					Assert.Equal(5, stream.Seek(-3, SeekOrigin.End));
 					Assert.Equal(6, stream.ReadByte());
 				}
+				using (FileMapping mapping = FileMapping.OpenRead(path))
+				using (FileMappingView view = mapping.CreateView(0, 8, FileMappingViewAccess.Copy))
+				{
+					Stream stream = view.GetStream();
+					stream.WriteByte(9);
+					stream.Position = 0;
+					Assert.Equal(9, stream.ReadByte());
+				}
+				Assert.Equal(1, System.IO.File.ReadAllBytes(path)[0]);
 			}
 			finally
 			{

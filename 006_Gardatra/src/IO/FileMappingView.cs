@@ -158,9 +158,10 @@ namespace Gardatra.IO
 			internal ViewStream(FileMappingView view) 
 			{
 				this.view = view; 
-				// A view with Write access also counts as readable.
-				this.canRead = ((view.access & (FileMappingViewAccess.Write | FileMappingViewAccess.Read)) != 0);
-				this.canWrite = ((view.access & FileMappingViewAccess.Write) != 0);
+				// A view with Write or Copy access also counts as readable; Copy access writes to a
+				// private copy of the pages.
+				this.canRead = ((view.access & (FileMappingViewAccess.Copy | FileMappingViewAccess.Write | FileMappingViewAccess.Read)) != 0);
+				this.canWrite = ((view.access & (FileMappingViewAccess.Copy | FileMappingViewAccess.Write)) != 0);
 			}
 
 			public override bool CanRead
