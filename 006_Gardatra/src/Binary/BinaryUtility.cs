@@ -15,12 +15,11 @@ namespace Gardatra.Binary
 
 		/// <summary>
 		/// Multiply-by-31 rolling hash: (hash &lt;&lt; 5) - hash equals hash * 31, so bytes {1,2}
-		/// give 1*31 + 2 = 33. Indexing value[0] makes a null or empty array throw rather than
-		/// return 0.
+		/// give 1*31 + 2 = 33. An empty array gives 0; a null array throws.
 		/// </summary>
 		public static int GetHashCode(byte[] value)
 		{
-			fixed (byte* pValue = &value[0])
+			fixed (byte* pValue = value)
 			{
 				int hash = 0;
 				byte* limit = pValue+value.Length;
