@@ -323,6 +323,41 @@ namespace Gardatra.Tests
 		{
 			Assert.True(Gardatra.Processes.Process.Desktop.InCurrentSession);
 		}
+
+		/// <summary>
+		/// A program Mono runs, restarted through the wrapper found by its name, runs again with
+		/// its arguments in its own folder (its program named relative to it).
+		/// </summary>
+		[Fact]
+		public void RestartRunsTheProgramAgainWithItsArgumentsInItsFolder()
+		{
+			string folder = Folder.CreateTemporaryFolder("GardatraTests");
+			string name = "GardatraTest" + Guid.NewGuid().ToString("N");
+			System.IO.File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebSites.exe"), Path.Combine(folder, name + ".exe"));
+			System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("mono", name + ".exe 0 data");
+			info.UseShellExecute = false;
+			info.WorkingDirectory = folder;
+			try
+			{
+				using (System.Diagnostics.Process running = System.Diagnostics.Process.Start(info))
+				{
+					for (int i = 0; i < 100 && Gardatra.Processes.ProcessCollection.FromName(name).Count == 0; i++)
+						System.Threading.Thread.Sleep(100);
+					Gardatra.Processes.ProcessCollection.FromName(name)[0].Restart();
+					Assert.True(running.WaitForExit(10000));
+				}
+				System.Threading.Thread.Sleep(2000);
+				Gardatra.Processes.ProcessCollection copies = Gardatra.Processes.ProcessCollection.FromName(name);
+				Assert.Equal(1, copies.Count);
+				Assert.False(copies[0].HasExited);
+			}
+			finally
+			{
+				foreach (Gardatra.Processes.Process copy in Gardatra.Processes.ProcessCollection.FromName(name))
+					copy.Kill();
+				Folder.DeleteRecursive(folder);
+			}
+		}
 	}
 
 	public class WindowsGroupTests

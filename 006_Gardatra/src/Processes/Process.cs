@@ -317,6 +317,18 @@ namespace Gardatra.Processes
             ProcessStartInfo executeProperties = new ProcessStartInfo();
             ProcessStartInfo prevProperties = systemProcess.StartInfo;
 
+            // StartInfo holds only what a start through it set, and this class starts no process:
+            // where /proc is (Mono on Unix), the arguments are those of the process's command line
+            // after the executable (under Mono the program it runs and that program's arguments),
+            // and the working directory is the process's own, through its /proc link.
+            string commandLine = this.ReadProcFile("cmdline");
+            if (commandLine != null)
+            {
+                prevProperties.WorkingDirectory = "/proc/" + systemProcess.Id + "/cwd";
+                string[] arguments = commandLine.TrimEnd('\0').Split('\0');
+                if (arguments.Length > 1)
+                    prevProperties.Arguments = "\"" + string.Join("\" \"", arguments, 1, arguments.Length - 1) + "\"";
+            }
         
             executeProperties.FileName = systemProcess.MainModule.FileName;
             if (prevProperties.WorkingDirectory != null && prevProperties.WorkingDirectory.Length != 0)
