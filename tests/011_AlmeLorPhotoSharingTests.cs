@@ -716,6 +716,38 @@ namespace AlmeLor.PhotoSharing.Tests
 		}
 
 		/// <summary>
+		/// An event renamed, on the day of another event of the user's, to a name that gives the
+		/// same folder name ("Trip? Rome" and "Trip: Rome" are both "Trip_ Rome") takes a folder of
+		/// its own, and the other event keeps its display copies.
+		/// </summary>
+		[Fact]
+		public void EventRenamedToTheFolderNameOfAnotherEventThatDayTakesAFolderOfItsOwn()
+		{
+			Context context = this.CreateConnectedContext();
+			DateTime day = new DateTime(2005, 7, 14);
+			string[] names = { "Trip: Rome", "Beach" };
+			Submission[] shared = new Submission[names.Length];
+			for (int i = 0; i < names.Length; i++)
+			{
+				AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionController controller = context.Session.User.CreateSubmission((AlmeLor.PhotoSharing.Data.Controllers.EditSubmissionOptions)0);
+				controller.SelectFolder(CreatePhotos(context, Path.Combine(this.folder, i.ToString())), false);
+				foreach (EditablePhotoInfo photo in controller.Photos)
+					photo.Selected = true;
+				controller.DestinationName = names[i];
+				controller.DestinationDate = new TimeRange(day.AddHours(12), day.AddHours(13));
+				shared[i] = controller.Apply();
+			}
+			AlmeLor.PhotoSharing.Data.Controllers.RenameSubmissionController rename = ((EditableSubmission)shared[1]).Rename();
+			rename.DestinationName = "Trip? Rome";
+
+			rename.Apply();
+
+			Assert.NotEqual(shared[0].DisplayFolderPath, shared[1].DisplayFolderPath);
+			Assert.Equal(2, Directory.GetFiles(shared[0].DisplayFolderPath, "*.jpg").Length);
+			Assert.Equal(2, Directory.GetFiles(shared[1].DisplayFolderPath, "*.jpg").Length);
+		}
+
+		/// <summary>
 		/// An event shared from 10 Sep 14:00 to 12 Sep 10:00, read back from the service by a sign-in
 		/// on a fresh database, covers its calendar days, 10 to 12 September.
 		/// </summary>

@@ -641,7 +641,7 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 				{
 					IAuthor author=context.Session.ContactList.Authors[convertedSubmissionInfo.AuthorId];
 					int conflictHint=SubmissionHelper.ResolveSubmissionConflictHint(author,
-						convertedSubmissionInfo.EventName,
+						EventHelper.GetRawName(convertedSubmissionInfo.EventName),
 						convertedSubmissionInfo.EventDate.Begin, null);
 
 					convertedSubmissions.Add(SubmissionHelper.CreateSubmission(convertedSubmissionInfo,

@@ -685,7 +685,7 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 			IAuthor author = Context.Current.Session.ContactList.Authors[info.AuthorId];
 			// The submission being moved is left out here, so it does not clash with its own old
 			// slot.
-			int conflictHint = SubmissionHelper.ResolveSubmissionConflictHint(author, info.EventName, info.EventDate.Begin, sourceSubmission);
+			int conflictHint = SubmissionHelper.ResolveSubmissionConflictHint(author, EventHelper.GetRawName(info.EventName), info.EventDate.Begin, sourceSubmission);
 			Event evt = EventHelper.CreateEvent(info.EventId, info.EventName, info.EventDate);
 			if (movingSubmission)
 			{
