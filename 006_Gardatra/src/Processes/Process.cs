@@ -320,11 +320,15 @@ namespace Gardatra.Processes
             // StartInfo holds only what a start through it set, and this class starts no process:
             // where /proc is (Mono on Unix), the arguments are those of the process's command line
             // after the executable (under Mono the program it runs and that program's arguments),
-            // and the working directory is the process's own, through its /proc link.
+            // and the working directory is the process's own, read from its /proc link before
+            // the process quits.
             string commandLine = this.ReadProcFile("cmdline");
             if (commandLine != null)
             {
-                prevProperties.WorkingDirectory = "/proc/" + systemProcess.Id + "/cwd";
+                byte[] directory = new byte[4096];
+                int length = NativeMethods.readlink("/proc/" + systemProcess.Id + "/cwd", directory, directory.Length);
+                if (length > 0)
+                    prevProperties.WorkingDirectory = System.Text.Encoding.UTF8.GetString(directory, 0, length);
                 string[] arguments = commandLine.TrimEnd('\0').Split('\0');
                 if (arguments.Length > 1)
                     prevProperties.Arguments = "\"" + string.Join("\" \"", arguments, 1, arguments.Length - 1) + "\"";

@@ -223,6 +223,16 @@ namespace Gardatra.Processes.Interop
 		[DllImport("advapi32.dll", SetLastError = true)]
 		public static extern int OpenProcessToken(IntPtr processHandle, TokenAccess desiredAccess, out IntPtr tokenHandle);
 
+		/// <summary>
+		/// libc's readlink, where there is /proc: the target of a symbolic link, such as a
+		/// process's /proc/&lt;id&gt;/cwd.
+		/// </summary>
+		/// <returns>
+		/// The length of the target written to buffer, or -1.
+		/// </returns>
+		[DllImport("libc", SetLastError = true)]
+		public static extern int readlink(string path, byte[] buffer, int bufferSize);
+
 		#endregion
 
 		
