@@ -175,6 +175,42 @@ namespace Gardatra.Windows.Forms.Tests
 			}
 			Assert.True(finishedWithNoStep);
 		}
+
+		/// <summary>
+		/// A wizard cancelled on its second step starts at its first step when it is shown again,
+		/// and its second step shows again, as the manage-groups link of the groups page shows
+		/// its wizard once per click.
+		/// </summary>
+		[Fact]
+		public void WizardShownAgainStartsAtItsFirstStep()
+		{
+			TestDisplay.Ensure();
+			ArrayList log = new ArrayList();
+			Page a = new Page("A", log), b = new Page("B", log);
+			WizardStep sa = new WizardStep(a, WizardButtons.Welcome);
+			WizardStep sb = new WizardStep(b, WizardButtons.Standard);
+			sa.Next = sb; sb.Previous = sa;
+			Wizard wizard = new Wizard();
+			wizard.Steps.Add(sa); wizard.Steps.Add(sb);
+			Exception error = null;
+			wizard.Error += delegate(object sender, WizardErrorEventArgs e) { error = e.Error; };
+
+			Action<Form> next = delegate(Form f) { TestDisplay.FindButton(f, "Next").PerformClick(); };
+			Action<Form> cancel = delegate(Form f) { TestDisplay.FindButton(f, "Cancel").PerformClick(); };
+			// The second run is left with no step, which ends it whatever buttons it shows.
+			Action<Form> leave = delegate(Form f) { wizard.CurrentStep = null; };
+			using (System.Windows.Forms.Timer timer = TestDisplay.Drive(next, cancel))
+			{
+				Assert.Equal(DialogResult.Cancel, wizard.Show(null));
+			}
+			using (System.Windows.Forms.Timer timer = TestDisplay.Drive(next, leave))
+			{
+				wizard.Show(null);
+			}
+
+			Assert.Equal(new object[] { "A", "B", "A", "B" }, log.ToArray());
+			Assert.Null(error);
+		}
 	}
 
 	[Collection("Modal dialogs")]

@@ -214,7 +214,8 @@ namespace Gardatra.Windows.Forms.Wizards {
 				wizardForm.LeaveStep += new EventHandler(wizardForm_LeaveStep);
 
 				// Handlers are detached and wizardForm is cleared before the form is disposed, so
-				// late calls see a null form and return early.
+				// late calls see a null form and return early. The step is cleared too, so the next
+				// Show starts at the first step again (or at a step set before it).
 				try {
 					wizardForm.Text = title;
 					return wizardForm.ShowDialog(parent);
@@ -226,6 +227,7 @@ namespace Gardatra.Windows.Forms.Wizards {
 					wizardForm.Cancel -= new EventHandler(wizardForm_Cancel);
 					wizardForm.LeaveStep -= new EventHandler(wizardForm_LeaveStep);
 					wizardForm = null;
+					currentStep = null;
 				}
 			} finally {
 				if (form != null) {

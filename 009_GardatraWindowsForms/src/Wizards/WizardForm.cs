@@ -160,6 +160,17 @@ namespace Gardatra.Windows.Forms.Wizards {
 			}
 		}
 
+		/// <summary>
+		/// The content of a step belongs to its wizard, which shows it again in a later run: it
+		/// leaves the form before the form's controls are disposed.
+		/// </summary>
+		protected override void Dispose(bool disposing) {
+			if (disposing && content != null) {
+				contentPanel.Controls.Remove(content);
+			}
+			base.Dispose(disposing);
+		}
+
 		#region Windows Form Designer generated code
 		/// <summary>
 		/// Required method for Designer support - do not modify
