@@ -62,14 +62,14 @@ namespace Gardatra.Drawing
                 // height 100*200/400 = 50 and Y = (100-50)/2 = 25.
                 int destinationHeight = destinationRectangle.Width * proposedSize.Height / proposedSize.Width;
                 int destinationY = (destinationRectangle.Height - destinationHeight) / 2;
-                result.Destination = new Rectangle(0, destinationY, destinationRectangle.Width, destinationHeight);
+                result.Destination = new Rectangle(destinationRectangle.X, destinationRectangle.Y + destinationY, destinationRectangle.Width, destinationHeight);
             }
             else
             {
                 // Equal aspect ratios land here and fill the rectangle exactly.
                 int destinationWidth = destinationRectangle.Height * proposedSize.Width / proposedSize.Height;
                 int destinationX = (destinationRectangle.Width - destinationWidth) / 2;
-                result.Destination = new Rectangle(destinationX, 0, destinationWidth, destinationRectangle.Height);
+                result.Destination = new Rectangle(destinationRectangle.X + destinationX, destinationRectangle.Y, destinationWidth, destinationRectangle.Height);
             }
 
             return result;
@@ -132,7 +132,7 @@ namespace Gardatra.Drawing
                     break;
             }
 
-            result.Destination = new Rectangle(destinationX, destinationY, proposedSize.Width, proposedSize.Height);
+            result.Destination = new Rectangle(destinationRectangle.X + destinationX, destinationRectangle.Y + destinationY, proposedSize.Width, proposedSize.Height);
 
             return result;
         }
