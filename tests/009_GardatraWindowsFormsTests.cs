@@ -463,24 +463,16 @@ namespace Gardatra.Windows.Forms.Tests
 		}
 
 		/// <summary>
-		/// A top-centre stem points at the middle of the target's bottom edge.
+		/// A top-centre stem points at the middle of the target's bottom edge; a left-bottom or
+		/// right-bottom stem points at the target's side near its bottom, as a left-top or
+		/// right-top stem points at it near its top.
 		/// </summary>
 		[Fact]
-		public void ATopCenterStemPointsAtTheMiddleOfTheTarget()
+		public void EachStemPointsAtItsPlaceOnTheTarget()
 		{
 			Rectangle target = new Rectangle(400, 300, 100, 40);
 			Assert.True(StemCovers(StemDirection.TopCenterLeft, target, new Point(450 - 2, 340 + 5)));
-		}
-
-		/// <summary>
-		/// A left-bottom or right-bottom stem points at the target's side near its bottom, as a
-		/// left-top or right-top stem points at it near its top.
-		/// </summary>
-		[Fact]
-		public void ABottomSideStemPointsNearTheBottomOfTheTarget()
-		{
 			// The stem tip is roundSize + stemDistance (10) above the target's bottom.
-			Rectangle target = new Rectangle(400, 300, 100, 40);
 			Assert.True(StemCovers(StemDirection.LeftBottom, target, new Point(500 + 5, 340 - 10 - 2)));
 			Assert.True(StemCovers(StemDirection.RightBottom, target, new Point(400 - 5, 340 - 10 - 2)));
 		}
