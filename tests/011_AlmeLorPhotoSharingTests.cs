@@ -718,7 +718,7 @@ namespace AlmeLor.PhotoSharing.Tests
 		/// <summary>
 		/// An event renamed, on the day of another event of the user's, to a name that gives the
 		/// same folder name ("Trip? Rome" and "Trip: Rome" are both "Trip_ Rome") takes a folder of
-		/// its own, and the other event keeps its display copies.
+		/// its own, also when the session opens again, and the other event keeps its display copies.
 		/// </summary>
 		[Fact]
 		public void EventRenamedToTheFolderNameOfAnotherEventThatDayTakesAFolderOfItsOwn()
@@ -741,6 +741,11 @@ namespace AlmeLor.PhotoSharing.Tests
 			rename.DestinationName = "Trip? Rome";
 
 			rename.Apply();
+			AccountInfo account = context.Session.AccountInfo;
+			context.CloseSession();
+			Session session = context.OpenSession(account);
+			shared[0] = session.Submissions[shared[0].SubmissionId];
+			shared[1] = session.Submissions[shared[1].SubmissionId];
 
 			Assert.NotEqual(shared[0].DisplayFolderPath, shared[1].DisplayFolderPath);
 			Assert.Equal(2, Directory.GetFiles(shared[0].DisplayFolderPath, "*.jpg").Length);

@@ -256,6 +256,11 @@ namespace AlmeLor.PhotoSharing.Data.DataAccess
             table.UpdateSingleRow(SubmissionIdColumnName, submission.SubmissionId, EventColumnName, eventId);
         }
 
+        public void UpdateConflictHint(Submission submission, int conflictHint)
+        {
+            table.UpdateSingleRow(SubmissionIdColumnName, submission.SubmissionId, ConflictHintColumnName, (short) conflictHint);
+        }
+
         public void UpdateLastAccess(Submission submission, DateTime lastAccess)
         {
             table.UpdateSingleRow(SubmissionIdColumnName, submission.SubmissionId, LastAccessColumnName, lastAccess);

@@ -691,6 +691,7 @@ namespace AlmeLor.PhotoSharing.Data.Helpers
 			{
 				evt.Submissions.Add(sourceSubmission);
 				sourceSubmission.Move(evt, conflictHint);
+				Helper.UserStorage.SubmissionsTable.UpdateConflictHint(sourceSubmission, conflictHint);
 			}
 
 			if (destinationSubmission != null)
